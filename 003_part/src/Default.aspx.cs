@@ -10,7 +10,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using DRADERO.Common;
+using CBF.Common;
 
 public class hao_you_Default : PublicClass, IRequiresSessionState
 {

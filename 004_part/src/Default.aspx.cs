@@ -13,7 +13,7 @@ using System.Data.OleDb;
 public partial class jjr_Default : PublicClass
 {
 
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();
     string pageStr = string.Empty;
 
     #region 全局变量

@@ -71,7 +71,7 @@ public class gao_ji_she_zhi_Default : PublicClass, IRequiresSessionState
     #endregion
     #region 组合页面
 
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();
     string pageStr = string.Empty;
 
     /// <summary>

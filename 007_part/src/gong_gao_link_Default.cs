@@ -9,7 +9,7 @@ using System.Web.UI.WebControls.WebParts;
 
 public class gong_gao_link_Default :PublicClass
 {
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();
     string pageStr = string.Empty;
 
     protected System.Web.Profile.DefaultProfile Profile

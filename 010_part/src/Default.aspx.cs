@@ -13,7 +13,7 @@ using duan_xin;
 
 public partial class yu_yue_kan_fang_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();
     string pageStr = string.Empty;
 
     /// <summary>

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using DRADERO.Common;
+using CBF.Common;
 
 public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {

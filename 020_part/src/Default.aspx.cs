@@ -5,9 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using Business;
-using Common;
-using ControlCenter;
 using System.Data.SqlClient;
 
 public partial class zf_tong_ji_Default : PublicClass, System.Web.SessionState.IRequiresSessionState

@@ -1,6 +1,5 @@
 using System;
 using System.Web;
-using System.Web.HtmlControls;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;

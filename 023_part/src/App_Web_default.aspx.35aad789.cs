@@ -11,7 +11,7 @@ using System.Web.SessionState;
 
 public class shou_chang_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {
-    private DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    private CBF.Common.FileOper fo = new CBF.Common.FileOper();
     private string pageStr = string.Empty;
 
     #region 控件 _wang_zhan_ming

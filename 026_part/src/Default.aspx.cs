@@ -8,9 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
 using CBF.Common;
-using CBF.Models;
-using CBF.IBLL;
-using CBF.BLL;
 
 public class duang_xin_xiang_qing_Default : PublicClass, IRequiresSessionState
 {

@@ -7,10 +7,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
 
-using DRADERO.Common;//公共类
-using HC_News.bl;//事务逻辑类
-using HC_News.db;//数据访问类
-using HC_News.model;//模型
+using CBF.Common;//公共类
 
 
 public partial class gong_gao_shen_qing_link : PublicClass

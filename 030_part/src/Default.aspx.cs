@@ -5,7 +5,7 @@ using System.Web.UI;
 
 public class dui_bi_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {
-    private DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    private CBF.Common.FileOper fo = new CBF.Common.FileOper();
     private string pageStr = string.Empty;
 
     private string _wang_zhan_ming;

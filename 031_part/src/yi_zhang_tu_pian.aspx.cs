@@ -1,14 +1,13 @@
 using System;
-using DRADERO.SQLServerDAL;
 
-public class Inc_up_yi_zhang_tu_pian : PublicClass, System.Web.SessionState.IRequiresSessionState
+public class chu_zu_Inc_up_yi_zhang_tu_pian : PublicClass, System.Web.SessionState.IRequiresSessionState
 {  
     protected System.Web.UI.WebControls.Label Label1;
     protected System.Web.UI.WebControls.FileUpload FileUpload1;
     protected System.Web.UI.WebControls.Button Button1;
     protected System.Web.UI.HtmlControls.HtmlForm form2;
 
-    private DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();  
+    private CBF.Common.FileOper fo = new CBF.Common.FileOper();  
     private string pageStr = string.Empty;
 
     protected System.Web.Profile.DefaultProfile Profile

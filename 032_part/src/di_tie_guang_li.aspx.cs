@@ -26,7 +26,7 @@ public partial class admin_di_tie_guang_li : PublicClass
         }
 
         //--   变量
-        DRADERO.Common.FileOper file = new DRADERO.Common.FileOper();
+        CBF.Common.FileOper file = new CBF.Common.FileOper();
         string shou_ye_html = String.Empty;
         shou_ye_html = file.readOneFile(@"\admin\", "di_tie_guang_li.html");
 
@@ -43,7 +43,7 @@ public partial class admin_di_tie_guang_li : PublicClass
                 nei_rong_html = file.readOneFile(@"\admin\di_tie_guang_li\", "mo_ren.html");
 
                 sql = "select id,qu_yu_ming from [di_tie] where shang_ji_qu_yu_id = 0";
-                OleDbDataReader Rs = SubwayRegions.OleDbHelper11.GetDataReader(sql);
+                OleDbDataReader Rs = di_tie.OleDbHelper11.GetDataReader(sql);
                 string qian_yi_ge_ming = "";
                 //--   左边导航条内容
                 string zuo_bian_dao_hang = "";
@@ -53,7 +53,7 @@ public partial class admin_di_tie_guang_li : PublicClass
                     zuo_bian_dao_hang = zuo_bian_dao_hang + "<div class=\"yi_ji_bu_meng\"><a href=di_tie_guang_li.aspx?xing_wei=guan_li_bu_ming&bu_meng_id=" + HttpUtility.UrlEncode(Rs["id"].ToString()) + "&qu_yu_ming=" + HttpUtility.UrlEncode(Rs["qu_yu_ming"].ToString()) + " target=_blank>" + HttpUtility.HtmlEncode(Rs["qu_yu_ming"].ToString()) + "</a></div>";
 
                     sql = "select id,qu_yu_ming from [di_tie] where shang_ji_qu_yu_id = " + Rs["id"].ToString();
-                    OleDbDataReader Rs2 = SubwayRegions.OleDbHelper11.GetDataReader(sql);
+                    OleDbDataReader Rs2 = di_tie.OleDbHelper11.GetDataReader(sql);
 
                     zuo_bian_dao_hang += "<div class=\"er_ji_bu_meng\">";
                     while (Rs2.Read())
@@ -68,14 +68,14 @@ public partial class admin_di_tie_guang_li : PublicClass
                     }
                     Rs2.Close();
                     Rs2.Dispose();
-                    SubwayRegions.OleDbHelper11.Close();
+                    di_tie.OleDbHelper11.Close();
                     zuo_bian_dao_hang += "</div>";
 
 
                 }
                 Rs.Close();
                 Rs.Dispose();
-                SubwayRegions.OleDbHelper11.Close();
+                di_tie.OleDbHelper11.Close();
 
                 nei_rong_html = nei_rong_html.Replace("{$bu_meng_lie_biao}", zuo_bian_dao_hang);
                 break;
@@ -95,8 +95,8 @@ public partial class admin_di_tie_guang_li : PublicClass
                 qu_yu_ming = Request.Form["qu_yu_ming"];
                 int.TryParse(bu_meng_id, out bu_meng_bian_hao);
                 sql = "update di_tie set qu_yu_ming = '" + zhuan_yi(qu_yu_ming) + "' where id = " + bu_meng_bian_hao;
-                SubwayRegions.OleDbHelper11.ExecuteCmd(sql);
-                SubwayRegions.OleDbHelper11.Close();
+                di_tie.OleDbHelper11.ExecuteCmd(sql);
+                di_tie.OleDbHelper11.Close();
                 Response.Write("<script> alert('区域名称修改成功 '); </script>");
                 Response.Write("<body onload=\"setTimeout('self.close();',100)\">");
                 break;
@@ -106,7 +106,7 @@ public partial class admin_di_tie_guang_li : PublicClass
                 bu_meng_id = Request.QueryString["bu_meng_id"];
                 int.TryParse(bu_meng_id, out bu_meng_bian_hao);
                 sql = "delete from di_tie where id = " + bu_meng_bian_hao;
-                SubwayRegions.OleDbHelper11.ExecuteCmd(sql);
+                di_tie.OleDbHelper11.ExecuteCmd(sql);
                 Response.Write("<script> alert('区域名称删除成功 '); </script>");
                 Response.Write("<body onload=\"setTimeout('self.close();',100)\">");
                 break;
@@ -124,7 +124,7 @@ public partial class admin_di_tie_guang_li : PublicClass
 
                 {
                     sql = "insert into [di_tie](qu_yu_ming) values('" + zhuan_yi(qu_yu_ming) + "')";
-                    SubwayRegions.OleDbHelper11.ExecuteCmd(sql);
+                    di_tie.OleDbHelper11.ExecuteCmd(sql);
                 }
                 return "<script> alert('一级分类添加成功'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
 
@@ -132,7 +132,7 @@ public partial class admin_di_tie_guang_li : PublicClass
             case "tian_jia_er_ji":
                 nei_rong_html = file.readOneFile(@"\admin\di_tie_guang_li\", "tian_jia_er_ji_bu_ming.html");
                 sql = "select id,qu_yu_ming from [di_tie] where shang_ji_qu_yu_id = 0";
-                OleDbDataReader Rs3 = SubwayRegions.OleDbHelper11.GetDataReader(sql);
+                OleDbDataReader Rs3 = di_tie.OleDbHelper11.GetDataReader(sql);
                 string yi_ji_cai_dan = "<select name=\"yi_ji_bu_men_id\">";
                 while (Rs3.Read())
                 {
@@ -141,7 +141,7 @@ public partial class admin_di_tie_guang_li : PublicClass
                 yi_ji_cai_dan += "</select>";
                 Rs3.Close();
                 Rs3.Dispose();
-                SubwayRegions.OleDbHelper11.Close();
+                di_tie.OleDbHelper11.Close();
                 nei_rong_html = nei_rong_html.Replace("{$yi_ji_bu_meng_cai_dan}", yi_ji_cai_dan);
 
                 break;
@@ -155,7 +155,7 @@ public partial class admin_di_tie_guang_li : PublicClass
 
                 {
                     sql = "insert into [di_tie](qu_yu_ming,shang_ji_qu_yu_id) values('" + zhuan_yi(qu_yu_ming) + "','" + zhuan_yi(yi_ji_bu_men_id) + "')";
-                    SubwayRegions.OleDbHelper11.ExecuteCmd(sql);
+                    di_tie.OleDbHelper11.ExecuteCmd(sql);
                 }
                 return "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
 

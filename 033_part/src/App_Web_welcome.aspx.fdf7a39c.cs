@@ -30,7 +30,7 @@ public class hou_tai_welcome : PublicClass, System.Web.SessionState.IRequiresSes
         pageStr = fo.readOneFile("\\admin\\", "welcome.htm");
         return pageStr;
     }
-    private DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    private CBF.Common.FileOper fo = new CBF.Common.FileOper();
     
     private string pageStr = string.Empty;
 }

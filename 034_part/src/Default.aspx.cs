@@ -10,7 +10,7 @@ using System.Web.Profile;
 
 public class zai_xian_liu_yan_Default : PublicClass, IRequiresSessionState
 {
-    private DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    private CBF.Common.FileOper fo = new CBF.Common.FileOper();
     private string pageStr = string.Empty;
 
     public string zai_xian_liu_yan()

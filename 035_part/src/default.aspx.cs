@@ -73,7 +73,7 @@ public class zi_liao_xiu_gai_Default : PublicClass, IRequiresSessionState
         get { return this._fen_lei; }
     }
 	
-	private DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+	private CBF.Common.FileOper fo = new CBF.Common.FileOper();
     private string pageStr = string.Empty;
 
     #region 自装用系统全局变量

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.OleDb;
 
-using syletia;
 using System.Xml.Serialization;
 using System.Data.OleDb;
 using System.Web;
@@ -18,7 +17,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
-public partial class sou_suo_Default : PublicClass
+public partial class dp_sou_suo_Default : PublicClass
 {
 
     public string sou_suo()

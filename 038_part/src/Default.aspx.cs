@@ -2,7 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using DRADERO.Common;
+using CBF.Common;
 using System.Data.OleDb;
 
 public class jjr_xiu_gai_Default : PublicClass, System.Web.SessionState.IRequiresSessionState

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using IWshRuntimeLibrary;
 using System.Xml.XPath;
 using System.Xml.Xsl;
 using System.Web.SessionState;
@@ -224,7 +223,7 @@ public class liu_yan_xiang_qing_Default : PublicClass , System.Web.SessionState.
         }
     }
 
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();
 
     /// <summary>
     /// 页面内容

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
-using DRADERO.Encrypt;
 
 public partial class yong_hu_Default : PublicClass
     {
@@ -771,7 +770,7 @@ public partial class yong_hu_Default : PublicClass
         /// pageStr is an instance field, so each call appends to whatever it holds. The page case
         /// resets it at its first template read.
         /// </summary>
-        DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+        CBF.Common.FileOper fo = new CBF.Common.FileOper();
         string pageStr = string.Empty;
         #endregion
     }

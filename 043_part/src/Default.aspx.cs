@@ -9,7 +9,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Data.OleDb;
 public partial class fa_bu_chu_shou_Default : PublicClass
 {
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();
     private string pageStr = string.Empty;
 
     private string _wang_zhan_ming;

@@ -6,11 +6,11 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
-using DRADERO.Common;
+using CBF.Common;
 
 public partial class xiu_gai_chu_shou_Default : PublicClass
 {
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();
     private string pageStr = string.Empty;
 
     #region 需传递的参数

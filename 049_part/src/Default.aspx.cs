@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Data.OleDb;
 using System.Web.Configuration;
 using System.Security.Cryptography;
-using DRADERO.Common;
+using CBF.Common;
 
 public partial class zf_cheng_jiao_xiu_gai_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {

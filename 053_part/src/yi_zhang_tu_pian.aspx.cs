@@ -5,9 +5,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using DRADERO.Common;
+using CBF.Common;
 
-public class Inc_up_yi_zhang_tu_pian : PublicClass, System.Web.SessionState.IRequiresSessionState
+public class chu_shou_Inc_up_yi_zhang_tu_pian : PublicClass, System.Web.SessionState.IRequiresSessionState
 {
     protected Label Label1;
     protected FileUpload FileUpload1;

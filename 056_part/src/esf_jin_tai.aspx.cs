@@ -9,7 +9,7 @@ using System.Web.UI.WebControls.WebParts;
 
     public partial class admin_esf_jin_tai : PublicClass
     {
-        DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+        CBF.Common.FileOper fo = new CBF.Common.FileOper();
 
         string pageStr = string.Empty;//页面  文本流
 

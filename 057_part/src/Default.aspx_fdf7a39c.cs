@@ -510,7 +510,7 @@ public partial class suo_you_bang_zhu_jin_tai : PublicClass
     }
 
 
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();	//文件操作类
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();	//文件操作类
 
     //页面字符串累加专用
     private string pageStr = string.Empty;

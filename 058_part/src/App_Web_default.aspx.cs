@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using DRADERO.Common;
+using CBF.Common;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 

@@ -1194,10 +1194,13 @@ public class PublicClass : System.Web.UI.Page
     /// <summary>
     /// 读取时间
     /// </summary>
-    public string[] get_gen_xin_txt()
+    public string[] gen_xin_txt
     {
-        string test = fo.readOneFile(@"\mo_ban\pei_zhi\", "gen_xin.txt");
-        return test.Split(',');
+        get
+        {
+            string test = fo.readOneFile(@"\mo_ban\pei_zhi\", "gen_xin.txt");
+            return test.Split(',');
+        }
     }
     #endregion
 

@@ -1,4 +1,4 @@
-using DRADERO.Common;
+using CBF.Common;
 using System;
 using System.Data;
 using System.Data.OleDb;
@@ -21,7 +21,7 @@ public class _Default : PublicClass
         get { return _fen_lei_id; }
         set { _fen_lei_id = value; }
     }
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();
     string pageStr = string.Empty;
 
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Web;
-using DRADERO;
-using DRADERO.Common;
+using CBF.Common;
 
 public class esf_nei_rong_Default : PublicClass
 {

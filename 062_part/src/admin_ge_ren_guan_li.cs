@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 
 public class admin_ge_ren_guan_li : PublicClass
 {
-    private DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    private CBF.Common.FileOper fo = new CBF.Common.FileOper();
     private string pageStr = string.Empty;
 
     private string _wang_zhan_ming;

@@ -8,8 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Web.Profile;
-using DRADERO.Common;
-using DRADERO.DatabaseHelper;
+using CBF.Common;
 
 public class he_tong_cai_wu_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {

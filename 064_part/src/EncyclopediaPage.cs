@@ -295,7 +295,7 @@ public class EncyclopediaPage : PublicClass, System.Web.SessionState.IRequiresSe
 
         string mysql_sqlserver_video = "select top 666 id,biao_ti,fa_bu_shi_jian,fen_lei from [bai_ke] " + cha_xun_tiao_jian + " order by fa_bu_shi_jian desc";
 
-        System.Data.DataTable dt = Encyclopedia.OleDbHelper14.GetDataSet(mysql_sqlserver_video).Tables[0];
+        System.Data.DataTable dt = bai_ke.OleDbHelper14.GetDataSet(mysql_sqlserver_video).Tables[0];
 
 
 
@@ -361,7 +361,7 @@ public class EncyclopediaPage : PublicClass, System.Web.SessionState.IRequiresSe
             xiao_xi_pl00 += "</td></tr>";
         }
         dt.Dispose();
-        Encyclopedia.OleDbHelper14.Close();
+        bai_ke.OleDbHelper14.Close();
         xiao_xi_pl00 += "</table>";
         xiao_xi_pl00 += "</div>";
         if (zong_tiao_shu > mei_ye_tiao_shu)

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 using CBF.Common;
-using CBF.Basic;
 using System.Data.OleDb;
 public partial class esf_dian_ping_Default : PublicClass, System.Web.SessionState.IRequiresSessionState  //要使用session
 {

@@ -9,10 +9,10 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 
-public class admin_esf_cj_guan_li : DRADERO.Common.PublicClass
+public class admin_esf_cj_guan_li : PublicClass
 {
     #region
-    private DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    private CBF.Common.FileOper fo = new CBF.Common.FileOper();
        private string pageStr=string.Empty;
     protected new System.Web.Profile.DefaultProfile Profile 
     {
@@ -298,12 +298,12 @@ public class admin_esf_cj_guan_li : DRADERO.Common.PublicClass
                     string xian_cai_dan = "<select name=\"xian_id\" id=\"xian_id\" style=\"width:88px;\" >";
                     xian_cai_dan += "<option value=\"\">不限</option>";
                     sql = "select id,qu_yu_ming from [qu_yu] where shang_ji_qu_yu_id = 0";
-                    OleDbDataReader sdr = DRADERO.OleDbHelper.qu_yu.OleDbHelper4.GetDataReader(sql);
+                    OleDbDataReader sdr = qu_yu.OleDbHelper4.GetDataReader(sql);
                     while (sdr.Read())
                         xian_cai_dan += "<option value=\"" + sdr["id"].ToString() + "\">" + sdr["qu_yu_ming"].ToString() + "</option>";
                     sdr.Close();
                     sdr.Dispose();
-                    DRADERO.OleDbHelper.qu_yu.OleDbHelper4.Close();
+                    qu_yu.OleDbHelper4.Close();
                     xian_cai_dan += "</select>";
                     pageStr = pageStr.Replace("{$xian_cai_dan}", xian_cai_dan);
                     #region
@@ -518,8 +518,8 @@ public class admin_esf_cj_guan_li : DRADERO.Common.PublicClass
                     }
                     if (xuan_ze_shu != 0)
                     {
-                        DRADERO.OleDbHelper.er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
-                        DRADERO.OleDbHelper.er_shou_fang.OleDbHelper6.Close();
+                        er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
+                        er_shou_fang.OleDbHelper6.Close();
                     }
                     return "<script> alert('成功删除" + xuan_ze_shu + "条信息(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + base.Request.UrlReferrer.ToString() + "'>";
                 case "yan_zheng"://验证通过
@@ -546,8 +546,8 @@ public class admin_esf_cj_guan_li : DRADERO.Common.PublicClass
                     }
                     if (xuan_ze_shu != 0)
                     {
-                        DRADERO.OleDbHelper.er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
-                        DRADERO.OleDbHelper.er_shou_fang.OleDbHelper6.Close();
+                        er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
+                        er_shou_fang.OleDbHelper6.Close();
                     }
                     return "<script> alert('成功验证通过" + xuan_ze_shu + "条信息(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + base.Request.UrlReferrer.ToString() + "'>";
                 case "qu_xiao_yan_zheng"://取消验证
@@ -574,8 +574,8 @@ public class admin_esf_cj_guan_li : DRADERO.Common.PublicClass
                     }
                     if (xuan_ze_shu != 0)
                     {
-                        DRADERO.OleDbHelper.er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
-                        DRADERO.OleDbHelper.er_shou_fang.OleDbHelper6.Close();
+                        er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
+                        er_shou_fang.OleDbHelper6.Close();
                     }
                     return "<script> alert('成功将" + xuan_ze_shu + "条信息取消验证(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + base.Request.UrlReferrer.ToString() + "'>";
                 case "tui_jian"://设为推荐
@@ -602,8 +602,8 @@ public class admin_esf_cj_guan_li : DRADERO.Common.PublicClass
                     }
                     if (xuan_ze_shu != 0)
                     {
-                        DRADERO.OleDbHelper.er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
-                        DRADERO.OleDbHelper.er_shou_fang.OleDbHelper6.Close();
+                        er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
+                        er_shou_fang.OleDbHelper6.Close();
                     }
                     return "<script> alert('成功将" + xuan_ze_shu + "条信息设为推荐(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + base.Request.UrlReferrer.ToString() + "'>";
                 case "qu_xiao_tui_jian"://取消推荐
@@ -630,8 +630,8 @@ public class admin_esf_cj_guan_li : DRADERO.Common.PublicClass
                     }
                     if (xuan_ze_shu != 0)
                     {
-                        DRADERO.OleDbHelper.er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
-                        DRADERO.OleDbHelper.er_shou_fang.OleDbHelper6.Close();
+                        er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
+                        er_shou_fang.OleDbHelper6.Close();
                     }
                     return "<script> alert('成功取消推荐" + xuan_ze_shu + "条信息(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + base.Request.UrlReferrer.ToString() + "'>";
             }
@@ -678,7 +678,7 @@ public class admin_esf_cj_guan_li : DRADERO.Common.PublicClass
         int qi_shi_hang = (dq_ye - 1) * geshu;
         #endregion
 
-        System.Data.DataTable dtab1 = DRADERO.OleDbHelper.er_shou_fang.OleDbHelper6.GetDataSet("select top 666 id,biao_ti,nei_rong,xian_id,zhen_id,shi,ting,wei,chu,xiao_qu_ming,xiao_qu_di_zhi,shou_jia,wu_ye_yong_tu,wu_ye_lei_xing,zhuang_xiu,chao_xiang,chan_quan,jie_gou,wu_ye_fei,nian_fen,pei_tao_she_shi,te_se_wei_zhi,xiao_qu,she_ji,zhuang_kuang,xian_lu,zhan_tai,gong_jiao,tui_jian,fa_bu_shi_jian,tui_jian_shi_jian,fa_bu_yong_hu_id,mian_ji,di_ji_ceng,gong_ji_ceng,duo_shao_qian_yi_ping_fang,fang_yuan_fen_lei,liu_lan_ci_shu,ping_fen,dian_ping_ci_shu,yan_zheng_cheng_jiao,cheng_jiao_jia,cheng_jiao_shi_jian from [er_shou_fang] " + cha_xun_tiao_jian + " order by " + an_zhao_shen_me_pai_xu + " " + pai_xu_fang_shi + "").Tables[0];
+        System.Data.DataTable dtab1 = er_shou_fang.OleDbHelper6.GetDataSet("select top 666 id,biao_ti,nei_rong,xian_id,zhen_id,shi,ting,wei,chu,xiao_qu_ming,xiao_qu_di_zhi,shou_jia,wu_ye_yong_tu,wu_ye_lei_xing,zhuang_xiu,chao_xiang,chan_quan,jie_gou,wu_ye_fei,nian_fen,pei_tao_she_shi,te_se_wei_zhi,xiao_qu,she_ji,zhuang_kuang,xian_lu,zhan_tai,gong_jiao,tui_jian,fa_bu_shi_jian,tui_jian_shi_jian,fa_bu_yong_hu_id,mian_ji,di_ji_ceng,gong_ji_ceng,duo_shao_qian_yi_ping_fang,fang_yuan_fen_lei,liu_lan_ci_shu,ping_fen,dian_ping_ci_shu,yan_zheng_cheng_jiao,cheng_jiao_jia,cheng_jiao_shi_jian from [er_shou_fang] " + cha_xun_tiao_jian + " order by " + an_zhao_shen_me_pai_xu + " " + pai_xu_fang_shi + "").Tables[0];
         #region
         int rows_count = dtab1.Rows.Count;
         int dtab_count;
@@ -727,14 +727,14 @@ public class admin_esf_cj_guan_li : DRADERO.Common.PublicClass
         {
             #region
             wang_qi_biao_qian = "select id,xing_ming,yong_hu_lei_xing from [yong_hu] where id = " + dtab1.Rows[i]["fa_bu_yong_hu_id"].ToString();
-            OleDbDataReader sdr = DRADERO.OleDbHelper.yong_hu.OleDbHelper5.GetDataReader(wang_qi_biao_qian);
+            OleDbDataReader sdr = yong_hu.OleDbHelper5.GetDataReader(wang_qi_biao_qian);
             if (sdr.Read())
             {
                 yong_hu_deng_ji = this.yong_hu_deng_ji(sdr["yong_hu_lei_xing"].ToString());
             }
             sdr.Close();
             sdr.Dispose();
-            DRADERO.OleDbHelper.yong_hu.OleDbHelper5.Close();
+            yong_hu.OleDbHelper5.Close();
             if (dtab1.Rows[i]["tui_jian"].ToString() == "1")
             {
                 tui_jian = "<img src=\"../../../../tu_pian/tj2.gif\" width=\"17\" height=\"13\" border=\"0\">";
@@ -773,7 +773,7 @@ public class admin_esf_cj_guan_li : DRADERO.Common.PublicClass
             shu_zu[0] += "</td></tr>";
         }
         dtab1.Dispose();
-        DRADERO.OleDbHelper.er_shou_fang.OleDbHelper6.Close();
+        er_shou_fang.OleDbHelper6.Close();
         shu_zu[0] += "</table>";
 
         if (rows_count > geshu)

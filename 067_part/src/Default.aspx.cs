@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
-using DRADERO.Common;
+using CBF.Common;
 
 public partial class zf_dian_ping_Default : PublicClass
 {

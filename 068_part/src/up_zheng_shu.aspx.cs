@@ -6,7 +6,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using DRADERO.Common;
+using CBF.Common;
 
 public class Inc_up_zheng_shu : PublicClass
 {
@@ -15,7 +15,7 @@ public class Inc_up_zheng_shu : PublicClass
     protected Button Button1;
     protected HtmlForm form2;
 
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();
     private string pageStr = string.Empty;
 
     #region 强类型属性

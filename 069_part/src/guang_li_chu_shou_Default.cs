@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Text.RegularExpressions;
 using System.Web;
-using CBF.Data;
-using CBF.Data.Executers;
 
 public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {

@@ -9,7 +9,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using DRADERO.Common;
+using CBF.Common;
 
 public partial class dp_esf_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {
