@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="hou_tai_welcome" %><%= welcome() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="hou_tai_zuo" %><%= zuo() %>
