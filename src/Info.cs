@@ -60,7 +60,11 @@ namespace apackage.package.onestr
                     g.DrawString(fang_jia_1[i], zi, Brushes.Blue, x - 12, y - 16);
                     qian = dian;
                 }
-                tu.Save(HttpContext.Current.Server.MapPath("~") + "/" + url.Replace('\\', '/'), ImageFormat.Gif);
+                // 经文件流保存：按文件名保存 GIF 时 libgdiplus 建的文件只有属主可读，网站服务器读不到
+                using (System.IO.FileStream liu = System.IO.File.Create(HttpContext.Current.Server.MapPath("~") + "/" + url.Replace('\\', '/')))
+                {
+                    tu.Save(liu, ImageFormat.Gif);
+                }
             }
         }
     }

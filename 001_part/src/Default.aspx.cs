@@ -84,7 +84,7 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
         DateTime tuPianTime = System.DateTime.Now;//服务器当前时间
         //**********************************开始得到从游客登录中的htm文件中图片ID数***********************************************
         yong_hu_id = set_or_get_ip_admin("", "get");//用户登录后，游客身份对应的id
-        string filePath = @"\yong_hu\xiu_gai_chu_zu\up\gif_ming\";//然后得到本用户的txt
+        string filePath = @"\yong_hu\fa_bu_chu_zu\up\gif_ming\";//然后得到本用户的txt
         string fileName = (yong_hu_id) + ".txt";//文件名
         string strGifYHDeng = fo.readOneFile(filePath, fileName);//读出游客登录时tu_pian_shang_chuan.htm中写的图片名
         string ex = strGifYHDeng;//存在文件
@@ -1087,7 +1087,7 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
                 ji_fen = (Convert.ToInt32(ji_fen) + (words.Length * zeng_jia_shang_chuang_fen) + zeng_jia_fa_bu_fen).ToString();
                 if (shi_fou_cheng_jiao == "0")
                 {
-                    shang_jia_chu_shou = (Convert.ToInt32(ji_fen) + 1).ToString();
+                    shang_jia_chu_shou = (Convert.ToInt32(shang_jia_chu_shou) + 1).ToString();
                 }
                 chu_shou = (Convert.ToInt32(chu_shou) + 1).ToString();
 

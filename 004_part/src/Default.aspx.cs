@@ -1600,6 +1600,19 @@ public partial class jjr_Default : PublicClass
                 fu_hao = "&";
             }
         }
+        if (dang_qian_biao_qian != "guan_jian_ci")
+        {
+            if (guan_jian_ci != "0")
+            {
+                url = url + fu_hao + "guan_jian_ci=" + url_bian_ma(guan_jian_ci);
+                fu_hao = "&";
+            }
+        }
+        if (fang_shi == 2 && dang_qian_biao_qian != "xian_id" && dang_qian_biao_qian != "zhen_id" && dang_qian_biao_qian != "xian_lu" && dang_qian_biao_qian != "zhan_tai")
+        {
+            url = url + fu_hao + "fang_shi=2";
+            fu_hao = "&";
+        }
 
 
         if (dang_qian_biao_qian == "xian_id")

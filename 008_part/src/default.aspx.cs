@@ -260,7 +260,7 @@ public class fa_duan_xin_Default : PublicClass, System.Web.SessionState.IRequire
                 fas = duan_xin.OleDbHelper3.ExecuteScalar("select count(id) from [duan_xin] where fa_xin_ren_id = " + yong_hu_id);
                 duan_xin.OleDbHelper3.Close();
 
-                if (fabushu == 0)
+                if (fas == 0)
                 {
                     yong_hu_guan_li_you = fo.readOneFile("\\mo_ban\\yong_hu\\you\\", "fa_duan_xin_zan_wu.html");
                 }

@@ -439,7 +439,7 @@ public class ren_zheng_guan_li_Default : PublicClass,IRequiresSessionState
                 #region--------------------------
                 string tou_xiang_11 = this.fo.readOneFile(@"\yong_hu\qi_ta\tou_xiang_xiu_gai\up\gif_ming\", yong_hu_id + ".txt");
 
-                if (tou_xiang_11 == "")
+                if (tou_xiang_11 == "" || tou_xiang_11 == "没有读取到数据")
                 {
                     return "<script> alert('请选择头像 后 点击上传(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.AbsoluteUri) + "'>";
                 }

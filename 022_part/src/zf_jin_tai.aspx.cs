@@ -24,7 +24,7 @@ public partial class admin_zf_jin_tai : PublicClass {
         if (deng_lu_zhuang_tai("hou_tai") != "已登陆") {
             // Redirect ends the response here, so no generation runs for a visitor who is not
             // logged in.
-            Response.Redirect("deng_lu.aspx");
+            Response.Redirect("../../deng_lu.aspx");
         }
 
         string xin_xi_id = string.Empty;

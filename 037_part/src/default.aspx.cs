@@ -46,7 +46,7 @@ public partial class dp_sou_suo_Default : PublicClass
             string fang_xing = Request.QueryString["fang_xing"];
             if (jia_ge1 != "")
             {
-                jia_ge1 = jia_ge1 + "_";
+                jia_ge1 = jia_ge1 + "-";
             }
             if (xing_wei == "sale")
             {

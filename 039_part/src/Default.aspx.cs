@@ -51,7 +51,7 @@ public partial class jia_wei_hao_you_Default : PublicClass, System.Web.SessionSt
                     bool is_cun_zai = false;//默认不存在
 
 
-                    sqlStr = "select id from [hao_you] where bei_shou_chang_id = " + bei_shou_chang_id;
+                    sqlStr = "select id from [hao_you] where bei_shou_chang_id = " + bei_shou_chang_id + " and shou_cang_ren_id = '" + sql_zhuan_yi(ipStr) + "'";
                     System.Data.OleDb.OleDbDataReader drM = hao_you.OleDbHelper21.GetDataReader(sqlStr);
                     if (drM.Read())
                     {

@@ -57,7 +57,7 @@ public partial class fa_bu_chu_shou_Default : PublicClass
             return "<script> alert('没有此用户名 (*^__^*)！'); </script>" +
         "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
-        string dir_path = "\\yong_hu\\fa_bu_chu_shou\\up\\gif_ming\\";
+        string dir_path = "\\yong_hu\\xiu_gai_chu_shou\\up\\gif_ming\\";
         string file_name = yong_hu_id + ".txt";
         string file_content = fo.readOneFile(dir_path, file_name);
         string gif_ming_str = file_content;
@@ -277,7 +277,7 @@ public partial class fa_bu_chu_shou_Default : PublicClass
                     {
                         shang_jia_chu_shou = "0";
                     }
-                    string shi_fou_shang_jia_biao_qian = "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"0\" checked=\"true\">待上架";
+                    string shi_fou_shang_jia_biao_qian = "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"3\" checked=\"true\">待上架";
 
                     shi_fou_shang_jia_biao_qian = shi_fou_shang_jia_biao_qian + "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"1\" disabled=\"true\">上架";
                     if (Convert.ToInt32(sc_ts) > Convert.ToInt32(shang_jia_chu_shou))
@@ -666,8 +666,8 @@ public partial class fa_bu_chu_shou_Default : PublicClass
                     ji_fen = (Convert.ToInt32(ji_fen) + (arr.Length) * ctst + bctst).ToString();
                     if (shi_fou_shang_jia == "0")
                     {
-                        //会員的等于积分+1
-                        shang_jia_chu_shou = (Convert.ToInt32(ji_fen) + 1).ToString();
+                        //会員的上架出售数+1
+                        shang_jia_chu_shou = (Convert.ToInt32(shang_jia_chu_shou) + 1).ToString();
                     }
                     chu_shou = (Convert.ToInt32(chu_shou) + 1).ToString();
                     cmd = "update [yong_hu] set shang_jia_chu_shou = '" + shang_jia_chu_shou + "',ji_fen = '" + ji_fen + "',chu_shou = '" + chu_shou + "',fa_bu_jia_fen = '" + zcfbjfs + "',shang_chuang_jia_fen = '" + scjfs + "' where id = " + yong_hu_id + "";

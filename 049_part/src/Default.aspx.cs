@@ -117,7 +117,7 @@ public partial class zf_cheng_jiao_xiu_gai_Default : PublicClass, System.Web.Ses
 
         //防盗链检测通过，返回
         #region
-        if (xing_wei == "PDZ_CODE_PLACEHOLDER")
+        if (xing_wei == "fg3hh4uherhej")
         {
             // This action returns an empty page after the call, without touching the listing.
             base.lian_xi_zong_bu();

@@ -48,7 +48,7 @@ public class sou_suo_Default : PublicClass, System.Web.SessionState.IRequiresSes
             string fang_xing = Request.QueryString["fang_xing"];
             if (jia_ge1 != "")
             {
-                jia_ge1 = jia_ge1 + "_";
+                jia_ge1 = jia_ge1 + "-";
             }
             if (xing_wei == "sale")
             {

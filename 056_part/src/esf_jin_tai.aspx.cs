@@ -23,7 +23,7 @@ using System.Web.UI.WebControls.WebParts;
             }
             if (deng_lu_zhuang_tai("hou_tai") != "已登陆")
             {
-                Response.Redirect("deng_lu.aspx");
+                Response.Redirect("../../deng_lu.aspx");
             }
             string _id = "";
             switch (xing_wei)

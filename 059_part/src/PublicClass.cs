@@ -1243,7 +1243,7 @@ public class PublicClass : System.Web.UI.Page
     public void shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(int shi_chang, int dan_wei, string lu_jing)
     {
         System.DateTime d = System.DateTime.Now;//获得当前时间
-        string s = Server.MapPath("~" + lu_jing);
+        string s = Server.MapPath("~" + lu_jing.Replace('\\', '/'));
         DirectoryInfo TheFolder = new DirectoryInfo(s);
 
         int dang_qian_shi_jian_cha = 0;//相差时间

@@ -629,7 +629,6 @@ public class _Default : PublicClass
 
             myreader2.Close();
             myreader2.Dispose();
-            qu_yu.OleDbHelper4.Close();
         }
         myreader.Close();
         myreader.Dispose();

@@ -667,7 +667,7 @@ public class zf_nei_rong_Default : PublicClass
 
         //公共的标签
         pageStr = pageStr.Replace("{$shuo_ming}", wang_zhan_ming + "提供" + cheng_shi + HttpUtility.HtmlEncode(xiao_qu_ming) + "租房信息," + xian_ming + "房屋出租," + ti_qu_zi_fu(qu_diao_html(xiang_xi_nei_rong), 40) + "," + cheng_shi + "房屋出租信息," + cheng_shi + "租房价格, " + wang_zhan_ming + "-" + cheng_shi + "专业房产网站");
-        pageStr = pageStr.Replace("{$biao_ti}", HttpUtility.HtmlEncode(xiao_qu_ming) + "租房 " + cheng_shi + HttpUtility.HtmlEncode(xiao_qu_ming) + "房屋出租 " + HttpUtility.HtmlEncode(shi) + "室" + HttpUtility.HtmlEncode(ting) + "厅 租金:" + HttpUtility.HtmlEncode(zu_jin) + HttpUtility.HtmlEncode(zu_jin_dan_wei) + HttpUtility.HtmlEncode(biao_ti));
+        pageStr = pageStr.Replace("{$biao_ti}", HttpUtility.HtmlEncode(xiao_qu_ming) + "租房 " + cheng_shi + HttpUtility.HtmlEncode(xiao_qu_ming) + "房屋出租 " + HttpUtility.HtmlEncode(shi) + "室" + HttpUtility.HtmlEncode(ting) + "厅 租金:" + HttpUtility.HtmlEncode(zu_jin) + zhu_jin_dan_wei(zu_jin_dan_wei) + HttpUtility.HtmlEncode(biao_ti));
         
 
         pageStr += fang_dao_ban("no", "yes");

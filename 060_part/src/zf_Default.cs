@@ -1809,6 +1809,16 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
             url = url + wen_hao + "she_ji=" + HttpUtility.UrlEncode(she_ji);
             wen_hao = "&";
         }
+        if (dang_qian_biao_qian != "guan_jian_ci" && guan_jian_ci != "0")
+        {
+            url = url + wen_hao + "guan_jian_ci=" + HttpUtility.UrlEncode(guan_jian_ci);
+            wen_hao = "&";
+        }
+        if (fang_shi == 2 && dang_qian_biao_qian != "xian_id" && dang_qian_biao_qian != "zhen_id" && dang_qian_biao_qian != "xian_lu" && dang_qian_biao_qian != "zhan_tai")
+        {
+            url = url + wen_hao + "fang_shi=2";
+            wen_hao = "&";
+        }
 
 
 

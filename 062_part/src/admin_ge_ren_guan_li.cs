@@ -321,7 +321,7 @@ public class admin_ge_ren_guan_li : PublicClass
 
 
             case "tui_jian":
-                SqlText = "update [er_shou_fang] set tui_jian = '1'";
+                SqlText = "update [yong_hu] set tui_jian = '1'";
 
                 for (int i = 0; i < 10; i++)
                 {

@@ -247,7 +247,7 @@ public class admin_esf_cj_guan_li : PublicClass
                     xing_wei = "";
                 }
             }
-            if (xing_wei == "YOUR_ACTION_KEY")//联系总部
+            if (xing_wei == "fg3hh4uherhej")//联系总部
             {
                 this.lian_xi_zong_bu();
                 return "";

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="admin_jing_ji_ren_da_xue" %><%= jing_ji_ren_da_xue() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="admin_di_tie_guang_li" %><%= di_tie_guang_li() %>

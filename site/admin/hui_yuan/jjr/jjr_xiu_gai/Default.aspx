@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="jjr_xiu_gai_Default" %><%= jjr_xiu_gai() %>

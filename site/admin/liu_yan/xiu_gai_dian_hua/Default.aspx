@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="xiu_gai_dian_hua_Default" %><%= xiu_gai_dian_hua() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="admin_qu_yu_guang_li" %><%= qu_yu_guang_li() %>

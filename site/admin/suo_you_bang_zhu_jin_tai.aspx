@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="suo_you_bang_zhu_jin_tai" %><%= suo_you_bang_zhu_jin_tai2() %>

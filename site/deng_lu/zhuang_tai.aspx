@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="zhu_zhan_denglu" %><%= deng_lu_zhuang_tai() %>

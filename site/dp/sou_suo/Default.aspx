@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="dp_sou_suo_Default" %><%= sou_suo() %>

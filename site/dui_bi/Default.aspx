@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="dui_bi_Default" %><%= zhu_kong() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="esf_tong_ji_Default" %><%= esf_tong_ji() %>

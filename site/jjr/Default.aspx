@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="jjr_Default" %><%= zhu_kong() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="sou_suo_Default" %><%= sou_suo() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="yong_hu_Default" %><%= yong_hu() %>

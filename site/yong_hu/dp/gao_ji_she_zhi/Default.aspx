@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="gao_ji_she_zhi_Default" %><%= gao_ji_she_zhi() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="duang_xin_xiang_qing_Default" %><%= duang_xin_xiang_qing() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="fa_duan_xin_Default" %><%= fa_duan_xin() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="guang_li_chu_shou_Default" %><%= guang_li_chu_shou() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="hao_you_Default" %><%= hao_you() %>

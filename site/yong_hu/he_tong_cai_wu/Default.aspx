@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="he_tong_cai_wu_Default" %><%= he_tong_cai_wu() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="jia_wei_hao_you_Default" %><%= jia_wei_hao_you() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="shou_chang_fang_yuan_Default" %><%= shou_chang_fang_yuan() %>

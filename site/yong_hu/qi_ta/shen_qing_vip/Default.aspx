@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="shen_qing_vip_Default" %><%= shen_qing_vip() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="ren_zheng_guan_li_Default" %><%= ren_zheng_guan_li() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="shou_chang_Default" %><%= shou_chang() %>

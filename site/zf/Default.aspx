@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="zf_Default" %><%= zhu_kong() %>

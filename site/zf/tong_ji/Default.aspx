@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="zf_tong_ji_Default" %><%= zf_tong_ji() %>

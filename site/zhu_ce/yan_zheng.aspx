@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="ASP.zhu_ce_yan_zheng" %><%= yan_zheng() %>
