@@ -55,6 +55,9 @@ http {
 CONF
 
 cd "$SITE_DIR"
+sed -i "s|key=\"SmtpPort\" value=\"[0-9]*\"|key=\"SmtpPort\" value=\"$SMTP_PORT\"|" web.config
+nohup python3 "$top/stubs/smtp_sink.py" "$SMTP_PORT" "$RUN_DIR/mail" > "$RUN_DIR/smtp.log" 2>&1 &
+echo $! > "$RUN_DIR/smtp.pid"
 MONO_IOMAP=all LANG=C.UTF-8 nohup fastcgi-mono-server4 /applications=/:"$SITE_DIR" /socket=tcp:127.0.0.1:$FCGI_PORT \
   > "$RUN_DIR/fcgi.log" 2>&1 &
 echo $! > "$RUN_DIR/fcgi.pid"

@@ -8,18 +8,16 @@ namespace zu_fang
     /// </summary>
     public static class OleDbHelper7
     {
-        private static readonly OleDbHelperJi ku = new OleDbHelperJi();
+        public static OleDbDataReader GetDataReader(string sql) { return OleDbHelperJi.GetDataReader(sql, new OleDbParameter[0]); }
 
-        public static OleDbDataReader GetDataReader(string sql) { return ku.GetDataReader(sql); }
+        public static DataSet GetDataSet(string sql) { return OleDbHelperJi.GetDataSet(sql); }
 
-        public static DataSet GetDataSet(string sql) { return ku.GetDataSet(sql); }
+        public static int ExecuteCmd(string sql) { return OleDbHelperJi.ExecuteCmd(sql, new OleDbParameter[0]); }
 
-        public static int ExecuteCmd(string sql) { return ku.ExecuteCmd(sql); }
+        public static int ExecuteCmd(string sql, OleDbParameter[] parameters) { return OleDbHelperJi.ExecuteCmd(sql, parameters); }
 
-        public static int ExecuteCmd(string sql, OleDbParameter[] parameters) { return ku.ExecuteCmd(sql, parameters); }
+        public static int ExecuteScalar(string sql) { return OleDbHelperJi.ExecuteScalar(sql); }
 
-        public static int ExecuteScalar(string sql) { return ku.ExecuteScalar(sql); }
-
-        public static void Close() { ku.Close(); }
+        public static void Close() { }//每次操作的连接已随操作（或读取器）关闭
     }
 }

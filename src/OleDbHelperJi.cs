@@ -4,82 +4,53 @@ using System.Data;
 using System.Data.OleDb;
 
 /// <summary>
-/// 数据库操作的基础：每个 OleDbHelperN 各有一个（每个线程各自的）连接，连接串取自 web.config 的 shu_ju_ku
+/// 数据库操作的基础：每次操作各开一个连接（连接串取自 web.config 的 shu_ju_ku），
+/// 读取器关闭时关闭它的连接，所以关一个 OleDbHelperN 不会断开别处还在读的读取器
 /// </summary>
-public sealed class OleDbHelperJi
+public static class OleDbHelperJi
 {
-    [ThreadStatic]
-    private static System.Collections.Generic.Dictionary<OleDbHelperJi, OleDbConnection> lian_jie_ku;
-
-    private OleDbConnection lian_jie()
+    private static OleDbConnection xin_lian_jie()
     {
-        if (lian_jie_ku == null)
-        {
-            lian_jie_ku = new System.Collections.Generic.Dictionary<OleDbHelperJi, OleDbConnection>();
-        }
-        OleDbConnection conn;
-        if (!lian_jie_ku.TryGetValue(this, out conn))
-        {
-            conn = new OleDbConnection(ConfigurationManager.ConnectionStrings["shu_ju_ku"].ConnectionString);
-            lian_jie_ku[this] = conn;
-        }
-        if (conn.State != ConnectionState.Open)
-        {
-            conn.Open();
-        }
+        OleDbConnection conn = new OleDbConnection(ConfigurationManager.ConnectionStrings["shu_ju_ku"].ConnectionString);
+        conn.Open();
         return conn;
     }
 
-    public OleDbDataReader GetDataReader(string sql)
+    public static OleDbDataReader GetDataReader(string sql, OleDbParameter[] parameters)
     {
-        return GetDataReader(sql, new OleDbParameter[0]);
-    }
-
-    public OleDbDataReader GetDataReader(string sql, OleDbParameter[] parameters)
-    {
-        OleDbCommand cmd = new OleDbCommand(sql, lian_jie());
+        OleDbCommand cmd = new OleDbCommand(sql, xin_lian_jie());
         cmd.Parameters.AddRange(parameters);
-        return cmd.ExecuteReader();
+        return cmd.ExecuteReader(CommandBehavior.CloseConnection);
     }
 
-    public DataSet GetDataSet(string sql)
+    public static DataSet GetDataSet(string sql)
     {
         DataSet ds = new DataSet();
-        using (OleDbDataAdapter da = new OleDbDataAdapter(new OleDbCommand(sql, lian_jie())))
+        using (OleDbConnection conn = xin_lian_jie())
+        using (OleDbDataAdapter da = new OleDbDataAdapter(new OleDbCommand(sql, conn)))
         {
             da.Fill(ds);
         }
         return ds;
     }
 
-    public int ExecuteCmd(string sql)
+    public static int ExecuteCmd(string sql, OleDbParameter[] parameters)
     {
-        return ExecuteCmd(sql, new OleDbParameter[0]);
-    }
-
-    public int ExecuteCmd(string sql, OleDbParameter[] parameters)
-    {
-        using (OleDbCommand cmd = new OleDbCommand(sql, lian_jie()))
+        using (OleDbConnection conn = xin_lian_jie())
+        using (OleDbCommand cmd = new OleDbCommand(sql, conn))
         {
             cmd.Parameters.AddRange(parameters);
             return cmd.ExecuteNonQuery();
         }
     }
 
-    public int ExecuteScalar(string sql)
+    public static int ExecuteScalar(string sql)
     {
-        using (OleDbCommand cmd = new OleDbCommand(sql, lian_jie()))
+        using (OleDbConnection conn = xin_lian_jie())
+        using (OleDbCommand cmd = new OleDbCommand(sql, conn))
         {
             object jg = cmd.ExecuteScalar();
             return jg == null || jg == DBNull.Value ? 0 : Convert.ToInt32(jg);
-        }
-    }
-
-    public void Close()
-    {
-        if (lian_jie_ku != null && lian_jie_ku.ContainsKey(this))
-        {
-            lian_jie_ku[this].Close();
         }
     }
 }

@@ -33,12 +33,14 @@ public class MemberCentreTests(SiteFixture site)
     [Fact]
     public void Registration_lists_the_towns_of_a_county_the_stations_of_a_line_and_finds_a_recipient()
     {
-        site.Sql("insert into qu_yu(id,qu_yu_ming,shang_ji_qu_yu_id) values(9100,'测试县',0),(9101,'东镇',9100);"
-               + "insert into di_tie(id,qu_yu_ming,shang_ji_qu_yu_id) values(9200,'九号线',0),(9201,'南站',9200);");
+        string xian = site.Sql("insert into qu_yu(qu_yu_ming,shang_ji_qu_yu_id) values('测试县',0); select last_insert_rowid();");
+        string zhen = site.Sql($"insert into qu_yu(qu_yu_ming,shang_ji_qu_yu_id) values('东镇',{xian}); select last_insert_rowid();");
+        string xian_lu = site.Sql("insert into di_tie(qu_yu_ming,shang_ji_qu_yu_id) values('九号线',0); select last_insert_rowid();");
+        string zhan = site.Sql($"insert into di_tie(qu_yu_ming,shang_ji_qu_yu_id) values('南站',{xian_lu}); select last_insert_rowid();");
         site.NewMember("zc_shou_jian");
         var c = site.Client();
-        Assert.Contains("<option value=\"9101\">东镇</option>", c.Post(Check, ("xing_wei", "huo_qu"), ("w", "huo_qu_zhen_id_cai_dan"), ("zhi", "9100")));
-        Assert.Contains("<option value=\"9201\">南站</option>", c.Post(Check, ("xing_wei", "huo_qu"), ("w", "huo_qu_zhan_tai_cai_dan"), ("zhi", "9200")));
+        Assert.Contains($"<option value=\"{zhen}\">东镇</option>", c.Post(Check, ("xing_wei", "huo_qu"), ("w", "huo_qu_zhen_id_cai_dan"), ("zhi", xian)));
+        Assert.Contains($"<option value=\"{zhan}\">南站</option>", c.Post(Check, ("xing_wei", "huo_qu"), ("w", "huo_qu_zhan_tai_cai_dan"), ("zhi", xian_lu)));
         Assert.Contains("zc_shou_jian名 手机号码：", c.Post(Check, ("xing_wei", "huo_qu"), ("w", "huo_qu_shou_jian_ren_xing_ming_cha_xun_jie_guo"), ("zhi", "zc_shou_jian")));
         Assert.Contains("没有找到", c.Post(Check, ("xing_wei", "huo_qu"), ("w", "huo_qu_shou_jian_ren_xing_ming_cha_xun_jie_guo"), ("zhi", "无此姓名")));
     }

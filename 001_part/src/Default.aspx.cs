@@ -684,13 +684,13 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
                 string shi_fou_shang_jia_qie = "";
                 if (shi_fou_cheng_jiao == @"3")
                 {
-                    shi_fou_shang_jia_qie = "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"3\" checked=\"true\" disabled=\"true\">待上架";
+                    shi_fou_shang_jia_qie = "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"3\" checked=\"true\">待上架";
                     shi_fou_shang_jia_qie += "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"0\"  disabled=\"true\">上架";
                 }
                 else
                 {
                     shi_fou_shang_jia_qie = "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"3\" disabled=\"true\">待上架";
-                    shi_fou_shang_jia_qie += "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"0\" checked=\"true\" disabled=\"true\">上架";
+                    shi_fou_shang_jia_qie += "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"0\" checked=\"true\">上架";
                 }
                 pageStr = pageStr.Replace("{$shi_fou_shang_jia_biao_qian}", shi_fou_shang_jia_qie);
                 //************ 结束判断是否调转到审核成功提醒惹什么审核状态*****************

@@ -83,7 +83,6 @@ public class shou_chang_fang_yuan_Default : PublicClass, System.Web.SessionState
 					{
 						set_or_get_ip_admin(reader["id"].ToString(), "set");
 						chuang_jian_deng_lu("qian_tai");
-						reader.Close(); reader.Dispose(); yong_hu.OleDbHelper5.Close();
 						return "<script> alert('恭喜登录成功'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>";
 					}
 				}

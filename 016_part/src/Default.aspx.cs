@@ -512,7 +512,7 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
             }
 
             reMenChuZu = reMenChuZu + "<div class=\"l_b_x_y_zlh_hang\">";
-            reMenChuZu = reMenChuZu + "<div class=\"l_b_x_y_zlh_zuo\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(reader90119["fa_bu_shi_jian"].ToString()) + reader90119["id"].ToString() + ".html\" title=\"" + reader90119["biao_ti"].ToString() + "\">" + ti_qu_zi_fu(reader90119["biao_ti"].ToString(), 10) + "</a></div>";
+            reMenChuZu = reMenChuZu + "<div class=\"l_b_x_y_zlh_zuo\"><a target=\"_blank\" href=\"/zf" + shi_jian_mu_lu(reader90119["fa_bu_shi_jian"].ToString()) + reader90119["id"].ToString() + ".html\" title=\"" + reader90119["biao_ti"].ToString() + "\">" + ti_qu_zi_fu(reader90119["biao_ti"].ToString(), 10) + "</a></div>";
             reMenChuZu = reMenChuZu + "<div class=\"l_b_x_y_zlh_you\"><font color=\"red\">" + ti_qu_zi_fu(reader90119["zu_jin"].ToString() + zhu_jin_dan_wei(reader90119["zu_jin_dan_wei"].ToString()), 6) + "</font></div>";
             reMenChuZu = reMenChuZu + "</div>";
         }

@@ -72,6 +72,7 @@ public class esf_you_jian_Default : PublicClass, System.Web.SessionState.IRequir
                     // comparison above reads it through ToString so either form parses. The count
                     // only grows, so it never falls back within a session.
                     Session["fa_song_you_jian"] = Convert .ToInt32 ( Session["fa_song_you_jian"].ToString() )+ 1;
+                    SendMail("", Request.Form["you_xiang"], "", "", Request.Form["biao_ti"], Request.Form["nei_rong"] + "\r\n" + Request.UrlReferrer, "0", "");
                 }
                 else
                 {

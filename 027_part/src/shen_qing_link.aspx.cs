@@ -18,6 +18,11 @@ public partial class gong_gao_shen_qing_link : PublicClass
 
     public string zhu_kong()
     {
+        //提交申请不走缓存
+        if (Request.QueryString["xing_wei"] == "ti_jiao_you_qing_lian_jie")
+        {
+            return shen_qing_link() + fang_dao_ban("no", "yes");
+        }
         //分类静态文件生成的时间间隔
         string[] gen_xin_wen_jian = gen_xin_txt;
         int js = Convert.ToInt32(gen_xin_wen_jian[0]);
@@ -336,6 +341,7 @@ public partial class gong_gao_shen_qing_link : PublicClass
 
 
         pageStr = pageStr.Replace("{$gong_gao_biao_ti}", ""); //公告标题
+        pageStr = pageStr.Replace("{$fa_bu_gong_gao_shi_jian}", "");
         pageStr = pageStr.Replace("{$gong_gao_nei_rong}", mo_ban_nei_rong); //公告内容   中央
 
 

@@ -900,7 +900,7 @@ public class dp_kou_bei_Default : PublicClass, System.Web.SessionState.IRequires
             }
             re_men_zf = re_men_zf + "<div class=\"l_b_x_y_zlh_hang\">";
             // Rental links are built with the same /esf prefix as the sale links.
-            re_men_zf = re_men_zf + "<div class=\"l_b_x_y_zlh_zuo\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(userdatebkzf["fa_bu_shi_jian"].ToString()) + userdatebkzf["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(userdatebkzf["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(userdatebkzf["biao_ti"].ToString(), 10)) + "</a></div>";
+            re_men_zf = re_men_zf + "<div class=\"l_b_x_y_zlh_zuo\"><a target=\"_blank\" href=\"/zf" + shi_jian_mu_lu(userdatebkzf["fa_bu_shi_jian"].ToString()) + userdatebkzf["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(userdatebkzf["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(userdatebkzf["biao_ti"].ToString(), 10)) + "</a></div>";
             re_men_zf = re_men_zf + "<div class=\"l_b_x_y_zlh_you\"><font color=\"red\">" + ti_qu_zi_fu(userdatebkzf["zu_jin"].ToString() + zhu_jin_dan_wei(userdatebkzf["zu_jin_dan_wei"].ToString()), 6) + "</font></div>";
             re_men_zf = re_men_zf + "</div>";
         }

@@ -460,7 +460,7 @@ public class dui_bi_Default : PublicClass, System.Web.SessionState.IRequiresSess
                 OleDbDataReader dr_tu_pina = zf_tu_pian.OleDbHelper19.GetDataReader(sql);
                 if (dr_tu_pina.Read())
                 {
-                    dui_bi_bao += "<div class=\"d_b_y_s_tu_pian\"><img src=\"../../../../esf/tu_pian" + shi_jian_mu_lu(dr_tu_pina["shi_jian"].ToString()) + dr_tu_pina["wen_jian_ming"].ToString() + "\" border=\"0\" height=\"155\" width=\"200\"></div>";
+                    dui_bi_bao += "<div class=\"d_b_y_s_tu_pian\"><img src=\"../../../../zf/tu_pian" + shi_jian_mu_lu(dr_tu_pina["shi_jian"].ToString()) + dr_tu_pina["wen_jian_ming"].ToString() + "\" border=\"0\" height=\"155\" width=\"200\"></div>";
                 }
                 else
                 {
@@ -473,7 +473,7 @@ public class dui_bi_Default : PublicClass, System.Web.SessionState.IRequiresSess
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + HttpUtility.HtmlEncode(dr["xiao_qu_ming"].ToString()) + "</div>";
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + HttpUtility.HtmlEncode(dr["xiao_qu_di_zhi"].ToString()) + "</div>";
                 // The rent value is followed directly by its unit, with no space between them.
-                dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + dr["zu_jin"].ToString() + HttpUtility.HtmlEncode(dr["zu_jin_dan_wei"].ToString()) + "</div>";
+                dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + dr["zu_jin"].ToString() + zhu_jin_dan_wei(dr["zu_jin_dan_wei"].ToString()) + "</div>";
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + HttpUtility.HtmlEncode(dr["fu_zu_fang_shi"].ToString()) + "</div>";
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + dr["mian_ji"].ToString() + "㎡</div>";
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + dr["shi"].ToString() + "室" + dr["ting"].ToString() + "厅</div>";

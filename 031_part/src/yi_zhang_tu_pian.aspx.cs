@@ -56,9 +56,10 @@ public class chu_zu_Inc_up_yi_zhang_tu_pian : PublicClass, System.Web.SessionSta
             {
                 case "image/bmp":
                 case "image/gif":
-                // Only these three content types reach the save; any other type falls to the
+                // Only these content types reach the save; any other type falls to the
                 // default branch.
                 case "image/pjpeg":
+                case "image/jpeg":
                     {
                         string fileName = this.FileUpload1.PostedFile.FileName;
                         DateTime dt = DateTime.Now;

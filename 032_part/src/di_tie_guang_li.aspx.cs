@@ -68,6 +68,7 @@ public partial class admin_di_tie_guang_li : PublicClass
                     }
                     Rs2.Close();
                     Rs2.Dispose();
+                    di_tie.OleDbHelper11.Close();
                     zuo_bian_dao_hang += "</div>";
 
 

@@ -565,13 +565,13 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                 string shi_fou_shang_jias = "";
                 if (shi_fou_cheng_jiao == "3")
                 {
-                    shi_fou_shang_jias = shi_fou_shang_jias + "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"3\" checked=\"true\" disabled=\"true\">待上架";
+                    shi_fou_shang_jias = shi_fou_shang_jias + "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"3\" checked=\"true\">待上架";
                     shi_fou_shang_jias = shi_fou_shang_jias + "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"0\"  disabled=\"true\">上架";
                 }
                 else
                 {
                     shi_fou_shang_jias = shi_fou_shang_jias + "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"3\" disabled=\"true\">待上架";
-                    shi_fou_shang_jias = shi_fou_shang_jias + "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"0\" checked=\"true\" disabled=\"true\">上架";
+                    shi_fou_shang_jias = shi_fou_shang_jias + "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"0\" checked=\"true\">上架";
                 }
                 pageStr = pageStr.Replace("{$shi_fou_shang_jia_biao_qian}", shi_fou_shang_jias);
 

@@ -74,6 +74,7 @@ public class admin_qu_yu_guang_li : PublicClass
                     }
                     ErJiBuMeng.Close();
                     ErJiBuMeng.Dispose();
+                    qu_yu.OleDbHelper4.Close();
                     yi_ji_bu_men = yi_ji_bu_men + "</div>";
 
                 }

@@ -1216,19 +1216,19 @@ public class PublicClass : System.Web.UI.Page
         {
             case 1://秒
                 TimeSpan sp = d - d1;
-                shi_jian_cha = sp.Seconds;
+                shi_jian_cha = (int)Math.Min(sp.TotalSeconds, int.MaxValue);
                 break;
             case 2://分钟
                 TimeSpan sp1 = d - d1;
-                shi_jian_cha = sp1.Minutes;
+                shi_jian_cha = (int)sp1.TotalMinutes;
                 break;
             case 3://小时
                 TimeSpan sp2 = d - d1;
-                shi_jian_cha = sp2.Hours;
+                shi_jian_cha = (int)sp2.TotalHours;
                 break;
             case 4://天
                 TimeSpan sp3 = d - d1;
-                shi_jian_cha = sp3.Days;
+                shi_jian_cha = (int)sp3.TotalDays;
                 break;
         }
         return shi_jian_cha;
@@ -1323,7 +1323,8 @@ public class PublicClass : System.Web.UI.Page
             mail.Fields.Add("http://schemas.microsoft.com/cdo/configuration/sendusername", "sender@mail.example");//邮件服务器用户名！
             mail.Fields.Add("http://schemas.microsoft.com/cdo/configuration/sendpassword", "YOUR_SMTP_PASSWORD");
             //发件人邮箱的登录密码
-            System.Web.Mail.SmtpMail.SmtpServer = "smtp.qq.com";
+            mail.Fields.Add("http://schemas.microsoft.com/cdo/configuration/smtpserverport", System.Web.Configuration.WebConfigurationManager.AppSettings["SmtpPort"]);
+            System.Web.Mail.SmtpMail.SmtpServer = System.Web.Configuration.WebConfigurationManager.AppSettings["SmtpServer"];
             System.Web.Mail.SmtpMail.Send(mail);//发送邮件
             return true;
         }

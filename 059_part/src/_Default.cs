@@ -629,6 +629,7 @@ public class _Default : PublicClass
 
             myreader2.Close();
             myreader2.Dispose();
+            qu_yu.OleDbHelper4.Close();
         }
         myreader.Close();
         myreader.Dispose();

@@ -541,7 +541,7 @@ public class zf_nei_rong_Default : PublicClass
         string zui_xin_liu_yan = "";
 
         string fa_xin_ren_xing_ming = wang_zhan_ming + "<font color=\"red\">游客</font>";
-        sqlStr = "select top 10 fa_xin_ren_id,shi_jian,nei_rong from [duan_xin] where fen_lei = 1 and dui_ying_fang_yuan_id = " + xin_xi_id + " order by id desc";
+        sqlStr = "select top 10 fa_xin_ren_id,shi_jian,nei_rong from [duan_xin] where fen_lei = 2 and dui_ying_fang_yuan_id = " + xin_xi_id + " order by id desc";
 
         oleDbReader = duan_xin.OleDbHelper3.GetDataReader(sqlStr);
         OleDbDataReader oleDbReader2;

@@ -523,7 +523,7 @@ public partial class dp_esf_Default : PublicClass, System.Web.SessionState.IRequ
         {
             if (!zu_fang_re_men.Read()) break;
             re_men_zf = re_men_zf + "<div class=\"l_b_x_y_zlh_hang\">";
-            re_men_zf = re_men_zf + "<div class=\"l_b_x_y_zlh_zuo\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(zu_fang_re_men["fa_bu_shi_jian"].ToString()) + zu_fang_re_men["id"].ToString() + ".html\" title=\"" + zu_fang_re_men["biao_ti"].ToString() + "\">" + ti_qu_zi_fu(zu_fang_re_men["biao_ti"].ToString(), 10) + "</a></div>";
+            re_men_zf = re_men_zf + "<div class=\"l_b_x_y_zlh_zuo\"><a target=\"_blank\" href=\"/zf" + shi_jian_mu_lu(zu_fang_re_men["fa_bu_shi_jian"].ToString()) + zu_fang_re_men["id"].ToString() + ".html\" title=\"" + zu_fang_re_men["biao_ti"].ToString() + "\">" + ti_qu_zi_fu(zu_fang_re_men["biao_ti"].ToString(), 10) + "</a></div>";
             re_men_zf = re_men_zf + "<div class=\"l_b_x_y_zlh_you\"><font color=\"red\">" + ti_qu_zi_fu(zu_fang_re_men["zu_jin"].ToString() + zhu_jin_dan_wei(zu_fang_re_men["zu_jin_dan_wei"].ToString()), 6) + "</font></div>";
             re_men_zf = re_men_zf + "</div>";
         }
@@ -721,6 +721,11 @@ public partial class dp_esf_Default : PublicClass, System.Web.SessionState.IRequ
         if (dang_qian_biao_qian != "id" && yong_hu_id != "0")
         {
             tiao_jian = tiao_jian + fu_jia + "id=" + yong_hu_id;
+            fu_jia = "&";
+        }
+        if (guan_jian_ci != "0")
+        {
+            tiao_jian = tiao_jian + fu_jia + "guan_jian_ci=" + HttpUtility.UrlEncode(guan_jian_ci);
             fu_jia = "&";
         }
         if (dang_qian_biao_qian == "xian_id")

@@ -1,4 +1,5 @@
 -- SQLite schema for the site (run: sqlite3 site.db < schema.sql): the tables and columns the code's SQL uses, and the rows the jobs need first.
+PRAGMA journal_mode=WAL;
 
 CREATE TABLE guang_li_yuan (
     id INTEGER PRIMARY KEY AUTOINCREMENT,

@@ -26,10 +26,10 @@ namespace System.Data.OleDb
             }
         }
 
-        public OleDbDataReader ExecuteReader()
+        public OleDbDataReader ExecuteReader(CommandBehavior behavior)
         {
             BindParameters();
-            return new OleDbDataReader(Inner.ExecuteReader());
+            return new OleDbDataReader(Inner.ExecuteReader(behavior));
         }
 
         public int ExecuteNonQuery()

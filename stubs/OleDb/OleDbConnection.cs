@@ -31,7 +31,7 @@ namespace System.Data.OleDb
                 }
                 wen_jian = System.IO.Path.Combine(mu_lu, wen_jian.Substring(15).TrimStart('\\', '/'));
             }
-            Inner = new SqliteConnection("Data Source=" + wen_jian.Replace('\\', '/') + ";Version=3;Default Timeout=30");
+            Inner = new SqliteConnection("Data Source=" + wen_jian.Replace('\\', '/') + ";Version=3;Default Timeout=30;Journal Mode=Wal");
         }
 
         public ConnectionState State { get { return Inner.State; } }

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="dp_esf_Default" %><%= zhu_kong() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="esf_dian_ping_Default" %><%= esf_dian_ping() %>

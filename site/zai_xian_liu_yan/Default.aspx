@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="zai_xian_liu_yan_Default" %><%= zai_xian_liu_yan() %>
