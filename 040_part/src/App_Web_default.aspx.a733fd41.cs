@@ -420,7 +420,7 @@ public class liu_yan_xiang_qing_Default : PublicClass , System.Web.SessionState.
                 liu_yan_nei_rong = "<br>管理员回复：<br>" + liu_yan_nei_rong;
 
                 //更新内容阅读
-                sql = "update [liu_yan] set nei_rong = nei_rong || '" + liu_yan_nei_rong.Replace("'", "''") + "',liu_yan_zhe_id = '" + (liu_yan_zhe_id ?? "").Replace("'", "''") + "',zhuang_tai = '2' where id = " + id + "";
+                sql = "update [liu_yan] set nei_rong = nei_rong + '" + liu_yan_nei_rong.Replace("'", "''") + "',liu_yan_zhe_id = '" + (liu_yan_zhe_id ?? "").Replace("'", "''") + "',zhuang_tai = '2' where id = " + id + "";
                 liu_yan.OleDbHelper17.ExecuteCmd(sql);
 
                 liu_yan.OleDbHelper17.Close();

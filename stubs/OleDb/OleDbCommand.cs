@@ -1,5 +1,5 @@
 // Stand-in for System.Data.OleDb.OleDbCommand: runs the Access SQL the site sends on SQLite,
-// after turning it into SQLite's (select top n, Now(), DATEDIFF('d', a, b)).
+// after turning it into SQLite's (select top n, Now(), DATEDIFF('d', a, b), text joined with +).
 using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -54,6 +54,8 @@ namespace System.Data.OleDb
             sql = Regex.Replace(sql, @"\bNow\(\)", "datetime('now','localtime')", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bDATEDIFF\(\s*'d'\s*,\s*([^,()]+)\s*,\s*([^,()]+|datetime\('now','localtime'\))\s*\)",
                 "CAST(julianday(date($2)) - julianday(date($1)) AS INTEGER)", RegexOptions.IgnoreCase);
+            // Access joins text with +: "col = col + 'text'" (a number in quotes stays an addition)
+            sql = Regex.Replace(sql, @"\b(\w+)\s*=\s*\1\s*\+\s*'(?!\d+')", "$1 = $1 || '");
             // select top n ...: the limit goes at the end of the select's own level (its bracket or the text)
             Match m;
             while ((m = top.Match(sql)).Success)
