@@ -24,7 +24,7 @@ if [ "${1:-}" = stop ]; then stop; exit 0; fi
 stop
 
 [ -f "$top/site/bin/Site.dll" ] || dotnet build "$top/Site.csproj" -nologo -v q
-[ -f "$SITE_DIR/App_Data/site.db" ] || sqlite3 "$SITE_DIR/App_Data/site.db" < "$SITE_DIR/App_Data/schema.sql"
+[ -f "$SITE_DIR/App_Data/site.db" ] || sqlite3 "$SITE_DIR/App_Data/site.db" < "$SITE_DIR/App_Data/schema.sql" > /dev/null
 
 cat > "$RUN_DIR/nginx.conf" <<CONF
 worker_processes 1;
