@@ -16,9 +16,7 @@ public class AdminManageTests(SiteFixture site)
     /// <summary>The admin's browser, sending the page it posts from as the referrer.</summary>
     private HttpClient Admin(string page)
     {
-        var c = site.Admin();
-        c.DefaultRequestHeaders.Referrer = new Uri(c.BaseAddress!, page);
-        return c;
+        return site.Admin().From(page);
     }
 
     private string[] Rows(int n, Func<int, string> insert)

@@ -6,16 +6,11 @@ public class AdminSettingsTests(SiteFixture site)
 {
     private static readonly string[] she_zhi_lie = "wan_zhan_ming,gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,gong_zuo_shi_jian,tong_ji_dai_ma,fu_wu_fan_wei,you_qing_lian_jie_yao_qiu".Split(',');
 
-    private static HttpClient Cong(HttpClient c, string url)
-    {
-        c.DefaultRequestHeaders.Referrer = new Uri(c.BaseAddress!, url);
-        return c;
-    }
 
     [Fact]
     public void Site_settings_form_saves_the_row_the_cache_time_and_shows_on_public_pages()
     {
-        var c = Cong(site.Admin(), "/admin/wang_zhan_she_zhi.aspx");
+        var c = site.Admin().From("/admin/wang_zhan_she_zhi.aspx");
         string[] yuan = site.Sql("select " + string.Join(",", she_zhi_lie) + " from guang_li_yuan where id = 1").Split('|');
         string form = c.Get("/admin/wang_zhan_she_zhi.aspx");
         Assert.Contains("name=\"lian_xi_ren\" value=\"" + yuan[2] + "\"", form);
@@ -50,7 +45,7 @@ public class AdminSettingsTests(SiteFixture site)
     [InlineData("di_tie_guang_li", "di_tie")]
     public void Region_tree_adds_top_and_child_renames_and_deletes(string ye, string biao)
     {
-        var c = Cong(site.Admin(), $"/admin/{ye}.aspx");
+        var c = site.Admin().From($"/admin/{ye}.aspx");
         string p = $"/admin/{ye}.aspx";
         Assert.Contains("bao_cun_tian_jia_yi_ji_bu_meng", c.Get(p + "?xing_wei=tian_jia_yi_ji"));
         Assert.Contains("一级分类添加成功", c.Post(p + "?xing_wei=bao_cun_tian_jia_yi_ji_bu_meng", ("qu_yu_ming", biao + "一级")));
@@ -78,7 +73,7 @@ public class AdminSettingsTests(SiteFixture site)
     {
         foreach (var (ye, biao) in new[] { ("qu_yu_guang_li", "qu_yu"), ("di_tie_guang_li", "di_tie") })
         {
-            var c = Cong(site.Admin(), $"/admin/{ye}.aspx");
+            var c = site.Admin().From($"/admin/{ye}.aspx");
             string shu = site.Sql($"select count(*) from {biao}");
             c.Post($"/admin/{ye}.aspx?xing_wei=bao_cun_tian_jia_yi_ji_bu_meng", ("qu_yu_ming", "单"));
             c.Post($"/admin/{ye}.aspx?xing_wei=bao_cun_tian_jia_er_ji_bu_meng", ("qu_yu_ming", "双"), ("yi_ji_bu_men_id", "1"));
@@ -114,7 +109,7 @@ public class AdminSettingsTests(SiteFixture site)
         Assert.Contains("href=\"?ye=2\"", ye1);
         Assert.Contains("带看技巧二", c.Get(p + "?ye=2"));
 
-        Assert.Contains("成功删除一条信息", Cong(c, p).GetStringAsync(p + $"?xing_wei=shang_chu_xin_xi&xin_xi_id={id}").Result);
+        Assert.Contains("成功删除一条信息", c.From(p).GetStringAsync(p + $"?xing_wei=shang_chu_xin_xi&xin_xi_id={id}").Result);
         Assert.Equal("0", site.Sql($"select count(*) from bai_ke where id = {id}"));
         Assert.False(Directory.Exists(Path.Combine(site.SiteDir, "jing_ji_ren_da_xue", "n" + id)));
         site.Sql("delete from bai_ke where biao_ti like '新文章%' or biao_ti = '百科文章'");

@@ -15,7 +15,7 @@ public class DetailActionTests(SiteFixture site)
         foreach (var (zu, fen_lei) in new[] { (false, "1"), (true, "2") })
         {
             var (id, yh, url) = Listing("lyan" + fen_lei, zu);
-            var c = From(site.Client(), url);
+            var c = site.Client().From(url);
             string action = Action(c.Get(url), "/zai_xian_liu_yan/");
             Assert.Equal($"/zai_xian_liu_yan/?xing_wei=ti_jiao&fen_lei={fen_lei}&xin_xi_id={id}&fa_bu_yong_hu_id={yh}", action);
 
@@ -33,7 +33,7 @@ public class DetailActionTests(SiteFixture site)
     public void Booking_a_viewing_sends_the_poster_a_message_about_the_listing()
     {
         var (id, yh, url) = Listing("yykf", false);
-        var c = From(site.Client(), url);
+        var c = site.Client().From(url);
         string page = c.Get(url);
         string action = Action(page, "/yu_yue_kan_fang/");
         Assert.Equal($"/yu_yue_kan_fang/?xing_wei=ti_jiao&xin_xi_id={id}&fa_bu_yong_hu_id={yh}", action);
@@ -52,7 +52,7 @@ public class DetailActionTests(SiteFixture site)
         foreach (var (zu, ye) in new[] { (false, "esf_you_jian"), (true, "zf_you_jian") })
         {
             var (id, _, url) = Listing("yj" + ye, zu);
-            var c = From(site.Client(), url);
+            var c = site.Client().From(url);
             string page = c.Get(url);
             string action = Action(page, "/" + ye + "/");
             Assert.Equal($"/{ye}/?xing_wei=ti_jiao&xin_xi_id={id}&fen_lei={(zu ? 2 : 1)}", action);
@@ -74,7 +74,7 @@ public class DetailActionTests(SiteFixture site)
     {
         var (id, yh, _) = Listing("jubao", false);
         string url = $"/ju_bao_fang_yuan/?xin_xi_id={id}&fa_bu_yong_hu_id={yh}&fen_lei=1";
-        var c = From(site.Client(), url);
+        var c = site.Client().From(url);
         string action = Action(c.Get(url), "/ju_bao_fang_yuan/");
         Assert.Equal($"/ju_bao_fang_yuan/?xing_wei=ti_jiao&xin_xi_id={id}&fa_bu_yong_hu_id={yh}&fen_lei=1", action);
 
@@ -91,7 +91,7 @@ public class DetailActionTests(SiteFixture site)
         {
             var (id, _, url) = Listing("dp" + f, zu);
             zf_id = id;
-            var c = From(site.Client(), url);
+            var c = site.Client().From(url);
             string action = Action(c.Get(url), $"/{f}/dian_ping/");
             Assert.Equal($"/{f}/dian_ping/?xing_wei=ti_jiao&xin_xi_id={id}", action);
 
@@ -112,7 +112,7 @@ public class DetailActionTests(SiteFixture site)
     public void A_wrong_captcha_and_a_second_report_in_a_session_are_refused()
     {
         var (id, yh, url) = Listing("cuowu", false);
-        var c = From(site.Client(), url);
+        var c = site.Client().From(url);
         string page = c.Get(url);
         c.Captcha();
         Assert.Contains("请输入验证码", c.Post(Action(page, "/zai_xian_liu_yan/"), ("yan_zheng_ma", "0000"), ("Content", "x")));
@@ -137,12 +137,6 @@ public class DetailActionTests(SiteFixture site)
         return (id, yh, zu ? $"/zf/2025/11/{id}.html" : $"/esf/2025/03/{id}.html");
     }
 
-    /// <summary>A browser that sends the page it posts from as the referrer, as a browser does.</summary>
-    private static HttpClient From(HttpClient c, string page)
-    {
-        c.DefaultRequestHeaders.Referrer = new Uri(c.BaseAddress!, page);
-        return c;
-    }
 
     /// <summary>The action of the page's form that posts to the given folder.</summary>
     private static string Action(string page, string folder)

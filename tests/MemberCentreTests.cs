@@ -84,7 +84,7 @@ public class MemberCentreTests(SiteFixture site)
         var c = site.Member("zl_xiu_gai");
         const string url = "/yong_hu/qi_ta/zi_liao_xiu_gai/";
         Assert.Contains("name=\"xing_ming\" value=\"zl_xiu_gai名\"", c.Get(url));
-        c.DefaultRequestHeaders.Referrer = new Uri(c.BaseAddress, url);
+        c.From(url);
         Assert.Contains("简历内容不能少于50个字符", c.Post(url + "?xing_wei=xiu_gai", ("xing_ming", "李四"), ("Content", "太短")));
         string jian_li = string.Concat(Enumerable.Repeat("十年房产经纪从业经验", 6));
         Assert.Contains("您的资料已修改", c.Post(url + "?xing_wei=xiu_gai", ("xing_ming", "李四"), ("xing_bie", "女"), ("xue_li", "硕士"), ("qq", "10086"), ("cheng_xing", "1"), ("Content", jian_li)));
@@ -117,12 +117,12 @@ public class MemberCentreTests(SiteFixture site)
         Assert.Contains("等待审核", page);
         // saving the avatar (xiu_gai) takes the name the avatar upload recorded
         site.Sql($"update yong_hu set tou_xiang = '' where id = {id}");
-        c.DefaultRequestHeaders.Referrer = new Uri(c.BaseAddress, url);
+        c.From(url);
         Assert.Contains("您的资料已修改", c.Post(url + "?xing_wei=xiu_gai"));
         Assert.Equal(id + ".gif", site.Sql($"select tou_xiang from yong_hu where id = {id}"));
         site.NewMember("rz_wu_tou_xiang", 2);
         var c2 = site.Member("rz_wu_tou_xiang");
-        c2.DefaultRequestHeaders.Referrer = new Uri(c2.BaseAddress, url);
+        c2.From(url);
         Assert.Contains("请选择头像", c2.Post(url + "?xing_wei=xiu_gai"));
     }
 
@@ -133,7 +133,7 @@ public class MemberCentreTests(SiteFixture site)
         var c = site.Member("vip_shen_qing");
         const string url = "/yong_hu/qi_ta/shen_qing_vip/";
         Assert.Contains("name=\"nei_rong\"", c.Get(url));
-        c.DefaultRequestHeaders.Referrer = new Uri(c.BaseAddress, url);
+        c.From(url);
         Assert.Contains("申请理由不能少于20个字符", c.Post(url, ("xing_wei", "ti_jiao"), ("gong_si", "甲公司"), ("dian_hua", "123"), ("xing_ming", "甲"), ("nei_rong", "短")));
         string li_you = "本人从事房产经纪工作多年，希望开通VIP会员服务";
         Assert.Contains("您的留言发布成功", c.Post(url, ("xing_wei", "ti_jiao"), ("gong_si", "甲公司"), ("dian_hua", "123"), ("xing_ming", "甲"), ("nei_rong", li_you)));
@@ -147,7 +147,7 @@ public class MemberCentreTests(SiteFixture site)
         string id = site.NewMember("ht_fan_kui", 1);
         var c = site.Member("ht_fan_kui");
         const string url = "/yong_hu/he_tong_cai_wu/";
-        c.DefaultRequestHeaders.Referrer = new Uri(c.BaseAddress, url);
+        c.From(url);
         Assert.Contains("留言内容不能少于10个字符", c.Post(url + "?xing_wei=fa_bu", ("fen_lei", "1"), ("Content", "短")));
         Assert.Contains("您的留言发布成功", c.Post(url + "?xing_wei=fa_bu", ("fen_lei", "1"), ("Content", "合同的发票什么时候可以寄出？")));
         Assert.Equal("1|合同的发票什么时候可以寄出？", site.Sql($"select fen_lei,nei_rong from liu_yan where liu_yan_zhe_id = {id}"));
@@ -165,7 +165,7 @@ public class MemberCentreTests(SiteFixture site)
         const string banner = "/yong_hu/dp/gao_ji_she_zhi/up_Banner/up_Banner.aspx";
         Assert.Contains("此功能只对VIP会员开放", c.Get(url));
         site.Sql($"update yong_hu set shi_fou_vip = 1 where id = {id}");
-        c.DefaultRequestHeaders.Referrer = new Uri(c.BaseAddress, url);
+        c.From(url);
         Assert.Contains("发布成功", c.Post(url + "?xing_wei=fa_bu", ("dian_pu_ming", "好房小店"), ("Content", "周末看房请提前预约")));
         Assert.Equal("好房小店|周末看房请提前预约", site.Sql($"select dian_pu_ming,dian_pu_gong_gao from yong_hu where id = {id}"));
         Assert.Equal("文件类型不符", Upload(c, banner, "Button1", "a.txt", "text/plain"));

@@ -23,14 +23,6 @@ public class MemberListingTests(SiteFixture site)
     private string Rent(string id, string cols, string vals) =>
         site.Sql($"insert into zu_fang(fa_bu_yong_hu_id,fa_bu_shi_jian,{cols}) values({id},'2026-01-05 10:00:00',{vals}); select last_insert_rowid();");
 
-    /// <summary>Posts a page's form as a browser does, with the page it came from as Referer.</summary>
-    private static string Post(HttpClient c, string url, string from, params (string, string)[] form)
-    {
-        var q = new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))) };
-        q.Headers.Referrer = new Uri(c.BaseAddress, from);
-        return c.SendAsync(q).Result.Content.ReadAsStringAsync().Result;
-    }
-
     /// <summary>Uploads one file through an upload frame's postback; returns the frame's label.</summary>
     private static string Upload(HttpClient c, string url, string file, string type, byte[] data)
     {
@@ -134,13 +126,13 @@ public class MemberListingTests(SiteFixture site)
         Assert.Contains($"../xiu_gai_chu_shou/?xin_xi_id={ids[10]}&fan_hui_url=", page);
         Assert.Contains($"name=\"xuan_ze1\" type=\"checkbox\" id=\"xuan_ze1\" value=\"{ids[10]}\"", page);
         Assert.Contains("title=\"L1\"", c.Get(url + "?ye=2"));
-        Assert.Contains("URL=?guan_jian_ci2=L7", Post(c, url + "?xing_wei=sou_suo", url, ("guan_jian_ci2", "L7")));
+        Assert.Contains("URL=?guan_jian_ci2=L7", c.From(url).Post(url + "?xing_wei=sou_suo", ("guan_jian_ci2", "L7")));
         string found = c.Get(url + "?guan_jian_ci2=L7");
         Assert.Contains("title=\"L7\"", found);
         Assert.DoesNotContain("title=\"L6\"", found);
 
         string a = ids[0], b = ids[1];
-        string Do(string xing_wei) => Post(c, url, url, ("xing_wei", xing_wei), ("xuan_ze1", a), ("xuan_ze2", b));
+        string Do(string xing_wei) => c.From(url).Post(url, ("xing_wei", xing_wei), ("xuan_ze1", a), ("xuan_ze2", b));
         string Row(string col) => site.Sql($"select group_concat({col}) from er_shou_fang where id in ({a},{b})");
         string Me(string col) => site.Sql($"select {col} from yong_hu where id = {id}");
 
@@ -162,9 +154,7 @@ public class MemberListingTests(SiteFixture site)
         Assert.Contains("成功将2条信息放入回收站", Do("shang_chu"));
         Assert.Equal("1,1", Row("shi_fou_shang_chu"));
 
-        var q = new HttpRequestMessage(HttpMethod.Get, $"{url}?xing_wei=cheng_jiao&xin_xi_id={ids[2]}");
-        q.Headers.Referrer = new Uri(c.BaseAddress, url);
-        Assert.Contains("设为成交房源", c.SendAsync(q).Result.Content.ReadAsStringAsync().Result);
+        Assert.Contains("设为成交房源", c.From(url).Get($"{url}?xing_wei=cheng_jiao&xin_xi_id={ids[2]}"));
         Assert.Equal("1", site.Sql($"select shi_fou_cheng_jiao from er_shou_fang where id = {ids[2]} and cheng_jiao_shi_jian <> ''"));
     }
 
@@ -174,12 +164,12 @@ public class MemberListingTests(SiteFixture site)
         var (c, id) = Member("glcs_b");
         string xid = Sale(id, "biao_ti,shi_fou_cheng_jiao", "'额满房',3");
         const string url = "/yong_hu/guang_li_chu_shou/";
-        Assert.Contains("成功将0条信息放入回收站", Post(c, url, url, ("xing_wei", "shang_chu")));
+        Assert.Contains("成功将0条信息放入回收站", c.From(url).Post(url, ("xing_wei", "shang_chu")));
         site.Sql($"update yong_hu set tui_jian_chu_shou = 5, shua_xin = 10, shang_jia_chu_shou = 100, shang_ci_geng_xin_shi_yi_nian_zhong_di_ji_tian = {DateTime.Now.DayOfYear} where id = {id}");
         Assert.Contains("disabled=\"true\" onClick=\"return shang_jia();\"", c.Get(url + "?fen_lei=3"));
-        Assert.Contains("成功推荐0条房源", Post(c, url, url, ("xing_wei", "tui_jian"), ("xuan_ze1", xid)));
-        Assert.Contains("成功刷新0条房源", Post(c, url, url, ("xing_wei", "shua_xin"), ("xuan_ze1", xid)));
-        Assert.Contains("成功上架0条信息", Post(c, url, url, ("xing_wei", "shang_jia"), ("xuan_ze1", xid)));
+        Assert.Contains("成功推荐0条房源", c.From(url).Post(url, ("xing_wei", "tui_jian"), ("xuan_ze1", xid)));
+        Assert.Contains("成功刷新0条房源", c.From(url).Post(url, ("xing_wei", "shua_xin"), ("xuan_ze1", xid)));
+        Assert.Contains("成功上架0条信息", c.From(url).Post(url, ("xing_wei", "shang_jia"), ("xuan_ze1", xid)));
         Assert.Equal("0|3|0|2026-01-05 10:00:00", site.Sql($"select tui_jian,shi_fou_cheng_jiao,shi_fou_shang_chu,fa_bu_shi_jian from er_shou_fang where id = {xid}"));
     }
 
@@ -195,13 +185,13 @@ public class MemberListingTests(SiteFixture site)
         Assert.Contains("title=\"回收甲\"", page);
         Assert.Contains($"value=\"{yi}\"", page);
         Assert.DoesNotContain("在售丙", page);
-        Assert.Contains("URL=?guan_jian_ci2=回收甲", Post(c, url + "?xing_wei=sou_suo", url, ("guan_jian_ci2", "回收甲")));
+        Assert.Contains("URL=?guan_jian_ci2=回收甲", c.From(url).Post(url + "?xing_wei=sou_suo", ("guan_jian_ci2", "回收甲")));
         Assert.DoesNotContain("回收乙", c.Get(url + "?guan_jian_ci2=回收甲"));
 
-        Assert.Contains("成功删除0条信息", Post(c, url, url, ("xing_wei", "shang_chu")));
-        Assert.Contains("成功将1条信息还原", Post(c, url, url, ("xing_wei", "huan_yuan"), ("xuan_ze1", jia)));
+        Assert.Contains("成功删除0条信息", c.From(url).Post(url, ("xing_wei", "shang_chu")));
+        Assert.Contains("成功将1条信息还原", c.From(url).Post(url, ("xing_wei", "huan_yuan"), ("xuan_ze1", jia)));
         Assert.Equal("0", site.Sql($"select shi_fou_shang_chu from er_shou_fang where id = {jia}"));
-        Assert.Contains("成功删除1条信息", Post(c, url, url, ("xing_wei", "shang_chu"), ("xuan_ze1", yi)));
+        Assert.Contains("成功删除1条信息", c.From(url).Post(url, ("xing_wei", "shang_chu"), ("xuan_ze1", yi)));
         Assert.Equal("0", site.Sql($"select count(*) from er_shou_fang where id = {yi}"));
     }
 
@@ -215,9 +205,9 @@ public class MemberListingTests(SiteFixture site)
         Assert.Contains("成交小区", form);
         Assert.Contains($"name=\"xin_xi_id\" value=\"{xid}\"", form);
         string from = $"{url}?xin_xi_id={xid}&fan_hui_url={back}";
-        Assert.Contains("客户评价不能少于10个字符", Post(c, url + "?xing_wei=ti_jiao", from, ("xin_xi_id", xid), ("fan_hui_url", back), ("kh_ping_jia", "太短")));
+        Assert.Contains("客户评价不能少于10个字符", c.From(from).Post(url + "?xing_wei=ti_jiao", ("xin_xi_id", xid), ("fan_hui_url", back), ("kh_ping_jia", "太短")));
         Assert.Equal("0", site.Sql($"select shi_fou_cheng_jiao from er_shou_fang where id = {xid}"));
-        string r = Post(c, url + "?xing_wei=ti_jiao", from, ("xin_xi_id", xid), ("fan_hui_url", back), ("cheng_jiao_jia", "175"),
+        string r = c.From(from).Post(url + "?xing_wei=ti_jiao", ("xin_xi_id", xid), ("fan_hui_url", back), ("cheng_jiao_jia", "175"),
             ("kh_xing_ming", "王五"), ("kh_dian_hua", "13900000000"), ("kh_ping_jia", "服务很好，非常满意，推荐给大家"));
         Assert.Contains("您的房源被设为成交", r);
         Assert.Equal("1|175|王五|13900000000", site.Sql($"select shi_fou_cheng_jiao,cheng_jiao_jia,kh_xing_ming,kh_dian_hua from er_shou_fang where id = {xid}"));
@@ -264,12 +254,12 @@ public class MemberListingTests(SiteFixture site)
         Assert.Contains("普通出租(2)", page);
         Assert.Contains("title=\"我的租甲\"", page);
         Assert.Contains("URL=?guan_jian_ci2=我的&shou_jia=&fang_xing=&zu_jin=2000-5000",
-            Post(c, url + "?xing_wei=sou_suo", url, ("guan_jian_ci2", "我的"), ("zu_jin", "2000-5000")));
+            c.From(url).Post(url + "?xing_wei=sou_suo", ("guan_jian_ci2", "我的"), ("zu_jin", "2000-5000")));
         Assert.DoesNotContain("我的租甲", c.Get(url + "?zu_jin=2000-5000"));
 
-        string Do(string xing_wei) => Post(c, url, url, ("xing_wei", xing_wei), ("xuan_ze1", a));
+        string Do(string xing_wei) => c.From(url).Post(url, ("xing_wei", xing_wei), ("xuan_ze1", a));
         string Row(string col) => site.Sql($"select {col} from zu_fang where id = {a}");
-        Assert.Contains("成功将0条信息放入回收站", Post(c, url, url, ("xing_wei", "shang_chu")));
+        Assert.Contains("成功将0条信息放入回收站", c.From(url).Post(url, ("xing_wei", "shang_chu")));
         Assert.Contains("成功推荐1条房源", Do("tui_jian"));
         Assert.Equal("1|1", Row("tui_jian,fang_yuan_fen_lei"));
         Assert.Contains("成功取消推荐1条房源", Do("qu_xiao_tui_jian"));
@@ -285,10 +275,8 @@ public class MemberListingTests(SiteFixture site)
         Assert.Equal("1", Row("shi_fou_shang_chu"));
 
         site.Sql($"update yong_hu set tui_jian_chu_zu = 5 where id = {id}");
-        Assert.Contains("成功推荐0条房源", Post(c, url, url, ("xing_wei", "tui_jian"), ("xuan_ze1", b)));
-        var q = new HttpRequestMessage(HttpMethod.Get, $"{url}?xing_wei=cheng_jiao&xin_xi_id={b}");
-        q.Headers.Referrer = new Uri(c.BaseAddress, url);
-        Assert.Contains("设为成交房源", c.SendAsync(q).Result.Content.ReadAsStringAsync().Result);
+        Assert.Contains("成功推荐0条房源", c.From(url).Post(url, ("xing_wei", "tui_jian"), ("xuan_ze1", b)));
+        Assert.Contains("设为成交房源", c.From(url).Get($"{url}?xing_wei=cheng_jiao&xin_xi_id={b}"));
         Assert.Equal("0|1", site.Sql($"select tui_jian,shi_fou_cheng_jiao from zu_fang where id = {b}"));
     }
 }

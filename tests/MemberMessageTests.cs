@@ -11,12 +11,6 @@ public class MemberMessageTests(SiteFixture site)
     private const string HaoYou = "/yong_hu/qi_ta/qi_ta/jia_wei_hao_you/";
     private const string ShouChang = "/yong_hu/qi_ta/qi_ta/shou_chang_fang_yuan/";
 
-    /// <summary>A member's browser that sends the page it posts from as the referrer, as a browser does.</summary>
-    private HttpClient From(HttpClient c, string page)
-    {
-        c.DefaultRequestHeaders.Referrer = new Uri(c.BaseAddress, page);
-        return c;
-    }
 
     private string Ids(string sql) => site.Sql(sql).Replace("\n", ",");
 
@@ -27,7 +21,7 @@ public class MemberMessageTests(SiteFixture site)
         for (int i = 1; i <= 11; i++)
             site.Sql($"insert into duan_xin(biao_ti,nei_rong,zhuang_tai,fa_xin_ren_id,shou_xin_ren_id,shi_jian) values('发出的短信{i}','内容',{(i == 11 ? 1 : 0)},{me},{to},'2026-01-0{i % 9 + 1} 10:00:00')");
         string other = site.Sql($"insert into duan_xin(biao_ti,nei_rong,zhuang_tai,fa_xin_ren_id,shou_xin_ren_id,shi_jian) values('别人的短信','x',0,{to},{to},'2026-01-01'); select last_insert_rowid();");
-        var c = From(site.Member("dxfa1"), "/yong_hu/fa_duan_xin/");
+        var c = site.Member("dxfa1").From("/yong_hu/fa_duan_xin/");
 
         string page = c.Get("/yong_hu/fa_duan_xin/");
         Assert.Contains("已发送（11）", page);
@@ -75,7 +69,7 @@ public class MemberMessageTests(SiteFixture site)
         string me = site.NewMember("hyvip1");
         for (int i = 1; i <= 11; i++)
             site.Sql($"insert into hao_you(xing_ming,tu_pian_url,fang_yuan_url,fen_lei_ming,shou_chang_shi_jian,shou_cang_ren_id,bei_shou_chang_id) values('好友经纪人{i}','/tu_pian/wu_tu.gif','/dp/?id={i}','经纪人','2026-01-01 10:00:00',{me},{i})");
-        var c = From(site.Member("hyvip1"), "/yong_hu/hao_you/");
+        var c = site.Member("hyvip1").From("/yong_hu/hao_you/");
 
         string page = c.Get("/yong_hu/hao_you/");
         Assert.Contains("申请VIP", page);
@@ -98,7 +92,7 @@ public class MemberMessageTests(SiteFixture site)
         site.NewMember("hyjia1");
         string other = site.NewMember("hyjia2");
         string url = HaoYou + "?xing_ming=%E5%BC%A0%E4%B8%89&tu_pian_url=/t.gif&fang_yuan_url=/dp/?id=77&fen_lei_ming=%E7%BB%8F%E7%BA%AA%E4%BA%BA&bei_shou_chang_id=77";
-        var c = From(site.Client(), url);
+        var c = site.Client().From(url);
 
         Assert.Contains("name=\"yan_zheng_ma\"", c.Get(url));
         string page = c.Post(HaoYou + "?xing_wei=ti_jiao", ("yan_zheng_ma", c.Captcha()), ("yong_hu_ming", "hyjia1"), ("mi_ma", "pw123"));
@@ -119,7 +113,7 @@ public class MemberMessageTests(SiteFixture site)
         string me = site.NewMember("scl1");
         for (int i = 1; i <= 11; i++)
             site.Sql($"insert into shou_chang(biao_ti,tu_pian_url,fang_yuan_url,fen_lei_ming,shou_chang_shi_jian,shou_cang_ren_id) values('收藏的房子{i}','127.0.0.1/t{i}.jpg','/esf/2026/1/{i}.html','二手房','2026-01-01 10:00:00',{me})");
-        var c = From(site.Member("scl1"), "/yong_hu/shou_chang/");
+        var c = site.Member("scl1").From("/yong_hu/shou_chang/");
 
         string page = c.Get("/yong_hu/shou_chang/");
         Assert.Contains("收藏的房子11</a>", page);
@@ -137,7 +131,7 @@ public class MemberMessageTests(SiteFixture site)
     {
         site.NewMember("scb1");
         string url = ShouChang + "?biao_ti=%E6%B5%B7%E6%99%AF%E6%88%BF&tu_pian_url=127.0.0.1/h.jpg&fang_yuan_url=/esf/2026/1/5.html&fen_lei_ming=%E4%BA%8C%E6%89%8B%E6%88%BF";
-        var c = From(site.Client(), url);
+        var c = site.Client().From(url);
 
         Assert.Contains("name=\"yan_zheng_ma\"", c.Get(url));
         string page = c.Post(ShouChang + "?xing_wei=ti_jiao", ("yan_zheng_ma", c.Captcha()), ("yong_hu_ming", "scb1"), ("mi_ma", "pw123"));
@@ -154,7 +148,7 @@ public class MemberMessageTests(SiteFixture site)
         site.NewMember("dxcuo1");
         foreach (var popup in new[] { HaoYou, ShouChang })
         {
-            var c = From(site.Client(), popup);
+            var c = site.Client().From(popup);
             c.Captcha();
             Assert.Contains("验证码输入错误", c.Post(popup + "?xing_wei=ti_jiao", ("yan_zheng_ma", "0000"), ("yong_hu_ming", "dxcuo1"), ("mi_ma", "pw123")));
             Assert.Contains("用户名或者密码错误", c.Post(popup + "?xing_wei=ti_jiao", ("yan_zheng_ma", c.Captcha()), ("yong_hu_ming", "dxcuo1"), ("mi_ma", "nope")));
@@ -172,7 +166,7 @@ public class MemberMessageTests(SiteFixture site)
             + $"insert into shou_chang(biao_ti,shou_cang_ren_id) values('s',{me});");
         var c = site.Member("dxkong1");
         foreach (var (page, text) in new[] { ("/yong_hu/fa_duan_xin/", "成功删除0条信息"), ("/yong_hu/hao_you/", "成功删除0条好友信息"), ("/yong_hu/shou_chang/", "成功删除0条收藏") })
-            Assert.Contains(text, From(c, page).Post(page + "?xing_wei=shang_chu"));
+            Assert.Contains(text, c.From(page).Post(page + "?xing_wei=shang_chu"));
         Assert.Equal("1|1|1", site.Sql($"select (select count(*) from duan_xin where fa_xin_ren_id = {me}),(select count(*) from hao_you where shou_cang_ren_id = {me}),(select count(*) from shou_chang where shou_cang_ren_id = {me})"));
     }
 }

@@ -117,22 +117,14 @@ public class PublicPageTests(SiteFixture site)
     public void Link_application_checks_the_captcha_and_is_never_answered_from_the_page_cache()
     {
         const string url = "/gong_gao/link/shen_qing_link.aspx";
-        string Send(HttpClient c, string code, string name)
-        {
-            var m = new HttpRequestMessage(HttpMethod.Post, url + "?xing_wei=ti_jiao_you_qing_lian_jie")
-            {
-                Content = new FormUrlEncodedContent(new Dictionary<string, string>
-                { ["link_ming"] = name, ["link_url"] = "http://sq.example.com", ["tu_pian_url"] = "", ["dian_hua"] = "010-1", ["qq"] = "123", ["yan_zheng_ma"] = code }),
-            };
-            m.Headers.Referrer = new Uri(c.BaseAddress, url);
-            return c.SendAsync(m).Result.Content.ReadAsStringAsync().Result;
-        }
+        string Send(HttpClient c, string code, string name) => c.From(url).Post(url + "?xing_wei=ti_jiao_you_qing_lian_jie",
+            ("link_ming", name), ("link_url", "http://sq.example.com"), ("tu_pian_url", ""), ("dian_hua", "010-1"), ("qq", "123"), ("yan_zheng_ma", code));
         string gen = Path.Combine(site.SiteDir, "mo_ban", "pei_zhi", "gen_xin.txt");
         var c = site.Client();
         string page = c.Get(url);
         Assert.Contains("name=\"link_url\"", page);
         Assert.Contains("<img src=\"/yan_zheng_ma.aspx\"", page);
-        Assert.DoesNotContain("{$", page.Replace("{$ping_dao_ming}", ""));
+        Assert.DoesNotContain("{$", page);
         c.Captcha();
         Assert.Contains("alert('请输入验证码')", Send(c, "-", "SQ错码网"));
         Assert.Equal("", site.Sql("select id from link where link_ming='SQ错码网'"));

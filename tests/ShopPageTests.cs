@@ -56,7 +56,7 @@ public class ShopPageTests(SiteFixture site)
     {
         string yh = site.NewMember("dply");
         string url = $"/dp/ly/?id={yh}";
-        var c = From(site.Client(), url);
+        var c = site.Client().From(url);
         string action = WebUtility.HtmlDecode(Regex.Match(c.Get(url), "action=\"(/dp/ly/[^\"]*)\"").Groups[1].Value);
         Assert.Equal($"/dp/ly/?id={yh}&xing_wei=fa_bu", action);
 
@@ -69,7 +69,7 @@ public class ShopPageTests(SiteFixture site)
     public void A_wrong_captcha_posts_no_message_to_the_agent()
     {
         string yh = site.NewMember("dplycw");
-        var c = From(site.Client(), $"/dp/ly/?id={yh}");
+        var c = site.Client().From($"/dp/ly/?id={yh}");
         c.Captcha();
         Assert.Contains("请输入验证码", c.Post($"/dp/ly/?id={yh}&xing_wei=fa_bu", ("yan_zheng_ma", "0000"), ("biao_ti", "x"), ("Content", "x")));
         Assert.Equal("0", site.Sql($"select count(*) from duan_xin where shou_xin_ren_id = {yh}"));
@@ -80,10 +80,4 @@ public class ShopPageTests(SiteFixture site)
     private static string[] Titles(string page)
         => Regex.Matches(page, "<div class=\"fygl_n_r_shang\"><a [^>]*title=\"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
 
-    /// <summary>A browser that sends the page it posts from as the referrer, as a browser does.</summary>
-    private static HttpClient From(HttpClient c, string page)
-    {
-        c.DefaultRequestHeaders.Referrer = new Uri(c.BaseAddress!, page);
-        return c;
-    }
 }

@@ -117,6 +117,13 @@ public static class Steps
     public static string Post(this HttpClient c, string url, params (string, string)[] form)
         => c.PostAsync(url, new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2)))).Result.Content.ReadAsStringAsync().Result;
 
+    /// <summary>Sends the page it posts from as the referrer, as a browser does (the code returns to it).</summary>
+    public static HttpClient From(this HttpClient c, string page)
+    {
+        c.DefaultRequestHeaders.Referrer = new Uri(c.BaseAddress, page);
+        return c;
+    }
+
     /// <summary>Loads the captcha image, as a form shows it, and reads the code it put in the session.</summary>
     public static string Captcha(this HttpClient c)
     {
