@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the site: builds if needed, creates the database when absent, then the FastCGI server
-# (Mono) behind nginx, both on 127.0.0.1.   bash start.sh          start on port 8080
-#                                            bash start.sh stop     stop both
+# (Mono) behind nginx and the SMTP sink, all on 127.0.0.1.   bash start.sh   start on port 8080
+#                                                             bash start.sh stop   stop them
 # SITE_DIR, PORT, FCGI_PORT, SMTP_PORT and RUN_DIR may be set (the tests start their own copy).
 set -e
 top=$(cd "$(dirname "$0")" && pwd)
