@@ -34,8 +34,6 @@ namespace System.Data.OleDb
             Inner = new SqliteConnection("Data Source=" + wen_jian.Replace('\\', '/') + ";Version=3;Default Timeout=30;Journal Mode=Wal");
         }
 
-        public ConnectionState State { get { return Inner.State; } }
-
         public void Open()
         {
             Inner.Open();

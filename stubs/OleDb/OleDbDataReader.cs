@@ -11,12 +11,6 @@ namespace System.Data.OleDb
 
         public object this[string name] { get { return inner[name]; } }
 
-        public object this[int i] { get { return inner[i]; } }
-
-        public bool HasRows { get { return inner.HasRows; } }
-
-        public int FieldCount { get { return inner.FieldCount; } }
-
         public bool Read() { return inner.Read(); }
 
         public void Close() { inner.Close(); }
