@@ -34,14 +34,7 @@ namespace System.Data.OleDb
             Inner = new SqliteConnection("Data Source=" + wen_jian.Replace('\\', '/') + ";Version=3;Default Timeout=30;Journal Mode=Wal");
         }
 
-        public void Open()
-        {
-            Inner.Open();
-            using (SqliteCommand cmd = new SqliteCommand("PRAGMA busy_timeout=30000", Inner))
-            {
-                cmd.ExecuteNonQuery();
-            }
-        }
+        public void Open() { Inner.Open(); }
 
         public void Close() { Inner.Close(); }
 
