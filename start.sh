@@ -42,7 +42,7 @@ http {
   server {
     listen 127.0.0.1:$PORT;
     root $SITE_DIR;
-    index Default.html Default.aspx default.aspx;
+    index Default.aspx default.aspx Default.html;
     location ~ \.(aspx|ashx)\$ {
       include /etc/nginx/fastcgi_params;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;

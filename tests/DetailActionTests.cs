@@ -61,7 +61,11 @@ public class DetailActionTests(SiteFixture site)
 
             string to = ye + "@example.com";
             for (int i = 0; i < (zu ? 1 : 4); i++)
-                c.Post(action, ("you_xiang", to), ("biao_ti", title), ("nei_rong", "推荐给你看看"));
+            {
+                string r = c.Post(action, ("you_xiang", to), ("biao_ti", title), ("nei_rong", "推荐给你看看"));
+                Assert.Contains(i < 3 ? "alert('邮件发送成功')" : "发送邮件过快", r);
+                Assert.Contains("content='0;URL=" + new Uri(c.BaseAddress!, url), r);
+            }
             var mails = Mails(to);
             Assert.Equal(zu ? 1 : 3, mails.Length);
             Assert.Contains("Subject: =?utf-8?B?" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(title)), mails[0]);

@@ -105,21 +105,21 @@ public class MemberCentreTests(SiteFixture site)
         const string url = "/yong_hu/qi_ta/ren_zheng_guan_li/";
         Assert.Equal("文件类型不符", Upload(c, sfz, "Button1", "a.txt", "text/plain"));
         Assert.Equal("文件类型不符", Upload(c, tx, "Button1", "a.txt", "text/plain"));
-        Assert.Equal("文件上传成功", Upload(c, sfz, "Button1", "a.gif", "image/gif"));
-        Assert.Equal("文件上传成功", Upload(c, zs, "Button1", "b.gif", "image/gif"));
-        Assert.Equal("文件上传成功", Upload(c, tx, "Button1", "c.gif", "image/gif"));
-        Assert.Equal($"{id}.gif|1|{id}.gif|1|{id}.gif", site.Sql($"select sfz_tu_pian,sfz_tu_pian_shen_he,zheng_shu_tp,zheng_shu_tp_shen_he,tou_xiang from yong_hu where id = {id}"));
+        Assert.Equal("文件上传成功", Upload(c, sfz, "Button1", "a.jpg", "image/jpeg"));
+        Assert.Equal("文件上传成功", Upload(c, zs, "Button1", "b.jpg", "image/jpeg"));
+        Assert.Equal("文件上传成功", Upload(c, tx, "Button1", "c.jpg", "image/jpeg"));
+        Assert.Equal($"{id}.jpg|1|{id}.jpg|1|{id}.jpg", site.Sql($"select sfz_tu_pian,sfz_tu_pian_shen_he,zheng_shu_tp,zheng_shu_tp_shen_he,tou_xiang from yong_hu where id = {id}"));
         foreach (var d in new[] { "shen_fen_zheng", "zheng_shu", "tou_xiang" })
-            Assert.True(File.Exists(Path.Combine(site.SiteDir, "yong_hu", d, id + ".gif")), d);
+            Assert.True(File.Exists(Path.Combine(site.SiteDir, "yong_hu", d, id + ".jpg")), d);
         string page = c.Get(url);
         Assert.Contains("<strong>头像修改</strong>", page);
-        Assert.Contains($"yong_hu/shen_fen_zheng/{id}.gif", page);
+        Assert.Contains($"yong_hu/shen_fen_zheng/{id}.jpg", page);
         Assert.Contains("等待审核", page);
         // saving the avatar (xiu_gai) takes the name the avatar upload recorded
         site.Sql($"update yong_hu set tou_xiang = '' where id = {id}");
         c.From(url);
         Assert.Contains("您的资料已修改", c.Post(url + "?xing_wei=xiu_gai"));
-        Assert.Equal(id + ".gif", site.Sql($"select tou_xiang from yong_hu where id = {id}"));
+        Assert.Equal(id + ".jpg", site.Sql($"select tou_xiang from yong_hu where id = {id}"));
         site.NewMember("rz_wu_tou_xiang", 2);
         var c2 = site.Member("rz_wu_tou_xiang");
         c2.From(url);
@@ -169,12 +169,12 @@ public class MemberCentreTests(SiteFixture site)
         Assert.Contains("发布成功", c.Post(url + "?xing_wei=fa_bu", ("dian_pu_ming", "好房小店"), ("Content", "周末看房请提前预约")));
         Assert.Equal("好房小店|周末看房请提前预约", site.Sql($"select dian_pu_ming,dian_pu_gong_gao from yong_hu where id = {id}"));
         Assert.Equal("文件类型不符", Upload(c, banner, "Button1", "a.txt", "text/plain"));
-        Assert.Equal("文件上传成功", Upload(c, banner, "Button1", "b.gif", "image/gif"));
-        Assert.Equal(id + ".gif", site.Sql($"select Banner from yong_hu where id = {id}"));
-        Assert.True(File.Exists(Path.Combine(site.SiteDir, "yong_hu", "Banner", id + ".gif")));
+        Assert.Equal("文件上传成功", Upload(c, banner, "Button1", "b.jpg", "image/jpeg"));
+        Assert.Equal(id + ".jpg", site.Sql($"select Banner from yong_hu where id = {id}"));
+        Assert.True(File.Exists(Path.Combine(site.SiteDir, "yong_hu", "Banner", id + ".jpg")));
         string page = c.Get(url);
         Assert.Contains("value=\"好房小店\"", page);
-        Assert.Contains($"yong_hu/Banner/{id}.gif", page);
+        Assert.Contains($"yong_hu/Banner/{id}.jpg", page);
         Upload(c, banner, "shang_chu_tu_pian", null, null);
         Assert.Equal("", site.Sql($"select Banner from yong_hu where id = {id}"));
     }

@@ -17,6 +17,18 @@ public class MemberLoginTests(SiteFixture site)
     }
 
     [Fact]
+    public void One_member_logging_out_leaves_the_members_of_other_addresses_logged_in()
+    {
+        var names = new[] { "dl_duo1", "dl_duo2", "dl_duo3" };
+        foreach (var n in names) site.NewMember(n);
+        var cs = names.Select(site.Member).ToArray();
+        cs[2].Get("/deng_lu/?xing_wei=tui_chu");
+        Assert.DoesNotContain(names[2], cs[2].Get("/deng_lu/zhuang_tai.aspx?xing_shi=1"));
+        for (int i = 0; i < 2; i++)
+            Assert.Contains(names[i], cs[i].Get("/deng_lu/zhuang_tai.aspx?xing_shi=1"));
+    }
+
+    [Fact]
     public void A_wrong_captcha_or_password_gives_the_message_and_the_form_again()
     {
         site.NewMember("denglu2");

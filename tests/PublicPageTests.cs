@@ -102,7 +102,7 @@ public class PublicPageTests(SiteFixture site)
         Insert("gong_gao", "biao_ti,fen_lei", "'YL网站说明条',4");
         var c = site.Client();
 
-        string page = c.Get("/gong_gao/link/Default.aspx");
+        string page = c.Get("/gong_gao/link/");
         Assert.Contains("<a href=\"http://yl.example.com\" target=\"_blank\">YL文字友链</a>", page);
         Assert.Contains("<img src=\"http://tp.example.com/logo.gif\"", page);
         Assert.Contains("请先在贵站首页加上本站的链接，再提交申请。", page);
@@ -110,7 +110,10 @@ public class PublicPageTests(SiteFixture site)
         Assert.Contains($"jin_ji_ren_bang_zhu/n{g}/'>YL经纪人帮助条</a>", page);
         Assert.Contains("YL网站说明条", page);
         Assert.Contains("function dian_ji_shi_jian", page);
-        Assert.Contains("YL文字友链", c.Get("/gong_gao/link/"));
+        // the page's cache file (gong_gao/link/Default.html) does not take the page's place
+        Insert("link", "link_ming,link_url,lian_jie_lei_xing", "'YL后加友链','http://hj.example.com',0");
+        Thread.Sleep(1100);
+        Assert.Contains("YL后加友链", c.Get("/gong_gao/link/"));
     }
 
     [Fact]

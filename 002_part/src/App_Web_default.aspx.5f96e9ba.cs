@@ -280,7 +280,7 @@ public class dp_bo_ke_Default : PublicClass, System.Web.SessionState.IRequiresSe
             if (dr6.Read()) {
                 sql = "select top 1 wen_jian_ming,shi_jian from [zf_tu_pian] where dui_ying_fang_yuan_id = " + dr6["id"].ToString();
                 System.Data.OleDb.OleDbDataReader dr18 = zf_tu_pian.OleDbHelper19.GetDataReader(sql);
-                if (dr18.Read()) { s2 = "../../../../esf/tu_pian" + shi_jian_mu_lu(dr18["shi_jian"].ToString()) + dr18["wen_jian_ming"].ToString(); }
+                if (dr18.Read()) { s2 = "../../../../zf/tu_pian" + shi_jian_mu_lu(dr18["shi_jian"].ToString()) + dr18["wen_jian_ming"].ToString(); }
                 else {
                     s2 = "../../../../tu_pian/wu_tu.gif";
                 }
@@ -393,7 +393,7 @@ public class dp_bo_ke_Default : PublicClass, System.Web.SessionState.IRequiresSe
 
                 sql = "select top 1 wen_jian_ming,shi_jian from [zf_tu_pian] where dui_ying_fang_yuan_id = " + dr8["id"].ToString();
                 System.Data.OleDb.OleDbDataReader dr20 = zf_tu_pian.OleDbHelper19.GetDataReader(sql);
-                if (dr20.Read()) { s2 = "../../../../esf/tu_pian" + shi_jian_mu_lu(dr20["shi_jian"].ToString()) + dr20["wen_jian_ming"].ToString(); }
+                if (dr20.Read()) { s2 = "../../../../zf/tu_pian" + shi_jian_mu_lu(dr20["shi_jian"].ToString()) + dr20["wen_jian_ming"].ToString(); }
                 else {
                     s2 = "../../../../tu_pian/wu_tu.gif";
                 }

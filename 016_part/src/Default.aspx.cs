@@ -51,6 +51,11 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
     /// </summary>
     public String zhu_kong()
     {
+        //发布留言不走缓存
+        if (Request.QueryString["xing_wei"] == "fa_bu")
+        {
+            return er_shou_fang() + fang_dao_ban("no", "yes");
+        }
         string dangQianUrl = Request.Url.AbsoluteUri;
 
         if (dangQianUrl.Replace(".aspx?", "*") != dangQianUrl)

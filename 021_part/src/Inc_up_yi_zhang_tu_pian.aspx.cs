@@ -29,7 +29,7 @@ public partial class Inc_up_yi_zhang_tu_pian : PublicClass
         if (FileUpload1.HasFile)
         {
             string type = FileUpload1.PostedFile.ContentType;
-            if (type == "image/bmp" || type == "image/gif" || type == "image/pjpeg")
+            if (type == "image/bmp" || type == "image/gif" || type == "image/pjpeg" || type == "image/jpeg")
             {
                 string oldpath = FileUpload1.PostedFile.FileName;
                 string id = set_or_get_ip_admin("", "get");

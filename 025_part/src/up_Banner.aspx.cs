@@ -40,7 +40,7 @@ using System;public
       string fileContentType = FileUpload1.PostedFile.ContentType;//文件的类型
       // Both the reported content type and the file extension must match an allowed image kind;
       // failing either shows the type-mismatch message.
-      if (fileContentType == "image/bmp" || fileContentType == "image/gif" || fileContentType == "image/pjpeg")
+      if (fileContentType == "image/bmp" || fileContentType == "image/gif" || fileContentType == "image/pjpeg" || fileContentType == "image/jpeg")
       {
         //获取文件名
         string fileName = FileUpload1.PostedFile.FileName;

@@ -37,7 +37,7 @@ public class Inc_up_shen_fen_zheng : PublicClass
             string type = FileUpload1.PostedFile.ContentType;
             // The content type comes from the browser, so the extension is checked again below and
             // both checks must pass.
-            if (type == "image/bmp" || type == "image/gif" || type == "image/pjpeg")
+            if (type == "image/bmp" || type == "image/gif" || type == "image/pjpeg" || type == "image/jpeg")
             {
                 string UpImage = FileUpload1.PostedFile.FileName;
 

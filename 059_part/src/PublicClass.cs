@@ -538,8 +538,7 @@ public class PublicClass : System.Web.UI.Page
 
             if (hh != hh.Replace("开始", ""))
             {
-                string[] cc = hh.Replace("开始", "*").Split('*');
-                dr = "开始" + cc[1];
+                dr = hh.Substring(hh.IndexOf("开始"));
             }
             else
             {
@@ -590,8 +589,7 @@ public class PublicClass : System.Web.UI.Page
 
             if (hou_xu_fuhao != hou_xu_fuhao.Replace("开始", ""))
             {
-                string[] cc = hou_xu_fuhao.Replace("开始", "*").Split('*');
-                dr = "开始" + cc[1];
+                dr = hou_xu_fuhao.Substring(hou_xu_fuhao.IndexOf("开始"));
             }
             else
             {
@@ -648,8 +646,7 @@ public class PublicClass : System.Web.UI.Page
 
             if (hou_xu_fuhao != hou_xu_fuhao.Replace("开始", ""))
             {
-                string[] cc = hou_xu_fuhao.Replace("开始", "*").Split('*');
-                dr = "开始" + cc[1];
+                dr = hou_xu_fuhao.Substring(hou_xu_fuhao.IndexOf("开始"));
             }
             else
             {
@@ -704,8 +701,7 @@ public class PublicClass : System.Web.UI.Page
 
                 if (hou_xu_fuhao != hou_xu_fuhao.Replace("开始", ""))
                 {
-                    string[] cc = hou_xu_fuhao.Replace("开始", "*").Split('*');
-                    dr = "开始" + cc[1];
+                    dr = hou_xu_fuhao.Substring(hou_xu_fuhao.IndexOf("开始"));
                 }
                 else
                 {

@@ -56,7 +56,7 @@ public class Inc_up_zheng_shu : PublicClass
             String type = FileUpload1.PostedFile.ContentType;
             //说明：type类型，不同的浏览器可能获取的不一样，如果上传的文件类型不对，那么重新确认改类型值
             //检查文件类型是否符合你的要求
-            if (type == "image/bmp" || type == "image/gif" || type == "image/pjpeg")
+            if (type == "image/bmp" || type == "image/gif" || type == "image/pjpeg" || type == "image/jpeg")
             {
                 //如果上传的文件类型符合你的需求，那么执行的方法
                 //检查是否已存在上传的文件，缺少的话进行上传
