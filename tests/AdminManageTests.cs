@@ -1,3 +1,4 @@
+using System.Net;
 using System.Text.RegularExpressions;
 
 namespace Site.Tests;
@@ -26,6 +27,14 @@ public class AdminManageTests(SiteFixture site)
     private static string[] Ticks(string html)
         => Regex.Matches(html, "name=\"xuan_ze\\d+\" type=\"checkbox\" id=\"xuan_ze\\d+\" value=\"(\\d+)").Select(m => m.Groups[1].Value).ToArray();
 
+    /// <summary>The row ids of page 2 and of the list sorted by `lie`, through the pager and column links the list gives for `query`.</summary>
+    private static string[][] PageAndSort(HttpClient c, string url, string query, string lie)
+    {
+        string l = c.Get(url + query);
+        string Link(string end) => url + WebUtility.HtmlDecode(Regex.Match(l, "href=\"(\\?[^\"]*" + end + ")\"").Groups[1].Value);
+        return [Ticks(c.Get(Link("&ye=2"))), Ticks(c.Get(Link("an_zhao_shen_me_pai_xu=" + lie + "&pai_xu_fang_shi=asc")))];
+    }
+
     private static string Batch(HttpClient c, string url, string xing_wei, params string[] ticked)
         => c.Post(url, ticked.Select((v, i) => ("xuan_ze" + (i + 1), v)).Prepend(("xing_wei", xing_wei)).ToArray());
 
@@ -47,10 +56,12 @@ public class AdminManageTests(SiteFixture site)
     }
 
     [Fact]
-    public void Rental_list_filters_sorts_pages_opens_the_edit_frame_and_runs_the_batch_actions()
+    public void Rental_list_filters_sorts_pages_opens_the_edit_page_and_runs_the_batch_actions()
     {
         string t = Tok();
         var c = Admin(Zf);
+        // outside the search below: the keyword but verified, unverified without the keyword
+        site.Sql($"insert into zu_fang(biao_ti,zu_jin,shen_he,fa_bu_shi_jian) values('{t}-a',0,1,'2024-05-01 10:00:00'),('zz',0,0,'2024-05-01 10:00:00')");
         var ids = Rows(11, i => $"insert into zu_fang(biao_ti,xiao_qu_ming,zu_jin,mian_ji,shi,fa_bu_shi_jian) values('{t}-{i}','{t}',{i}00,{i}0,1,'2024-05-01 10:00:00')");
         string l = c.Get(Zf + "?xiao_qu_ming=" + t);
         Assert.Equal(ids.Skip(1).Reverse(), Ticks(l));
@@ -59,8 +70,12 @@ public class AdminManageTests(SiteFixture site)
         Assert.Equal(ids[0], Ticks(c.Get(Zf + $"?xiao_qu_ming={t}&an_zhao_shen_me_pai_xu=zu_jin&pai_xu_fang_shi=asc"))[0]);
         Assert.Equal([ids[2], ids[1]], Ticks(c.Get(Zf + $"?xiao_qu_ming={t}&zu_jin=150-350")));
         Assert.Equal([ids[10]], Ticks(c.Get(Zf + $"?ggclx=biao_ti&guan_jian_ci={t}-11")));
+        var ye = PageAndSort(c, Zf, $"?ggclx=biao_ti&guan_jian_ci={t}-&shen_he=0", "zu_jin");
+        Assert.Equal([ids[0]], ye[0]);
+        Assert.Equal(ids.Take(10), ye[1]);
         string kuang = c.Get(Zf + $"?xing_wei=guang_li_xin_xi&xin_xi_id={ids[0]}&fan_hui_url=/admin/");
-        Assert.Contains("/yong_hu/xiu_gai_chu_zu/", kuang);
+        Assert.DoesNotContain("xiu_gai_chu_zu", kuang);
+        Assert.Contains("id=\"fan_hui\"", kuang);
         Assert.Contains("zf_cheng_jiao_xiu_gai/", kuang);
         FiveActions(c, Zf, "zu_fang", "shen_he||tui_jian", ids[0], ids[1]);
     }
@@ -70,6 +85,7 @@ public class AdminManageTests(SiteFixture site)
     {
         string t = Tok();
         var c = Admin(Esf);
+        site.Sql("insert into er_shou_fang(biao_ti,shi_fou_cheng_jiao,cheng_jiao_jia,fa_bu_shi_jian,cheng_jiao_shi_jian) values('zz',1,0,'2024-05-01 10:00:00','2024-06-01 10:00:00')");
         var ids = Rows(11, i => $"insert into er_shou_fang(biao_ti,xiao_qu_ming,shou_jia,mian_ji,shi,shi_fou_cheng_jiao,cheng_jiao_jia,fa_bu_shi_jian,cheng_jiao_shi_jian) values('{t}-{i}','{t}',{i}0,{i}0,{i % 2 + 1},1,{i},'2024-05-01 10:00:00','2024-06-01 10:00:00')");
         string unsold = site.Sql($"insert into er_shou_fang(xiao_qu_ming,shi_fou_cheng_jiao) values('{t}',0); select last_insert_rowid();");
         string l = c.Get(Esf + "?xiao_qu_ming=" + t);
@@ -78,6 +94,9 @@ public class AdminManageTests(SiteFixture site)
         Assert.Equal([ids[0]], Ticks(c.Get(Esf + $"?xiao_qu_ming={t}&ye=2")));
         Assert.Equal([ids[3], ids[1]], Ticks(c.Get(Esf + $"?xiao_qu_ming={t}&shi=1&zong_jia=15-45")));
         Assert.DoesNotContain(unsold, Ticks(c.Get(Esf + $"?ggclx=id&guan_jian_ci={unsold}")));
+        var ye = PageAndSort(c, Esf, $"?ggclx=biao_ti&guan_jian_ci={t}-", "cheng_jiao_jia");
+        Assert.Equal([ids[0]], ye[0]);
+        Assert.Equal(ids.Take(10), ye[1]);
         Assert.Contains("出售成交管理说明", c.Get(Esf + "?xing_wei=guang_li_xin_xi"));
         FiveActions(c, Esf, "er_shou_fang", "yan_zheng_cheng_jiao||tui_jian", ids[0], ids[1]);
     }
@@ -112,13 +131,16 @@ public class AdminManageTests(SiteFixture site)
         var c = Admin(Tp);
         string mu_lu = Path.Combine(site.SiteDir, "zf", "tu_pian", "2024", "05");
         Directory.CreateDirectory(mu_lu);
+        site.Sql($"insert into zf_tu_pian(wen_jian_ming,tu_pian_lei_xing,xiao_qu_ming,zhuang_tai,shi_jian) values('a.jpg',3,'{t}',1,'2024-05-01 10:00:00'),('b.jpg',3,'zz',0,'2024-05-01 10:00:00')");
         var ids = Rows(11, i => $"insert into zf_tu_pian(wen_jian_ming,tu_pian_lei_xing,miao_shu,shi_jian,xiao_qu_ming) values('{t}{i}.jpg',{i % 2 + 1},'描述','2024-05-01 10:00:00','{t}')");
         foreach (var i in new[] { 1, 2 }) File.WriteAllText(Path.Combine(mu_lu, $"{t}{i}.jpg"), "jpg");
         string s = $"?ggclx=xiao_qu_ming&guan_jian_ci={t}";
         string l = c.Get(Tp + s);
         Assert.Equal(ids.Skip(1).Reverse(), Ticks(l));
         Assert.Contains($"value=\"{ids[10]}*{t}11.jpg*2024-05-01 10:00:00\"", l);
-        Assert.Equal([ids[0]], Ticks(c.Get(Tp + s + "&ye=2")));
+        var ye = PageAndSort(c, Tp, s + "&zhuang_tai=0", "id");
+        Assert.Equal([ids[0]], ye[0]);
+        Assert.Equal(ids.Take(10), ye[1]);
         Assert.Equal(ids.Where((_, i) => i % 2 == 1).Reverse(), Ticks(c.Get(Tp + s + "&tu_pian_lei_xing=1")));
         Assert.Contains("出租图片管理说明", c.Get(Tp + "?xing_wei=guang_li_xin_xi"));
         FiveActions(c, Tp, "zf_tu_pian", "zhuang_tai||tui_jian", ids[0], ids[1], id => $"{id}*{t}{Array.IndexOf(ids, id) + 1}.jpg*2024-05-01 10:00:00");
@@ -131,12 +153,15 @@ public class AdminManageTests(SiteFixture site)
     {
         string t = Tok();
         var c = Admin(Gr);
-        var ids = Enumerable.Range(1, 11).Select(i => site.NewMember($"{t}{i:D2}", 1)).ToArray();
+        site.NewMember(Tok(), 1);
+        var ids = Enumerable.Range(1, 14).Select(i => site.NewMember($"{t}{i:D2}", 1)).ToArray();
         string agent = site.NewMember(t + "jjr", 2);
         site.Sql($"update yong_hu set zhuang_tai = 1 where id in ({ids[0]},{ids[1]},{ids[2]})");
         string s = $"?ggclx=xing_ming&guan_jian_ci={t}";
-        Assert.Equal(ids.Skip(1).Reverse(), Ticks(c.Get(Gr + s)));
-        Assert.Equal([ids[0]], Ticks(c.Get(Gr + s + "&ye=2")));
+        Assert.Equal(ids.Skip(4).Reverse(), Ticks(c.Get(Gr + s)));
+        var ye = PageAndSort(c, Gr, s + "&zhuang_tai=0", "id");
+        Assert.Equal([ids[3]], ye[0]);
+        Assert.Equal(ids.Skip(3).Take(10), ye[1]);
         Assert.Equal(ids.Take(10), Ticks(c.Get(Gr + s + "&an_zhao_shen_me_pai_xu=xing_ming&pai_xu_fang_shi=asc")));
         Assert.Equal([ids[2], ids[1], ids[0]], Ticks(c.Get(Gr + s + "&zhuang_tai=1")));
         Assert.DoesNotContain(agent, Ticks(c.Get(Gr + $"?ggclx=id&guan_jian_ci={agent}")));

@@ -547,6 +547,12 @@ public partial class admin_zu_fang_tu_pian : PublicClass
 
         if (dang_qian_biao_qian != "tu_pian_lei_xing" && tu_pian_lei_xing != "0")
         { a += b + "tu_pian_lei_xing=" + tu_pian_lei_xing; b = "&"; }
+        if (dang_qian_biao_qian != "zhuang_tai" && zhuang_tai != "wu")
+        { a += b + "zhuang_tai=" + Server.UrlEncode(zhuang_tai); b = "&"; }
+        if (dang_qian_biao_qian != "ggclx" && SearchField != "0")
+        { a += b + "ggclx=" + Server.UrlEncode(SearchField); b = "&"; }
+        if (dang_qian_biao_qian != "guan_jian_ci" && guan_jian_ci != "0")
+        { a += b + "guan_jian_ci=" + Server.UrlEncode(guan_jian_ci); b = "&"; }
 
         if (dang_qian_biao_qian == "ye")
         { a += b + "ye=" + zhi; b = "&"; }

@@ -904,7 +904,7 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 			}
 		}
 		if(dang_qian_biao_qian!="shen_he"){
-			if(shen_he!="0"){
+			if(shen_he!="wu"){
 				url=url+fg+"shen_he="+Server.UrlEncode(shen_he);
 				fg="&";
 			}
@@ -912,6 +912,18 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 		if(dang_qian_biao_qian!="xiao_qu_ming"){
 			if(xiao_qu_ming!="0"){
 				url=url+fg+"xiao_qu_ming="+Server.UrlEncode(xiao_qu_ming);
+				fg="&";
+			}
+		}
+		if(dang_qian_biao_qian!="ggclx"){
+			if(ggclx!="0"){
+				url=url+fg+"ggclx="+Server.UrlEncode(ggclx);
+				fg="&";
+			}
+		}
+		if(dang_qian_biao_qian!="guan_jian_ci"){
+			if(guan_jian_ci!="0"){
+				url=url+fg+"guan_jian_ci="+Server.UrlEncode(guan_jian_ci);
 				fg="&";
 			}
 		}

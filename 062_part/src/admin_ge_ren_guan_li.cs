@@ -661,6 +661,21 @@ public class admin_ge_ren_guan_li : PublicClass
             jie_guo += zhi_wei + "an_zhao_shen_me_pai_xu=" + an_zhao_shen_me_pai_xu;
             zhi_wei = "&";
         }
+        if ((dang_qian_biao_qian != "zhuang_tai") && (zhuang_tai != "wu"))
+        {
+            jie_guo += zhi_wei + "zhuang_tai=" + Server.UrlEncode(zhuang_tai);
+            zhi_wei = "&";
+        }
+        if ((dang_qian_biao_qian != "ggclx") && (SearchType != "0"))
+        {
+            jie_guo += zhi_wei + "ggclx=" + Server.UrlEncode(SearchType);
+            zhi_wei = "&";
+        }
+        if ((dang_qian_biao_qian != "guan_jian_ci") && (guan_jian_ci != "0"))
+        {
+            jie_guo += zhi_wei + "guan_jian_ci=" + Server.UrlEncode(guan_jian_ci);
+            zhi_wei = "&";
+        }
 
 
 

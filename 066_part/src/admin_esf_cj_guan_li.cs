@@ -896,6 +896,16 @@ public class admin_esf_cj_guan_li : PublicClass
             url += fu_hao + "xiao_qu_ming=" + HttpUtility.UrlEncode(xiao_qu_ming);
             fu_hao = "&";
         }
+        if (dang_qian_biao_qian != "ggclx" && ggclx != "0")
+        {
+            url += fu_hao + "ggclx=" + HttpUtility.UrlEncode(ggclx);
+            fu_hao = "&";
+        }
+        if (dang_qian_biao_qian != "guan_jian_ci" && guan_jian_ci != "0")
+        {
+            url += fu_hao + "guan_jian_ci=" + HttpUtility.UrlEncode(guan_jian_ci);
+            fu_hao = "&";
+        }
         if (dang_qian_biao_qian == "xian_id")
         {
             url += fu_hao + "xian_id=" + zhi;
