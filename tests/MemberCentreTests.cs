@@ -1,8 +1,3 @@
-using System.Net;
-using System.Net.Http.Headers;
-using System.Text;
-using System.Text.RegularExpressions;
-
 namespace Site.Tests;
 
 /// <summary>
@@ -13,6 +8,7 @@ namespace Site.Tests;
 public class MemberCentreTests(SiteFixture site)
 {
     private const string Check = "/zhu_ce/yan_zheng.aspx";
+    private static readonly byte[] Wen_jian = "hello"u8.ToArray();
 
     [Fact]
     public void Registration_checks_say_whether_a_name_mail_or_mobile_is_free_and_whether_the_captcha_is_right()
@@ -103,11 +99,11 @@ public class MemberCentreTests(SiteFixture site)
         const string zs = "/yong_hu/qi_ta/ren_zheng_guan_li/up_zheng_shu/up_zheng_shu.aspx";
         const string tx = "/yong_hu/qi_ta/tou_xiang_xiu_gai/up/up_yi_zhang_tu_pian.aspx";
         const string url = "/yong_hu/qi_ta/ren_zheng_guan_li/";
-        Assert.Equal("文件类型不符", Upload(c, sfz, "Button1", "a.txt", "text/plain"));
-        Assert.Equal("文件类型不符", Upload(c, tx, "Button1", "a.txt", "text/plain"));
-        Assert.Equal("文件上传成功", Upload(c, sfz, "Button1", "a.jpg", "image/jpeg"));
-        Assert.Equal("文件上传成功", Upload(c, zs, "Button1", "b.jpg", "image/jpeg"));
-        Assert.Equal("文件上传成功", Upload(c, tx, "Button1", "c.jpg", "image/jpeg"));
+        Assert.Equal("文件类型不符", c.Upload(sfz, "Button1", "a.txt", "text/plain", Wen_jian));
+        Assert.Equal("文件类型不符", c.Upload(tx, "Button1", "a.txt", "text/plain", Wen_jian));
+        Assert.Equal("文件上传成功", c.Upload(sfz, "Button1", "a.jpg", "image/jpeg", Wen_jian));
+        Assert.Equal("文件上传成功", c.Upload(zs, "Button1", "b.jpg", "image/jpeg", Wen_jian));
+        Assert.Equal("文件上传成功", c.Upload(tx, "Button1", "c.jpg", "image/jpeg", Wen_jian));
         Assert.Equal($"{id}.jpg|1|{id}.jpg|1|{id}.jpg", site.Sql($"select sfz_tu_pian,sfz_tu_pian_shen_he,zheng_shu_tp,zheng_shu_tp_shen_he,tou_xiang from yong_hu where id = {id}"));
         foreach (var d in new[] { "shen_fen_zheng", "zheng_shu", "tou_xiang" })
             Assert.True(File.Exists(Path.Combine(site.SiteDir, "yong_hu", d, id + ".jpg")), d);
@@ -168,32 +164,14 @@ public class MemberCentreTests(SiteFixture site)
         c.From(url);
         Assert.Contains("发布成功", c.Post(url + "?xing_wei=fa_bu", ("dian_pu_ming", "好房小店"), ("Content", "周末看房请提前预约")));
         Assert.Equal("好房小店|周末看房请提前预约", site.Sql($"select dian_pu_ming,dian_pu_gong_gao from yong_hu where id = {id}"));
-        Assert.Equal("文件类型不符", Upload(c, banner, "Button1", "a.txt", "text/plain"));
-        Assert.Equal("文件上传成功", Upload(c, banner, "Button1", "b.jpg", "image/jpeg"));
+        Assert.Equal("文件类型不符", c.Upload(banner, "Button1", "a.txt", "text/plain", Wen_jian));
+        Assert.Equal("文件上传成功", c.Upload(banner, "Button1", "b.jpg", "image/jpeg", Wen_jian));
         Assert.Equal(id + ".jpg", site.Sql($"select Banner from yong_hu where id = {id}"));
         Assert.True(File.Exists(Path.Combine(site.SiteDir, "yong_hu", "Banner", id + ".jpg")));
         string page = c.Get(url);
         Assert.Contains("value=\"好房小店\"", page);
         Assert.Contains($"yong_hu/Banner/{id}.jpg", page);
-        Upload(c, banner, "shang_chu_tu_pian", null, null);
+        c.Upload(banner, "shang_chu_tu_pian", null, null, null);
         Assert.Equal("", site.Sql($"select Banner from yong_hu where id = {id}"));
-    }
-
-    /// <summary>Posts an upload page back as its form does (view state, the pressed button, the file); returns Label1's text.</summary>
-    private static string Upload(HttpClient c, string url, string button, string file, string type)
-    {
-        string page = c.Get(url);
-        var form = new MultipartFormDataContent();
-        foreach (Match m in Regex.Matches(page, "name=\"(__[A-Z]+)\" id=\"__[A-Z]+\" value=\"([^\"]*)\""))
-            form.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
-        form.Add(new StringContent("x"), button);
-        if (file != null)
-        {
-            var f = new ByteArrayContent(file.EndsWith(".gif") ? Encoding.ASCII.GetBytes("GIF89a\x01\0\x01\0\0\0\0;") : Encoding.ASCII.GetBytes("hello"));
-            f.Headers.ContentType = new MediaTypeHeaderValue(type);
-            form.Add(f, "FileUpload1", file);
-        }
-        string r = c.PostAsync(url, form).Result.Content.ReadAsStringAsync().Result;
-        return Regex.Match(r, "<span id=\"Label1\">([^<]*)</span>").Groups[1].Value;
     }
 }

@@ -1,4 +1,3 @@
-using System.Net.Http.Headers;
 using System.Text.RegularExpressions;
 
 namespace Site.Tests;
@@ -26,17 +25,9 @@ public class MemberListingTests(SiteFixture site)
     /// <summary>Uploads one file through an upload frame's postback; returns the frame's label.</summary>
     private static string Upload(HttpClient c, string url, string file, string type, byte[] data)
     {
-        string page = c.Get(url);
-        var f = new MultipartFormDataContent();
-        foreach (Match m in Regex.Matches(page, "name=\"(__[A-Z]+)\" id=\"__[A-Z]+\" value=\"([^\"]*)\""))
-            f.Add(new StringContent(m.Groups[2].Value), m.Groups[1].Value);
-        f.Add(new StringContent("上传"), "Button1");
-        var b = new ByteArrayContent(data);
-        b.Headers.ContentType = new MediaTypeHeaderValue(type);
-        f.Add(b, "FileUpload1", file);
         // pictures are named by the second: start a second no earlier upload has used
         Thread.Sleep(1000 - DateTime.Now.Millisecond);
-        return Regex.Match(c.PostAsync(url, f).Result.Content.ReadAsStringAsync().Result, "<span id=\"Label1\">(.*?)</span>").Groups[1].Value;
+        return c.Upload(url, "Button1", file, type, data);
     }
 
     /// <summary>The static page a listing's generator writes: /esf|zf/yyyy/MM/id.html from its fa_bu_shi_jian.</summary>

@@ -1,7 +1,9 @@
 using System.Diagnostics;
 using System.Net;
+using System.Net.Http.Headers;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace Site.Tests;
 
@@ -122,6 +124,22 @@ public static class Steps
     {
         c.DefaultRequestHeaders.Referrer = new Uri(c.BaseAddress, page);
         return c;
+    }
+
+    /// <summary>Posts an upload page back as its form does (view state, the pressed button, the file if any); returns Label1's text.</summary>
+    public static string Upload(this HttpClient c, string url, string button, string file, string type, byte[] data)
+    {
+        var form = new MultipartFormDataContent();
+        foreach (Match m in Regex.Matches(c.Get(url), "name=\"(__[A-Z]+)\" id=\"__[A-Z]+\" value=\"([^\"]*)\""))
+            form.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
+        form.Add(new StringContent("x"), button);
+        if (file != null)
+        {
+            var f = new ByteArrayContent(data);
+            f.Headers.ContentType = new MediaTypeHeaderValue(type);
+            form.Add(f, "FileUpload1", file);
+        }
+        return Regex.Match(c.PostAsync(url, form).Result.Content.ReadAsStringAsync().Result, "<span id=\"Label1\">(.*?)</span>").Groups[1].Value;
     }
 
     /// <summary>Loads the captcha image, as a form shows it, and reads the code it put in the session.</summary>

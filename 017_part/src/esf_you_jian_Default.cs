@@ -73,7 +73,7 @@ public class esf_you_jian_Default : PublicClass, System.Web.SessionState.IRequir
                     // only grows, so it never falls back within a session.
                     Session["fa_song_you_jian"] = Convert .ToInt32 ( Session["fa_song_you_jian"].ToString() )+ 1;
                     SendMail("", Request.Form["you_xiang"], "", "", Request.Form["biao_ti"], Request.Form["nei_rong"] + "\r\n" + Request.UrlReferrer, "0", "");
-                    return "<script> alert('邮件发送成功'); </script>" +
+                    pageStr = "<script> alert('邮件发送成功'); </script>" +
                     "<meta http-equiv=refresh content='0;URL=" + (Request.UrlReferrer == null ? "" : Request.UrlReferrer.ToString()) + "'>";
                 }
                 else
