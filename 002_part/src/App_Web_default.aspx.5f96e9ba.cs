@@ -189,7 +189,7 @@ public class dp_bo_ke_Default : PublicClass, System.Web.SessionState.IRequiresSe
             用户Banner = dr4["Banner"].ToString();
             用户店铺名 = dr4["dian_pu_ming"].ToString();
         }
-        else { return "<script> alert('没有此用户名 ！'); </script>" + "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>"; }//如果没读到数据，返回登录页面;
+        else { dr4.Close(); dr4.Dispose(); yong_hu.OleDbHelper5.Close(); return "<script> alert('没有此用户名 ！'); </script>" + "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>"; }//如果没读到数据，返回登录页面;
         dr4.Close(); dr4.Dispose(); yong_hu.OleDbHelper5.Close();
         #endregion
 
