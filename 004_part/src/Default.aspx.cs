@@ -1181,7 +1181,7 @@ public partial class jjr_Default : PublicClass
         {
 
 
-            di_yi_tiao = di_yi_tiao + "," + dt.Rows[j]["xing_ming"].ToString();
+            di_yi_tiao = di_yi_tiao + "," + HttpUtility.HtmlEncode(dt.Rows[j]["xing_ming"].ToString());
 
 
             xin_xi_fen_ye = xin_xi_fen_ye + "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
@@ -1193,14 +1193,14 @@ public partial class jjr_Default : PublicClass
 
             xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_t_p_zhong\">";
             xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_t_p_z_nei\">";
-            xin_xi_fen_ye = xin_xi_fen_ye + "<a href=\"../../dp/?id=" + dt.Rows[j]["id"].ToString() + "\" target=\"_blank\" title=\"点击进入" + dt.Rows[j]["xing_ming"].ToString() + "的店铺\"><img src=\"../../yong_hu/tou_xiang/" + dt.Rows[j]["tou_xiang"].ToString() + "\" width='102' ";
+            xin_xi_fen_ye = xin_xi_fen_ye + "<a href=\"../../dp/?id=" + dt.Rows[j]["id"].ToString() + "\" target=\"_blank\" title=\"点击进入" + HttpUtility.HtmlEncode(dt.Rows[j]["xing_ming"].ToString()) + "的店铺\"><img src=\"../../yong_hu/tou_xiang/" + dt.Rows[j]["tou_xiang"].ToString() + "\" width='102' ";
             xin_xi_fen_ye = xin_xi_fen_ye + "height='130' border='0'></a>";
 
             xin_xi_fen_ye = xin_xi_fen_ye + "</div>";
             xin_xi_fen_ye = xin_xi_fen_ye + "</div>";
 
             xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_t_p_z_xia\">";
-            xin_xi_fen_ye = xin_xi_fen_ye + "<a href=\"../../dp/?id=" + dt.Rows[j]["id"].ToString() + "\" target=\"_blank\" title=\"点击进入" + dt.Rows[j]["xing_ming"].ToString() + "的店铺\">" + ti_qu_zi_fu(dt.Rows[j]["xing_ming"].ToString(), 6) + "</a>";
+            xin_xi_fen_ye = xin_xi_fen_ye + "<a href=\"../../dp/?id=" + dt.Rows[j]["id"].ToString() + "\" target=\"_blank\" title=\"点击进入" + HttpUtility.HtmlEncode(dt.Rows[j]["xing_ming"].ToString()) + "的店铺\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(dt.Rows[j]["xing_ming"].ToString(), 6)) + "</a>";
             xin_xi_fen_ye = xin_xi_fen_ye + "</div>";
             xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_t_p_z_xia\">";
             xin_xi_fen_ye = xin_xi_fen_ye + "<a href=\"../../dp/?id=" + dt.Rows[j]["id"].ToString() + "\" target=\"_blank\" title=\"会员积分：" + dt.Rows[j]["ji_fen"].ToString() + "\"><img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(System.Convert.ToInt32(dt.Rows[j]["ji_fen"].ToString())) + ".gif\" border='0'></a>";
@@ -1224,10 +1224,10 @@ public partial class jjr_Default : PublicClass
                 xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_z_s_l_hang\">";
                 xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_z_s_l_h_zi_hang\">";
                 xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_z_s_l_h_z_h_zuo\"><img src=\"../../tu_pian/shou.gif\" width='17' height='15' border='0'></div>";
-                xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_z_s_l_h_z_h_you\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(dr4["fa_bu_shi_jian"].ToString()) + dr4["id"].ToString() + ".html\" title=\"" + dr4["biao_ti"].ToString() + "\">" + ti_qu_zi_fu(dr4["biao_ti"].ToString(), 18) + "</a></div>";
+                xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_z_s_l_h_z_h_you\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(dr4["fa_bu_shi_jian"].ToString()) + dr4["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(dr4["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(dr4["biao_ti"].ToString(), 18)) + "</a></div>";
                 xin_xi_fen_ye = xin_xi_fen_ye + "</div>";
                 xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_z_s_l_h_zi_hang\">";
-                xin_xi_fen_ye = xin_xi_fen_ye + "<a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(dr4["fa_bu_shi_jian"].ToString()) + dr4["id"].ToString() + ".html\" title=\"" + dr4["biao_ti"].ToString() + "\">" + ti_qu_zi_fu(dr4["xiao_qu_ming"].ToString(), 6) + " " + ti_qu_zi_fu(dr4["shi"].ToString(), 2) + "室" + ti_qu_zi_fu(dr4["ting"].ToString(), 1) + "厅 " + ti_qu_zi_fu(dr4["mian_ji"].ToString(), 1) + "㎡ " + ti_qu_zi_fu(dr4["shou_jia"].ToString(), 1) + "万</a>";
+                xin_xi_fen_ye = xin_xi_fen_ye + "<a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(dr4["fa_bu_shi_jian"].ToString()) + dr4["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(dr4["biao_ti"].ToString()) + "\">" + ti_qu_zi_fu(dr4["xiao_qu_ming"].ToString(), 6) + " " + ti_qu_zi_fu(dr4["shi"].ToString(), 2) + "室" + ti_qu_zi_fu(dr4["ting"].ToString(), 1) + "厅 " + ti_qu_zi_fu(dr4["mian_ji"].ToString(), 1) + "㎡ " + ti_qu_zi_fu(dr4["shou_jia"].ToString(), 1) + "万</a>";
                 xin_xi_fen_ye = xin_xi_fen_ye + "</div>";
                 xin_xi_fen_ye = xin_xi_fen_ye + "</div>";
                 if (jishu == 2)
@@ -1256,10 +1256,10 @@ public partial class jjr_Default : PublicClass
                 xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_z_s_l_hang\">";
                 xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_z_s_l_h_zi_hang\">";
                 xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_z_s_l_h_z_h_zuo\"><img src=\"../../tu_pian/zu.gif\" width='17' height='15' border='0'></div>";
-                xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_z_s_l_h_z_h_you\"><a target=\"_blank\" href=\"/zf" + shi_jian_mu_lu(dr3["fa_bu_shi_jian"].ToString()) + dr3["id"].ToString() + ".html\" title=\"" + dr3["biao_ti"].ToString() + "\">" + ti_qu_zi_fu(dr3["biao_ti"].ToString(), 18) + "</a></div>";
+                xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_z_s_l_h_z_h_you\"><a target=\"_blank\" href=\"/zf" + shi_jian_mu_lu(dr3["fa_bu_shi_jian"].ToString()) + dr3["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(dr3["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(dr3["biao_ti"].ToString(), 18)) + "</a></div>";
                 xin_xi_fen_ye = xin_xi_fen_ye + "</div>";
                 xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"jjrlb_z_s_l_h_zi_hang\">";
-                xin_xi_fen_ye = xin_xi_fen_ye + "<a target=\"_blank\" href=\"/zf" + shi_jian_mu_lu(dr3["fa_bu_shi_jian"].ToString()) + dr3["id"].ToString() + ".html\" title=\"" + dr3["biao_ti"].ToString() + "\">" + ti_qu_zi_fu(dr3["xiao_qu_ming"].ToString(), 6) + " " + ti_qu_zi_fu(dr3["shi"].ToString(), 2) + "室" + ti_qu_zi_fu(dr3["ting"].ToString(), 1) + "厅 " + ti_qu_zi_fu(dr3["mian_ji"].ToString(), 1) + "㎡ " + ti_qu_zi_fu(dr3["zu_jin"].ToString(), 1) + zhu_jin_dan_wei(dr3["zu_jin_dan_wei"].ToString()) + "</a>";
+                xin_xi_fen_ye = xin_xi_fen_ye + "<a target=\"_blank\" href=\"/zf" + shi_jian_mu_lu(dr3["fa_bu_shi_jian"].ToString()) + dr3["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(dr3["biao_ti"].ToString()) + "\">" + ti_qu_zi_fu(dr3["xiao_qu_ming"].ToString(), 6) + " " + ti_qu_zi_fu(dr3["shi"].ToString(), 2) + "室" + ti_qu_zi_fu(dr3["ting"].ToString(), 1) + "厅 " + ti_qu_zi_fu(dr3["mian_ji"].ToString(), 1) + "㎡ " + ti_qu_zi_fu(dr3["zu_jin"].ToString(), 1) + zhu_jin_dan_wei(dr3["zu_jin_dan_wei"].ToString()) + "</a>";
                 xin_xi_fen_ye = xin_xi_fen_ye + "</div>";
                 xin_xi_fen_ye = xin_xi_fen_ye + "</div>";
                 if (jishu == 2)
@@ -1353,7 +1353,7 @@ public partial class jjr_Default : PublicClass
             fu_wu_zhi_shu_biao_qian = fu_wu_zhi_shu_biao_qian + "<div class=\"l_b_x_y_p_h_zuo\">" + (jishu9 + 1).ToString();
             fu_wu_zhi_shu_biao_qian = fu_wu_zhi_shu_biao_qian + "</div>";
             fu_wu_zhi_shu_biao_qian = fu_wu_zhi_shu_biao_qian + "<div class=\"l_b_x_y_p_h_zhong\">";
-            fu_wu_zhi_shu_biao_qian = fu_wu_zhi_shu_biao_qian + "<a href=\"../../dp/?id=" + dr9["id"].ToString() + "\" target=\"_blank\" title=\"" + dr9["xing_ming"].ToString() + "\">" + ti_qu_zi_fu(dr9["xing_ming"].ToString(), 7) + "</a>";
+            fu_wu_zhi_shu_biao_qian = fu_wu_zhi_shu_biao_qian + "<a href=\"../../dp/?id=" + dr9["id"].ToString() + "\" target=\"_blank\" title=\"" + HttpUtility.HtmlEncode(dr9["xing_ming"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(dr9["xing_ming"].ToString(), 7)) + "</a>";
             fu_wu_zhi_shu_biao_qian = fu_wu_zhi_shu_biao_qian + "</div>";
             fu_wu_zhi_shu_biao_qian = fu_wu_zhi_shu_biao_qian + "<div class=\"l_b_x_y_p_h_you\">";
             fu_wu_zhi_shu_biao_qian = fu_wu_zhi_shu_biao_qian + "<a href=\"../../dp/?id=" + dr9["id"].ToString() + "\" target=\"_blank\" title=\"会员积分：" + dr9["ji_fen"].ToString() + "\"><img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(System.Convert.ToInt32(dr9["ji_fen"].ToString())) + ".gif\" border='0'></a>";
@@ -1387,7 +1387,7 @@ public partial class jjr_Default : PublicClass
             jjr_fu_wu_zhi_shu_biao_qian = jjr_fu_wu_zhi_shu_biao_qian + "<div class=\"l_b_x_y_p_h_zuo\">" + (jishu10 + 1).ToString();
             jjr_fu_wu_zhi_shu_biao_qian = jjr_fu_wu_zhi_shu_biao_qian + "</div>";
             jjr_fu_wu_zhi_shu_biao_qian = jjr_fu_wu_zhi_shu_biao_qian + "<div class=\"l_b_x_y_p_h_zhong\">";
-            jjr_fu_wu_zhi_shu_biao_qian = jjr_fu_wu_zhi_shu_biao_qian + "<a href=\"../../dp/?id=" + dr10["id"].ToString() + "\" target=\"_blank\" title=\"" + dr10["xing_ming"].ToString() + "\">" + ti_qu_zi_fu(dr10["xing_ming"].ToString(), 7) + "</a>";
+            jjr_fu_wu_zhi_shu_biao_qian = jjr_fu_wu_zhi_shu_biao_qian + "<a href=\"../../dp/?id=" + dr10["id"].ToString() + "\" target=\"_blank\" title=\"" + HttpUtility.HtmlEncode(dr10["xing_ming"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(dr10["xing_ming"].ToString(), 7)) + "</a>";
             jjr_fu_wu_zhi_shu_biao_qian = jjr_fu_wu_zhi_shu_biao_qian + "</div>";
             jjr_fu_wu_zhi_shu_biao_qian = jjr_fu_wu_zhi_shu_biao_qian + "<div class=\"l_b_x_y_p_h_you\">";
             jjr_fu_wu_zhi_shu_biao_qian = jjr_fu_wu_zhi_shu_biao_qian + "<a href=\"../../dp/?id=" + dr10["id"].ToString() + "\" target=\"_blank\" title=\"会员积分：" + dr10["ji_fen"].ToString() + "\"><img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(System.Convert.ToInt32(dr10["ji_fen"].ToString())) + ".gif\" border='0'></a>";
