@@ -116,6 +116,9 @@ public class gao_ji_she_zhi_Default : PublicClass, IRequiresSessionState
         }
         else
         {
+            reader.Close();
+            reader.Dispose();
+            yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         //回收资源
