@@ -541,12 +541,12 @@ public partial class admin_zu_fang_tu_pian : PublicClass
 
 
         if (dang_qian_biao_qian != "pai_xu_fang_shi" && pai_xu_fang_shi != "desc")
-        { a += b + "pai_xu_fang_shi=" + pai_xu_fang_shi; b = "&"; }
+        { a += b + "pai_xu_fang_shi=" + HttpUtility.UrlEncode(pai_xu_fang_shi); b = "&"; }
         if (dang_qian_biao_qian != "an_zhao_shen_me_pai_xu" && an_zhao_shen_me_pai_xu != "0")
-        { a += b + "an_zhao_shen_me_pai_xu=" + an_zhao_shen_me_pai_xu; b = "&"; }
+        { a += b + "an_zhao_shen_me_pai_xu=" + HttpUtility.UrlEncode(an_zhao_shen_me_pai_xu); b = "&"; }
 
         if (dang_qian_biao_qian != "tu_pian_lei_xing" && tu_pian_lei_xing != "0")
-        { a += b + "tu_pian_lei_xing=" + tu_pian_lei_xing; b = "&"; }
+        { a += b + "tu_pian_lei_xing=" + HttpUtility.UrlEncode(tu_pian_lei_xing); b = "&"; }
         if (dang_qian_biao_qian != "zhuang_tai" && zhuang_tai != "wu")
         { a += b + "zhuang_tai=" + Server.UrlEncode(zhuang_tai); b = "&"; }
         if (dang_qian_biao_qian != "ggclx" && SearchField != "0")
