@@ -44,6 +44,8 @@ public class DetailActionTests(SiteFixture site)
             ("shou_ji", "13700000000"), ("yu_yue_shi_jian", "周六上午"), ("Content", content)));
         Assert.Equal($"李四要求预约看房|李四说：{content}<br><br>预约看房时间周六上午<br><br>联系电话：13700000000",
             site.Sql($"select biao_ti,nei_rong from duan_xin where shou_xin_ren_id = {yh}"));
+        var ni_ming = site.Client();
+        Assert.Contains("您的留言预约提交成功", ni_ming.Post(action, ("yan_zheng_ma", ni_ming.Captcha()), ("xing_ming", "王五"), ("Content", content)));
     }
 
     [Fact]

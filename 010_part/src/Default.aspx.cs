@@ -25,6 +25,12 @@ public partial class yu_yue_kan_fang_Default : PublicClass, System.Web.SessionSt
         return (zhi ?? "").Replace("'", "''");
     }
 
+    private string tiao_zhuan()
+    {
+        if (Request.UrlReferrer == null) return "";
+        return "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>";
+    }
+
     public string yu_yue_kan_fang()
     {
         // The action may come from the query string or the posted form; the query string wins when
@@ -51,14 +57,15 @@ public partial class yu_yue_kan_fang_Default : PublicClass, System.Web.SessionSt
             if (this.Session["yan_zheng_ma"] == null)
             {
                 return "<script> alert('请输入验证码'); </script>"
-                + "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>";
+                + tiao_zhuan();
             }
 
             if (yan_zheng_ma != this.Session["yan_zheng_ma"].ToString())
             {
                 return "<script> alert('请输入验证码'); </script>"
-                + "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>";
+                + tiao_zhuan();
             }
+            this.Session.Remove("yan_zheng_ma");
 
             DateTime xin_xi_fa_bu_shi_jian = new DateTime();
             xin_xi_fa_bu_shi_jian = DateTime.Now;
@@ -99,7 +106,7 @@ public partial class yu_yue_kan_fang_Default : PublicClass, System.Web.SessionSt
             OleDbHelper3.Close();
 
             return "<script> alert('您的留言预约提交成功(*^__^*)'); </script>"
-            + "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>";
+            + tiao_zhuan();
 
         }
         else
