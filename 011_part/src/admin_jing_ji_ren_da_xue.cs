@@ -100,13 +100,13 @@ public class admin_jing_ji_ren_da_xue : PublicClass, IRequiresSessionState
             //广立信息
             case "guang_li_xin_xi":
                 guang_li_kuang = fo.readOneFile(@"\admin\bk\jing_ji_ren_da_xue\", "guang_li_xin_xi.html");
-                guang_li_kuang = guang_li_kuang.Replace("{$xin_xi_id}", xin_xi_id);
+                guang_li_kuang = guang_li_kuang.Replace("{$xin_xi_id}", HttpUtility.HtmlEncode(xin_xi_id));
 
                 sql = "select id,biao_ti,nei_rong,fa_bu_shi_jian from [bai_ke] where fen_lei = " + fen_lei + " and id = " + shu_zi_id(xin_xi_id);
                 OleDbDataReader odr;
                 odr = OleDbHelper14.GetDataReader(sql);
                 odr.Read();
-                guang_li_kuang = guang_li_kuang.Replace("{$fan_hui_url}", fan_hui_url);
+                guang_li_kuang = guang_li_kuang.Replace("{$fan_hui_url}", HttpUtility.HtmlEncode(fan_hui_url));
                 guang_li_kuang = guang_li_kuang.Replace("{$biao_ti}", odr["biao_ti"].ToString());
                 guang_li_kuang = guang_li_kuang.Replace("{$nei_rong}", huan_yuan_te_shu_fu_hao(odr["nei_rong"].ToString()));
                 guang_li_kuang = guang_li_kuang.Replace("{$fa_bu_shi_jian}", odr["fa_bu_shi_jian"].ToString());
@@ -161,7 +161,18 @@ public class admin_jing_ji_ren_da_xue : PublicClass, IRequiresSessionState
                 jin_tai_sheng_cheng(shu_zi_id(xin_xi_id), biao_ti, nei_rong, "jing_ji_ren_da_xue");
 
 
-                return "<script> alert('修改成功'); </script><meta http-equiv=refresh content='0;URL=" + fan_hui_url + "'>";
+                Uri fan_hui_uri;
+                if (!Uri.TryCreate(Request.Url, fan_hui_url, out fan_hui_uri)
+                    || (fan_hui_uri.Scheme != Uri.UriSchemeHttp && fan_hui_uri.Scheme != Uri.UriSchemeHttps)
+                    || fan_hui_uri.Host != Request.Url.Host)
+                {
+                    fan_hui_url = "jing_ji_ren_da_xue.aspx";
+                }
+                else
+                {
+                    fan_hui_url = fan_hui_uri.AbsoluteUri;
+                }
+                return "<script> alert('修改成功'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(fan_hui_url) + "'>";
 
             //硬性审核
             case "tong_guo_shen_he":
