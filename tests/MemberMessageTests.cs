@@ -151,6 +151,7 @@ public class MemberMessageTests(SiteFixture site)
             var c = site.Client().From(popup);
             c.Captcha();
             Assert.Contains("验证码输入错误", c.Post(popup + "?xing_wei=ti_jiao", ("yan_zheng_ma", "0000"), ("yong_hu_ming", "dxcuo1"), ("mi_ma", "pw123")));
+            Assert.Contains("验证码输入错误", site.Client().From(popup).Post(popup + "?xing_wei=ti_jiao", ("yan_zheng_ma", "0000"), ("yong_hu_ming", "dxcuo1"), ("mi_ma", "pw123")));
             Assert.Contains("用户名或者密码错误", c.Post(popup + "?xing_wei=ti_jiao", ("yan_zheng_ma", c.Captcha()), ("yong_hu_ming", "dxcuo1"), ("mi_ma", "nope")));
             Assert.Contains("name=\"yan_zheng_ma\"", c.Get(popup));
         }

@@ -67,7 +67,9 @@ public class shou_chang_fang_yuan_Default : PublicClass, System.Web.SessionState
       	case "ti_jiao":
 	string yan_zheng_ma = Request.Form["yan_zheng_ma"];
 	if (yan_zheng_ma == null) { yan_zheng_ma = "无"; }
-	if (Session["yan_zheng_ma"].ToString() == yan_zheng_ma)
+	object yan_zheng_ma_session = Session["yan_zheng_ma"];
+	Session.Remove("yan_zheng_ma");
+	if (yan_zheng_ma_session != null && yan_zheng_ma_session.ToString() == yan_zheng_ma)
 	{
 		string yong_hu_ming = Request.Form["yong_hu_ming"];
 		string mi_ma = Request.Form["mi_ma"];
@@ -83,19 +85,22 @@ public class shou_chang_fang_yuan_Default : PublicClass, System.Web.SessionState
 					{
 						set_or_get_ip_admin(reader["id"].ToString(), "set");
 						chuang_jian_deng_lu("qian_tai");
-						return "<script> alert('恭喜登录成功'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>";
+						reader.Close();
+						reader.Dispose();
+						yong_hu.OleDbHelper5.Close();
+						return "<script> alert('恭喜登录成功'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
 					}
 				}
 			}
 			reader.Close();
 			reader.Dispose();
 			yong_hu.OleDbHelper5.Close();
-			return "<script> alert('用户名或者密码错误'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>";
+			return "<script> alert('用户名或者密码错误'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
 		}
 	}
 	else
 	{
-		return "<script> alert('验证码输入错误请 重新填写'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>";
+		return "<script> alert('验证码输入错误请 重新填写'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
 	}
 	break;
       }
