@@ -49,6 +49,9 @@ namespace ASP {
                         {
                             if (dr["yong_hu_ming"].ToString().ToLower().ToString() == zhi.ToLower().ToString())//如果数据库中的用户名与传送过来的用户射重名的话
                             {
+                                dr.Close();
+                                dr.Dispose();
+                                yong_hu.OleDbHelper5.Close();
                                 return "<font color=red><strong>此用户名已经被注册</strong></font>";//提示用户名重名
                             }
 
@@ -66,6 +69,9 @@ namespace ASP {
                         {
                             if (dr2["Email"].ToString().ToLower().ToString() == zhi.ToLower().ToString())//如果数据库中的用户名与传送过来的Email射重名的话
                             {
+                                dr2.Close();
+                                dr2.Dispose();
+                                yong_hu.OleDbHelper5.Close();
                                 return "<font color=red><strong>此邮箱已被注册</strong></font>";//提示Email重名
                             }
 
@@ -85,6 +91,9 @@ namespace ASP {
                         {
                             if (dr3["shou_ji"].ToString().ToLower().ToString() == zhi.ToLower().ToString())//如果数据库中的用户名与传送过来的shou_ji射重名的话
                             {
+                                dr3.Close();
+                                dr3.Dispose();
+                                yong_hu.OleDbHelper5.Close();
                                 return "<font color=red><strong>此手机号码已被注册</strong></font>";//提示名称重名
                             }
 
@@ -96,7 +105,7 @@ namespace ASP {
                     case "yan_zheng_yan_zheng_ma"://如果是验证操作的话，并且要验证的名字是验证码的话，就执行下面的代码
 
                         huo_qu_nei_rong = "验证码输入正确";
-                        if (Session["yan_zheng_ma"].ToString() != zhi.ToLower().ToString())
+                        if (Session["yan_zheng_ma"] == null || Session["yan_zheng_ma"].ToString() != zhi.ToLower().ToString())
                         {
                             return "<font color=red><strong>请输入正确的验证码</strong></font>";//提示验证码错误
                         }
