@@ -42,13 +42,13 @@ public class zhu_zhan_denglu : PublicClass
             long.TryParse(zhuan_hao, out yhId);
             String sSELECT_SQL = "select yong_hu_ming,xing_ming,yong_hu_lei_xing from [yong_hu] where id = " + yhId;
             OleDbDataReader objDataReader = yong_hu.OleDbHelper5.GetDataReader(sSELECT_SQL);
-            // The result of Read is not checked, so a missing row makes the field reads below
-            // throw.
-            objDataReader.Read();
-
-            yh_mch = objDataReader["yong_hu_ming"].ToString();
-            xingming = objDataReader["xing_ming"].ToString();
-            leixing = objDataReader["yong_hu_lei_xing"].ToString();
+            // The fields are read only when Read finds the user's row; otherwise they stay empty.
+            if (objDataReader.Read())
+            {
+                yh_mch = objDataReader["yong_hu_ming"].ToString();
+                xingming = objDataReader["xing_ming"].ToString();
+                leixing = objDataReader["yong_hu_lei_xing"].ToString();
+            }
             objDataReader.Close();
             objDataReader.Dispose();
             // The reader is closed before the helper connection, as the reader depends on it.
