@@ -244,7 +244,7 @@ public class MemberListingTests(SiteFixture site)
         Assert.Contains("出租测区个人出租 1 条", page);
         Assert.Contains("普通出租(2)", page);
         Assert.Contains("title=\"我的租甲\"", page);
-        Assert.Contains("URL=?guan_jian_ci2=我的&shou_jia=&fang_xing=&zu_jin=2000-5000",
+        Assert.Contains("URL=?guan_jian_ci2=" + System.Web.HttpUtility.UrlEncode("我的") + "&shou_jia=&fang_xing=&zu_jin=2000-5000",
             c.From(url).Post(url + "?xing_wei=sou_suo", ("guan_jian_ci2", "我的"), ("zu_jin", "2000-5000")));
         Assert.DoesNotContain("我的租甲", c.Get(url + "?zu_jin=2000-5000"));
 

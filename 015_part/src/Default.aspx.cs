@@ -272,7 +272,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 lx = Request.QueryString["guan_jian_ci2"];
                 if (lx == "" || lx == null || lx == "输入搜索关键词") { lx = "0"; } guan_jian_ci = lx;
                 lx = Request.QueryString["fen_lei"];
-                if (lx == "" || lx == null) { lx = "1"; } fen_lei = lx;
+                if (lx != "2" && lx != "3") { lx = "1"; } fen_lei = lx;
                 #endregion
                 ping_dao_ming = "会员后台管理";//频道名
                 #region 光力园
@@ -692,7 +692,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
 
             #region 搜索
             case "sou_suo":
-                return "<meta http-equiv=refresh content='0;URL=?guan_jian_ci2=" + Request.Form["guan_jian_ci2"] + "&shou_jia=" + Request.Form["shou_jia"] + "&fang_xing=" + Request.Form["fang_xing"] + "&zu_jin=" + Request.Form["zu_jin"] + "'>";
+                return "<meta http-equiv=refresh content='0;URL=?guan_jian_ci2=" + HttpUtility.UrlEncode(Request.Form["guan_jian_ci2"] ?? "").Replace("'", "%27") + "&shou_jia=" + HttpUtility.UrlEncode(Request.Form["shou_jia"] ?? "").Replace("'", "%27") + "&fang_xing=" + HttpUtility.UrlEncode(Request.Form["fang_xing"] ?? "").Replace("'", "%27") + "&zu_jin=" + HttpUtility.UrlEncode(Request.Form["zu_jin"] ?? "").Replace("'", "%27") + "'>";
             #endregion
 
             #region 放入回收站
