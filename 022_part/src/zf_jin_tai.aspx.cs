@@ -67,6 +67,9 @@ public partial class admin_zf_jin_tai : PublicClass {
                     xin_xi_id = drid["id"].ToString();
                 } else {
                     //如果查询不到记录则表示全部都已经生成完毕
+                    drid.Close();
+                    drid.Dispose();
+                    zu_fang.OleDbHelper7.Close();
                     return "<script> alert('静态生成完毕(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=../../../../../admin/nei_rong/zf/zf_jin_tai.aspx'>";
                 }
 
