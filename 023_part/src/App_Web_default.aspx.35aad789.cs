@@ -434,7 +434,7 @@ public class shou_chang_Default : PublicClass, System.Web.SessionState.IRequires
             }
             return "<script> alert('成功删除" + shan_chu_shu.ToString()
                 + "条收藏(*^__^*)'); </script><meta http-equiv=refresh content='0;URL="
-                + this.Request.UrlReferrer.ToString() + "'>";
+                + HttpUtility.HtmlEncode(this.Request.UrlReferrer != null && this.Request.UrlReferrer.Host == this.Request.Url.Host ? this.Request.UrlReferrer.AbsoluteUri : this.Request.Url.AbsolutePath) + "'>";
         }
         return this.pageStr;
     }
