@@ -157,7 +157,7 @@ public class duang_xin_xiang_qing_Default : PublicClass, IRequiresSessionState
         switch (xing_wei)
         {
             case "ti_jiao_hui_fu":
-                shou_xin_ren_id = Request.QueryString["shou_xin_ren_id"];
+                shou_xin_ren_id = yong_hu_id;
                 fa_xin_ren_id = Request.QueryString["fa_xin_ren_id"];
                 biao_ti = "回复" + Request.QueryString["biao_ti"];
                 String nei_rong = Request.Form["Content"];
@@ -352,13 +352,13 @@ public class duang_xin_xiang_qing_Default : PublicClass, IRequiresSessionState
 
 
                 String zhuang_tai = "";
-                sql = "select id,biao_ti,nei_rong,fa_xin_ren_id,shou_xin_ren_id,shi_jian,zhuang_tai from [duan_xin] where id = " + zheng_shu(id) + @" order by id desc";
+                sql = "select id,biao_ti,nei_rong,fa_xin_ren_id,shou_xin_ren_id,shi_jian,zhuang_tai from [duan_xin] where id = " + zheng_shu(id) + " and (fa_xin_ren_id = " + yong_hu_id + " or shou_xin_ren_id = " + yong_hu_id + @") order by id desc";
                 OleDbDataReader xin_dr;
                 xin_dr = duan_xin.OleDbHelper3.GetDataReader(sql);
                 if (xin_dr.Read())
                 {
                     pageStr = pageStr.Replace("{$id}", xin_dr["id"].ToString());
-                    pageStr = pageStr.Replace("{$biao_ti}", xin_dr["biao_ti"].ToString());
+                    pageStr = pageStr.Replace("{$biao_ti}", HttpUtility.HtmlEncode(xin_dr["biao_ti"].ToString()));
                     pageStr = pageStr.Replace("{$nei_rong}", huan_yuan_te_shu_fu_hao(xin_dr["nei_rong"].ToString()));
                     zhuang_tai = xin_dr["zhuang_tai"].ToString();
                     fa_xin_ren_id = xin_dr["fa_xin_ren_id"].ToString();
