@@ -329,6 +329,7 @@ public partial class gong_gao_shen_qing_link : PublicClass
             }
 
 
+            Session.Remove("yan_zheng_ma");
             string lian_jie_lei_xing = "0";//文字链接为零
             if (tu_pian_url != "" && tu_pian_url != null)//从前台的图片地址那里表取链接类型
             {
