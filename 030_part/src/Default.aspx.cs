@@ -351,7 +351,7 @@ public class dui_bi_Default : PublicClass, System.Web.SessionState.IRequiresSess
                 dr_tu_pina.Close();
                 dr_tu_pina.Dispose();
                 esf_tu_pian.OleDbHelper12.Close();
-                dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + dr["fa_bu_yong_hu_id"].ToString() + "</div>";
+                dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + dr["id"].ToString() + "</div>";
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + HttpUtility.HtmlEncode(dr["xiao_qu_ming"].ToString()) + "</div>";
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + HttpUtility.HtmlEncode(dr["xiao_qu_di_zhi"].ToString()) + "</div>";
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + dr["shou_jia"].ToString() + "</div>";
@@ -469,7 +469,7 @@ public class dui_bi_Default : PublicClass, System.Web.SessionState.IRequiresSess
                 dr_tu_pina.Close();
                 dr_tu_pina.Dispose();
                 zf_tu_pian.OleDbHelper19.Close();
-                dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + dr["fa_bu_yong_hu_id"].ToString() + "</div>";
+                dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + dr["id"].ToString() + "</div>";
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + HttpUtility.HtmlEncode(dr["xiao_qu_ming"].ToString()) + "</div>";
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + HttpUtility.HtmlEncode(dr["xiao_qu_di_zhi"].ToString()) + "</div>";
                 // The rent value is followed directly by its unit, with no space between them.
