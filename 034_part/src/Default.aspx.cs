@@ -41,7 +41,10 @@ public class zai_xian_liu_yan_Default : PublicClass, IRequiresSessionState
                 return "<script> alert('请输入验证码'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>";
             }
 
-            if (yan_zhen_ma != Session["yan_zheng_ma"].ToString())
+            string session_yan_zheng_ma = Session["yan_zheng_ma"].ToString();
+            Session.Remove("yan_zheng_ma");
+
+            if (yan_zhen_ma != session_yan_zheng_ma)
             {
                 return "<script> alert('请输入验证码'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>";
             }
