@@ -398,7 +398,7 @@ public class esf_nei_rong_Default : PublicClass, IRequiresSessionState
         oleDbData.Dispose();
         er_shou_fang.OleDbHelper6.Close();
 
-        pageStr = pageStr.Replace("{$xiao_qu_ming}", xiao_qu_ming);
+        pageStr = pageStr.Replace("{$xiao_qu_ming}", HttpUtility.HtmlEncode(xiao_qu_ming));
         pageStr = pageStr.Replace("{$tong_yi_xiao_qu_fang_yuan_biao_qian}", tong_yi_xiao_qu_fang_yuan_biao_qian);
 
         string tong_yi_ge_zhen_fang_yuan_biao_qian = "";
@@ -492,7 +492,7 @@ public class esf_nei_rong_Default : PublicClass, IRequiresSessionState
                 tu_pian_biao_qian = tu_pian_biao_qian + "<div class=\"f_y_f_l_you3\"><a href=\"#tou_bu_zi_liao\"><img src=\"../../../../tu_pian/tou_bu_zi_liao.gif\" alt=\"返回顶部\" border=\"0\"></a></div>";
                 tu_pian_biao_qian = tu_pian_biao_qian + "</div>";
                 tu_pian_biao_qian = tu_pian_biao_qian + "<div class=\"fang_yuan_xiang_xi\">";
-                tu_pian_biao_qian = tu_pian_biao_qian + "<a href='" + tu_pian2 + "' target=\"_blank\"><img src=\"" + tu_pian2 + "\" alt=\"" + shi2 + ting2 + oleDbData1["miao_shu"].ToString() + "\" ";
+                tu_pian_biao_qian = tu_pian_biao_qian + "<a href='" + tu_pian2 + "' target=\"_blank\"><img src=\"" + tu_pian2 + "\" alt=\"" + HttpUtility.HtmlEncode(shi2 + ting2 + oleDbData1["miao_shu"].ToString()) + "\" ";
                 tu_pian_biao_qian = tu_pian_biao_qian + "align='center' width=\"600\" height=\"480\" border=\"0\"></a>";
                 tu_pian_biao_qian = tu_pian_biao_qian + "</div>";
             }
@@ -607,23 +607,28 @@ public class esf_nei_rong_Default : PublicClass, IRequiresSessionState
         pageStr = pageStr.Replace("{$xian_ming}", xian_ming);//县名
         pageStr = pageStr.Replace("{$zhen_id}", zhen_id);
         pageStr = pageStr.Replace("{$zhen_ming}", zhen_ming);//镇名
-        pageStr = pageStr.Replace("{$xiao_qu_ming}", xiao_qu_ming);
-        pageStr = pageStr.Replace("{$wu_ye_yong_tu}", wu_ye_yong_tu);
-        pageStr = pageStr.Replace("{$shi}", shi);
-        pageStr = pageStr.Replace("{$ting}", ting);
-        pageStr = pageStr.Replace("{$wei}", wei);
-        pageStr = pageStr.Replace("{$chu}", chu);
-        pageStr = pageStr.Replace("{$mian_ji}", mian_ji);
-        pageStr = pageStr.Replace("{$shou_jia}", shou_jia);
+        pageStr = pageStr.Replace("{$xiao_qu_ming}", HttpUtility.HtmlEncode(xiao_qu_ming));
+        pageStr = pageStr.Replace("{$wu_ye_yong_tu}", HttpUtility.HtmlEncode(wu_ye_yong_tu));
+        pageStr = pageStr.Replace("{$shi}", HttpUtility.HtmlEncode(shi));
+        pageStr = pageStr.Replace("{$ting}", HttpUtility.HtmlEncode(ting));
+        pageStr = pageStr.Replace("{$wei}", HttpUtility.HtmlEncode(wei));
+        pageStr = pageStr.Replace("{$chu}", HttpUtility.HtmlEncode(chu));
+        pageStr = pageStr.Replace("{$mian_ji}", HttpUtility.HtmlEncode(mian_ji));
+        pageStr = pageStr.Replace("{$shou_jia}", HttpUtility.HtmlEncode(shou_jia));
         pageStr = pageStr.Replace("{$fang_yuan_url}", "../../../../esf" + shi_jian_mu_lu(fa_bu_shi_jian) + xin_xi_id + ".html");
         pageStr = pageStr.Replace("{$fa_bu_shi_jian}", fa_bu_shi_jian);
-        pageStr = pageStr.Replace("{$xiao_qu_di_zhi}", "[" + xian_ming + "]" + xiao_qu_di_zhi);
-        pageStr = pageStr.Replace("{$chao_xiang}", chao_xiang);
-        pageStr = pageStr.Replace("{$nian_fen}", nian_fen);
-        pageStr = pageStr.Replace("{$zhuang_xiu}", zhuang_xiu);
-        pageStr = pageStr.Replace("{$di_ji_ceng}", di_ji_ceng);
-        pageStr = pageStr.Replace("{$gong_ji_ceng}", gong_ji_ceng);
-        string dan_jia = (Convert.ToInt32(shou_jia) * 10000 / Convert.ToInt32(mian_ji)).ToString();
+        pageStr = pageStr.Replace("{$xiao_qu_di_zhi}", "[" + xian_ming + "]" + HttpUtility.HtmlEncode(xiao_qu_di_zhi));
+        pageStr = pageStr.Replace("{$chao_xiang}", HttpUtility.HtmlEncode(chao_xiang));
+        pageStr = pageStr.Replace("{$nian_fen}", HttpUtility.HtmlEncode(nian_fen));
+        pageStr = pageStr.Replace("{$zhuang_xiu}", HttpUtility.HtmlEncode(zhuang_xiu));
+        pageStr = pageStr.Replace("{$di_ji_ceng}", HttpUtility.HtmlEncode(di_ji_ceng));
+        pageStr = pageStr.Replace("{$gong_ji_ceng}", HttpUtility.HtmlEncode(gong_ji_ceng));
+        string dan_jia = "";
+        decimal shou_jia_zhi, mian_ji_zhi;
+        if (decimal.TryParse(shou_jia, out shou_jia_zhi) && decimal.TryParse(mian_ji, out mian_ji_zhi) && mian_ji_zhi != 0)
+        {
+            dan_jia = decimal.Truncate(shou_jia_zhi * 10000 / mian_ji_zhi).ToString();
+        }
         pageStr = pageStr.Replace("{$dan_jia}", dan_jia);
         pageStr = pageStr.Replace("{$shou_ji}", shou_ji);
         pageStr = pageStr.Replace("{$nei_rong}", nei_rong);
