@@ -393,9 +393,10 @@ public partial class yong_hu_Default : PublicClass
                     yong_hu_zi_liao = yong_hu_zi_liao + "<div class=\"glsy_z_p_you\">";
                     yong_hu_zi_liao = yong_hu_zi_liao + "<div class=\"glsy_z_p_you1\">等　　级:</div>";
                     // The level image index comes from ji_fen through yong_hu_deng_ji.
-                    // Convert.ToInt32 throws on an empty or non-numeric value, and ji_fen, unlike
-                    // the quota fields, is not defaulted to "0".
-                    yong_hu_zi_liao = yong_hu_zi_liao + "<div class=\"glsy_z_p_you2\"><img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(Convert.ToInt32(yong_hu_dao_hang_ji_fen)) + ".gif\" border='0'>";
+                    // An empty or non-numeric ji_fen is read as 0 for the level only.
+                    int ji_fen_shu;
+                    int.TryParse(yong_hu_dao_hang_ji_fen, out ji_fen_shu);
+                    yong_hu_zi_liao = yong_hu_zi_liao + "<div class=\"glsy_z_p_you2\"><img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(ji_fen_shu) + ".gif\" border='0'>";
 
 
                     yong_hu_zi_liao = yong_hu_zi_liao + "</div>";
@@ -607,7 +608,7 @@ public partial class yong_hu_Default : PublicClass
                     yi_chu_shou = er_shou_fang.OleDbHelper6.ExecuteScalar("select count(id) from [er_shou_fang] where shi_fou_shang_chu = 1 and fa_bu_yong_hu_id = " + yong_hu_id);
                     er_shou_fang.OleDbHelper6.Close();
                     yi_chu_zu = zu_fang.OleDbHelper7.ExecuteScalar("select count(id) from [zu_fang] where shi_fou_shang_chu = 1 and fa_bu_yong_hu_id = " + yong_hu_id);
-                    er_shou_fang.OleDbHelper6.Close();
+                    zu_fang.OleDbHelper7.Close();
 
                     wei_xing_ti_shi_ye = "<div class=\"y_h_y_h_ti_shi\">";
                     wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_zuo\"><div class=\"y_h_y_h_t_s_z_zhong\"></div></div>";
