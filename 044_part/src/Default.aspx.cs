@@ -276,6 +276,7 @@ public partial class zf_da_ying_Default : PublicClass
           
         }
         dr.Close(); dr.Dispose(); zu_fang.OleDbHelper7.Close();
+        if (fa_bu_yong_hu_id == "") { return String.Empty; }
         xian_ming = get_cheng_shi_ming(xian_id);
         zhen_ming = get_cheng_shi_ming(zhen_id);
 
@@ -334,7 +335,7 @@ public partial class zf_da_ying_Default : PublicClass
 
 
 
-        pageStr = pageStr.Replace("{$ji_fen}", "<img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(Convert.ToInt32(ji_fen)) + ".gif\" height=\"9\" border='0'>");
+        pageStr = pageStr.Replace("{$ji_fen}", "<img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(ji_fen == "" ? 0 : Convert.ToInt32(ji_fen)) + ".gif\" height=\"9\" border='0'>");
         pageStr = pageStr.Replace("{$fu_wu_qu_yu}", get_cheng_shi_ming(yong_hu_xian_id));
         pageStr = pageStr.Replace("{$gong_si}", HttpUtility.HtmlEncode(ti_qu_zi_fu(gong_si, 8)));
         pageStr = pageStr.Replace("{$fa_bu_yong_hu_id}", fa_bu_yong_hu_id);
@@ -403,7 +404,7 @@ public partial class zf_da_ying_Default : PublicClass
 
 
         string lou_ceng_deng_ji = "低层";
-        int gong_ji_ceng2 = Convert.ToInt32(gong_ji_ceng);
+        int gong_ji_ceng2 = gong_ji_ceng == "" ? 0 : Convert.ToInt32(gong_ji_ceng);
         if (gong_ji_ceng2 < 20)
         {
             lou_ceng_deng_ji = "高层";
