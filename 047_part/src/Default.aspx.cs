@@ -70,6 +70,16 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
         int jie_guo;
         return int.TryParse(zhi, out jie_guo) ? jie_guo.ToString() : "0";
     }
+
+    private static string ji_suan_ping_jun_fang_jia(string zong_jia, string zong_mian_ji, string yuan_zhi)
+    {
+        decimal jia, mian;
+        if (decimal.TryParse(zong_jia, out jia) && decimal.TryParse(zong_mian_ji, out mian) && mian != 0)
+        {
+            return decimal.Truncate(jia * 10000 / mian).ToString();
+        }
+        return yuan_zhi;
+    }
     #endregion
 
     #region 主执行函数
@@ -277,8 +287,8 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                 pageStr = pageStr.Replace("{$wu_ye_fei}", zhi_liu_shu_zi(wu_ye_fei));
                 pageStr = pageStr.Replace("{$gong_jiao}", gong_jiao);
                 pageStr = pageStr.Replace("{$nei_rong}", nei_rong);
-                pageStr = pageStr.Replace("{$xin_xi_id}", xin_xi_id);
-                pageStr = pageStr.Replace("{$fan_hui_url}", fan_hui_url);
+                pageStr = pageStr.Replace("{$xin_xi_id}", HttpUtility.HtmlEncode(xin_xi_id));
+                pageStr = pageStr.Replace("{$fan_hui_url}", HttpUtility.HtmlEncode(fan_hui_url));
 
                 //区域
                 string xian_cai_dang = "<select name=\"xian_id\" id=\"xian_id\" style=\"width:88px;margin:0 0 0 0;\" onchange=\"rxian_id(this);\">";
@@ -884,6 +894,20 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                 {
                     shi_fou_cheng_jiao = "0";
                 }
+                string yuan_fa_bu_yong_hu_id = "";
+                sql = "select fa_bu_yong_hu_id from [er_shou_fang] where id = " + sql_shu_zi(xin_xi_id);
+                OleDbDataReader dr_yuan = er_shou_fang.OleDbHelper6.GetDataReader(sql);
+                if (dr_yuan.Read())
+                {
+                    yuan_fa_bu_yong_hu_id = dr_yuan["fa_bu_yong_hu_id"].ToString().Trim();
+                }
+                dr_yuan.Close();
+                dr_yuan.Dispose();
+                er_shou_fang.OleDbHelper6.Close();
+                if (yong_hu_id == null || yuan_fa_bu_yong_hu_id != yong_hu_id.Trim())
+                {
+                    return "<script> alert('没有此信息 (*^__^*)！'); history.back(); </script>";
+                }
                 //发布时间
                 string fa_bu_shi_jian = cr_time.ToString();
                 fa_bu_yong_hu_id = yong_hu_id;
@@ -969,13 +993,13 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                     nian_fen_fen_lei = cr_time.Year.ToString();
                     lei_ji_fang_jia = shou_jia;
                     lei_ji_mian_ji = mian_ji;
-                    ping_jun_fang_jia = ((System.Convert.ToInt32(lei_ji_fang_jia) * 10000) / System.Convert.ToInt32(lei_ji_mian_ji)).ToString();
+                    ping_jun_fang_jia = ji_suan_ping_jun_fang_jia(lei_ji_fang_jia, lei_ji_mian_ji, ping_jun_fang_jia);
                 }
                 else
                 {
                     lei_ji_fang_jia = (System.Convert.ToInt32(shou_jia) + System.Convert.ToInt32(lei_ji_fang_jia)).ToString();
                     lei_ji_mian_ji = (System.Convert.ToInt32(mian_ji) + System.Convert.ToInt32(lei_ji_mian_ji)).ToString();
-                    ping_jun_fang_jia = ((System.Convert.ToInt32(lei_ji_fang_jia) * 10000) / System.Convert.ToInt32(lei_ji_mian_ji)).ToString();
+                    ping_jun_fang_jia = ji_suan_ping_jun_fang_jia(lei_ji_fang_jia, lei_ji_mian_ji, ping_jun_fang_jia);
                 }
                 sql = "update [fang_jia] set lei_ji_fang_jia = '" + lei_ji_fang_jia + "',lei_ji_mian_ji = '" + lei_ji_mian_ji + "',ping_jun_fang_jia = '" + ping_jun_fang_jia + "',nian_fen = '" + nian_fen_fen_lei + "' where yue_fen = " + cr_time.Month.ToString();
                 fang_jia.OleDbHelper9.ExecuteCmd(sql);
@@ -1060,7 +1084,12 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                 esf_nei_rong_Default er = new esf_nei_rong_Default();
                 er.esf_nei_rong(xin_xi_id);
 
-                return "<script> alert('恭喜修改成功(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + fan_hui_url + "'>";
+                Uri jue_dui_url;
+                if (!string.IsNullOrEmpty(fan_hui_url) && (!Uri.TryCreate(Request.Url, fan_hui_url, out jue_dui_url) || jue_dui_url.Host != Request.Url.Host))
+                {
+                    fan_hui_url = "../";
+                }
+                return "<script> alert('恭喜修改成功(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(fan_hui_url) + "'>";
         }
 
         return pageStr;
