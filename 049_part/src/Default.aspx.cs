@@ -151,27 +151,27 @@ public partial class zf_cheng_jiao_xiu_gai_Default : PublicClass, System.Web.Ses
                 sql = "select biao_ti,xiao_qu_ming,xiao_qu_di_zhi,xian_id,zhen_id,shi,ting,wei,chu,zu_jin,zu_jin_dan_wei,wu_ye_yong_tu,wu_ye_lei_xing,di_ji_ceng,gong_ji_ceng,mian_ji,xiao_qu,she_ji,xian_lu,zhan_tai,zhuang_kuang,gong_jiao,cheng_jiao_jia,shi_fou_cheng_jiao,kh_ping_jia,kh_dian_hua,kh_xing_ming,cheng_jiao_shi_jian from [zu_fang] where id = " + xin_xi_id;
                 OleDbDataReader dr;
                 dr = zu_fang.OleDbHelper7.GetDataReader(sql);
-                dr.Read();
+                bool you_hang = dr.Read();
                 // fan_hui_url is carried into the form so the submit can redirect back to it. It
                 // defaults to "0" when absent.
                 pageStr = pageStr.Replace("{$fan_hui_url}", HttpUtility.HtmlEncode(fan_hui_url));
-                pageStr = pageStr.Replace("{$zu_jin}", HttpUtility.HtmlEncode(dr["zu_jin"].ToString()));
-                zuj_jin_dan_wei = dr["zu_jin_dan_wei"].ToString();
+                pageStr = pageStr.Replace("{$zu_jin}", HttpUtility.HtmlEncode(you_hang ? dr["zu_jin"].ToString() : ""));
+                zuj_jin_dan_wei = you_hang ? dr["zu_jin_dan_wei"].ToString() : "";
                 // No HTML encoding is applied here because xin_xi_id has already passed
                 // int.TryParse or been reset to "0".
                 pageStr = pageStr.Replace("{$xin_xi_id}", xin_xi_id);
-                pageStr = pageStr.Replace("{$mian_ji}", HttpUtility.HtmlEncode(dr["mian_ji"].ToString()));
-                pageStr = pageStr.Replace("{$shi}", HttpUtility.HtmlEncode(dr["shi"].ToString()));
-                pageStr = pageStr.Replace("{$ting}", HttpUtility.HtmlEncode(dr["ting"].ToString()));
-                pageStr = pageStr.Replace("{$wei}", HttpUtility.HtmlEncode(dr["wei"].ToString()));
-                pageStr = pageStr.Replace("{$chu}", HttpUtility.HtmlEncode(dr["chu"].ToString()));
-                pageStr = pageStr.Replace("{$cheng_jiao_shi_jian}", HttpUtility.HtmlEncode(dr["cheng_jiao_shi_jian"].ToString()));
-                pageStr = pageStr.Replace("{$kh_xing_ming}", HttpUtility.HtmlEncode(dr["kh_xing_ming"].ToString()));
-                pageStr = pageStr.Replace("{$kh_dian_hua}", HttpUtility.HtmlEncode(dr["kh_dian_hua"].ToString()));
-                pageStr = pageStr.Replace("{$kh_ping_jia}", HttpUtility.HtmlEncode(dr["kh_ping_jia"].ToString()));
+                pageStr = pageStr.Replace("{$mian_ji}", HttpUtility.HtmlEncode(you_hang ? dr["mian_ji"].ToString() : ""));
+                pageStr = pageStr.Replace("{$shi}", HttpUtility.HtmlEncode(you_hang ? dr["shi"].ToString() : ""));
+                pageStr = pageStr.Replace("{$ting}", HttpUtility.HtmlEncode(you_hang ? dr["ting"].ToString() : ""));
+                pageStr = pageStr.Replace("{$wei}", HttpUtility.HtmlEncode(you_hang ? dr["wei"].ToString() : ""));
+                pageStr = pageStr.Replace("{$chu}", HttpUtility.HtmlEncode(you_hang ? dr["chu"].ToString() : ""));
+                pageStr = pageStr.Replace("{$cheng_jiao_shi_jian}", HttpUtility.HtmlEncode(you_hang ? dr["cheng_jiao_shi_jian"].ToString() : ""));
+                pageStr = pageStr.Replace("{$kh_xing_ming}", HttpUtility.HtmlEncode(you_hang ? dr["kh_xing_ming"].ToString() : ""));
+                pageStr = pageStr.Replace("{$kh_dian_hua}", HttpUtility.HtmlEncode(you_hang ? dr["kh_dian_hua"].ToString() : ""));
+                pageStr = pageStr.Replace("{$kh_ping_jia}", HttpUtility.HtmlEncode(you_hang ? dr["kh_ping_jia"].ToString() : ""));
                 
-                pageStr = pageStr.Replace("{$xiao_qu_ming}", HttpUtility.HtmlEncode(dr["xiao_qu_ming"].ToString()));
-                pageStr = pageStr.Replace("{$xiao_qu_di_zhi}", HttpUtility.HtmlEncode(dr["xiao_qu_di_zhi"].ToString()));
+                pageStr = pageStr.Replace("{$xiao_qu_ming}", HttpUtility.HtmlEncode(you_hang ? dr["xiao_qu_ming"].ToString() : ""));
+                pageStr = pageStr.Replace("{$xiao_qu_di_zhi}", HttpUtility.HtmlEncode(you_hang ? dr["xiao_qu_di_zhi"].ToString() : ""));
                 // The reader is closed and disposed before the helper's connection is closed.
                 dr.Close();
                 dr.Dispose();
