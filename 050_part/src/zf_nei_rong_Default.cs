@@ -228,6 +228,10 @@ public class zf_nei_rong_Default : PublicClass
         fang_yuan_xin_xi_dr.Close();
         fang_yuan_xin_xi_dr.Dispose();
         zu_fang.OleDbHelper7.Close();
+        if (fa_bu_yong_hu_id == "")
+        {
+            return String.Empty;
+        }
 
 
         //查询县城
@@ -303,7 +307,7 @@ public class zf_nei_rong_Default : PublicClass
         pageStr = pageStr.Replace("{$tou_xiang_suo_lue_tu}", tou_xiang_suo_lue_tu);
 
         //会员等级
-        pageStr = pageStr.Replace("{$ji_fen}", "<img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(Convert.ToInt32(ji_fen)) + ".gif\" height=\"9\" border='0'>");
+        pageStr = pageStr.Replace("{$ji_fen}", "<img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(Convert.ToInt32(ji_fen == "" ? "0" : ji_fen)) + ".gif\" height=\"9\" border='0'>");
         pageStr = pageStr.Replace("{$fu_wu_qu_yu}", base.get_cheng_shi_ming(xian_ming2));
         pageStr = pageStr.Replace("{$gong_si}", base.ti_qu_zi_fu(gong_si, 8));
         pageStr = pageStr.Replace("{$fa_bu_yong_hu_id}", fa_bu_yong_hu_id);
@@ -327,7 +331,7 @@ public class zf_nei_rong_Default : PublicClass
         dr.Close();
         dr.Dispose();
         zu_fang.OleDbHelper7.Close();
-        pageStr = pageStr.Replace("{$xiao_qu_ming}", xiao_qu_ming);
+        pageStr = pageStr.Replace("{$xiao_qu_ming}", HttpUtility.HtmlEncode(xiao_qu_ming));
         pageStr = pageStr.Replace("{$tong_yi_xiao_qu_fang_yuan_biao_qian}", tong_yi_xiao_qu_fang_yuan_biao_qian);
 
 
@@ -336,7 +340,7 @@ public class zf_nei_rong_Default : PublicClass
 
         //同一镇房源
         String tong_yi_ge_zhen_fang_yuan_biao_qian = ""; //同一镇标签
-        String sSql = "select top 10 id,biao_ti,fa_bu_shi_jian from [zu_fang] where id <> " + xin_xi_id + " and  zhen_id = " + zhen_id + " order by fa_bu_shi_jian desc";
+        String sSql = "select top 10 id,biao_ti,fa_bu_shi_jian from [zu_fang] where id <> " + xin_xi_id + " and  zhen_id " + (zhen_id == "" ? "is null" : "= " + zhen_id) + " order by fa_bu_shi_jian desc";
         OleDbDataReader dr2 = zu_fang.OleDbHelper7.GetDataReader(sSql);
         for (int i2 = 0; i2 < 10; i2++)
         {
@@ -423,7 +427,7 @@ public class zf_nei_rong_Default : PublicClass
             tu_pian_biao_qian = tu_pian_biao_qian + "<div class=\"f_y_f_l_you3\"><a href=\"#tou_bu_zi_liao\"><img src=\"../../../../tu_pian/tou_bu_zi_liao.gif\" alt=\"返回顶部\" border=\"0\"></a></div>";
             tu_pian_biao_qian = tu_pian_biao_qian + "</div>";
             tu_pian_biao_qian = tu_pian_biao_qian + "<div class=\"fang_yuan_xiang_xi\">";
-            tu_pian_biao_qian = tu_pian_biao_qian + "<a href='" + tu_pian_lu_jing + "' target=\"_blank\"><img src=\"" + tu_pian_lu_jing + "\" alt=\"" + biao_qian_shi + biao_qian_ting + tu_pian_xian_shi_dr["miao_shu"].ToString() + "\" ";
+            tu_pian_biao_qian = tu_pian_biao_qian + "<a href='" + tu_pian_lu_jing + "' target=\"_blank\"><img src=\"" + tu_pian_lu_jing + "\" alt=\"" + biao_qian_shi + biao_qian_ting + HttpUtility.HtmlEncode(tu_pian_xian_shi_dr["miao_shu"].ToString()) + "\" ";
             tu_pian_biao_qian = tu_pian_biao_qian + "align='center' width=\"600\" height=\"480\" border=\"0\"></a>";
             tu_pian_biao_qian = tu_pian_biao_qian + "</div>";
         }
