@@ -130,7 +130,7 @@ public class admin_qu_yu_guang_li : PublicClass
                     qu_yu.OleDbHelper4.ExecuteCmd(sqlstr);
                 }
                 return "<script> alert('一级分类添加成功'); </script>"
-                    + "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    + "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer != null ? Request.UrlReferrer.ToString() : "qu_yu_guang_li.aspx") + "'>";
 
             case "tian_jia_er_ji":
                 tian_jia_bu_ming = GetFileStr.readOneFile("\\admin\\qu_yu_guang_li\\", "tian_jia_er_ji_bu_ming.html");
@@ -163,7 +163,7 @@ public class admin_qu_yu_guang_li : PublicClass
                     qu_yu.OleDbHelper4.ExecuteCmd(sqlstr);
 
                 }
-                return "<meta http-equiv=refresh content='0;URL="+Request.UrlReferrer.ToString()+"'>";
+                return "<meta http-equiv=refresh content='0;URL="+(Request.UrlReferrer != null ? Request.UrlReferrer.ToString() : "qu_yu_guang_li.aspx")+"'>";
 
             default:
                 Console.WriteLine("Default case");
