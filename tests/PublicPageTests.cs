@@ -53,6 +53,7 @@ public class PublicPageTests(SiteFixture site)
         Assert.Contains("<h1>DY打印售房</h1>", page);
         Assert.Contains("单价：20000元", page);
         Assert.Contains($"/esf/2026/12/{s}.html", page);
+        Assert.DoesNotContain("<h1>", c.Get("/esf/da_ying/?xin_xi_id=999999"));
         Assert.DoesNotContain("<h1>", c.Get("/zf/da_ying/?xin_xi_id=999999"));
     }
 

@@ -396,6 +396,10 @@ public class esf_da_ying_Default : PublicClass, System.Web.SessionState.IRequire
         dr.Close();
         dr.Dispose();
         er_shou_fang.OleDbHelper6.Close();
+        if (fa_bu_yong_hu_id == "")
+        {
+            return String.Empty;
+        }
         //*************************************
         //对应表数据读完,下面根据条件在取对应表里的数据
         //*************************************
@@ -467,7 +471,7 @@ public class esf_da_ying_Default : PublicClass, System.Web.SessionState.IRequire
         }
         pageStr = pageStr.Replace("{$tou_xiang_suo_lue_tu}", HttpUtility.HtmlEncode(tou_xiang_suo_lue_tu));
         //会员图标级别
-        pageStr = pageStr.Replace("{$ji_fen}", "<img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(Convert.ToInt32(ji_fen)) + ".gif\" height=\"9\" border='0'>");
+        pageStr = pageStr.Replace("{$ji_fen}", "<img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(ji_fen == "" ? 0 : Convert.ToInt32(ji_fen)) + ".gif\" height=\"9\" border='0'>");
         //服务区域
         pageStr = pageStr.Replace("{$fu_wu_qu_yu}", get_cheng_shi_ming(xian_id_fw));
         //公司名截取8个
@@ -558,15 +562,22 @@ public class esf_da_ying_Default : PublicClass, System.Web.SessionState.IRequire
         pageStr = pageStr.Replace("{$di_ji_ceng}", di_ji_ceng);
         pageStr = pageStr.Replace("{$gong_ji_ceng}", gong_ji_ceng);
         //计算单价************即求得单位面积价格=总价/建筑面积
-        int dan_jia_funciton = Convert.ToInt32(shou_jia) * 10000 / Convert.ToInt32(mian_ji);
-        string dan_jia = dan_jia_funciton.ToString();
+        int dan_jia_funciton = 0;
+        string dan_jia = "";
+        decimal shou_jia_shu, mian_ji_shu;
+        if (decimal.TryParse(shou_jia, out shou_jia_shu) && decimal.TryParse(mian_ji, out mian_ji_shu) && mian_ji_shu != 0)
+        {
+            dan_jia_funciton = (int)(shou_jia_shu * 10000 / mian_ji_shu);
+            dan_jia = dan_jia_funciton.ToString();
+        }
         pageStr = pageStr.Replace("{$dan_jia}", dan_jia);
         pageStr = pageStr.Replace("{$shou_ji}", shou_ji);
         pageStr = pageStr.Replace("{$nei_rong}", nei_rong);
         pageStr = pageStr.Replace("{$zhuang_xiu}", zhuang_xiu);
         //楼层
         string lou_ceng_deng_ji = "低层";
-        int gong_ji_ceng_int = Convert.ToInt32(gong_ji_ceng);
+        int gong_ji_ceng_int;
+        int.TryParse(gong_ji_ceng, out gong_ji_ceng_int);
         if (gong_ji_ceng_int < 20)
         {
             lou_ceng_deng_ji = "高层";
