@@ -380,7 +380,6 @@ public class _Default : PublicClass
         int jin_nian = dq.Year;
         sql = "select ping_jun_fang_jia from [fang_jia] where nian_fen = " + jin_nian;
         myreader2 = fang_jia.OleDbHelper9.GetDataReader(sql);
-        myreader2.Read();
         if (!myreader2.Read())
         {
             jin_nian = jin_nian - 1;
