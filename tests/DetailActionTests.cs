@@ -26,6 +26,13 @@ public class DetailActionTests(SiteFixture site)
             Assert.Contains("<font color=\"red\">游客</font> 留言于", page);
             Assert.Contains("留言正文" + fen_lei, page);
             Assert.DoesNotContain("13812345678", page);
+
+            site.NewMember("lyhy" + fen_lei);
+            var m = site.Member("lyhy" + fen_lei).From(url);
+            Assert.Contains("您的留言发布成功", m.Post(action, ("yan_zheng_ma", m.Captcha()), ("Content", "会员留言" + fen_lei)));
+            page = c.Get(url);
+            Assert.Contains($"lyhy{fen_lei}名</font> 留言于", page);
+            Assert.Contains("<font color=\"red\">游客</font> 留言于", page);
         }
     }
 

@@ -551,6 +551,7 @@ public class esf_nei_rong_Default : PublicClass
             }
             else
             {
+                ying_yong_hu_si_fa = this.wang_zhan_ming + "<font color=\"red\">游客</font>";
                 if (myReader6["fa_xin_ren_id"].ToString() != "" && myReader6["fa_xin_ren_id"].ToString() != "0")
                 {
                     sql = "select xing_ming from [yong_hu] where id = " + myReader6["fa_xin_ren_id"].ToString();
@@ -656,7 +657,11 @@ public class esf_nei_rong_Default : PublicClass
         this.pageStr = pageStr.Replace("{$gong_ji_ceng}", gong_ji_ceng);
 
         //每平方
-        duo_shao_qian_yi_ping_fang = (Convert.ToInt32(shou_jia) * 10000 / Convert.ToInt32(mian_ji)).ToString();
+        decimal shou_jia_zhi, mian_ji_zhi;
+        if (decimal.TryParse(shou_jia, out shou_jia_zhi) && decimal.TryParse(mian_ji, out mian_ji_zhi) && mian_ji_zhi != 0)
+        {
+            duo_shao_qian_yi_ping_fang = decimal.Truncate(shou_jia_zhi * 10000 / mian_ji_zhi).ToString();
+        }
         this.pageStr = pageStr.Replace("{$dan_jia}", duo_shao_qian_yi_ping_fang);
 
 
