@@ -176,7 +176,7 @@ public class MemberListingTests(SiteFixture site)
         Assert.Contains("title=\"回收甲\"", page);
         Assert.Contains($"value=\"{yi}\"", page);
         Assert.DoesNotContain("在售丙", page);
-        Assert.Contains("URL=?guan_jian_ci2=回收甲", c.From(url).Post(url + "?xing_wei=sou_suo", ("guan_jian_ci2", "回收甲")));
+        Assert.Contains("URL=?guan_jian_ci2=" + System.Web.HttpUtility.UrlEncode("回收甲"), c.From(url).Post(url + "?xing_wei=sou_suo", ("guan_jian_ci2", "回收甲")));
         Assert.DoesNotContain("回收乙", c.Get(url + "?guan_jian_ci2=回收甲"));
 
         Assert.Contains("成功删除0条信息", c.From(url).Post(url, ("xing_wei", "shang_chu")));

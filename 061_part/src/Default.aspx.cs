@@ -160,6 +160,11 @@ public partial class esf_hui_shou_Default : PublicClass, System.Web.SessionState
         return "0";
     }
 
+    private static string url_bian_ma(string zhi)
+    {
+        return (HttpUtility.UrlEncode(zhi) ?? "").Replace("'", "%27");
+    }
+
     public string esf_hui_shou()
     {
         string xing_wei = Request.QueryString["xing_wei"];
@@ -539,7 +544,7 @@ public partial class esf_hui_shou_Default : PublicClass, System.Web.SessionState
             #endregion
             case "sou_suo":
                 #region 搜索跳转
-                return "<meta http-equiv=refresh content='0;URL=?guan_jian_ci2=" + Request.Form["guan_jian_ci2"] + "&shou_jia=" + Request.Form["shou_jia"] + "&fang_xing=" + Request.Form["fang_xing"] + "&zu_jin=" + Request.Form["zu_jin"] + "'>";
+                return "<meta http-equiv=refresh content='0;URL=?guan_jian_ci2=" + url_bian_ma(Request.Form["guan_jian_ci2"]) + "&shou_jia=" + url_bian_ma(Request.Form["shou_jia"]) + "&fang_xing=" + url_bian_ma(Request.Form["fang_xing"]) + "&zu_jin=" + url_bian_ma(Request.Form["zu_jin"]) + "'>";
             #endregion
         }
         return pageStr;
