@@ -586,7 +586,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                 }
             case ("sou_suo"):                   //搜索后返回页面
                 {
-                    string ret_url = "?guan_jian_ci2=" + Request.Form["guan_jian_ci2"] + "&shou_jia=" + Request.Form["shou_jia"] + "&fang_xing=" + Request.Form["fang_xing"] + "&zu_jin=" + Request.Form["zu_jin"];
+                    string ret_url = "?guan_jian_ci2=" + HttpUtility.UrlEncode(Request.Form["guan_jian_ci2"], Request.ContentEncoding) + "&shou_jia=" + HttpUtility.UrlEncode(Request.Form["shou_jia"], Request.ContentEncoding) + "&fang_xing=" + HttpUtility.UrlEncode(Request.Form["fang_xing"], Request.ContentEncoding) + "&zu_jin=" + HttpUtility.UrlEncode(Request.Form["zu_jin"], Request.ContentEncoding);
                     return "<meta http-equiv=refresh content='0;URL=" + ret_url + "'>";
                 }
             case ("shang_chu"):                   //放入回收站
