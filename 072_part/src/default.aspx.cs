@@ -324,6 +324,9 @@ public partial class dp_esf_Default : PublicClass, System.Web.SessionState.IRequ
         }
         else
         {
+            yong_hu_read.Close();
+            yong_hu_read.Dispose();
+            yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
 
