@@ -370,7 +370,7 @@ public class hao_you_Default : PublicClass, IRequiresSessionState
                     global::hao_you.OleDbHelper21.ExecuteCmd(sql);
                     global::hao_you.OleDbHelper21.Close();
                 }
-                string jin_gao = "<script> alert('" + "成功删除" + shan_chu_xin_xi + "条好友信息(*^__^*)'); </script>" + "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer + "'>";
+                string jin_gao = "<script> alert('" + "成功删除" + shan_chu_xin_xi + "条好友信息(*^__^*)'); </script>" + "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Convert.ToString(Request.UrlReferrer)) + "'>";
                 return jin_gao;
         }
         return pageStr;

@@ -140,7 +140,7 @@ public class gao_ji_she_zhi_Default : PublicClass, IRequiresSessionState
                     sqlString = "update [yong_hu] set dian_pu_ming = '" + zhuan_yi_sql(dian_pu_ming) + "',dian_pu_gong_gao = '" + zhuan_yi_sql(Content) + "' where id = " + shu_zi_id(yong_hu_id);
                     yong_hu.OleDbHelper5.ExecuteCmd(sqlString);
                     yong_hu.OleDbHelper5.Close();
-                    return "<script> alert('您的短息发布成功(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>";
+                    return "<script> alert('您的短息发布成功(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>");
                 }
             default:
                 {

@@ -724,7 +724,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                     zu_fang.OleDbHelper7.Close();
                 }
                 return "<script> alert('成功将" + shu_liang + "条信息放入回收站(*^__^*)'); </script>" +
-                    "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
             #endregion
 
             #region 推荐
@@ -776,7 +776,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 yong_hu.OleDbHelper5.ExecuteCmd(sql);
                 yong_hu.OleDbHelper5.Close();
                 return "<script> alert('成功推荐" + shu_liang_ + "条房源(*^__^*)'); </script>" +
-                    "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
             #endregion
 
             #region 取消推荐
@@ -810,7 +810,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 }
 
                 return "<script> alert('成功取消推荐" + shu_liang + "条房源(*^__^*)'); </script>" +
-                    "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
             #endregion
 
             #region 刷新
@@ -880,7 +880,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 yong_hu.OleDbHelper5.ExecuteCmd(sql);
                 yong_hu.OleDbHelper5.Close();
                 return "<script> alert('恭喜您成功刷新" + shu_liang_ + "条房源(*^__^*)'); </script>" +
-                    "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
             #endregion
 
             #region 下架
@@ -912,7 +912,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                     zu_fang.OleDbHelper7.Close();
                 }
                 return "<script> alert('成功下架" + shu_liang + "条信息(*^__^*)'); </script>" +
-                    "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
             #endregion
 
             #region 上架
@@ -964,7 +964,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 yong_hu.OleDbHelper5.ExecuteCmd(sql);
                 yong_hu.OleDbHelper5.Close();
                 return "<script> alert('成功上架" + shu_liang_ + "条信息(*^__^*)'); </script>" +
-                    "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
             #endregion
 
             #region 设为成交
@@ -978,7 +978,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 zu_fang.OleDbHelper7.ExecuteCmd(sql);
                 zu_fang.OleDbHelper7.Close();
                 return "<script> alert('有1条房源被您设为成交房源(*^__^*)'); </script>" +
-                    "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
             #endregion
         }
         #endregion

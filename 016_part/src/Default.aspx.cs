@@ -273,7 +273,7 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
             if (Session["yan_zheng_ma"] == null)
             {
                 string str_countries12 = "<script> alert('请输入验证码'); </script>"
-+ "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>";
++ (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
                 return str_countries12;
             }
             else
@@ -281,7 +281,7 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
                 if (str_yan_zheng_ma != Session["yan_zheng_ma"].ToString())
                 {
                     string str_countries12 = "<script> alert('请输入验证码'); </script>"
- + "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>";
+ + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
                     return str_countries12;
                 }
 
@@ -303,9 +303,9 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
             duan_xin.OleDbHelper3.ExecuteCmd(sql);
             duan_xin.OleDbHelper3.Close();
 
-            String lasturl = Request.UrlReferrer.ToString();
+            String lasturl = Convert.ToString(Request.UrlReferrer);
             string str_countries13 = "<script> alert('您的留言发布成功(*^__^*)'); </script>"
- + "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(lasturl) + "'>";
+ + (lasturl == "" ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(lasturl) + "'>");
             return str_countries13;
 
 

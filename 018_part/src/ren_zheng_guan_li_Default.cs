@@ -441,14 +441,14 @@ public class ren_zheng_guan_li_Default : PublicClass,IRequiresSessionState
 
                 if (tou_xiang_11 == "" || tou_xiang_11 == "没有读取到数据")
                 {
-                    return "<script> alert('请选择头像 后 点击上传(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.AbsoluteUri) + "'>";
+                    return "<script> alert('请选择头像 后 点击上传(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.AbsoluteUri) + "'>");
                 }
                 else
                 {
                     sql = "update [yong_hu] set tou_xiang = '" + tou_xiang_11.Replace("'", "''") + "' where id = " + yong_hu_id_shu;
                     yong_hu.OleDbHelper5.ExecuteCmd(sql);
                     yong_hu.OleDbHelper5.Close();
-                    return "<script> alert('您的资料已修改(*^__^*)'); </script>" + "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.AbsoluteUri) + "'>";
+                    return "<script> alert('您的资料已修改(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.AbsoluteUri) + "'>");
                 }
                 #endregion
 

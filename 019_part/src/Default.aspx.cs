@@ -49,15 +49,15 @@ case "ti_jiao":
     mVal2 = Request.Form["dian_hua"];
     mVal3 = Request.Form["xing_ming"];
     mVal4 = Request.Form["nei_rong"];
-	if(mVal4.Length<20){ return "<script> alert('申请理由不能少于20个字符(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>"; }
+	if(mVal4.Length<20){ return "<script> alert('申请理由不能少于20个字符(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>"); }
     sqlStr = "insert into [liu_yan](xing_ming,nei_rong,dian_hua,gong_si,liu_yan_zhe_id,fa_bu_shi_jian) values('" + EscapeSql(mVal3) + "','" + EscapeSql(mVal4) + "','" + EscapeSql(mVal2) + "','" + EscapeSql(mVal1) + "','" + EscapeSql(user_id) + "','" + dt.ToString() + "')";
     
     liu_yan.OleDbHelper17.ExecuteCmd(sqlStr);
  
     liu_yan.OleDbHelper17.Close();
     Session["shen_qing_vip"] = "1";
-     return "<script> alert('您的留言发布成功(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>";
-	}else{return "<script> alert('你已经提交过申请短时间内不能再提交！'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>";}
+     return "<script> alert('您的留言发布成功(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>");
+	}else{return "<script> alert('你已经提交过申请短时间内不能再提交！'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>");}
 default:
 	break;
 }

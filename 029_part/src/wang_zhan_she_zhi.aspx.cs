@@ -180,7 +180,7 @@ public partial class admin_wang_zhan_she_zhi : PublicClass
                     // The referrer URL is HTML-encoded and its apostrophes turned into &#39;
                     // because it sits inside a single-quoted content attribute. The zero-second
                     // refresh sends the browser back to the form after the alert.
-                    return "<script> alert('网站基本资料修改成功'); </script>" + "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()).Replace("'", "&#39;") + "'>";
+                    return "<script> alert('网站基本资料修改成功'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()).Replace("'", "&#39;") + "'>");
                 }
         }
         // Only the display branch fills pageStr. Any xing_wei other than "" and "xiu_gai" returns

@@ -38,7 +38,7 @@ public class zai_xian_liu_yan_Default : PublicClass, IRequiresSessionState
 
             if (Session["yan_zheng_ma"] == null)
             {
-                return "<script> alert('请输入验证码'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>";
+                return "<script> alert('请输入验证码'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>");
             }
 
             string session_yan_zheng_ma = Session["yan_zheng_ma"].ToString();
@@ -46,7 +46,7 @@ public class zai_xian_liu_yan_Default : PublicClass, IRequiresSessionState
 
             if (yan_zhen_ma != session_yan_zheng_ma)
             {
-                return "<script> alert('请输入验证码'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>";
+                return "<script> alert('请输入验证码'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>");
             }
 
             DateTime shi_jian = DateTime.Now;
@@ -87,7 +87,7 @@ public class zai_xian_liu_yan_Default : PublicClass, IRequiresSessionState
                 zf_nei_rong.zf_nei_rong(xin_xi_id);
             }
 
-            return "<script> alert('您的留言发布成功(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>";
+            return "<script> alert('您的留言发布成功(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>");
         }
 
         return pageStr;

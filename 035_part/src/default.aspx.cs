@@ -448,14 +448,14 @@ public class zi_liao_xiu_gai_Default : PublicClass, IRequiresSessionState
 
                 if (jian_li.Length < 50)
                 {
-                    return "<script> alert('简历内容不能少于50个字符(*^__^*)'); </script><meta http-equiv=refresh content='" + "0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    return "<script> alert('简历内容不能少于50个字符(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='" + "0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
                 }
 
                 SQLStr = "update [yong_hu] set xing_ming = '" + zhuan_yi(xing_ming) + "',xue_li = '" + zhuan_yi(xue_li) + "',zhi_ye = '" + zhuan_yi(zhi_ye) + "',you_bian = '" + zhuan_yi(you_bian) + "',xing_bie = '" + zhuan_yi(xing_bie) + "',shen_fen_zheng = '" + zhuan_yi(shen_fen_zheng) +  "',shou_ru = '" + zhuan_yi(shou_ru) + "',chu_sheng_nian_yue = '" + zhuan_yi(chu_sheng_nian_yue) + "',msn = '" + zhuan_yi(msn) + "',qq = '" + zhuan_yi(qq) + "',di_zhi = '" + zhuan_yi(di_zhi) + "',zhu_ye = '" + zhuan_yi(zhu_ye) + "',qian_ming = '" + zhuan_yi(qian_ming) + "',jian_li = '" + zhuan_yi(jian_li) + "',cheng_xing = '" + zhuan_yi(cheng_xing) + "' where id = " + this.yong_hu_id;
                 yong_hu.OleDbHelper5.ExecuteCmd(SQLStr);
                 yong_hu.OleDbHelper5.Close();
 
-                return "<script> alert('您的资料已修改(*^__^*)'); </script><meta http-equiv=refresh content='" + "0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                return "<script> alert('您的资料已修改(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='" + "0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
         }
 
         return pageStr;

@@ -114,7 +114,7 @@ public partial class jia_wei_hao_you_Default : PublicClass, System.Web.SessionSt
                                     chuang_jian_deng_lu("qian_tai");//登录用户生成数据表
 
 
-                                    return "<script> alert('恭喜登录成功'); </script><meta http-equiv=refresh content='0;URL=" + fan_hui_di_zhi() + "'>";
+                                    return "<script> alert('恭喜登录成功'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + fan_hui_di_zhi() + "'>");
                                 }
 
                             }
@@ -124,12 +124,12 @@ public partial class jia_wei_hao_you_Default : PublicClass, System.Web.SessionSt
                         yong_hu.OleDbHelper5.Close();
 
                         // 密码不存在，密码错误
-                        return "<script> alert('用户名或者密码错误'); </script><meta http-equiv=refresh content='0;URL=" + fan_hui_di_zhi() + "'>";
+                        return "<script> alert('用户名或者密码错误'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + fan_hui_di_zhi() + "'>");
                     }
                 }
                 else
                 {
-                    return "<script> alert('验证码输入错误请 重新填写'); </script><meta http-equiv=refresh content='0;URL=" + fan_hui_di_zhi() + "'>";
+                    return "<script> alert('验证码输入错误请 重新填写'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + fan_hui_di_zhi() + "'>");
                 }
 
                 break;

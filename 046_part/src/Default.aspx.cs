@@ -324,7 +324,7 @@ public partial class tian_jia_esf_cheng_jiao_Default : PublicClass, IRequiresSes
                 }
                 else
                 {
-                    return "<script> alert('客户评价不能少于10个字符(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>";
+                    return "<script> alert('客户评价不能少于10个字符(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>");
                 }
 
             default:

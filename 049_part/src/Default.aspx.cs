@@ -213,7 +213,7 @@ public partial class zf_cheng_jiao_xiu_gai_Default : PublicClass, System.Web.Ses
                 //客户评价不能少于10个字符
                 if (kh_ping_jia.Length < 10)
                 {
-                    return "<script> alert('客户评价不能少于10个字符(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(this.Request.UrlReferrer.ToString()) + "'>";
+                    return "<script> alert('客户评价不能少于10个字符(*^__^*)'); </script>" + (this.Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(this.Request.UrlReferrer.ToString()) + "'>");
                 }
 
                 // Every field is written as a quoted string through zhuan_yi, including numeric

@@ -196,7 +196,7 @@ public class xiu_gai_dian_hua_Default : PublicClass, System.Web.SessionState.IRe
                         liu_yan.OleDbHelper17.ExecuteCmd(MySQL);
                         liu_yan.OleDbHelper17.Close();
                     }
-                    return "<script> alert('成功删除" + miao_biao_shan_chu_shu + "条信息(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>";
+                    return "<script> alert('成功删除" + miao_biao_shan_chu_shu + "条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>");
                 case "":
                     zu_jin = Request.QueryString["zu_jin"];
                     if (zu_jin == "" || zu_jin == null)

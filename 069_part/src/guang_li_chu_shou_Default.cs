@@ -614,7 +614,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                         er_shou_fang.OleDbHelper6.ExecuteCmd(sql + ")");
                         er_shou_fang.OleDbHelper6.Close();
                     }
-                    return "<script> alert('成功将" + bao_cun_shu_liang.ToString() + "条信息放入回收站(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    return "<script> alert('成功将" + bao_cun_shu_liang.ToString() + "条信息放入回收站(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
                 }
             case ("tui_jian"):                   //推荐出售
                 {
@@ -659,7 +659,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                     sql = "update [yong_hu] set tui_jian_chu_shou = '" + (bao_cun_shu_liang + Convert.ToInt32(tui_jian_chu_shou)).ToString() + "' where id = " + yong_hu_id;
                     yong_hu.OleDbHelper5.ExecuteCmd(sql);
                     yong_hu.OleDbHelper5.Close();
-                    return "<script> alert('成功推荐" + bao_cun_shu_liang.ToString() + "条房源(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    return "<script> alert('成功推荐" + bao_cun_shu_liang.ToString() + "条房源(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
                 }
             case ("qu_xiao_tui_jian"):                   //取消推荐
                 {
@@ -686,7 +686,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                         er_shou_fang.OleDbHelper6.ExecuteCmd(sql + ")");
                         er_shou_fang.OleDbHelper6.Close();
                     }
-                    return "<script> alert('成功取消推荐" + bao_cun_shu_liang.ToString() + "条房源(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    return "<script> alert('成功取消推荐" + bao_cun_shu_liang.ToString() + "条房源(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
                 }
             case ("shua_xin"):                   //刷新
                 {
@@ -749,7 +749,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                     sql = "update [yong_hu] set shua_xin = '" + (bao_cun_shu_liang + Convert.ToInt32(shua_xin)).ToString() + "' where id = " + yong_hu_id;
                     yong_hu.OleDbHelper5.ExecuteCmd(sql);
                     yong_hu.OleDbHelper5.Close();
-                    return "<script> alert('恭喜您成功刷新" + bao_cun_shu_liang.ToString() + "条房源(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    return "<script> alert('恭喜您成功刷新" + bao_cun_shu_liang.ToString() + "条房源(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
                 }
             case ("xia_jia"):                   //下架
                 {
@@ -776,7 +776,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                         er_shou_fang.OleDbHelper6.ExecuteCmd(sql + ")");
                         er_shou_fang.OleDbHelper6.Close();
                     }
-                    return "<script> alert('成功下架" + bao_cun_shu_liang.ToString() + "条信息(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    return "<script> alert('成功下架" + bao_cun_shu_liang.ToString() + "条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
                 }
             case ("shang_jia"):                   //上架
                 {
@@ -821,7 +821,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                     sql = "update [yong_hu] set shang_jia_chu_shou = '" + (bao_cun_shu_liang + Convert.ToInt32(shang_jia_chu_shou)).ToString() + "' where id = " + yong_hu_id;
                     yong_hu.OleDbHelper5.ExecuteCmd(sql);
                     yong_hu.OleDbHelper5.Close();
-                    return "<script> alert('成功上架" + bao_cun_shu_liang.ToString() + "条信息(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    return "<script> alert('成功上架" + bao_cun_shu_liang.ToString() + "条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
                 }
             case ("cheng_jiao"):                   //成交
                 {
@@ -830,7 +830,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                     sql = "update [er_shou_fang] set shi_fou_cheng_jiao = '1',cheng_jiao_shi_jian = '" + s_time.ToString() + "' where id = " + ding_bu_xin_xi_bian_hao + " and fa_bu_yong_hu_id = " + yong_hu_id;
                     er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
                     er_shou_fang.OleDbHelper6.Close();
-                    return "<script> alert('有1条房源被您设为成交房源(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    return "<script> alert('有1条房源被您设为成交房源(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
                 }
         }
         return this.pageStr;
