@@ -27,6 +27,7 @@ public class deng_lu_Default : PublicClass, System.Web.SessionState.IRequiresSes
             }
             else
             {
+                Session.Remove("yan_zheng_ma");
                 OleDbParameter[] parameters = { new OleDbParameter("@zhang_hao", zhang_hao) };
                 OleDbDataReader dr = yong_hu.OleDbHelper5.GetDataReader("select id,mi_ma from [yong_hu] where lower(yong_hu_ming) = @zhang_hao or lower(shou_ji) = @zhang_hao or lower(Email) = @zhang_hao", parameters);
                 string yong_hu_id = "";

@@ -286,6 +286,7 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
                 }
 
             }
+            Session.Remove("yan_zheng_ma");
 
             String biao_ti = Request.Form["biao_ti"];
             String nei_rong = Request.Form["Content"];

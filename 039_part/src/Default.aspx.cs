@@ -83,7 +83,9 @@ public partial class jia_wei_hao_you_Default : PublicClass, System.Web.SessionSt
                     yan_zheng_ma = "无";
                 }
 
-                if (Session["yan_zheng_ma"].ToString() == yan_zheng_ma)
+                object yan_zheng_ma_session = Session["yan_zheng_ma"];
+                Session.Remove("yan_zheng_ma");
+                if (yan_zheng_ma_session != null && yan_zheng_ma_session.ToString() == yan_zheng_ma)
                 {
                     // ＝＝＝＝＝＝＝＝＝＝＝＝＝＝＝先判断用户名――当用户名合法才执行下面判断密码＝＝＝＝＝＝＝＝＝＝＝
                     string yong_hu_ming = Request.Form["yong_hu_ming"];
