@@ -106,6 +106,9 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
         }
         else//没有此用户名
         {
+            myReader.Close();
+            myReader.Dispose();
+            yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 (*^__^*)！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         myReader.Close();

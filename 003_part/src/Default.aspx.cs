@@ -120,6 +120,9 @@ public class hao_you_Default : PublicClass, IRequiresSessionState
         }
         else
         {
+            yong_hu_dr.Close();
+            yong_hu_dr.Dispose();
+            yong_hu.OleDbHelper5.Close();
             string jin_gao = "<script> alert('没有此用户名 ！'); </script>" + "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
             return jin_gao;
         }

@@ -90,6 +90,8 @@ public class fa_duan_xin_Default : PublicClass, System.Web.SessionState.IRequire
         }
         else
         {
+            dr.Close(); dr.Dispose();
+            yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         dr.Close(); dr.Dispose();

@@ -223,6 +223,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
         }
         else
         {
+            odr.Close(); odr.Dispose(); yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=" + "../../../deng_lu/" + "'>";
         }
         odr.Close(); odr.Dispose(); yong_hu.OleDbHelper5.Close();

@@ -436,6 +436,9 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
         }
         else
         {
+            reader1.Close();
+            reader1.Dispose();
+            yong_hu.OleDbHelper5.Close();
             string countries = "<script> alert('没有此用户名 ！'); </script>"
         + "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
             return countries;

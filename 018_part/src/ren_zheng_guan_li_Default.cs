@@ -211,6 +211,9 @@ public class ren_zheng_guan_li_Default : PublicClass,IRequiresSessionState
         }
         else
         {
+            odr.Close();
+            odr.Dispose();
+            yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 ！'); </script>" + "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         odr.Close();

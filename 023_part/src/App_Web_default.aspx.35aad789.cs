@@ -195,6 +195,9 @@ public class shou_chang_Default : PublicClass, System.Web.SessionState.IRequires
         }
         else
         {
+            yong_hu_reader.Close();
+            yong_hu_reader.Dispose();
+            yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         yong_hu_reader.Close();

@@ -145,6 +145,9 @@ public class duang_xin_xiang_qing_Default : PublicClass, IRequiresSessionState
         }
         else
         {
+            dr.Close();
+            dr.Dispose();
+            yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
 

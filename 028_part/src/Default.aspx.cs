@@ -804,6 +804,9 @@ public class dp_kou_bei_Default : PublicClass, System.Web.SessionState.IRequires
         {
             // An unknown id returns a script that alerts and redirects to the login page. zhu_kong
             // writes this text to the cache file like a normal page.
+            userdate.Close();
+            userdate.Dispose();
+            yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
 

@@ -157,6 +157,9 @@ public class zi_liao_xiu_gai_Default : PublicClass, IRequiresSessionState
         }
         else
         {
+            objRead5.Close();
+            objRead5.Dispose();
+            yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         objRead5.Close();

@@ -199,6 +199,9 @@ public class jjr_xiu_gai_Default : PublicClass, System.Web.SessionState.IRequire
                 }
                 else
                 {
+                    Reader.Close();
+                    Reader.Dispose();
+                    yong_hu.OleDbHelper5.Close();
                     return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
                 }
                 Reader.Close();

@@ -230,6 +230,9 @@ public partial class yong_hu_Default : PublicClass
                     else
                     {
 
+                        weiles_sfy_dr.Close();
+                        weiles_sfy_dr.Dispose();
+                        global::yong_hu.OleDbHelper5.Close();
                         return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
                     }
                     weiles_sfy_dr.Close();

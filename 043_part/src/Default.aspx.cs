@@ -84,6 +84,9 @@ public partial class fa_bu_chu_shou_Default : PublicClass
         }
         else
         {
+            dr_dlm.Close();
+            dr_dlm.Dispose();
+            yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 (*^__^*)！'); </script>" +
         "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }

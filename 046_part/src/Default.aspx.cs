@@ -126,6 +126,9 @@ public partial class tian_jia_esf_cheng_jiao_Default : PublicClass, IRequiresSes
         }
         else
         {
+            dr.Close();
+            dr.Dispose();
+            yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         dr.Close();

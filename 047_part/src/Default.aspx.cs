@@ -114,6 +114,9 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
         }
         else
         {
+            dr.Close();
+            dr.Dispose();
+            yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 (*^__^*)！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         dr.Close();

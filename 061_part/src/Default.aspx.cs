@@ -198,6 +198,9 @@ public partial class esf_hui_shou_Default : PublicClass, System.Web.SessionState
         }
         else
         {
+            reader.Close();
+            reader.Dispose();
+            yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         reader.Close();

@@ -124,6 +124,9 @@ public class he_tong_cai_wu_Default : PublicClass, System.Web.SessionState.IRequ
         }
         else
         {
+            odr.Close();
+            odr.Dispose();
+            yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 ！'); </script>"
                 + "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }

@@ -176,6 +176,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
         }
         else
         {
+            rs_zu_du.Close(); rs_zu_du.Dispose(); yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         rs_zu_du.Close(); rs_zu_du.Dispose(); yong_hu.OleDbHelper5.Close();
