@@ -61,6 +61,8 @@ public class MemberListingTests(SiteFixture site)
         Assert.Equal($"{pic}|3|客厅", site.Sql($"select wen_jian_ming,tu_pian_lei_xing,miao_shu from esf_tu_pian where dui_ying_fang_yuan_id = {row[0]}"));
         Assert.Equal("30|1|1|20|10", site.Sql($"select ji_fen,chu_shou,shang_jia_chu_shou,fa_bu_jia_fen,shang_chuang_jia_fen from yong_hu where id = {id}"));
         Assert.Contains("发布小区", File.ReadAllText(StaticPage("er_shou_fang", "esf", row[0])));
+        site.Sql($"update fang_jia set nian_fen = 0 where yue_fen = {DateTime.Now.Month}");
+        Assert.Contains("恭喜发布成功", c.Post("/yong_hu/fa_bu_chu_shou/?xing_wei=ti_jiao", ("biao_ti", "未填面积房"), ("shou_jia", "100"), ("shi_fou_shang_jia", "0")));
     }
 
     [Fact]

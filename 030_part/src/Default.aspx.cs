@@ -357,8 +357,8 @@ public class dui_bi_Default : PublicClass, System.Web.SessionState.IRequiresSess
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + dr["shou_jia"].ToString() + "</div>";
                 // Unit price is the sale price multiplied by 10000 and divided by the area, using
                 // integer division. For example, a price of 150 and an area of 80 give 1500000 /
-                // 80 = 18750. Both values must parse as integers, and an area of 0 throws.
-                dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + (Convert.ToInt32(dr["shou_jia"].ToString()) * 10000 / Convert.ToInt32(dr["mian_ji"].ToString())).ToString() + "元㎡</div>";
+                // 80 = 18750. Both values must parse as integers; an area of 0 leaves the price out.
+                dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + (Convert.ToInt32(dr["mian_ji"].ToString()) == 0 ? "" : (Convert.ToInt32(dr["shou_jia"].ToString()) * 10000 / Convert.ToInt32(dr["mian_ji"].ToString())).ToString()) + "元㎡</div>";
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + dr["mian_ji"].ToString() + "㎡</div>";
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + dr["shi"].ToString() + "室" + dr["ting"].ToString() + "厅</div>";
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + dr["di_ji_ceng"].ToString() + "/" + dr["gong_ji_ceng"].ToString() + "</div>";

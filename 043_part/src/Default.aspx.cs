@@ -698,13 +698,13 @@ public partial class fa_bu_chu_shou_Default : PublicClass
                         nian_fen_cx = get_shi_jian.Year.ToString();
                         dyflj = shou_jia;
                         dljmjs = mian_ji;
-                        pjgbzclj = (Convert.ToInt32(dyflj) * 10000 / Convert.ToInt32(dljmjs)).ToString();
+                        pjgbzclj = Convert.ToInt32(dljmjs) == 0 ? pjgbzclj : (Convert.ToInt32(dyflj) * 10000 / Convert.ToInt32(dljmjs)).ToString();
                     }
                     else
                     {
                         dyflj = (Convert.ToInt32(shou_jia) + Convert.ToInt32(dyflj)).ToString();
                         dljmjs = (Convert.ToInt32(mian_ji) + Convert.ToInt32(dljmjs)).ToString();
-                        pjgbzclj = (Convert.ToInt32(dyflj) * 10000 / Convert.ToInt32(dljmjs)).ToString();
+                        pjgbzclj = Convert.ToInt32(dljmjs) == 0 ? pjgbzclj : (Convert.ToInt32(dyflj) * 10000 / Convert.ToInt32(dljmjs)).ToString();
                     }
                     cmd = "update [fang_jia] set lei_ji_fang_jia = '" + dyflj + "',lei_ji_mian_ji = '" + dljmjs + "',ping_jun_fang_jia = '" + pjgbzclj + "',nian_fen = '" + nian_fen_cx + "' where yue_fen = " + get_shi_jian.Month.ToString() + "";
                     fang_jia.OleDbHelper9.ExecuteCmd(cmd);
