@@ -262,6 +262,10 @@ public class esf_nei_rong_Default : PublicClass
         myReader.Close();
         myReader.Dispose();
         er_shou_fang.OleDbHelper6.Close();
+        if (fa_bu_yong_hu_id == "")
+        {
+            return String.Empty;
+        }
 
 
 
@@ -348,7 +352,7 @@ public class esf_nei_rong_Default : PublicClass
         this.pageStr = pageStr.Replace("{$tou_xiang_suo_lue_tu}", seoT);
 
         //积分
-        this.pageStr = pageStr.Replace("{$ji_fen}", "<img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(Convert.ToInt32(fa_bu_yong_hu_ji_fen)) + ".gif\" height=\"9\" border='0'>");
+        this.pageStr = pageStr.Replace("{$ji_fen}", "<img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(Convert.ToInt32(fa_bu_yong_hu_ji_fen == "" ? "0" : fa_bu_yong_hu_ji_fen)) + ".gif\" height=\"9\" border='0'>");
 
         //服务区域
         this.pageStr = pageStr.Replace("{$fu_wu_qu_yu}", get_cheng_shi_ming(fa_bu_yong_hu_di_qu));
@@ -380,12 +384,12 @@ public class esf_nei_rong_Default : PublicClass
         myReader7.Dispose();
         er_shou_fang.OleDbHelper6.Close();
 
-        this.pageStr = pageStr.Replace("{$xiao_qu_ming}", xiao_qu_ming);
+        this.pageStr = pageStr.Replace("{$xiao_qu_ming}", HttpUtility.HtmlEncode(xiao_qu_ming));
         this.pageStr = pageStr.Replace("{$tong_yi_xiao_qu_fang_yuan_biao_qian}", seoT);
 
         //同一镇的房源标签
         seoT = "";
-        sql = "select top 10 id,biao_ti,fa_bu_shi_jian from [er_shou_fang] where id <> " + xin_xi_id_zhi + " and  zhen_id = " + zhen_id + " order by fa_bu_shi_jian desc";
+        sql = "select top 10 id,biao_ti,fa_bu_shi_jian from [er_shou_fang] where id <> " + xin_xi_id_zhi + " and  zhen_id " + (zhen_id == "" ? "is null" : "= " + zhen_id) + " order by fa_bu_shi_jian desc";
         myReader7 = er_shou_fang.OleDbHelper6.GetDataReader(sql);
         for (int i = 0; i < 10; i++)
         {
@@ -490,7 +494,7 @@ public class esf_nei_rong_Default : PublicClass
 
                 fa_bu_tu_pian_biao_qian = fa_bu_tu_pian_biao_qian + "<div class=\"fang_yuan_xiang_xi\">";
                 //图片
-                fa_bu_tu_pian_biao_qian = fa_bu_tu_pian_biao_qian + "<a href='" + lu_jing + "' target=\"_blank\"><img src=\"" + lu_jing + "\" alt=\"" + tu_pian_shi + tu_pian_ting + myReader8["miao_shu"].ToString() + "\" ";
+                fa_bu_tu_pian_biao_qian = fa_bu_tu_pian_biao_qian + "<a href='" + lu_jing + "' target=\"_blank\"><img src=\"" + lu_jing + "\" alt=\"" + tu_pian_shi + tu_pian_ting + HttpUtility.HtmlEncode(myReader8["miao_shu"].ToString()) + "\" ";
                 fa_bu_tu_pian_biao_qian = fa_bu_tu_pian_biao_qian + "align='center' width=\"600\" height=\"480\" border=\"0\"></a>";
                 fa_bu_tu_pian_biao_qian = fa_bu_tu_pian_biao_qian + "</div>";
             }
@@ -634,27 +638,27 @@ public class esf_nei_rong_Default : PublicClass
         this.pageStr = pageStr.Replace("{$xian_ming}", xian_ming);
         this.pageStr = pageStr.Replace("{$zhen_id}", zhen_id);
         this.pageStr = pageStr.Replace("{$zhen_ming}", zhen_ming);
-        this.pageStr = pageStr.Replace("{$xiao_qu_ming}", xiao_qu_ming);
-        this.pageStr = pageStr.Replace("{$wu_ye_yong_tu}", wu_ye_yong_tu);
+        this.pageStr = pageStr.Replace("{$xiao_qu_ming}", HttpUtility.HtmlEncode(xiao_qu_ming));
+        this.pageStr = pageStr.Replace("{$wu_ye_yong_tu}", HttpUtility.HtmlEncode(wu_ye_yong_tu));
 
 
-        this.pageStr = pageStr.Replace("{$shi}", shi);
-        this.pageStr = pageStr.Replace("{$ting}", ting);
-        this.pageStr = pageStr.Replace("{$wei}", wei);
-        this.pageStr = pageStr.Replace("{$chu}", chu);
-        this.pageStr = pageStr.Replace("{$mian_ji}", mian_ji);
-        this.pageStr = pageStr.Replace("{$shou_jia}", shou_jia);
+        this.pageStr = pageStr.Replace("{$shi}", HttpUtility.HtmlEncode(shi));
+        this.pageStr = pageStr.Replace("{$ting}", HttpUtility.HtmlEncode(ting));
+        this.pageStr = pageStr.Replace("{$wei}", HttpUtility.HtmlEncode(wei));
+        this.pageStr = pageStr.Replace("{$chu}", HttpUtility.HtmlEncode(chu));
+        this.pageStr = pageStr.Replace("{$mian_ji}", HttpUtility.HtmlEncode(mian_ji));
+        this.pageStr = pageStr.Replace("{$shou_jia}", HttpUtility.HtmlEncode(shou_jia));
 
         //房源详细页面
         this.pageStr = pageStr.Replace("{$fang_yuan_url}", "../../../../esf" + shi_jian_mu_lu(fa_bu_shi_jian) + xin_xi_id + ".html");
         this.pageStr = pageStr.Replace("{$fa_bu_shi_jian}", fa_bu_shi_jian);
 
-        this.pageStr = pageStr.Replace("{$xiao_qu_di_zhi}", "[" + xian_ming + "]" + xiao_qu_di_zhi);
-        this.pageStr = pageStr.Replace("{$chao_xiang}", chao_xiang);
-        this.pageStr = pageStr.Replace("{$nian_fen}", nian_fen);
-        this.pageStr = pageStr.Replace("{$zhuang_xiu}", zhuang_xiu);
-        this.pageStr = pageStr.Replace("{$di_ji_ceng}", di_ji_ceng);
-        this.pageStr = pageStr.Replace("{$gong_ji_ceng}", gong_ji_ceng);
+        this.pageStr = pageStr.Replace("{$xiao_qu_di_zhi}", "[" + xian_ming + "]" + HttpUtility.HtmlEncode(xiao_qu_di_zhi));
+        this.pageStr = pageStr.Replace("{$chao_xiang}", HttpUtility.HtmlEncode(chao_xiang));
+        this.pageStr = pageStr.Replace("{$nian_fen}", HttpUtility.HtmlEncode(nian_fen));
+        this.pageStr = pageStr.Replace("{$zhuang_xiu}", HttpUtility.HtmlEncode(zhuang_xiu));
+        this.pageStr = pageStr.Replace("{$di_ji_ceng}", HttpUtility.HtmlEncode(di_ji_ceng));
+        this.pageStr = pageStr.Replace("{$gong_ji_ceng}", HttpUtility.HtmlEncode(gong_ji_ceng));
 
         //每平方
         decimal shou_jia_zhi, mian_ji_zhi;
@@ -673,7 +677,7 @@ public class esf_nei_rong_Default : PublicClass
 
 
         //编辑筛选区
-        this.pageStr = pageStr.Replace("{$zhuang_xiu}", zhuang_xiu);
+        this.pageStr = pageStr.Replace("{$zhuang_xiu}", HttpUtility.HtmlEncode(zhuang_xiu));
         this.pageStr = pageStr.Replace("{$lou_ceng_deng_ji}", wu_ye_lei_xing);
         this.pageStr = pageStr.Replace("{$chan_quan}", chan_quan);
         this.pageStr = pageStr.Replace("{$wu_ye_fei}", wu_ye_fei);

@@ -290,6 +290,10 @@ public class zf_nei_rong_Default : PublicClass
         oleDbReader.Close();
         oleDbReader.Dispose();
         zu_fang.OleDbHelper7.Close();
+        if (yong_hu_id == "")
+        {
+            return String.Empty;
+        }
 
         xian_ming = get_cheng_shi_ming(xian_id);
         zhen_ming = get_cheng_shi_ming(zhen_id);
@@ -359,7 +363,7 @@ public class zf_nei_rong_Default : PublicClass
         }
 
         pageStr = pageStr.Replace("{$tou_xiang_suo_lue_tu}", tou_xiang);
-        pageStr = pageStr.Replace("{$ji_fen}", "<img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(Convert.ToInt32(ji_fen)) + ".gif\" height=\"9\" border='0'>");
+        pageStr = pageStr.Replace("{$ji_fen}", "<img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(Convert.ToInt32(ji_fen == "" ? "0" : ji_fen)) + ".gif\" height=\"9\" border='0'>");
         pageStr = pageStr.Replace("{$fu_wu_qu_yu}", get_cheng_shi_ming(qu_yu_id));
 
         pageStr = pageStr.Replace("{$gong_si}", HttpUtility.HtmlEncode(ti_qu_zi_fu(gong_si_qu_yu_id, 8)));
@@ -394,7 +398,7 @@ public class zf_nei_rong_Default : PublicClass
         //第三套相关连接开始（同一板块房源标签）
         string tong_yu_ban_kuai_fang_yuan_biao_qian = "";
 
-        sqlStr = "select top 10 id,biao_ti,fa_bu_shi_jian from [zu_fang] where id <> " + xin_xi_id + " and  zhen_id = " + zhen_id + " order by fa_bu_shi_jian desc";
+        sqlStr = "select top 10 id,biao_ti,fa_bu_shi_jian from [zu_fang] where id <> " + xin_xi_id + " and  zhen_id " + (zhen_id == "" ? "is null" : "= " + zhen_id) + " order by fa_bu_shi_jian desc";
 
         oleDbReader = zu_fang.OleDbHelper7.GetDataReader(sqlStr);
         for (int i = 0; i < 10; i++)
