@@ -45,33 +45,33 @@ using System.Web.UI.WebControls.WebParts;
                         {
                             _xin_xi_id = "1";
                         }
-                        int v1 = Convert.ToInt32(_xin_xi_id);
-                        // Subtracting one makes the "id > v1" query include the requested id
+                        int id_xia_xian = Convert.ToInt32(_xin_xi_id);
+                        // Subtracting one makes the "id > id_xia_xian" query include the requested id
                         // itself, so a start id of 5 matches id 5 if it exists, or the next higher
                         // id if it was deleted.
-                        v1 = v1 - 1;
-                        // v1 comes from Convert.ToInt32, so only digits and a sign reach the SQL
+                        id_xia_xian = id_xia_xian - 1;
+                        // id_xia_xian comes from Convert.ToInt32, so only digits and a sign reach the SQL
                         // text; a non-numeric xin_xi_id throws before the query runs.
-                        string xc15 = "select top 1 id from [er_shou_fang] where id > " + v1 + " order by id asc";
-                        System.Data.OleDb.OleDbDataReader dr15 = er_shou_fang.OleDbHelper6.GetDataReader(xc15);
-                        if (dr15.Read())
+                        string sqlid = "select top 1 id from [er_shou_fang] where id > " + id_xia_xian + " order by id asc";
+                        System.Data.OleDb.OleDbDataReader drid = er_shou_fang.OleDbHelper6.GetDataReader(sqlid);
+                        if (drid.Read())
                         {
-                            _id = dr15["id"].ToString();
+                            _id = drid["id"].ToString();
                         }
                         else
                         {
                             // The reader and connection are closed on both branches before
                             // returning, because the page returns early here.
-                            dr15.Close();
-                            dr15.Dispose();
+                            drid.Close();
+                            drid.Dispose();
                             er_shou_fang.OleDbHelper6.Close();
                             return "<script> alert('静态生成完毕(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=../../../../../admin/nei_rong/esf/esf_jin_tai.aspx'>";
                         }
-                        dr15.Close();
-                        dr15.Dispose();
+                        drid.Close();
+                        drid.Dispose();
                         er_shou_fang.OleDbHelper6.Close();
-                        esf_nei_rong_Default gc2 = new esf_nei_rong_Default();
-                        if (gc2.esf_nei_rong(_id) == "ok")
+                        esf_nei_rong_Default esf_nei_rong = new esf_nei_rong_Default();
+                        if (esf_nei_rong.esf_nei_rong(_id) == "ok")
                         {
                             pageStr = fo.readOneFile("\\admin\\nei_rong\\esf\\esf_jin_tai\\", "zhi_xing_zhong.html");
                             pageStr = pageStr.Replace("{$xin_xi_id}", _id);
