@@ -49,15 +49,15 @@ public partial class admin_zf_jin_tai : PublicClass {
 
                 // Throws if the value is not an integer; an empty or "0" value has already become
                 // "1", so generation starts from the lowest id.
-                int cishu = Convert.ToInt32(xin_xi_id);
+                int id_xia_xian = Convert.ToInt32(xin_xi_id);
 
-                // The query uses id > cishu, so decrementing makes the requested id itself
-                // eligible; e.g. xin_xi_id 5 gives cishu 4 and selects the first id of 5 or more,
+                // The query uses id > id_xia_xian, so decrementing makes the requested id itself
+                // eligible; e.g. xin_xi_id 5 gives id_xia_xian 4 and selects the first id of 5 or more,
                 // skipping gaps in the ids.
-                cishu--;
+                id_xia_xian--;
 
                 //连接数据库构造条件
-                string sqlid = "select top 1 id from [zu_fang] where id > " + cishu + " order by id asc";
+                string sqlid = "select top 1 id from [zu_fang] where id > " + id_xia_xian + " order by id asc";
                 System.Data.OleDb.OleDbDataReader drid = zu_fang.OleDbHelper7.GetDataReader(sqlid);
 
                 //获取信息编号
@@ -79,10 +79,10 @@ public partial class admin_zf_jin_tai : PublicClass {
                 zu_fang.OleDbHelper7.Close();
 
                 //使用生成器生成页面
-                zf_nei_rong_Default cs = new zf_nei_rong_Default();
+                zf_nei_rong_Default zf_nei_rong = new zf_nei_rong_Default();
                 // Only the exact string "ok" counts as success; any other result stops the chain
                 // with an alert and returns to the start page.
-                if (cs.zf_nei_rong(xin_xi_id) == "ok") {
+                if (zf_nei_rong.zf_nei_rong(xin_xi_id) == "ok") {
                     //生成成功执行的代码
                     pageStr = this.fo.readOneFile(@"\admin\nei_rong\zf\zf_jin_tai\", "zhi_xing_zhong.html");
 
