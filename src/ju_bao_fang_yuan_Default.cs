@@ -81,7 +81,7 @@ public class ju_bao_fang_yuan_Default : PublicClass, System.Web.SessionState.IRe
                     }
                     // The timestamp uses the server's local time and current culture format.
                     li_you += dtm.ToString() + "ju_bao_yi_ci";
-                    bool zuoFou = false;
+                    bool cun_zai = false;
                     int ju_bao_ci_shu = 0;
                     string ju_bao_id = "";
                     // Looks up one row per listing by category and listing id. Non-numeric ids are
@@ -90,7 +90,7 @@ public class ju_bao_fang_yuan_Default : PublicClass, System.Web.SessionState.IRe
                     OleDbDataReader dr = OleDbHelper20.GetDataReader(sql);
                     if (dr.Read())
                     {
-                        zuoFou = true;
+                        cun_zai = true;
                         // Older reasons come first, so the field keeps growing across reports.
                         // Each reason ends with the "li_you" separator, and each report ends with
                         // its timestamp plus "ju_bao_yi_ci".
@@ -107,7 +107,7 @@ public class ju_bao_fang_yuan_Default : PublicClass, System.Web.SessionState.IRe
                     // own command.
                     OleDbHelper20.Close();
 
-                    if (zuoFou)
+                    if (cun_zai)
                     {
                         // A repeat report sets zhuang_tai back to '0', so the listing goes through
                         // review again.
