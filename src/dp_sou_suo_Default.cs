@@ -103,16 +103,16 @@ public partial class dp_sou_suo_Default : PublicClass
         global::guan_jian_ci.OleDbHelper.ExecuteCmd(sql); //--直接执行删除
         //--再判断是否存在
         bool cun_zai = false;
-        int cao_guo = 0;
+        int sou_suo_ci_shu = 0;
         string id = "";
         sql = "select id,sou_suo_ci_shu,guan_jian_ci from [guan_jian_ci] where  guan_jian_ci like '%" + guan_jian_ci_sql + "%' order by sou_suo_ci_shu desc";
         OleDbDataReader dr_gj = global::guan_jian_ci.OleDbHelper.GetDataReader(sql);
         while (dr_gj.Read())
         {
-            if (dr_gj["guan_jian_ci"].ToString().ToLower().ToString() == guan_jian_ci.ToLower().ToString())
+            if (dr_gj["guan_jian_ci"].ToString().ToLower() == guan_jian_ci.ToLower())
             {
                 cun_zai = true; //--存在关键词
-                cao_guo = Convert.ToInt32(dr_gj["sou_suo_ci_shu"].ToString()) + 1; //--查出搜索次数
+                sou_suo_ci_shu = Convert.ToInt32(dr_gj["sou_suo_ci_shu"].ToString()) + 1; //--查出搜索次数
                 id = dr_gj["id"].ToString(); //--查出id
                 break;
             }
@@ -122,7 +122,7 @@ public partial class dp_sou_suo_Default : PublicClass
         global::guan_jian_ci.OleDbHelper.Close();
         if (cun_zai) //--存在关键词 则搜索次数+1
         {
-            sql = "update guan_jian_ci set sou_suo_ci_shu = '" + cao_guo + "' where id = " + id + "";
+            sql = "update guan_jian_ci set sou_suo_ci_shu = '" + sou_suo_ci_shu + "' where id = " + id + "";
             global::guan_jian_ci.OleDbHelper.ExecuteCmd(sql);
             global::guan_jian_ci.OleDbHelper.Close();
         }
