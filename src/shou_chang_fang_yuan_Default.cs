@@ -32,7 +32,7 @@ public class shou_chang_fang_yuan_Default : PublicClass, System.Web.SessionState
           DateTime shi_jian;
           string sql = "";
           string xing_wei = Request.QueryString["xing_wei"];
-          string yong_hu_ip;
+          string yong_hu_id;
           if (xing_wei == null) { xing_wei = ""; }
 
 
@@ -47,7 +47,7 @@ public class shou_chang_fang_yuan_Default : PublicClass, System.Web.SessionState
 
 
 		shi_jian = DateTime.Now;
-		yong_hu_ip =  set_or_get_ip_admin("", "get");
+		yong_hu_id =  set_or_get_ip_admin("", "get");
 		string biao_ti = Request.QueryString["biao_ti"];
 		string tu_pian_url = Request.QueryString["tu_pian_url"];
 		string fang_yuan_url = Request.QueryString["fang_yuan_url"];
@@ -57,7 +57,7 @@ public class shou_chang_fang_yuan_Default : PublicClass, System.Web.SessionState
 		"','"+ sql_zhuan_yi(fang_yuan_url) +
 		"','"+ sql_zhuan_yi(fen_lei_ming) +
 		"','"+ shi_jian.ToString() +
-		"','" + sql_zhuan_yi(yong_hu_ip)  +"')";
+		"','" + sql_zhuan_yi(yong_hu_id)  +"')";
 
 
 		shou_chang.OleDbHelper18.ExecuteCmd(sql);
@@ -79,9 +79,9 @@ public class shou_chang_fang_yuan_Default : PublicClass, System.Web.SessionState
 			OleDbDataReader reader = yong_hu.OleDbHelper5.GetDataReader(sql);
 			while (reader.Read())
 			{
-				if (reader["yong_hu_ming"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString() || reader["shou_ji"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString() || reader["Email"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString())
+				if (reader["yong_hu_ming"].ToString().ToLower() == yong_hu_ming.ToLower() || reader["shou_ji"].ToString().ToLower() == yong_hu_ming.ToLower() || reader["Email"].ToString().ToLower() == yong_hu_ming.ToLower())
 				{
-					if (reader["mi_ma"].ToString().ToLower().ToString() == mi_ma.ToLower().ToString())
+					if (reader["mi_ma"].ToString().ToLower() == mi_ma.ToLower())
 					{
 						set_or_get_ip_admin(reader["id"].ToString(), "set");
 						chuang_jian_deng_lu("qian_tai");
