@@ -70,7 +70,7 @@ public partial class yu_yue_kan_fang_Default : PublicClass, System.Web.SessionSt
             DateTime xin_xi_fa_bu_shi_jian = new DateTime();
             xin_xi_fa_bu_shi_jian = DateTime.Now;
 
-            string xin_ming = Request.Form["xing_ming"];
+            string xing_ming = Request.Form["xing_ming"];
             string nei_rong = Request.Form["Content"];
             string shou_ji = Request.Form["shou_ji"];
             string yu_yue_shi_jian = Request.Form["yu_yue_shi_jian"];
@@ -78,19 +78,17 @@ public partial class yu_yue_kan_fang_Default : PublicClass, System.Web.SessionSt
             string str_sql = "";
             // A guest's message is stored with sender id "0"; a logged-in visitor's id replaces it
             // below.
-            string ling_yu_yi = "0";
+            string fa_xin_ren_id = "0";
             if (deng_lu_zhuang_tai("qian_tai") == "已登陆")
             {
-                ling_yu_yi = set_or_get_ip_admin("", "get");
+                fa_xin_ren_id = set_or_get_ip_admin("", "get");
             }
 
 
-            string title = xin_ming + "要求预约看房";
-            string neirong;
+            string title = xing_ming + "要求预约看房";
             // Each visitor field is HTML-encoded separately so the line breaks added here stay
             // markup while the input shows as text.
-            neirong = HttpUtility.HtmlEncode(xin_ming) + "说：" + HttpUtility.HtmlEncode(nei_rong) + "<br>" + "<br>" + "预约看房时间" + HttpUtility.HtmlEncode(yu_yue_shi_jian) + "<br>" + "<br>" + "联系电话：" + HttpUtility.HtmlEncode(shou_ji);
-            nei_rong = neirong;
+            nei_rong = HttpUtility.HtmlEncode(xing_ming) + "说：" + HttpUtility.HtmlEncode(nei_rong) + "<br>" + "<br>" + "预约看房时间" + HttpUtility.HtmlEncode(yu_yue_shi_jian) + "<br>" + "<br>" + "联系电话：" + HttpUtility.HtmlEncode(shou_ji);
 
 
 
@@ -100,7 +98,7 @@ public partial class yu_yue_kan_fang_Default : PublicClass, System.Web.SessionSt
             // Every text value goes through sql_wen_ben before being spliced in; the date is the
             // only value added unescaped, formatted by the server's current culture.
             str_sql = "insert into [duan_xin](biao_ti,nei_rong,fa_xin_ren_id,shou_xin_ren_id,shi_jian) values('" + sql_wen_ben(title) + "','" + sql_wen_ben(nei_rong)
-            + "','" + sql_wen_ben(ling_yu_yi) + "','" + sql_wen_ben(fa_bu_yong_hu_id) + "','" + xin_xi_fa_bu_shi_jian.ToString() + "')";
+            + "','" + sql_wen_ben(fa_xin_ren_id) + "','" + sql_wen_ben(fa_bu_yong_hu_id) + "','" + xin_xi_fa_bu_shi_jian.ToString() + "')";
 
             OleDbHelper3.ExecuteCmd(str_sql);
             OleDbHelper3.Close();
