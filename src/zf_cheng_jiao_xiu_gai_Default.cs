@@ -147,7 +147,7 @@ public partial class zf_cheng_jiao_xiu_gai_Default : PublicClass, System.Web.Ses
                 //读取文本文件获取页面内容
                 pageStr = fo.readOneFile("\\admin\\nei_rong\\zf\\zf_cheng_jiao_xiu_gai\\", "zf_cheng_jiao_xiu_gai.html");
 
-                string zuj_jin_dan_wei = "";
+                string zu_jin_dan_wei = "";
                 sql = "select biao_ti,xiao_qu_ming,xiao_qu_di_zhi,xian_id,zhen_id,shi,ting,wei,chu,zu_jin,zu_jin_dan_wei,wu_ye_yong_tu,wu_ye_lei_xing,di_ji_ceng,gong_ji_ceng,mian_ji,xiao_qu,she_ji,xian_lu,zhan_tai,zhuang_kuang,gong_jiao,cheng_jiao_jia,shi_fou_cheng_jiao,kh_ping_jia,kh_dian_hua,kh_xing_ming,cheng_jiao_shi_jian from [zu_fang] where id = " + xin_xi_id;
                 OleDbDataReader dr;
                 dr = zu_fang.OleDbHelper7.GetDataReader(sql);
@@ -156,7 +156,7 @@ public partial class zf_cheng_jiao_xiu_gai_Default : PublicClass, System.Web.Ses
                 // defaults to "0" when absent.
                 pageStr = pageStr.Replace("{$fan_hui_url}", HttpUtility.HtmlEncode(fan_hui_url));
                 pageStr = pageStr.Replace("{$zu_jin}", HttpUtility.HtmlEncode(you_hang ? dr["zu_jin"].ToString() : ""));
-                zuj_jin_dan_wei = you_hang ? dr["zu_jin_dan_wei"].ToString() : "";
+                zu_jin_dan_wei = you_hang ? dr["zu_jin_dan_wei"].ToString() : "";
                 // No HTML encoding is applied here because xin_xi_id has already passed
                 // int.TryParse or been reset to "0".
                 pageStr = pageStr.Replace("{$xin_xi_id}", xin_xi_id);
@@ -183,7 +183,7 @@ public partial class zf_cheng_jiao_xiu_gai_Default : PublicClass, System.Web.Ses
                 // outside 0–5 leaves no option selected.
                 for (int i = 0; i < 6; i++)
                 {
-                    if (i.ToString() == zuj_jin_dan_wei)
+                    if (i.ToString() == zu_jin_dan_wei)
                     {
                         pageStr = pageStr.Replace("{$zu_jin_dan_wei" + i + "}", "selected=\"selected\"");
                     }
