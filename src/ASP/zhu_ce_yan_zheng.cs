@@ -47,7 +47,7 @@ namespace ASP {
                         System.Data.OleDb.OleDbDataReader dr = yong_hu.OleDbHelper5.GetDataReader(sq);//执行查询代码，保存结果集
                         while (dr.Read())//循环结果集
                         {
-                            if (dr["yong_hu_ming"].ToString().ToLower().ToString() == zhi.ToLower().ToString())//如果数据库中的用户名与传送过来的用户射重名的话
+                            if (dr["yong_hu_ming"].ToString().ToLower() == zhi.ToLower())//如果数据库中的用户名与传送过来的用户射重名的话
                             {
                                 dr.Close();
                                 dr.Dispose();
@@ -67,7 +67,7 @@ namespace ASP {
                         System.Data.OleDb.OleDbDataReader dr2 = yong_hu.OleDbHelper5.GetDataReader(sq);//执行查询代码，保存结果集
                         while (dr2.Read())//循环结果集
                         {
-                            if (dr2["Email"].ToString().ToLower().ToString() == zhi.ToLower().ToString())//如果数据库中的用户名与传送过来的Email射重名的话
+                            if (dr2["Email"].ToString().ToLower() == zhi.ToLower())//如果数据库中的用户名与传送过来的Email射重名的话
                             {
                                 dr2.Close();
                                 dr2.Dispose();
@@ -89,7 +89,7 @@ namespace ASP {
                         System.Data.OleDb.OleDbDataReader dr3 = yong_hu.OleDbHelper5.GetDataReader(sq);//执行查询代码，保存结果集
                         while (dr3.Read())//循环结果集
                         {
-                            if (dr3["shou_ji"].ToString().ToLower().ToString() == zhi.ToLower().ToString())//如果数据库中的用户名与传送过来的shou_ji射重名的话
+                            if (dr3["shou_ji"].ToString().ToLower() == zhi.ToLower())//如果数据库中的用户名与传送过来的shou_ji射重名的话
                             {
                                 dr3.Close();
                                 dr3.Dispose();
@@ -105,7 +105,7 @@ namespace ASP {
                     case "yan_zheng_yan_zheng_ma"://如果是验证操作的话，并且要验证的名字是验证码的话，就执行下面的代码
 
                         huo_qu_nei_rong = "验证码输入正确";
-                        if (Session["yan_zheng_ma"] == null || Session["yan_zheng_ma"].ToString() != zhi.ToLower().ToString())
+                        if (Session["yan_zheng_ma"] == null || Session["yan_zheng_ma"].ToString() != zhi.ToLower())
                         {
                             return "<font color=red><strong>请输入正确的验证码</strong></font>";//提示验证码错误
                         }
