@@ -25,8 +25,8 @@ public partial class gong_gao_shen_qing_link : PublicClass
         }
         //分类静态文件生成的时间间隔
         string[] gen_xin_wen_jian = gen_xin_txt;
-        int js = Convert.ToInt32(gen_xin_wen_jian[0]);
-        int fen_jiao = Convert.ToInt32(gen_xin_wen_jian[1]);
+        int shi_chang = Convert.ToInt32(gen_xin_wen_jian[0]);
+        int dan_wei = Convert.ToInt32(gen_xin_wen_jian[1]);
         
         
 
@@ -34,15 +34,15 @@ public partial class gong_gao_shen_qing_link : PublicClass
         string wen_jian_lu_jing = "\\gong_gao\\link\\";
         //新闻真实页面的文件名
         string wen_jian_ming = "shen_qing_link.html";
-        int xiu_gai_jiu = xiu_gai_duo_jiu(fen_jiao, wen_jian_lu_jing+wen_jian_ming);       
-        int gengxin = js-1;
-        int bugeng = -(js-1);
-        if (js == 1)
+        int xiu_gai_jiu = xiu_gai_duo_jiu(dan_wei, wen_jian_lu_jing+wen_jian_ming);       
+        int xian_jiu_num = shi_chang-1;
+        int xian_jiu_num_fu = -(shi_chang-1);
+        if (shi_chang == 1)
         {
-            bugeng = 0;
+            xian_jiu_num_fu = 0;
         }
         
-        if ((xiu_gai_jiu > gengxin) || (xiu_gai_jiu < bugeng))
+        if ((xiu_gai_jiu > xian_jiu_num) || (xiu_gai_jiu < xian_jiu_num_fu))
         {
             
             pageStr = shen_qing_link();
@@ -80,7 +80,7 @@ public partial class gong_gao_shen_qing_link : PublicClass
         
         DateTime time = DateTime.Now;
 
-        string zhang_hao_biao_ti = "申请友情链接";
+        string biao_ti = "申请友情链接";
         string sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
         OleDbDataReader reader = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
         reader.Read();
@@ -97,11 +97,10 @@ public partial class gong_gao_shen_qing_link : PublicClass
         pageStr = pageStr.Replace("{$dian_hua3}", " - "+huan_yuan_te_shu_fu_hao(reader["dian_hua3"].ToString()));
         pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(reader["you_xiang"].ToString()));
         pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(reader["bie_an"].ToString()));
-        string guang_li_yuan_gong_si = huan_yuan_te_shu_fu_hao(reader["wan_zhan_ming"].ToString());
-        pageStr = pageStr.Replace("{$wang_zhan_ming}", guang_li_yuan_gong_si);
-        string wang_zhan_ming = guang_li_yuan_gong_si;
+        string wang_zhan_ming = huan_yuan_te_shu_fu_hao(reader["wan_zhan_ming"].ToString());
+        pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_zhan_ming);
         
-        pageStr = pageStr.Replace("{$biao_ti}", zhang_hao_biao_ti + "," + huan_yuan_te_shu_fu_hao(reader["wan_zhan_ming"].ToString()));
+        pageStr = pageStr.Replace("{$biao_ti}", biao_ti + "," + huan_yuan_te_shu_fu_hao(reader["wan_zhan_ming"].ToString()));
         pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(reader["gong_zuo_shi_jian"].ToString()));
         pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(reader["tong_ji_dai_ma"].ToString()));
 
@@ -148,61 +147,61 @@ public partial class gong_gao_shen_qing_link : PublicClass
         
         pageStr = pageStr.Replace("{$d_d_h_shang}", ding_bu_dao_hang(""));
         pageStr = pageStr.Replace("{$re_men_sou_suo}", re_men_sou_suo("",5));
-        string dang_qian_wei_zhi = "您所处的位置：<a href=\"../../../../\" >" + wang_zhan_ming + "</a>  → " + zhang_hao_biao_ti;
+        string dang_qian_wei_zhi = "您所处的位置：<a href=\"../../../../\" >" + wang_zhan_ming + "</a>  → " + biao_ti;
         pageStr = pageStr.Replace("{$dang_qian_wei_zhi}", dang_qian_wei_zhi);
-        string guan_liu_gang = "0";
-        string wz_mc_rm = "1";
-        string id_me = "";
-        string id_me2 = "0";
+        string lan_mu_id = "0";
+        string zi_lan_mu_id = "1";
+        string css = "";
+        string wen_zhang_id = "0";
 
         
 
 
 
         //开始生成经纪人帮助
-        string jie_jie_ren_bang_zhu_xuan_xiang = "<div id=\"a1002\" class=\"b_z_z_x_wei_dian\" onclick=\"dian_ji_shi_jian('1002');\" onmouseover=\"yi_dao_shi_jian('1002');\" onmouseout=\"li_kai_shi_jian('1002');\" >";
-        jie_jie_ren_bang_zhu_xuan_xiang += "<div class=\"b_z_z_x_w_d_link\">经纪人帮助</div>";
-        jie_jie_ren_bang_zhu_xuan_xiang += "</div>";
-        jie_jie_ren_bang_zhu_xuan_xiang += "<div id=\"b1002\" class=\"b_z_z_x_bei_dian\" onclick=\"dian_ji_shi_jian('1002');\" style=\"display: none;\" onmouseover=\"yi_dao_shi_jian('1002');\" ";
-        jie_jie_ren_bang_zhu_xuan_xiang += "onmouseout=\"li_kai_shi_jian('1002');\">";
-        jie_jie_ren_bang_zhu_xuan_xiang += "<div class=\"b_z_z_x_b_d_link\">经纪人帮助</div>";
-        jie_jie_ren_bang_zhu_xuan_xiang += "</div>";
-        if (guan_liu_gang == "2")
+        string jing_ji_ren_xuan_xiang = "<div id=\"a1002\" class=\"b_z_z_x_wei_dian\" onclick=\"dian_ji_shi_jian('1002');\" onmouseover=\"yi_dao_shi_jian('1002');\" onmouseout=\"li_kai_shi_jian('1002');\" >";
+        jing_ji_ren_xuan_xiang += "<div class=\"b_z_z_x_w_d_link\">经纪人帮助</div>";
+        jing_ji_ren_xuan_xiang += "</div>";
+        jing_ji_ren_xuan_xiang += "<div id=\"b1002\" class=\"b_z_z_x_bei_dian\" onclick=\"dian_ji_shi_jian('1002');\" style=\"display: none;\" onmouseover=\"yi_dao_shi_jian('1002');\" ";
+        jing_ji_ren_xuan_xiang += "onmouseout=\"li_kai_shi_jian('1002');\">";
+        jing_ji_ren_xuan_xiang += "<div class=\"b_z_z_x_b_d_link\">经纪人帮助</div>";
+        jing_ji_ren_xuan_xiang += "</div>";
+        if (lan_mu_id == "2")
         {
-            jie_jie_ren_bang_zhu_xuan_xiang += "<div id=\"c1002\" class=\"b_z_z_x_zi_lan_mu\">";
+            jing_ji_ren_xuan_xiang += "<div id=\"c1002\" class=\"b_z_z_x_zi_lan_mu\">";
         }
         else
         {
-            jie_jie_ren_bang_zhu_xuan_xiang += "<div id=\"c1002\" class=\"b_z_z_x_zi_lan_mu\" style=\"display: none;\">";
+            jing_ji_ren_xuan_xiang += "<div id=\"c1002\" class=\"b_z_z_x_zi_lan_mu\" style=\"display: none;\">";
         }
         sql = "select id,biao_ti from [gong_gao] where fen_lei = 2 order by id desc";
         OleDbDataReader reader2 = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
         int ii = 0;
         while (reader2.Read())
         {           
-            if(id_me2==reader2["id"].ToString())
+            if(wen_zhang_id==reader2["id"].ToString())
             {
-                id_me = "style='color:#ff3300;'";
+                css = "style='color:#ff3300;'";
             }
             else
             {
-                id_me = "";
+                css = "";
             }
             if (ii == 0)
             {
-                jie_jie_ren_bang_zhu_xuan_xiang += "<div class=\"b_z_z_x_z_l_m_xian\"><div class=\"b_z_z_x_z_l_m_x_nei\"><a " + id_me + "  href='../../../../jin_ji_ren_bang_zhu/n" + reader2["id"].ToString() + "/'>" + ti_qu_zi_fu(reader2["biao_ti"].ToString(), 14) + "</a></div></div>";
+                jing_ji_ren_xuan_xiang += "<div class=\"b_z_z_x_z_l_m_xian\"><div class=\"b_z_z_x_z_l_m_x_nei\"><a " + css + "  href='../../../../jin_ji_ren_bang_zhu/n" + reader2["id"].ToString() + "/'>" + ti_qu_zi_fu(reader2["biao_ti"].ToString(), 14) + "</a></div></div>";
             }
             else
             {
-                jie_jie_ren_bang_zhu_xuan_xiang += "<div class=\"b_z_z_x_z_l_m_xian2\"><div class=\"b_z_z_x_z_l_m_x_nei\"><a " + id_me + "  href='../../../../jin_ji_ren_bang_zhu/n" + reader2["id"].ToString() + "/'>" + ti_qu_zi_fu(reader2["biao_ti"].ToString(), 14) + "</a></div></div>";
+                jing_ji_ren_xuan_xiang += "<div class=\"b_z_z_x_z_l_m_xian2\"><div class=\"b_z_z_x_z_l_m_x_nei\"><a " + css + "  href='../../../../jin_ji_ren_bang_zhu/n" + reader2["id"].ToString() + "/'>" + ti_qu_zi_fu(reader2["biao_ti"].ToString(), 14) + "</a></div></div>";
             }
             ii++;
         }
         reader2.Close();
         reader2.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
-        jie_jie_ren_bang_zhu_xuan_xiang += "</div>";
-        pageStr = pageStr.Replace("{$jing_ji_ren_xuan_xiang}", jie_jie_ren_bang_zhu_xuan_xiang);
+        jing_ji_ren_xuan_xiang += "</div>";
+        pageStr = pageStr.Replace("{$jing_ji_ren_xuan_xiang}", jing_ji_ren_xuan_xiang);
 
 
         //开始生成业主帮助
@@ -213,7 +212,7 @@ public partial class gong_gao_shen_qing_link : PublicClass
         ye_zhu_xuan_xiang += "onmouseout=\"li_kai_shi_jian('1003');\">";
         ye_zhu_xuan_xiang += "<div class=\"b_z_z_x_b_d_link\">业主帮助</div>";
         ye_zhu_xuan_xiang += "</div>";
-        if (guan_liu_gang == "3")
+        if (lan_mu_id == "3")
         {
             ye_zhu_xuan_xiang += "<div id=\"c1003\" class=\"b_z_z_x_zi_lan_mu\">";
         }
@@ -226,21 +225,21 @@ public partial class gong_gao_shen_qing_link : PublicClass
         int jj = 0;
         while (reader3.Read())
         {
-            if (id_me2 == reader3["id"].ToString())
+            if (wen_zhang_id == reader3["id"].ToString())
             {
-                id_me = "style='color:#ff3300;'";
+                css = "style='color:#ff3300;'";
             }
             else
             {
-                id_me = "";
+                css = "";
             }
             if (jj == 0)
             {
-                ye_zhu_xuan_xiang += "<div class=\"b_z_z_x_z_l_m_xian\"><div class=\"b_z_z_x_z_l_m_x_nei\"><a " + id_me + "  href='../../../../ye_zhu_bang_zhu/n" + reader3["id"].ToString() + "/'>" + ti_qu_zi_fu(reader3["biao_ti"].ToString(), 14) + "</a></div></div>";
+                ye_zhu_xuan_xiang += "<div class=\"b_z_z_x_z_l_m_xian\"><div class=\"b_z_z_x_z_l_m_x_nei\"><a " + css + "  href='../../../../ye_zhu_bang_zhu/n" + reader3["id"].ToString() + "/'>" + ti_qu_zi_fu(reader3["biao_ti"].ToString(), 14) + "</a></div></div>";
             }
             else
             {
-                ye_zhu_xuan_xiang += "<div class=\"b_z_z_x_z_l_m_xian2\"><div class=\"b_z_z_x_z_l_m_x_nei\"><a " + id_me + "  href='../../../../ye_zhu_bang_zhu/n" + reader3["id"].ToString() + "/'>" + ti_qu_zi_fu(reader3["biao_ti"].ToString(), 14) + "</a></div></div>";
+                ye_zhu_xuan_xiang += "<div class=\"b_z_z_x_z_l_m_xian2\"><div class=\"b_z_z_x_z_l_m_x_nei\"><a " + css + "  href='../../../../ye_zhu_bang_zhu/n" + reader3["id"].ToString() + "/'>" + ti_qu_zi_fu(reader3["biao_ti"].ToString(), 14) + "</a></div></div>";
             }
 
             jj++;
@@ -260,7 +259,7 @@ public partial class gong_gao_shen_qing_link : PublicClass
         wang_zhan_shuo_ming += "onmouseout=\"li_kai_shi_jian('1004');\">";
         wang_zhan_shuo_ming += "<div class=\"b_z_z_x_b_d_link\">网站说明</div>";
         wang_zhan_shuo_ming += "</div>";
-        if (guan_liu_gang == "4")
+        if (lan_mu_id == "4")
         {
             wang_zhan_shuo_ming += "<div id=\"c1004\" class=\"b_z_z_x_zi_lan_mu\">";
         }
@@ -273,17 +272,17 @@ public partial class gong_gao_shen_qing_link : PublicClass
         int kk = 0;
         while (reader4.Read())
         {
-            if (id_me2 == reader4["id"].ToString())
+            if (wen_zhang_id == reader4["id"].ToString())
             {
-                id_me = "style='color:#ff3300;'";
+                css = "style='color:#ff3300;'";
             }
             else
             {
-                id_me = "";
+                css = "";
             }
             if (kk == 0)
             {
-                if (wz_mc_rm == "1" && id_me2 != reader4["id"].ToString())
+                if (zi_lan_mu_id == "1" && wen_zhang_id != reader4["id"].ToString())
                 {                    
                     wang_zhan_shuo_ming += "<div class=\"b_z_z_x_z_l_m_xian\"><div class=\"b_z_z_x_z_l_m_x_nei\"><a style='color:#ff3300;'  href='../../../../gong_gao/'>网站公告</a></div></div>";
                 }
@@ -291,11 +290,11 @@ public partial class gong_gao_shen_qing_link : PublicClass
                 {
                     wang_zhan_shuo_ming += "<div class=\"b_z_z_x_z_l_m_xian\"><div class=\"b_z_z_x_z_l_m_x_nei\"><a href='../../../../gong_gao/'>网站公告</a></div></div>";
                 }
-                wang_zhan_shuo_ming += "<div class=\"b_z_z_x_z_l_m_xian\"><div class=\"b_z_z_x_z_l_m_x_nei\"><a " + id_me + "  href='../../../../wang_zhan_shuo_ming/n" + reader4["id"].ToString() + "/'>" + ti_qu_zi_fu(reader4["biao_ti"].ToString(), 14) + "</a></div></div>";
+                wang_zhan_shuo_ming += "<div class=\"b_z_z_x_z_l_m_xian\"><div class=\"b_z_z_x_z_l_m_x_nei\"><a " + css + "  href='../../../../wang_zhan_shuo_ming/n" + reader4["id"].ToString() + "/'>" + ti_qu_zi_fu(reader4["biao_ti"].ToString(), 14) + "</a></div></div>";
             }
             else
             {
-                wang_zhan_shuo_ming += "<div class=\"b_z_z_x_z_l_m_xian2\"><div class=\"b_z_z_x_z_l_m_x_nei\"><a " + id_me + "  href='../../../../wang_zhan_shuo_ming/n" + reader4["id"].ToString() + "/'>" + ti_qu_zi_fu(reader4["biao_ti"].ToString(), 14) + "</a></div></div>";
+                wang_zhan_shuo_ming += "<div class=\"b_z_z_x_z_l_m_xian2\"><div class=\"b_z_z_x_z_l_m_x_nei\"><a " + css + "  href='../../../../wang_zhan_shuo_ming/n" + reader4["id"].ToString() + "/'>" + ti_qu_zi_fu(reader4["biao_ti"].ToString(), 14) + "</a></div></div>";
             }
             kk++;
         }
