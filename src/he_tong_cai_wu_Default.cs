@@ -107,7 +107,7 @@ public class he_tong_cai_wu_Default : PublicClass, System.Web.SessionState.IRequ
         string strSql = "";
         DateTime Time = DateTime.Now;//获取系统当前时间
         yong_hu_id = set_or_get_ip_admin("", "get");
-        string renzheng = "";
+        string tui_jian_chu_shou = "";
         string yong_hu_lei_xing = "";
         string shi_fou_vip = "";
 
@@ -116,7 +116,7 @@ public class he_tong_cai_wu_Default : PublicClass, System.Web.SessionState.IRequ
         if (odr.Read() == true)
         {
             yong_hu_lei_xing = odr["yong_hu_lei_xing"].ToString();
-            renzheng = odr["tui_jian_chu_shou"].ToString();
+            tui_jian_chu_shou = odr["tui_jian_chu_shou"].ToString();
             string shua_xin = odr["shua_xin"].ToString();
             string shang_ci = odr["shang_ci_geng_xin_shi_yi_nian_zhong_di_ji_tian"].ToString();
             string chu_shou = odr["shang_jia_chu_shou"].ToString();
@@ -348,13 +348,13 @@ public class he_tong_cai_wu_Default : PublicClass, System.Web.SessionState.IRequ
     #region 找房_指定字符分页链接
     public string zhi_zuo_url(string dang_qian_biao_qian, string zhi)
     {
-        string zu_shu = "?";
+        string url = "?";
         string fen_ge_fu = "";
         if (dang_qian_biao_qian != "zu_jin")
         {
             if (zu_jin != "0")
             {
-                zu_shu += fen_ge_fu + "zu_jin=" + HttpUtility.UrlEncode(zu_jin) + "";
+                url += fen_ge_fu + "zu_jin=" + HttpUtility.UrlEncode(zu_jin) + "";
                 fen_ge_fu = "&";
             }
         }
@@ -362,7 +362,7 @@ public class he_tong_cai_wu_Default : PublicClass, System.Web.SessionState.IRequ
         {
             if (fang_xing != "0")
             {
-                zu_shu += fen_ge_fu + "fang_xing=" + HttpUtility.UrlEncode(fang_xing) + "";
+                url += fen_ge_fu + "fang_xing=" + HttpUtility.UrlEncode(fang_xing) + "";
                 fen_ge_fu = "&";
             }
         }
@@ -370,7 +370,7 @@ public class he_tong_cai_wu_Default : PublicClass, System.Web.SessionState.IRequ
         {
             if (shou_jia != "0")
             {
-                zu_shu += fen_ge_fu + "shou_jia=" + HttpUtility.UrlEncode(shou_jia) + "";
+                url += fen_ge_fu + "shou_jia=" + HttpUtility.UrlEncode(shou_jia) + "";
                 fen_ge_fu = "&";
             }
         }
@@ -378,7 +378,7 @@ public class he_tong_cai_wu_Default : PublicClass, System.Web.SessionState.IRequ
         {
             if (guan_jian_ci != "0")
             {
-                zu_shu += fen_ge_fu + "guan_jian_ci2=" + HttpUtility.UrlEncode(guan_jian_ci) + "";
+                url += fen_ge_fu + "guan_jian_ci2=" + HttpUtility.UrlEncode(guan_jian_ci) + "";
                 fen_ge_fu = "&";
             }
         }
@@ -386,7 +386,7 @@ public class he_tong_cai_wu_Default : PublicClass, System.Web.SessionState.IRequ
         {
             if (fen_lei != "0")
             {
-                zu_shu += fen_ge_fu + "fen_lei=" + HttpUtility.UrlEncode(fen_lei) + "";
+                url += fen_ge_fu + "fen_lei=" + HttpUtility.UrlEncode(fen_lei) + "";
                 fen_ge_fu = "&";
             }
         }
@@ -394,31 +394,31 @@ public class he_tong_cai_wu_Default : PublicClass, System.Web.SessionState.IRequ
 
         if (dang_qian_biao_qian == "ye")
         {
-            zu_shu += fen_ge_fu + "ye=" + zhi + "";
+            url += fen_ge_fu + "ye=" + zhi + "";
             fen_ge_fu = "&";
         }
         if (dang_qian_biao_qian == "zu_jin")
         {
-            zu_shu += fen_ge_fu + "zu_jin=" + zhi + "";
+            url += fen_ge_fu + "zu_jin=" + zhi + "";
             fen_ge_fu = "&";
         }
         if (dang_qian_biao_qian == "fang_xing")
         {
-            zu_shu += fen_ge_fu + "fang_xing=" + zhi + "";
+            url += fen_ge_fu + "fang_xing=" + zhi + "";
             fen_ge_fu = "&";
         }
         if (dang_qian_biao_qian == "shou_jia")
         {
-            zu_shu += fen_ge_fu + "shou_jia=" + zhi + "";
+            url += fen_ge_fu + "shou_jia=" + zhi + "";
             fen_ge_fu = "&";
         }
         if (dang_qian_biao_qian == "guan_jian_ci2")
         {
-            zu_shu += fen_ge_fu + "guan_jian_ci2=" + zhi + "";
+            url += fen_ge_fu + "guan_jian_ci2=" + zhi + "";
             fen_ge_fu = "&";
         }
 
-        return zu_shu;
+        return url;
     }
     #endregion
 }
