@@ -407,7 +407,7 @@ public class liu_yan_xiang_qing_Default : PublicClass , System.Web.SessionState.
                     pageStr = pageStr.Replace("{$guang_bi_an_niu}", "<input type=\"button\" name=\"button\" value=\" 关闭 \" onClick=\"return guang_bi_chuang_kou();\" class=sub>");
                     pageStr = pageStr.Replace("{$hui_fu_an_niu}", "<input type=\"button\" name=\"button\" value=\" 回复留言 \" onClick=\"return TestBlack();\" class=sub>");
                 }
-                pageStr = pageStr.Replace("{$dang_qian_yu_ming}", System.Web.HttpContext.Current.Request.Url.Host.ToString());
+                pageStr = pageStr.Replace("{$dang_qian_yu_ming}", System.Web.HttpContext.Current.Request.Url.Host);
                 #endregion
                 #endregion
 
@@ -440,69 +440,69 @@ public class liu_yan_xiang_qing_Default : PublicClass , System.Web.SessionState.
     /// </summary>	
     public string zhi_zuo_url(string dang_qian_biao_qian, string zhi)
     {
-        string ge = "?";
+        string url = "?";
         string lian_jie_fu = "";
         if (dang_qian_biao_qian != "zu_jin" && zu_jin != "0")
         {
-            ge = ge + lian_jie_fu + "zu_jin=" + zu_jin;
+            url = url + lian_jie_fu + "zu_jin=" + zu_jin;
             lian_jie_fu = "&";
 
         }
         if (dang_qian_biao_qian != "fang_xing" && fang_xing != "0")
         {
-            ge = ge + lian_jie_fu + "fang_xing=" + fang_xing;
+            url = url + lian_jie_fu + "fang_xing=" + fang_xing;
             lian_jie_fu = "&";
 
         }
         if (dang_qian_biao_qian != "shou_jia" && shou_jia != "0")
         {
-            ge = ge + lian_jie_fu + "shou_jia=" + shou_jia;
+            url = url + lian_jie_fu + "shou_jia=" + shou_jia;
             lian_jie_fu = "&";
 
         }
 
         if (dang_qian_biao_qian != "guan_jian_ci2" && guan_jian_ci != "0")
         {
-            ge = ge + lian_jie_fu + "guan_jian_ci2=" + guan_jian_ci;
+            url = url + lian_jie_fu + "guan_jian_ci2=" + guan_jian_ci;
             lian_jie_fu = "&";
 
         }
 
         if (dang_qian_biao_qian != "fen_lei" && fen_lei != "0")
         {
-            ge = ge + lian_jie_fu + "fen_lei=" + fen_lei;
+            url = url + lian_jie_fu + "fen_lei=" + fen_lei;
             lian_jie_fu = "&";
 
         }
 
         if (dang_qian_biao_qian == "ye")
         {
-            ge = ge + lian_jie_fu + "ye=" + zhi;
+            url = url + lian_jie_fu + "ye=" + zhi;
             lian_jie_fu = "&";
         }
          if (dang_qian_biao_qian == "zu_jin")
         {
-            ge = ge + lian_jie_fu + "zu_jin=" + zhi;
+            url = url + lian_jie_fu + "zu_jin=" + zhi;
             lian_jie_fu = "&";
         }
          if (dang_qian_biao_qian == "fang_xing")
         {
-            ge = ge + lian_jie_fu + "fang_xing=" + zhi;
+            url = url + lian_jie_fu + "fang_xing=" + zhi;
             lian_jie_fu = "&";
         }
          if (dang_qian_biao_qian == "shou_jia")
         {
-            ge = ge + lian_jie_fu + "shou_jia=" + zhi;
+            url = url + lian_jie_fu + "shou_jia=" + zhi;
             lian_jie_fu = "&";
         }
         if (dang_qian_biao_qian == "guan_jian_ci2")
         {
-            ge = ge + lian_jie_fu + "guan_jian_ci2=" + zhi;
+            url = url + lian_jie_fu + "guan_jian_ci2=" + zhi;
             lian_jie_fu = "&";
         }
 
      
-        return ge;
+        return url;
     }
 
 
