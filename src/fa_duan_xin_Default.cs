@@ -72,7 +72,7 @@ public class fa_duan_xin_Default : PublicClass, System.Web.SessionState.IRequire
         int delete_num = 0;
         yong_hu_id = set_or_get_ip_admin("", "get");
         OleDbDataReader dr;
-        string yong_hu_card = "";
+        string yong_hu_lei_xing = "";
         string shi_fou_VIP = "";
 
         strSql = "select id,yong_hu_lei_xing,tui_jian_chu_shou,shua_xin,shang_ci_geng_xin_shi_yi_nian_zhong_di_ji_tian,shang_jia_chu_shou,shi_fou_vip from [yong_hu] where id = " + yong_hu_id;
@@ -81,7 +81,7 @@ public class fa_duan_xin_Default : PublicClass, System.Web.SessionState.IRequire
 
         if (dr.Read())
         {
-            yong_hu_card = dr["yong_hu_lei_xing"].ToString();
+            yong_hu_lei_xing = dr["yong_hu_lei_xing"].ToString();
             dr["tui_jian_chu_shou"].ToString();
             dr["shua_xin"].ToString();
             dr["shang_ci_geng_xin_shi_yi_nian_zhong_di_ji_tian"].ToString();
@@ -238,7 +238,7 @@ public class fa_duan_xin_Default : PublicClass, System.Web.SessionState.IRequire
                 }
 
                 string yong_hu_guan_li_zuo = "";
-                switch (yong_hu_card)
+                switch (yong_hu_lei_xing)
                 {
                     case "1":
                         yong_hu_guan_li_zuo = "ye_zhu_zuo.html";
@@ -254,15 +254,15 @@ public class fa_duan_xin_Default : PublicClass, System.Web.SessionState.IRequire
                 pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}", yong_hu_guan_li_zuo);
 
                 string yong_hu_guan_li_you = "";
-                int fabushu = 0;
-                fabushu = duan_xin.OleDbHelper3.ExecuteScalar("select count(id) from [duan_xin] where shou_xin_ren_id = " + yong_hu_id);
+                int shou_xin_tiao_shu = 0;
+                shou_xin_tiao_shu = duan_xin.OleDbHelper3.ExecuteScalar("select count(id) from [duan_xin] where shou_xin_ren_id = " + yong_hu_id);
                 duan_xin.OleDbHelper3.Close();
 
-                int fas = 0;
-                fas = duan_xin.OleDbHelper3.ExecuteScalar("select count(id) from [duan_xin] where fa_xin_ren_id = " + yong_hu_id);
+                int yi_fa_tiao_shu = 0;
+                yi_fa_tiao_shu = duan_xin.OleDbHelper3.ExecuteScalar("select count(id) from [duan_xin] where fa_xin_ren_id = " + yong_hu_id);
                 duan_xin.OleDbHelper3.Close();
 
-                if (fas == 0)
+                if (yi_fa_tiao_shu == 0)
                 {
                     yong_hu_guan_li_you = fo.readOneFile("\\mo_ban\\yong_hu\\you\\", "fa_duan_xin_zan_wu.html");
                 }
@@ -272,8 +272,8 @@ public class fa_duan_xin_Default : PublicClass, System.Web.SessionState.IRequire
                 }
 
                 pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", yong_hu_guan_li_you);
-                pageStr = pageStr.Replace("{$shou_xin_tiao_shu}", fabushu.ToString());
-                pageStr = pageStr.Replace("{$yi_fa_tiao_shu}", fas.ToString());
+                pageStr = pageStr.Replace("{$shou_xin_tiao_shu}", shou_xin_tiao_shu.ToString());
+                pageStr = pageStr.Replace("{$yi_fa_tiao_shu}", yi_fa_tiao_shu.ToString());
                 pageStr = pageStr.Replace(">站内短信</a>", "><strong>站内短信</strong></a>");
 
                 string liebiao_neirong = "";
@@ -291,55 +291,55 @@ public class fa_duan_xin_Default : PublicClass, System.Web.SessionState.IRequire
 
                 DataTable dt;
 
-                int my_pi_zhu = (pageIndex - 1) * pageSize;
+                int xia_biao = (pageIndex - 1) * pageSize;
 
                 strSql = "select top 666 id,biao_ti,nei_rong,zhuang_tai,fa_xin_ren_id,shou_xin_ren_id,shi_jian from [duan_xin]" + jian_suo_tiao_jian + " order by id desc";
 
                 dt = duan_xin.OleDbHelper3.GetDataSet(strSql).Tables[0];
 
                 int total = dt.Rows.Count;
-                int sheng = 0;
-                if (my_pi_zhu + pageSize > dt.Rows.Count)
+                int shu_liang_xian_shi = 0;
+                if (xia_biao + pageSize > dt.Rows.Count)
                 {
-                    sheng = dt.Rows.Count;
+                    shu_liang_xian_shi = dt.Rows.Count;
                 }
                 else
                 {
-                    sheng = my_pi_zhu + pageSize;
+                    shu_liang_xian_shi = xia_biao + pageSize;
                 }
 
                 liebiao_neirong = liebiao_neirong + "<table width=\"100%\">";
                 int i1 = 1;
 
-                string a_x_m_my = "";
-                string dq_my = "";
+                string shou_xin_ren_xing_ming = "";
+                string cha_yue_zhuang_tai = "";
                 OleDbDataReader dr_s;
 
-                for (int i = my_pi_zhu; i < sheng; i++)
+                for (int i = xia_biao; i < shu_liang_xian_shi; i++)
                 {
                     strSql = "select xing_ming from [yong_hu] where id = " + dt.Rows[i]["shou_xin_ren_id"].ToString();
                     dr_s = yong_hu.OleDbHelper5.GetDataReader(strSql);
 
                     if (dr_s.Read())
                     {
-                        a_x_m_my = dr_s["xing_ming"].ToString();
+                        shou_xin_ren_xing_ming = dr_s["xing_ming"].ToString();
                     }
                     dr_s.Close(); dr_s.Dispose();
                     yong_hu.OleDbHelper5.Close();
 
                     if (dt.Rows[i]["zhuang_tai"].ToString() == "0")
-                        dq_my = "未查阅";
+                        cha_yue_zhuang_tai = "未查阅";
                     else
-                        dq_my = "已查阅";
+                        cha_yue_zhuang_tai = "已查阅";
 
                     liebiao_neirong = liebiao_neirong + "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
                     liebiao_neirong = liebiao_neirong + "<div class=\"fygl_xin_xi_hang\">";
                     liebiao_neirong = liebiao_neirong + "<div class=\"fygl_zhan_shi_tu2\">";
-                    liebiao_neirong = liebiao_neirong + a_x_m_my + "</div>";
+                    liebiao_neirong = liebiao_neirong + shou_xin_ren_xing_ming + "</div>";
                     liebiao_neirong = liebiao_neirong + "<div class=\"fygl_nei_rong2\"><a target=\"_blank\" href=\"../../../yong_hu/duang_xin_xiang_qing/?id=" + dt.Rows[i]["id"].ToString() + "\" title=\"" + dt.Rows[i]["biao_ti"].ToString() + "\">" + ti_qu_zi_fu(dt.Rows[i]["biao_ti"].ToString(), 19) + "</a>";
 
                     liebiao_neirong = liebiao_neirong + "</div>";
-                    liebiao_neirong = liebiao_neirong + "<div class=\"fygl_ren_qi\">" + dq_my + "</div>";
+                    liebiao_neirong = liebiao_neirong + "<div class=\"fygl_ren_qi\">" + cha_yue_zhuang_tai + "</div>";
                     liebiao_neirong = liebiao_neirong + "<div class=\"fygl_gen_xin_shi_jian2\">" + dt.Rows[i]["shi_jian"].ToString() + "</div>";
                     liebiao_neirong = liebiao_neirong + "<div class=\"fygl_xuan_zhe_kuang2\">";
                     liebiao_neirong = liebiao_neirong + "<input name=\"xuan_ze" + i1.ToString() + "\" type=\"checkbox\" id=\"xuan_ze" + i1.ToString() + "\" value=\"" + dt.Rows[i]["id"].ToString() + "\" />";
@@ -358,12 +358,10 @@ public class fa_duan_xin_Default : PublicClass, System.Web.SessionState.IRequire
 
                 if (total > pageSize)
                 {
-                    string di_yi_ye_lian_jie;
 
                     liebiao_neirong = liebiao_neirong + "<div class=\"l_b_h_fen_ye\">";
 
-                    di_yi_ye_lian_jie = zhi_zuo_url("ye", "{$di_ji_ye}");
-                    liebiao_neirong = liebiao_neirong + fen_ye_lan(ye, pageSize, total, di_yi_ye_lian_jie, 7);
+                    liebiao_neirong = liebiao_neirong + fen_ye_lan(ye, pageSize, total, zhi_zuo_url("ye", "{$di_ji_ye}"), 7);
 
                     liebiao_neirong = liebiao_neirong + "</div>";
                 }
