@@ -257,12 +257,12 @@ public class zi_liao_xiu_gai_Default : PublicClass, IRequiresSessionState
                 objRead.Dispose();
                 guang_li_yuan.OleDbHelper2.Close();
 
-                string SQLStr_call_php = "";
-                string SQLStr_call_php_where = "";
-                SQLStr_call_php_where = " where fen_lei = 1 and liu_yan_zhe_id = " + this.yong_hu_id;
-                if (SQLStr_call_php == "")
+                string strGuoLv = "";
+                string xuan_ze_tiao_jian = "";
+                xuan_ze_tiao_jian = " where fen_lei = 1 and liu_yan_zhe_id = " + this.yong_hu_id;
+                if (strGuoLv == "")
                 {
-                    SQLStr_call_php = SQLStr_call_php_where;
+                    strGuoLv = xuan_ze_tiao_jian;
                 }
 
                 string bian_kuang_zuo = "";
@@ -304,10 +304,10 @@ public class zi_liao_xiu_gai_Default : PublicClass, IRequiresSessionState
                 pageStr = pageStr.Replace("{$jian_li}", jian_li);
 
 
-                string[] zi_ges1 = { "大专", "本科", "硕士", "博士", "其他" };
-                for (int i = 0; i < zi_ges1.Length; i++)
+                string[] xue_lis = { "大专", "本科", "硕士", "博士", "其他" };
+                for (int i = 0; i < xue_lis.Length; i++)
                 {
-                    if (zi_ges1[i].Trim() == xue_li.Trim())
+                    if (xue_lis[i].Trim() == xue_li.Trim())
                     {
                         pageStr = pageStr.Replace("{$xue_li" + (i + 1) + "}", "selected=\"selected\"");
                     }
@@ -318,10 +318,10 @@ public class zi_liao_xiu_gai_Default : PublicClass, IRequiresSessionState
                 }
 
 
-                string[] zi_ges2 = { "职员", "学生", "公务员", "工程师", "房产经纪人" };
-                for (int i = 0; i < zi_ges2.Length; i++)
+                string[] zhi_yes = { "职员", "学生", "公务员", "工程师", "房产经纪人" };
+                for (int i = 0; i < zhi_yes.Length; i++)
                 {
-                    if (zi_ges2[i].Trim() == zhi_ye.Trim())
+                    if (zhi_yes[i].Trim() == zhi_ye.Trim())
                     {
                         pageStr = pageStr.Replace("{$zhi_ye" + (i + 1) + "}", "selected=\"selected\"");
                     }
@@ -332,10 +332,10 @@ public class zi_liao_xiu_gai_Default : PublicClass, IRequiresSessionState
                 }
 
 
-                string[] zi_ges3 = { "男", "女" };
-                for (int i = 0; i < zi_ges3.Length; i++)
+                string[] xing_bies = { "男", "女" };
+                for (int i = 0; i < xing_bies.Length; i++)
                 {
-                    if (zi_ges3[i].Trim() == xing_bie.Trim())
+                    if (xing_bies[i].Trim() == xing_bie.Trim())
                     {
                         pageStr = pageStr.Replace("{$xing_bie" + (i + 1) + "}", "selected=\"selected\"");
                     }
@@ -346,10 +346,10 @@ public class zi_liao_xiu_gai_Default : PublicClass, IRequiresSessionState
                 }
 
 
-                string[] zi_ges4 = { "1000以下", "1000-3000", "3000-5000", "5000-10000", "10000以上" };
-                for (int i = 0; i < zi_ges4.Length; i++)
+                string[] shou_rus = { "1000以下", "1000-3000", "3000-5000", "5000-10000", "10000以上" };
+                for (int i = 0; i < shou_rus.Length; i++)
                 {
-                    if (zi_ges4[i].Trim() == shou_ru.Trim())
+                    if (shou_rus[i].Trim() == shou_ru.Trim())
                     {
                         pageStr = pageStr.Replace("{$shou_ru" + (i + 1) + "}", "selected=\"selected\"");
                     }
@@ -380,10 +380,10 @@ public class zi_liao_xiu_gai_Default : PublicClass, IRequiresSessionState
                     cheng_xing_xuan_zhe_biao_qian += "</div>";
                     cheng_xing_xuan_zhe_biao_qian += "</div>";
 
-                    string[] fa_bus = { "0", "1" };
-                    for (int i = 0; i < fa_bus.Length; i++)
+                    string[] cheng_xings = { "0", "1" };
+                    for (int i = 0; i < cheng_xings.Length; i++)
                     {
-                        if (fa_bus[i] == cheng_xing)
+                        if (cheng_xings[i] == cheng_xing)
                         {
                             cheng_xing_xuan_zhe_biao_qian = cheng_xing_xuan_zhe_biao_qian.Replace("{$cheng_xing" + i + "}", "selected=\"selected\"");
                         }
