@@ -197,74 +197,74 @@ public partial class yong_hu_Default : PublicClass
                     string cheng_xing = "";
 
                     shu_ju_ku_1_sql = "select id,yong_hu_lei_xing,yi_tian_dian_ji,yi_xing_qi_dian_ji,yi_yue_dian_ji,ji_fen,tou_xiang,zhuang_tai,xing_ming,shou_ji,Email,shua_xin,yu_yue_geng_xin,tui_jian_chu_shou,tui_jian_chu_zu,shang_jia_chu_shou,shang_jia_chu_zu,chu_shou,chu_zu,shi_fou_vip,zheng_shu_tp_shen_he,sfz_tu_pian_shen_he,cheng_xing from [yong_hu] where id = " + yong_hu_id;
-                    OleDbDataReader weiles_sfy_dr = global::yong_hu.OleDbHelper5.GetDataReader(shu_ju_ku_1_sql);
+                    OleDbDataReader yong_hu_dr = global::yong_hu.OleDbHelper5.GetDataReader(shu_ju_ku_1_sql);
                     // If no member row exists for the id, the code returns the same login redirect
                     // as an unparsable id.
-                    if (weiles_sfy_dr.Read())
+                    if (yong_hu_dr.Read())
                     {
-                        yong_hu_lei_xing = weiles_sfy_dr["yong_hu_lei_xing"].ToString();
-                        yong_hu_dao_hang_yi_tian_dian_ji_shu = weiles_sfy_dr["yi_tian_dian_ji"].ToString();
-                        yong_hu_dao_hang_yi_xing_qi_dian_ji_shu = weiles_sfy_dr["yi_xing_qi_dian_ji"].ToString();
-                        yong_hu_dao_hang_yi_yue_dian_ji_shu = weiles_sfy_dr["yi_yue_dian_ji"].ToString();
-                        yong_hu_dao_hang_ji_fen = weiles_sfy_dr["ji_fen"].ToString();
+                        yong_hu_lei_xing = yong_hu_dr["yong_hu_lei_xing"].ToString();
+                        yong_hu_dao_hang_yi_tian_dian_ji_shu = yong_hu_dr["yi_tian_dian_ji"].ToString();
+                        yong_hu_dao_hang_yi_xing_qi_dian_ji_shu = yong_hu_dr["yi_xing_qi_dian_ji"].ToString();
+                        yong_hu_dao_hang_yi_yue_dian_ji_shu = yong_hu_dr["yi_yue_dian_ji"].ToString();
+                        yong_hu_dao_hang_ji_fen = yong_hu_dr["ji_fen"].ToString();
                         // Profile text that is placed into HTML (avatar file name, name, phone,
                         // Email) is HTML-encoded here. Flag and count fields are kept raw.
-                        tou_xiang = HttpUtility.HtmlEncode(weiles_sfy_dr["tou_xiang"].ToString());
-                        xing_ming = HttpUtility.HtmlEncode(weiles_sfy_dr["xing_ming"].ToString());
-                        zhuang_tai = weiles_sfy_dr["zhuang_tai"].ToString();
-                        shou_ji = HttpUtility.HtmlEncode(weiles_sfy_dr["shou_ji"].ToString());
-                        Email = HttpUtility.HtmlEncode(weiles_sfy_dr["Email"].ToString());
-                        shua_xin = weiles_sfy_dr["shua_xin"].ToString();
-                        yu_yue_geng_xin = weiles_sfy_dr["yu_yue_geng_xin"].ToString();
-                        tui_jian_chu_shou = weiles_sfy_dr["tui_jian_chu_shou"].ToString();
-                        tui_jian_chu_zu = weiles_sfy_dr["tui_jian_chu_zu"].ToString();
-                        shang_jia_chu_shou = weiles_sfy_dr["shang_jia_chu_shou"].ToString();
-                        shang_jia_chu_zu = weiles_sfy_dr["shang_jia_chu_zu"].ToString();
-                        chu_shou = weiles_sfy_dr["chu_shou"].ToString();
-                        chu_zu = weiles_sfy_dr["chu_zu"].ToString();
-                        shi_fou_vip = weiles_sfy_dr["shi_fou_vip"].ToString();
-                        zheng_shu_tp_shen_he = weiles_sfy_dr["zheng_shu_tp_shen_he"].ToString();
-                        sfz_tu_pian_shen_he = weiles_sfy_dr["sfz_tu_pian_shen_he"].ToString();
-                        cheng_xing = weiles_sfy_dr["cheng_xing"].ToString();
+                        tou_xiang = HttpUtility.HtmlEncode(yong_hu_dr["tou_xiang"].ToString());
+                        xing_ming = HttpUtility.HtmlEncode(yong_hu_dr["xing_ming"].ToString());
+                        zhuang_tai = yong_hu_dr["zhuang_tai"].ToString();
+                        shou_ji = HttpUtility.HtmlEncode(yong_hu_dr["shou_ji"].ToString());
+                        Email = HttpUtility.HtmlEncode(yong_hu_dr["Email"].ToString());
+                        shua_xin = yong_hu_dr["shua_xin"].ToString();
+                        yu_yue_geng_xin = yong_hu_dr["yu_yue_geng_xin"].ToString();
+                        tui_jian_chu_shou = yong_hu_dr["tui_jian_chu_shou"].ToString();
+                        tui_jian_chu_zu = yong_hu_dr["tui_jian_chu_zu"].ToString();
+                        shang_jia_chu_shou = yong_hu_dr["shang_jia_chu_shou"].ToString();
+                        shang_jia_chu_zu = yong_hu_dr["shang_jia_chu_zu"].ToString();
+                        chu_shou = yong_hu_dr["chu_shou"].ToString();
+                        chu_zu = yong_hu_dr["chu_zu"].ToString();
+                        shi_fou_vip = yong_hu_dr["shi_fou_vip"].ToString();
+                        zheng_shu_tp_shen_he = yong_hu_dr["zheng_shu_tp_shen_he"].ToString();
+                        sfz_tu_pian_shen_he = yong_hu_dr["sfz_tu_pian_shen_he"].ToString();
+                        cheng_xing = yong_hu_dr["cheng_xing"].ToString();
                     }
                     else
                     {
 
-                        weiles_sfy_dr.Close();
-                        weiles_sfy_dr.Dispose();
+                        yong_hu_dr.Close();
+                        yong_hu_dr.Dispose();
                         global::yong_hu.OleDbHelper5.Close();
                         return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
                     }
-                    weiles_sfy_dr.Close();
-                    weiles_sfy_dr.Dispose();
+                    yong_hu_dr.Close();
+                    yong_hu_dr.Dispose();
                     global::yong_hu.OleDbHelper5.Close();
 
 
-                    string zou_module_html = "";
-                    string page_name = "";
+                    string yong_hu_guan_li_zuo = "";
+                    string yong_hu_quan_xian_biao = "";
 
-                    // page_name is later used as the table name for the quota row. A type 2 member
+                    // yong_hu_quan_xian_biao is later used as the table name for the quota row. A type 2 member
                     // with shi_fou_vip "1" or "2" reads the "vip" table instead of "jing_ji_ren".
                     // Other types leave both names empty.
                     switch (yong_hu_lei_xing)
                     {
 
                         case "1":
-                            zou_module_html = "ye_zhu_zuo.html";
-                            page_name = "ye_zhu";
+                            yong_hu_guan_li_zuo = "ye_zhu_zuo.html";
+                            yong_hu_quan_xian_biao = "ye_zhu";
 
                             break;
                         case "2":
-                            zou_module_html = "jjr_zuo.html";
-                            page_name = "jing_ji_ren";
+                            yong_hu_guan_li_zuo = "jjr_zuo.html";
+                            yong_hu_quan_xian_biao = "jing_ji_ren";
                             if (shi_fou_vip == "1" || shi_fou_vip == "2")
                             {
-                                page_name = "vip";
+                                yong_hu_quan_xian_biao = "vip";
                             }
                             break;
                         case "3":
-                            zou_module_html = "zhong_jie_zuo.html";
-                            page_name = "zhong_jie_gong_si";
+                            yong_hu_guan_li_zuo = "zhong_jie_zuo.html";
+                            yong_hu_quan_xian_biao = "zhong_jie_gong_si";
                             break;
                         default:
                             break;
@@ -272,31 +272,31 @@ public partial class yong_hu_Default : PublicClass
                     }
 
                     // For a type outside 1–3, the file name is still empty when this read runs.
-                    zou_module_html = fo.readOneFile("\\mo_ban\\yong_hu\\zuo\\", zou_module_html);
-                    pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}", zou_module_html);
+                    yong_hu_guan_li_zuo = fo.readOneFile("\\mo_ban\\yong_hu\\zuo\\", yong_hu_guan_li_zuo);
+                    pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}", yong_hu_guan_li_zuo);
 
-                    string you_module_html = fo.readOneFile("\\mo_ban\\yong_hu\\you\\", "shou_ye.html");
-                    pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", you_module_html);
+                    string yong_hu_guan_li_you = fo.readOneFile("\\mo_ban\\yong_hu\\you\\", "shou_ye.html");
+                    pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", yong_hu_guan_li_you);
                     // Bolds the current menu item. This works only while the menu text in the
                     // template is exactly ">中心首页</a>".
                     pageStr = pageStr.Replace(">中心首页</a>", "><strong>中心首页</strong></a>");
 
-                    string zhao_qian_path = "";
+                    string tou_xiang_url = "";
                     // Members without an avatar get the placeholder image.
                     if (tou_xiang == "")
                     {
-                        zhao_qian_path = "../../../../tu_pian/wu_tu.gif";
+                        tou_xiang_url = "../../../../tu_pian/wu_tu.gif";
                     }
                     else
                     {
-                        zhao_qian_path = "../../../../yong_hu/tou_xiang/" + tou_xiang;
+                        tou_xiang_url = "../../../../yong_hu/tou_xiang/" + tou_xiang;
                     }
                     string zhuang_tai_str = "";
                     string yong_hu_lei_xing_str = "";
                     string dian_pu_str = "";
                     string ren_zheng_str = "";
                     string sfz_zs_str = "";
-                    string ye_str = "";
+                    string cheng_xing_zhuang_tai_str = "";
                     string cheng_xing_str = "";
                     if (yong_hu_lei_xing == "1")
                     {
@@ -338,11 +338,11 @@ public partial class yong_hu_Default : PublicClass
                         }
 
                         cheng_xing_str = "诚信声明:";
-                        ye_str = "<img src=\"../../../../tu_pian/dui2.gif\" border=\"0\" height=\"12\" width=\"15\"><font color=\"red\">未设置诚信声明</font><a href=\"../../../../yong_hu/qi_ta/zi_liao_xiu_gai/\">立即设置</a>";
+                        cheng_xing_zhuang_tai_str = "<img src=\"../../../../tu_pian/dui2.gif\" border=\"0\" height=\"12\" width=\"15\"><font color=\"red\">未设置诚信声明</font><a href=\"../../../../yong_hu/qi_ta/zi_liao_xiu_gai/\">立即设置</a>";
 
                         if (cheng_xing == "1")
                         {
-                            ye_str = "<img src=\"../../../../tu_pian/dui2.gif\" border=\"0\" height=\"12\" width=\"15\">已设置";
+                            cheng_xing_zhuang_tai_str = "<img src=\"../../../../tu_pian/dui2.gif\" border=\"0\" height=\"12\" width=\"15\">已设置";
                         }
                         // The disabled check for type 2 runs after the certification images are
                         // built but before the VIP status is set. A disabled member still returns
@@ -376,7 +376,7 @@ public partial class yong_hu_Default : PublicClass
                     string yong_hu_zi_liao = "<div class=\"y_h_y_hang\">";
 
                     yong_hu_zi_liao = yong_hu_zi_liao + "<div class=\"glsy_zhao_pian\"><div class=\"glsy_z_p_nei\">";
-                    yong_hu_zi_liao = yong_hu_zi_liao + "<a href=\"../../../../yong_hu/qi_ta/tou_xiang_xiu_gai/\" ><img src=\"" + zhao_qian_path + "\" border=\"0\" height=\"130\" width=\"100\"></a><a href=\"../../../../yong_hu/qi_ta/tou_xiang_xiu_gai/\" >修改头像</a>";
+                    yong_hu_zi_liao = yong_hu_zi_liao + "<a href=\"../../../../yong_hu/qi_ta/tou_xiang_xiu_gai/\" ><img src=\"" + tou_xiang_url + "\" border=\"0\" height=\"130\" width=\"100\"></a><a href=\"../../../../yong_hu/qi_ta/tou_xiang_xiu_gai/\" >修改头像</a>";
                     yong_hu_zi_liao = yong_hu_zi_liao + "</div></div>";
 
                     yong_hu_zi_liao = yong_hu_zi_liao + "<div class=\"glsy_z_p_you\">";
@@ -426,7 +426,7 @@ public partial class yong_hu_Default : PublicClass
 
                     yong_hu_zi_liao = yong_hu_zi_liao + "<div class=\"glsy_z_p_you\">";
                     yong_hu_zi_liao = yong_hu_zi_liao + "<div class=\"glsy_z_p_you1\">" + cheng_xing_str + "</div>";
-                    yong_hu_zi_liao = yong_hu_zi_liao + "<div class=\"glsy_z_p_you2\">" + ye_str + "</div>";
+                    yong_hu_zi_liao = yong_hu_zi_liao + "<div class=\"glsy_z_p_you2\">" + cheng_xing_zhuang_tai_str + "</div>";
                     yong_hu_zi_liao = yong_hu_zi_liao + "<div class=\"glsy_z_p_you3\"></div>";
                     yong_hu_zi_liao = yong_hu_zi_liao + "<div class=\"glsy_z_p_you4\"></div>";
                     yong_hu_zi_liao = yong_hu_zi_liao + "</div>";
@@ -437,8 +437,8 @@ public partial class yong_hu_Default : PublicClass
 
                     // Sale listings counted here are those with shi_fou_cheng_jiao = 0 and
                     // shi_fou_shang_chu = 0, owned by this member.
-                    string Sky_fang_xing_fa_bu = "0";//出售的房产套数
-                    Sky_fang_xing_fa_bu = er_shou_fang.OleDbHelper6.ExecuteScalar("select count(id) from [er_shou_fang] where shi_fou_cheng_jiao = 0 and shi_fou_shang_chu = 0 and fa_bu_yong_hu_id = " + yong_hu_id).ToString();
+                    string chu_shou_tao_shu = "0";//出售的房产套数
+                    chu_shou_tao_shu = er_shou_fang.OleDbHelper6.ExecuteScalar("select count(id) from [er_shou_fang] where shi_fou_cheng_jiao = 0 and shi_fou_shang_chu = 0 and fa_bu_yong_hu_id = " + yong_hu_id).ToString();
                     er_shou_fang.OleDbHelper6.Close();
 
                     string Tui_jian_chu_shou = "0";//出售的推荐
@@ -462,13 +462,13 @@ public partial class yong_hu_Default : PublicClass
                     Shang_jia_chu_zu = zu_fang.OleDbHelper7.ExecuteScalar("select count(id) from [zu_fang] where shi_fou_cheng_jiao = 3 and shi_fou_shang_chu = 0 and shi_fou_shang_chu = 0 and fa_bu_yong_hu_id = " + yong_hu_id).ToString();
                     zu_fang.OleDbHelper7.Close();
 
-                    string du_xin = "0";
-                    du_xin = duan_xin.OleDbHelper3.ExecuteScalar("select count(id) from [duan_xin] where shou_xin_ren_id = " + yong_hu_id).ToString();
+                    string shou_xin_tiao_shu = "0";
+                    shou_xin_tiao_shu = duan_xin.OleDbHelper3.ExecuteScalar("select count(id) from [duan_xin] where shou_xin_ren_id = " + yong_hu_id).ToString();
                     duan_xin.OleDbHelper3.Close();
 
                     // Each figure becomes a cell in the statistics grid. The "2" cell class ends
                     // each group of three.
-                    string hui_yuan_tong_ji = "<div class=\"t_j_h_1ge\"><div class=\"t_j_h_1g_nei\"><a href=\"../../../../yong_hu/guang_li_chu_shou/\" ><strong>" + Sky_fang_xing_fa_bu + "</strong></a></div></div>";
+                    string hui_yuan_tong_ji = "<div class=\"t_j_h_1ge\"><div class=\"t_j_h_1g_nei\"><a href=\"../../../../yong_hu/guang_li_chu_shou/\" ><strong>" + chu_shou_tao_shu + "</strong></a></div></div>";
                     hui_yuan_tong_ji = hui_yuan_tong_ji + "<div class=\"t_j_h_1ge\"><div class=\"t_j_h_1g_nei\"><a href=\"../../../../yong_hu/guang_li_chu_shou/?xian_shi=tui_jian\" ><strong>" + Tui_jian_chu_shou + "</strong></a></div></div>";
                     hui_yuan_tong_ji = hui_yuan_tong_ji + "<div class=\"t_j_h_1ge2\"><div class=\"t_j_h_1g_nei\"><a href=\"../../../../yong_hu/guang_li_chu_shou/?xian_shi=shang_jia\" ><strong>" + Shang_jia_chu_shou + "</strong></a></div></div>";
 
@@ -481,17 +481,17 @@ public partial class yong_hu_Default : PublicClass
                     hui_yuan_tong_ji = hui_yuan_tong_ji + "<div class=\"t_j_h_1ge\"><div class=\"t_j_h_1g_nei\"><strong>" + yong_hu_dao_hang_yi_xing_qi_dian_ji_shu + "</strong></div></div>";
                     hui_yuan_tong_ji = hui_yuan_tong_ji + "<div class=\"t_j_h_1ge2\"><div class=\"t_j_h_1g_nei\"><strong>" + yong_hu_dao_hang_yi_yue_dian_ji_shu + "</strong></div></div>";
 
-                    hui_yuan_tong_ji = hui_yuan_tong_ji + "<div class=\"t_j_h_1ge\"><div class=\"t_j_h_1g_nei\"><a href=\"../../../../yong_hu/shou_duan_xin/\" ><strong>" + du_xin + "</strong></a></div></div>";
+                    hui_yuan_tong_ji = hui_yuan_tong_ji + "<div class=\"t_j_h_1ge\"><div class=\"t_j_h_1g_nei\"><a href=\"../../../../yong_hu/shou_duan_xin/\" ><strong>" + shou_xin_tiao_shu + "</strong></a></div></div>";
                     hui_yuan_tong_ji = hui_yuan_tong_ji + "<div class=\"t_j_h_1ge\"><div class=\"t_j_h_1g_nei\"><strong>" + yong_hu_dao_hang_ji_fen + "</strong></div></div>";
 
 
                     pageStr = pageStr.Replace("{$hui_yuan_tong_ji}", hui_yuan_tong_ji);
 
-                    string wei_xing_ti_shi_ye = "";
+                    string wen_xing_ti_shi = "";
 
-                    // One row (id = 1) of the table chosen by page_name holds the daily and total
+                    // One row (id = 1) of the table chosen by yong_hu_quan_xian_biao holds the daily and total
                     // quotas for this member type.
-                    shu_ju_ku_1_sql = "select shua_xin,yu_yue_shua_xin,fa_bu_chu_shou,fa_bu_chu_zu,tui_jian_chu_shou,tui_jian_chu_zu,shang_jia_chu_shou,shang_jia_chu_zu from [" + page_name + "] where id = 1 order by id desc";
+                    shu_ju_ku_1_sql = "select shua_xin,yu_yue_shua_xin,fa_bu_chu_shou,fa_bu_chu_zu,tui_jian_chu_shou,tui_jian_chu_zu,shang_jia_chu_shou,shang_jia_chu_zu from [" + yong_hu_quan_xian_biao + "] where id = 1 order by id desc";
                     OleDbDataReader shua_xin_cheng_shu_dr = yong_hu_quan_xian.OleDbHelper16.GetDataReader(shu_ju_ku_1_sql);
 
                     // The result of Read is not checked. The code relies on the quota row
@@ -613,80 +613,80 @@ public partial class yong_hu_Default : PublicClass
                     yi_chu_zu = zu_fang.OleDbHelper7.ExecuteScalar("select count(id) from [zu_fang] where shi_fou_shang_chu = 1 and fa_bu_yong_hu_id = " + yong_hu_id);
                     zu_fang.OleDbHelper7.Close();
 
-                    wei_xing_ti_shi_ye = "<div class=\"y_h_y_h_ti_shi\">";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_zuo\"><div class=\"y_h_y_h_t_s_z_zhong\"></div></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_you\">";
+                    wen_xing_ti_shi = "<div class=\"y_h_y_h_ti_shi\">";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_zuo\"><div class=\"y_h_y_h_t_s_z_zhong\"></div></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_you\">";
 
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_hang\">";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_hang\">";
 
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">您每天可以刷新: <strong><font color=\"red\">" + shua_xin_cheng_shu + "</font></strong> 条</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">今天已经刷新: <strong><font color=\"red\">" + shua_xin + "</font></strong> 条</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">今天还可以刷新: <strong><font color=\"Green\">" + kj_shua_xin_cheng_shu + "</font></strong> 条</div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">您每天可以刷新: <strong><font color=\"red\">" + shua_xin_cheng_shu + "</font></strong> 条</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">今天已经刷新: <strong><font color=\"red\">" + shua_xin + "</font></strong> 条</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">今天还可以刷新: <strong><font color=\"Green\">" + kj_shua_xin_cheng_shu + "</font></strong> 条</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "</div>";
 
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_hang\">";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_hang\">";
 
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">您每天可以预约刷新: <strong><font color=\"red\">" + yu_yue_shua_xin + "</font></strong> 条</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">今天已经预约刷新: <strong><font color=\"red\">" + yu_yue_geng_xin + "</font></strong> 条</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">今天还可以刷新预约: <strong><font color=\"Green\">" + kj_shua_xin_yu_yue_shu + "</font></strong> 条</div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "</div>";
-
-
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_hang\">";
-
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">您可以发布出售房源: <strong><font color=\"red\">" + fa_bu_chu_shou + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">已经发布了: <strong><font color=\"red\">" + fa_bu_chu_shou_shu_liang + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">还可以发布: <strong><font color=\"Green\">" + kj_fa_bu_chu_shou + "</font></strong> 套</div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "</div>";
-
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_hang\">";
-
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">您可以发布出租房源: <strong><font color=\"red\">" + fa_bu_chu_zu + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">已经发布了: <strong><font color=\"red\">" + fa_bu_chu_zu_shu_liang + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">还可以发布: <strong><font color=\"Green\">" + kj_fa_bu_chu_zu + "</font></strong> 套</div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">您每天可以预约刷新: <strong><font color=\"red\">" + yu_yue_shua_xin + "</font></strong> 条</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">今天已经预约刷新: <strong><font color=\"red\">" + yu_yue_geng_xin + "</font></strong> 条</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">今天还可以刷新预约: <strong><font color=\"Green\">" + kj_shua_xin_yu_yue_shu + "</font></strong> 条</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "</div>";
 
 
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_hang\">";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_hang\">";
 
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">在出售房源中，您可以设置推荐: <strong><font color=\"red\">" + qx_tui_jian_chu_shou + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">已经推荐: <strong><font color=\"red\">" + tui_jian_chu_shou + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">还可以推荐: <strong><font color=\"Green\">" + kj_tui_jian_chu_shou + "</font></strong> 套</div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">您可以发布出售房源: <strong><font color=\"red\">" + fa_bu_chu_shou + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">已经发布了: <strong><font color=\"red\">" + fa_bu_chu_shou_shu_liang + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">还可以发布: <strong><font color=\"Green\">" + kj_fa_bu_chu_shou + "</font></strong> 套</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "</div>";
 
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_hang\">";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_hang\">";
 
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">在出租房源中，您可以设置推荐: <strong><font color=\"red\">" + qx_tui_jian_chu_zu + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">已经推荐: <strong><font color=\"red\">" + tui_jian_chu_zu + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">还可以推荐: <strong><font color=\"Green\">" + kj_tui_jian_chu_zu + "</font></strong> 套</div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">您可以发布出租房源: <strong><font color=\"red\">" + fa_bu_chu_zu + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">已经发布了: <strong><font color=\"red\">" + fa_bu_chu_zu_shu_liang + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">还可以发布: <strong><font color=\"Green\">" + kj_fa_bu_chu_zu + "</font></strong> 套</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "</div>";
 
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_hang\">";
 
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">在出售房源中，您可以设置上架: <strong><font color=\"red\">" + qx_shang_jia_chu_shou + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">已经上架: <strong><font color=\"red\">" + shang_jia_chu_shou + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">还可以上架: <strong><font color=\"Green\">" + kj_shang_jia_chu_shou + "</font></strong> 套</div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_hang\">";
 
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_hang\">";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">在出售房源中，您可以设置推荐: <strong><font color=\"red\">" + qx_tui_jian_chu_shou + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">已经推荐: <strong><font color=\"red\">" + tui_jian_chu_shou + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">还可以推荐: <strong><font color=\"Green\">" + kj_tui_jian_chu_shou + "</font></strong> 套</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "</div>";
 
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">在出租房源中，您可以设置上架: <strong><font color=\"red\">" + qx_shang_jia_chu_zu + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">已经上架: <strong><font color=\"red\">" + shang_jia_chu_zu + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">还可以上架: <strong><font color=\"Green\">" + kj_shang_jia_chu_zu + "</font></strong> 套</div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_hang\">";
 
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_hang\">";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">在出租房源中，您可以设置推荐: <strong><font color=\"red\">" + qx_tui_jian_chu_zu + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">已经推荐: <strong><font color=\"red\">" + tui_jian_chu_zu + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">还可以推荐: <strong><font color=\"Green\">" + kj_tui_jian_chu_zu + "</font></strong> 套</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "</div>";
 
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">在您的回收站中:有<a href=\"../../../../yong_hu/esf_hui_shou/\">删除</a>出售房源 <strong><font color=\"red\">" + yi_chu_shou + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\"><a href=\"../../../../yong_hu/zf_hui_shou/\">删除</a>出租房源: <strong><font color=\"red\">" + yi_chu_zu + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_hang\">";
 
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "</div>";
-                    wei_xing_ti_shi_ye = wei_xing_ti_shi_ye + "</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">在出售房源中，您可以设置上架: <strong><font color=\"red\">" + qx_shang_jia_chu_shou + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">已经上架: <strong><font color=\"red\">" + shang_jia_chu_shou + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">还可以上架: <strong><font color=\"Green\">" + kj_shang_jia_chu_shou + "</font></strong> 套</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "</div>";
 
-                    // The placeholder name in the template is {$wen_xing_ti_shi}, not the
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_hang\">";
+
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">在出租房源中，您可以设置上架: <strong><font color=\"red\">" + qx_shang_jia_chu_zu + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">已经上架: <strong><font color=\"red\">" + shang_jia_chu_zu + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">还可以上架: <strong><font color=\"Green\">" + kj_shang_jia_chu_zu + "</font></strong> 套</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "</div>";
+
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_hang\">";
+
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\">在您的回收站中:有<a href=\"../../../../yong_hu/esf_hui_shou/\">删除</a>出售房源 <strong><font color=\"red\">" + yi_chu_shou + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "<div class=\"y_h_y_h_t_s_y_h_yuan_shu\"><a href=\"../../../../yong_hu/zf_hui_shou/\">删除</a>出租房源: <strong><font color=\"red\">" + yi_chu_zu + "</font></strong> 套</div><div class=\"y_h_y_h_t_s_y_h_jian_ge\"></div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "</div>";
+
+                    wen_xing_ti_shi = wen_xing_ti_shi + "</div>";
+                    wen_xing_ti_shi = wen_xing_ti_shi + "</div>";
+
+                    // The placeholder name in the template is {$wen_xing_ti_shi}, the same as the
                     // variable's name.
-                    pageStr = pageStr.Replace("{$wen_xing_ti_shi}", wei_xing_ti_shi_ye);
+                    pageStr = pageStr.Replace("{$wen_xing_ti_shi}", wen_xing_ti_shi);
 
 
                     string guan_li_gong_gao = "";
@@ -710,23 +710,23 @@ public partial class yong_hu_Default : PublicClass
 
                     string bang_zhu_zong_lan = "";//帮助信息
 
-                    string sel_or_1 = "";
+                    string cha_xun_tiao_jian = "";
                     // Help topics are filtered by member type: type 1 gets fen_lei 3, type 2 gets
                     // fen_lei 2, and type 3 gets every category above 1. Any other type gets no
                     // WHERE clause and lists all rows.
                     if (yong_hu_lei_xing == "1")
                     {
-                        sel_or_1 = "where fen_lei = 3";
+                        cha_xun_tiao_jian = "where fen_lei = 3";
                     }
                     else if (yong_hu_lei_xing == "2")
                     {
-                        sel_or_1 = "where fen_lei = 2";
+                        cha_xun_tiao_jian = "where fen_lei = 2";
                     }
                     else if (yong_hu_lei_xing == "3")
                     {
-                        sel_or_1 = "where fen_lei > 1";
+                        cha_xun_tiao_jian = "where fen_lei > 1";
                     }
-                    shu_ju_ku_1_sql = "select id,biao_ti,nei_rong from [gong_gao] " + sel_or_1 + " order by id desc";
+                    shu_ju_ku_1_sql = "select id,biao_ti,nei_rong from [gong_gao] " + cha_xun_tiao_jian + " order by id desc";
                     OleDbDataReader bang_zhu_zong_lan_dr = guang_li_yuan.OleDbHelper2.GetDataReader(shu_ju_ku_1_sql);
                     int bang_zhu_zong_lan_num = 0;
                     while (bang_zhu_zong_lan_dr.Read())
