@@ -63,17 +63,17 @@ public class EncyclopediaPage : PublicClass, System.Web.SessionState.IRequiresSe
     public string zhu_kong()
     {
 
-        string ur1_wen_ji_ming = Request.Url.AbsoluteUri;
-        if (ur1_wen_ji_ming.Replace(".aspx?", "*") != ur1_wen_ji_ming)
+        string ye_mian_ming = Request.Url.AbsoluteUri;
+        if (ye_mian_ming.Replace(".aspx?", "*") != ye_mian_ming)
         {
-            String[] str_Split = ur1_wen_ji_ming.Replace(".aspx?", "*").Split('*');
+            String[] str_Split = ye_mian_ming.Replace(".aspx?", "*").Split('*');
 
-            ur1_wen_ji_ming = liu_zi_mu_he_shu_zi(str_Split[1]);
+            ye_mian_ming = liu_zi_mu_he_shu_zi(str_Split[1]);
 
         }
         else
         {
-            ur1_wen_ji_ming = "Default";
+            ye_mian_ming = "Default";
 
         }
 
@@ -94,18 +94,18 @@ public class EncyclopediaPage : PublicClass, System.Web.SessionState.IRequiresSe
         //用下面这种方式重写文件的原因：
         //1、为解决IIS7自定义404错误页无效的Bug
         string nei_bu_wen_jian_lu_jing = @"\bk\huan_cun\";
-        string wen_jian_ming = ur1_wen_ji_ming + ".html";
+        string wen_jian_ming = ye_mian_ming + ".html";
 
-        int times = this.xiu_gai_duo_jiu(gen_xin_pin_lv_hou, nei_bu_wen_jian_lu_jing + wen_jian_ming);
-        int quan_bu_ping_lv = gen_xin_pin_lv_qian - 1;
-        int ing_yan_pin_lv = -(gen_xin_pin_lv_qian - 1);
+        int duo_jiu = this.xiu_gai_duo_jiu(gen_xin_pin_lv_hou, nei_bu_wen_jian_lu_jing + wen_jian_ming);
+        int xian_jiu_num = gen_xin_pin_lv_qian - 1;
+        int xian_jiu_num_fu = -(gen_xin_pin_lv_qian - 1);
 
         if (gen_xin_pin_lv_qian == 1)
         {
-            ing_yan_pin_lv = 0;
+            xian_jiu_num_fu = 0;
         }
 
-        if (times > quan_bu_ping_lv || times < ing_yan_pin_lv)
+        if (duo_jiu > xian_jiu_num || duo_jiu < xian_jiu_num_fu)
         {
             pageStr = this.fang_chan_feng_shui_jin_tai2();
 
@@ -139,10 +139,10 @@ public class EncyclopediaPage : PublicClass, System.Web.SessionState.IRequiresSe
     /// </summary>
     public string fang_chan_feng_shui_jin_tai2()
     {
-        string wang_zhan_zhu_ti_lei_bie = Request.QueryString["xing_wei"];
-        if (wang_zhan_zhu_ti_lei_bie == null)
+        string xing_wei = Request.QueryString["xing_wei"];
+        if (xing_wei == null)
         {
-            wang_zhan_zhu_ti_lei_bie = "";
+            xing_wei = "";
         }
         string guan_jian_ci = Request.QueryString["guan_jian_ci"];
         string where3 = "";
@@ -171,9 +171,9 @@ public class EncyclopediaPage : PublicClass, System.Web.SessionState.IRequiresSe
         string bai_ke_zu_ji_bie_ming = "地产百科";
 
 
-        string guang_li_yuna = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
+        string sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
 
-        dr = guang_li_yuan.OleDbHelper2.GetDataReader(guang_li_yuna);
+        dr = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
         dr.Read();
 
         pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(dr["gong_si_qu_yu"].ToString()));
@@ -274,28 +274,28 @@ public class EncyclopediaPage : PublicClass, System.Web.SessionState.IRequiresSe
     /// <returns></returns>
     public string xin_xi_lie_biao_fen_ye(string cha_xun_tiao_jian, string fen_ye_url)
     {
-        string xiao_xi_pl00 = "";
+        string xin_xi_lie_biao = "";
 
 
         #region   |  分页代码
 
-        string yema2 = "";
-        yema2 = Request.QueryString["ye"];
+        string ye_ma = "";
+        ye_ma = Request.QueryString["ye"];
 
-        if (yema2 == "" || yema2 == null || yema2 == "0")
+        if (ye_ma == "" || ye_ma == null || ye_ma == "0")
         {
-            yema2 = "1";
+            ye_ma = "1";
         }
-        int geshi_ye = Convert.ToInt32(yema2);
+        int di_ji_ye = Convert.ToInt32(ye_ma);
 
-        int haoma = Convert.ToInt32(yema2);
+        int haoma = Convert.ToInt32(ye_ma);
         int mei_ye_tiao_shu = 25;//每页行数
         int ping_yi = (haoma - 1) * mei_ye_tiao_shu;
 
 
-        string mysql_sqlserver_video = "select top 666 id,biao_ti,fa_bu_shi_jian,fen_lei from [bai_ke] " + cha_xun_tiao_jian + " order by fa_bu_shi_jian desc";
+        string sql = "select top 666 id,biao_ti,fa_bu_shi_jian,fen_lei from [bai_ke] " + cha_xun_tiao_jian + " order by fa_bu_shi_jian desc";
 
-        System.Data.DataTable dt = bai_ke.OleDbHelper14.GetDataSet(mysql_sqlserver_video).Tables[0];
+        System.Data.DataTable dt = bai_ke.OleDbHelper14.GetDataSet(sql).Tables[0];
 
 
 
@@ -318,59 +318,59 @@ public class EncyclopediaPage : PublicClass, System.Web.SessionState.IRequiresSe
 
         // 信息列表
 
-        xiao_xi_pl00 += "<div class=\"g_g_lie\">";
-        xiao_xi_pl00 += "<table width=\"100%\">";
+        xin_xi_lie_biao += "<div class=\"g_g_lie\">";
+        xin_xi_lie_biao += "<table width=\"100%\">";
 
-        string pl_where = "";
+        string lan_mu_mu_lu = "";
         for (int ir = ping_yi; ir < mei_ye_zui_da1; ir++)
         {
             string id__fen_lei = dt.Rows[ir]["fen_lei"].ToString();
             switch (id__fen_lei)
             {
                 case "1":
-                    pl_where = "jing_ji_ren_da_xue";
+                    lan_mu_mu_lu = "jing_ji_ren_da_xue";
                     break;
                 case "2":
-                    pl_where = "zhong_jie_bao_dian";
+                    lan_mu_mu_lu = "zhong_jie_bao_dian";
                     break;
                 case "3":
-                    pl_where = "gou_fang_ming_ci";
+                    lan_mu_mu_lu = "gou_fang_ming_ci";
                     break;
                 case "4":
-                    pl_where = "gou_fang_he_tong";
+                    lan_mu_mu_lu = "gou_fang_he_tong";
                     break;
                 case "5":
-                    pl_where = "dai_kuan_chang_shi";
+                    lan_mu_mu_lu = "dai_kuan_chang_shi";
                     break;
                 case "6":
-                    pl_where = "fang_chan_feng_shui";
+                    lan_mu_mu_lu = "fang_chan_feng_shui";
                     break;
                 case "7":
-                    pl_where = "zhen_ce_fa_gui";
+                    lan_mu_mu_lu = "zhen_ce_fa_gui";
                     break;
                 case "8":
-                    pl_where = "zhuan_ye_kao_shi";
+                    lan_mu_mu_lu = "zhuan_ye_kao_shi";
                     break;
                 case "9":
-                    pl_where = "ye_wu_pei_xun";
+                    lan_mu_mu_lu = "ye_wu_pei_xun";
                     break;
             }
-            xiao_xi_pl00 += "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
-            xiao_xi_pl00 += "<div class=\"g_g_l_zuo\"><a href=../../../../" + pl_where + "/n" + dt.Rows[ir]["id"].ToString() + @"/ target=""_blank"">" + ti_qu_zi_fu(dt.Rows[ir]["biao_ti"].ToString(), 25) + "</a></div>" +
+            xin_xi_lie_biao += "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
+            xin_xi_lie_biao += "<div class=\"g_g_l_zuo\"><a href=../../../../" + lan_mu_mu_lu + "/n" + dt.Rows[ir]["id"].ToString() + @"/ target=""_blank"">" + ti_qu_zi_fu(dt.Rows[ir]["biao_ti"].ToString(), 25) + "</a></div>" +
                     "<div class=\"g_g_l_you\">" + dt.Rows[ir]["fa_bu_shi_jian"].ToString() + "</div>";
-            xiao_xi_pl00 += "</td></tr>";
+            xin_xi_lie_biao += "</td></tr>";
         }
         dt.Dispose();
         bai_ke.OleDbHelper14.Close();
-        xiao_xi_pl00 += "</table>";
-        xiao_xi_pl00 += "</div>";
+        xin_xi_lie_biao += "</table>";
+        xin_xi_lie_biao += "</div>";
         if (zong_tiao_shu > mei_ye_tiao_shu)
         {
-            xiao_xi_pl00 += "<div class=\"y_l_b_x_fen_ye\">";
-            xiao_xi_pl00 += this.BuildPagerLinks(geshi_ye, mei_ye_tiao_shu, zong_tiao_shu, fen_ye_url);
-            xiao_xi_pl00 += "</div>";
+            xin_xi_lie_biao += "<div class=\"y_l_b_x_fen_ye\">";
+            xin_xi_lie_biao += this.BuildPagerLinks(di_ji_ye, mei_ye_tiao_shu, zong_tiao_shu, fen_ye_url);
+            xin_xi_lie_biao += "</div>";
         }
-        return xiao_xi_pl00;
+        return xin_xi_lie_biao;
     }
     #endregion
 
@@ -384,88 +384,88 @@ public class EncyclopediaPage : PublicClass, System.Web.SessionState.IRequiresSe
     public string BuildPagerLinks(int di_ji_ye, int mei_ye_tiao_shu, int zong_tiao_shu, string url)
     {
         // di_ji_ye 当前分页
-        int dqye = di_ji_ye;
+        int di_ji_ye2 = di_ji_ye;
         // 总页数
-        int count = zong_tiao_shu / mei_ye_tiao_shu; // 总页数
+        int zong_ye_shu = zong_tiao_shu / mei_ye_tiao_shu; // 总页数
 
-        double demo = Convert.ToDouble(zong_tiao_shu) / Convert.ToDouble(mei_ye_tiao_shu);
+        double zong_ye_shu_1 = Convert.ToDouble(zong_tiao_shu) / Convert.ToDouble(mei_ye_tiao_shu);
 
-        if (demo > Convert.ToDouble(count))
+        if (zong_ye_shu_1 > Convert.ToDouble(zong_ye_shu))
         {
-            count = count + 1;
+            zong_ye_shu = zong_ye_shu + 1;
         }
 
-        string recordfy = "";
-        if (dqye == 0 || dqye == 1)
+        string jg = "";
+        if (di_ji_ye2 == 0 || di_ji_ye2 == 1)
         {
-            if (count > 1)
+            if (zong_ye_shu > 1)
             {
-                recordfy += "<span class=fen_yeb><strong>1</strong></span> ";
+                jg += "<span class=fen_yeb><strong>1</strong></span> ";
             }
-            dqye = 2;
+            di_ji_ye2 = 2;
             for (int i = 0; i < 9; i++)
             {
-                if (dqye > count)
+                if (di_ji_ye2 > zong_ye_shu)
                 {
                     break;
                 }
-                recordfy += @"<span class=fen_yea><a href=""" + url.Replace("{$di_ji_ye}", Convert.ToString(i + 2)) + @""">" + dqye.ToString() + "</a></span> ";
-                dqye++;
+                jg += @"<span class=fen_yea><a href=""" + url.Replace("{$di_ji_ye}", Convert.ToString(i + 2)) + @""">" + di_ji_ye2.ToString() + "</a></span> ";
+                di_ji_ye2++;
             }
-            if (dqye < count)
+            if (di_ji_ye2 < zong_ye_shu)
             {
-                recordfy += @"<span class=fen_yea><a href=""" + url.Replace("{$di_ji_ye}", count.ToString()) + @""">" + "最后一页</a></span> ";
+                jg += @"<span class=fen_yea><a href=""" + url.Replace("{$di_ji_ye}", zong_ye_shu.ToString()) + @""">" + "最后一页</a></span> ";
             }
 
         }
         else
         {
-            int fenzhan = 0;
-            dqye--;
+            int ye_ma = 0;
+            di_ji_ye2--;
             for (int i = 1; i < 9; i++)
             {
-                fenzhan = dqye - i;
-                if (fenzhan < 1)
+                ye_ma = di_ji_ye2 - i;
+                if (ye_ma < 1)
                 {
-                    fenzhan = 1;
+                    ye_ma = 1;
                     break;
                 }
             }
-            if (fenzhan > 1)
+            if (ye_ma > 1)
             {
-                recordfy += @"<span class=fen_yea><a href=""" + url.Replace("{$di_ji_ye}", "1") + @""">" + "第一页</a></span> ";
+                jg += @"<span class=fen_yea><a href=""" + url.Replace("{$di_ji_ye}", "1") + @""">" + "第一页</a></span> ";
             }
             for (int i = 0; i < 12; i++)
             {
-                if (fenzhan - 1 == dqye)
+                if (ye_ma - 1 == di_ji_ye2)
                 {
-                    recordfy += "<span class=fen_yeb>" + fenzhan + "</span> ";
+                    jg += "<span class=fen_yeb>" + ye_ma + "</span> ";
                 }
                 else
                 {
-                    if (fenzhan == 1)
+                    if (ye_ma == 1)
                     {
-                        recordfy += @"<span class=fen_yea><a href=""" + url.Replace("{$di_ji_ye}", "1") + @""">" + fenzhan.ToString() + "</a></span> ";
+                        jg += @"<span class=fen_yea><a href=""" + url.Replace("{$di_ji_ye}", "1") + @""">" + ye_ma.ToString() + "</a></span> ";
                     }
                     else
                     {
-                        recordfy += @"<span class=fen_yea><a href=""" + url.Replace("{$di_ji_ye}", fenzhan.ToString()) + @""">" + fenzhan.ToString() + "</a></span> ";
+                        jg += @"<span class=fen_yea><a href=""" + url.Replace("{$di_ji_ye}", ye_ma.ToString()) + @""">" + ye_ma.ToString() + "</a></span> ";
                     }
                 }
 
-                if (fenzhan >= count)
+                if (ye_ma >= zong_ye_shu)
                 {
                     break;
                 }
-                fenzhan++;
+                ye_ma++;
 
             }
-            if (fenzhan < count)
+            if (ye_ma < zong_ye_shu)
             {
-                recordfy += @"<span class=fen_yea><a href=""" + url.Replace("{$di_ji_ye}", count.ToString()) + @""">" + "最后一页</a></span> ";
+                jg += @"<span class=fen_yea><a href=""" + url.Replace("{$di_ji_ye}", zong_ye_shu.ToString()) + @""">" + "最后一页</a></span> ";
             }
         }
-        return recordfy;
+        return jg;
     }
     #endregion
 
