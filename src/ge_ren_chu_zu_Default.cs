@@ -99,13 +99,13 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
     /// <param name="zhi">变量值</param>
     public string zhi_zuo_url(string dang_qian_biao_qian, string zhi)
     {
-        string zhi_zuo_url = "?";
+        string url = "?";
         string fu_hao = "";
         if (dang_qian_biao_qian != "zu_jin")
         {
             if (zu_jin != "0")
             {
-                zhi_zuo_url = zhi_zuo_url + fu_hao + "zu_jin=" + zu_jin;
+                url = url + fu_hao + "zu_jin=" + zu_jin;
                 fu_hao = "&";
             }
         }
@@ -113,7 +113,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
         {
             if (fang_xing != "0")
             {
-                zhi_zuo_url = zhi_zuo_url + fu_hao + "fang_xing=" + fang_xing;
+                url = url + fu_hao + "fang_xing=" + fang_xing;
                 fu_hao = "&";
             }
         }
@@ -121,7 +121,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
         {
             if (shou_jia != "0")
             {
-                zhi_zuo_url = zhi_zuo_url + fu_hao + "shou_jia=" + shou_jia;
+                url = url + fu_hao + "shou_jia=" + shou_jia;
                 fu_hao = "&";
             }
         }
@@ -129,7 +129,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
         {
             if (guan_jian_ci != "0")
             {
-                zhi_zuo_url = zhi_zuo_url + fu_hao + "guan_jian_ci2=" + guan_jian_ci;
+                url = url + fu_hao + "guan_jian_ci2=" + guan_jian_ci;
                 fu_hao = "&";
             }
         }
@@ -137,36 +137,36 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
         {
             if (fen_lei != "0")
             {
-                zhi_zuo_url = zhi_zuo_url + fu_hao + "fen_lei=" + fen_lei;
+                url = url + fu_hao + "fen_lei=" + fen_lei;
                 fu_hao = "&";
             }
         }
         if (dang_qian_biao_qian == "ye")
         {
-            zhi_zuo_url = zhi_zuo_url + fu_hao + "ye=" + zhi;
+            url = url + fu_hao + "ye=" + zhi;
             fu_hao = "&";
         }
         if (dang_qian_biao_qian == "zu_jin")
         {
-            zhi_zuo_url = zhi_zuo_url + fu_hao + "zu_jin=" + zhi;
+            url = url + fu_hao + "zu_jin=" + zhi;
             fu_hao = "&";
         }
         if (dang_qian_biao_qian == "fang_xing")
         {
-            zhi_zuo_url = zhi_zuo_url + fu_hao + "fang_xing=" + zhi;
+            url = url + fu_hao + "fang_xing=" + zhi;
             fu_hao = "&";
         }
         if (dang_qian_biao_qian == "shou_jia")
         {
-            zhi_zuo_url = zhi_zuo_url + fu_hao + "shou_jia=" + zhi;
+            url = url + fu_hao + "shou_jia=" + zhi;
             fu_hao = "&";
         }
         if (dang_qian_biao_qian == "guan_jian_ci2")
         {
-            zhi_zuo_url = zhi_zuo_url + fu_hao + "guan_jian_ci2=" + zhi;
+            url = url + fu_hao + "guan_jian_ci2=" + zhi;
             fu_hao = "&";
         }
-        return zhi_zuo_url;
+        return url;
     }
     #endregion
     #endregion
@@ -229,12 +229,12 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
         odr.Close(); odr.Dispose(); yong_hu.OleDbHelper5.Close();
         #region 用户权限表参数
         string yong_hu_quan_xian_biao = "";
-        string vip_jvan_xian_biao = "";
+        string qx_fen_lei = "";
         switch (yong_hu_lei_xing)
         {
             case "1":
                 yong_hu_quan_xian_biao = "ye_zhu";
-                vip_jvan_xian_biao = "4";
+                qx_fen_lei = "4";
                 break;
             case "2":
                 yong_hu_quan_xian_biao = "jing_ji_ren";
@@ -242,11 +242,11 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 {
                     yong_hu_quan_xian_biao = "vip";
                 }
-                vip_jvan_xian_biao = "3";
+                qx_fen_lei = "3";
                 break;
             case "3":
                 yong_hu_quan_xian_biao = "zhong_jie_gong_si";
-                vip_jvan_xian_biao = "3";
+                qx_fen_lei = "3";
                 break;
         }
         #endregion
@@ -393,52 +393,52 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 }
                 #endregion
                 #region 文字页右侧下方左侧文件名
-                string wzdxzzwjmcbl = "";
+                string yong_hu_guan_li_zuo = "";
                 switch (yong_hu_lei_xing)
                 {
                     case "1":
-                        wzdxzzwjmcbl = "ye_zhu_zuo.html";
+                        yong_hu_guan_li_zuo = "ye_zhu_zuo.html";
                         break;
                     case "2":
-                        wzdxzzwjmcbl = "jjr_zuo.html";
+                        yong_hu_guan_li_zuo = "jjr_zuo.html";
                         break;
                     case "3":
-                        wzdxzzwjmcbl = "zhong_jie_zuo.html";
+                        yong_hu_guan_li_zuo = "zhong_jie_zuo.html";
                         break;
                 }
-                wzdxzzwjmcbl = fo.readOneFile("\\mo_ban\\yong_hu\\zuo\\", wzdxzzwjmcbl);
-                pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}", wzdxzzwjmcbl);
+                yong_hu_guan_li_zuo = fo.readOneFile("\\mo_ban\\yong_hu\\zuo\\", yong_hu_guan_li_zuo);
+                pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}", yong_hu_guan_li_zuo);
                 #region VIP
                 if (shi_fou_vip == "" || shi_fou_vip == "0")
                 {
                     pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", fo.readOneFile("\\mo_ban\\yong_hu\\you\\qi_ta\\", "shen_qing_vip.html"));
                 }
                 #endregion
-                string wzdxywjmcbl = "";
-                int yong_you_fang_chu_shou;//有个人房出收
-                int yong_you_di_chu_shou;//有个人房出租
+                string yong_hu_guan_li_you = "";
+                int you_duo_shao_ge_ren_chu_shou;//有个人房出收
+                int you_duo_shao_ge_ren_chu_zu;//有个人房出租
                 #region 有
                 #region 出售
-                yong_you_fang_chu_shou = 0;
-                yong_you_fang_chu_shou = er_shou_fang.OleDbHelper6.ExecuteScalar("select count(id) from [er_shou_fang] where fang_yuan_fen_lei = 4 and xian_id = " + xian_id);
+                you_duo_shao_ge_ren_chu_shou = 0;
+                you_duo_shao_ge_ren_chu_shou = er_shou_fang.OleDbHelper6.ExecuteScalar("select count(id) from [er_shou_fang] where fang_yuan_fen_lei = 4 and xian_id = " + xian_id);
                 er_shou_fang.OleDbHelper6.Close();
                 #endregion
                 #region 出租
-                yong_you_di_chu_shou = 0;
-                yong_you_di_chu_shou = zu_fang.OleDbHelper7.ExecuteScalar("select count(id) from [zu_fang] where fang_yuan_fen_lei = 4 and xian_id = " + xian_id);
+                you_duo_shao_ge_ren_chu_zu = 0;
+                you_duo_shao_ge_ren_chu_zu = zu_fang.OleDbHelper7.ExecuteScalar("select count(id) from [zu_fang] where fang_yuan_fen_lei = 4 and xian_id = " + xian_id);
                 zu_fang.OleDbHelper7.Close();
                 #endregion
-                if (yong_you_di_chu_shou == 0)
+                if (you_duo_shao_ge_ren_chu_zu == 0)
                 {
-                    wzdxywjmcbl = fo.readOneFile("\\mo_ban\\yong_hu\\you\\ge_ren_fang_yuan\\ge_ren_chu_zu\\", "ge_ren_chu_zu_zan_wu.html");
+                    yong_hu_guan_li_you = fo.readOneFile("\\mo_ban\\yong_hu\\you\\ge_ren_fang_yuan\\ge_ren_chu_zu\\", "ge_ren_chu_zu_zan_wu.html");
                 }
                 else
                 {
-                    wzdxywjmcbl = fo.readOneFile("\\mo_ban\\yong_hu\\you\\ge_ren_fang_yuan\\ge_ren_chu_zu\\", "ge_ren_chu_zu.html");
+                    yong_hu_guan_li_you = fo.readOneFile("\\mo_ban\\yong_hu\\you\\ge_ren_fang_yuan\\ge_ren_chu_zu\\", "ge_ren_chu_zu.html");
                 }
-                pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", wzdxywjmcbl);
-                pageStr = pageStr.Replace("{$you_duo_shao_ge_ren_chu_zu}", yong_you_di_chu_shou + "");
-                pageStr = pageStr.Replace("{$you_duo_shao_ge_ren_chu_shou}", yong_you_fang_chu_shou + "");
+                pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", yong_hu_guan_li_you);
+                pageStr = pageStr.Replace("{$you_duo_shao_ge_ren_chu_zu}", you_duo_shao_ge_ren_chu_zu + "");
+                pageStr = pageStr.Replace("{$you_duo_shao_ge_ren_chu_shou}", you_duo_shao_ge_ren_chu_shou + "");
                 pageStr = pageStr.Replace(">管理出租</a>", "><strong>管理出租</strong></a>");
                 #endregion
                 #endregion
@@ -447,41 +447,41 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 string[] fen_lei_mc = new string[] { "普通出租", "推荐出租", "待上架" }; //分类
                 string[] fen_lei_id = new string[] { "1", "2", "3" };//分类
                 string ding_bu_fen_lei_biao_qian = "";
-                string zi_shu = "";
+                string tiao_shu = "";
                 for (int i = 0; i < fen_lei_id.Length; i++)
                 {
                     switch (fen_lei_id[i])
                     {
                         case "1":
-                            int dqfcs_pu = 0;//当前房出售
-                            dqfcs_pu = zu_fang.OleDbHelper7.ExecuteScalar("select count(id) from [zu_fang] where shi_fou_cheng_jiao = 0 and shi_fou_shang_chu = 0 and fa_bu_yong_hu_id = " + yong_hu_id);
+                            int pu_tong_chu_zu_shu = 0;//当前房出售
+                            pu_tong_chu_zu_shu = zu_fang.OleDbHelper7.ExecuteScalar("select count(id) from [zu_fang] where shi_fou_cheng_jiao = 0 and shi_fou_shang_chu = 0 and fa_bu_yong_hu_id = " + yong_hu_id);
                             zu_fang.OleDbHelper7.Close();
-                            zi_shu = dqfcs_pu.ToString();
+                            tiao_shu = pu_tong_chu_zu_shu.ToString();
                             break;
                         case "2":
-                            int dqfcs_tui = 0;//当前房出售
-                            dqfcs_tui = zu_fang.OleDbHelper7.ExecuteScalar("select count(id) from [zu_fang] where shi_fou_cheng_jiao = 0 and shi_fou_shang_chu = 0 and tui_jian = 1 and fa_bu_yong_hu_id = " + yong_hu_id);
+                            int tui_jian_chu_zu_shu = 0;//当前房出售
+                            tui_jian_chu_zu_shu = zu_fang.OleDbHelper7.ExecuteScalar("select count(id) from [zu_fang] where shi_fou_cheng_jiao = 0 and shi_fou_shang_chu = 0 and tui_jian = 1 and fa_bu_yong_hu_id = " + yong_hu_id);
                             zu_fang.OleDbHelper7.Close();
-                            zi_shu = dqfcs_tui.ToString();
+                            tiao_shu = tui_jian_chu_zu_shu.ToString();
                             break;
                         case "3":
-                            int dqfcs_xia = 0;//当前房出售
-                            dqfcs_xia = zu_fang.OleDbHelper7.ExecuteScalar("select count(id) from [zu_fang] where shi_fou_cheng_jiao = 3 and shi_fou_shang_chu = 0 and fa_bu_yong_hu_id = " + yong_hu_id);
+                            int dai_shang_jia_shu = 0;//当前房出售
+                            dai_shang_jia_shu = zu_fang.OleDbHelper7.ExecuteScalar("select count(id) from [zu_fang] where shi_fou_cheng_jiao = 3 and shi_fou_shang_chu = 0 and fa_bu_yong_hu_id = " + yong_hu_id);
                             zu_fang.OleDbHelper7.Close();
-                            zi_shu = dqfcs_xia.ToString();
+                            tiao_shu = dai_shang_jia_shu.ToString();
                             break;
                     }
                     if (fen_lei == fen_lei_id[i])
                     {
                         ding_bu_fen_lei_biao_qian = ding_bu_fen_lei_biao_qian + "<div class=\"f_b_f_y_bei_dian\"><div class=\"f_b_f_y_b_d_shang\">"
                             + "<a href=\"" + "../../../../yong_hu/guang_li_chu_zu/?fen_lei=" + fen_lei_id[i] + "\">"
-                            + fen_lei_mc[i] + "(" + zi_shu + ")" + "</a></div></div>";
+                            + fen_lei_mc[i] + "(" + tiao_shu + ")" + "</a></div></div>";
                     }
                     else
                     {
                         ding_bu_fen_lei_biao_qian = ding_bu_fen_lei_biao_qian + "<div class=\"f_b_f_y_dai_dian\"><div class=\"f_b_f_y_d_d_shang\">"
                             + "<a href=\"" + "../../../../yong_hu/guang_li_chu_zu/?fen_lei=" + fen_lei_id[i] + "\">"
-                            + fen_lei_mc[i] + "(" + zi_shu + ")" + "</a></div></div>";
+                            + fen_lei_mc[i] + "(" + tiao_shu + ")" + "</a></div></div>";
                     }
                 }
                 pageStr = pageStr.Replace("{$ding_bu_fen_lei_biao_qian}", ding_bu_fen_lei_biao_qian);
@@ -493,70 +493,70 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 //第几页
                 string ye = "";
                 ye = Request.QueryString["ye"];
-                int yefy = System.Convert.ToInt32(ye);
+                int dang_qian_ye = System.Convert.ToInt32(ye);
                 if (ye == "" || ye == null || ye == "0")
                 {
                     ye = "1";
                 }
                 int di_ji_ye = System.Convert.ToInt32(ye);
                 int mei_ye_xian_shi_shu_liang = 10;
-                int ksjlsl = (di_ji_ye - 1) * mei_ye_xian_shi_shu_liang;// kai_shi_ji_lu_shu_liang
+                int xia_biao = (di_ji_ye - 1) * mei_ye_xian_shi_shu_liang;// kai_shi_ji_lu_shu_liang
                 sql = "select top 666 id,biao_ti,xian_id,xiao_qu_ming,"
                     + "shi,ting,wei,mian_ji,zu_jin,zu_jin_dan_wei,biao_ti,fa_bu_shi_jian,liu_lan_ci_shu,di_ji_ceng,gong_ji_ceng"
                     + " from [zu_fang]" + tiao_jian + " order by id desc";
                 DataTable dt_zu_fang = zu_fang.OleDbHelper7.GetDataSet(sql).Tables[0];
-                int dtshul = dt_zu_fang.Rows.Count;
-                int js_ksjlsl;// jie_shu
-                if (ksjlsl + mei_ye_xian_shi_shu_liang > dt_zu_fang.Rows.Count)
+                int zong_tiao_shu = dt_zu_fang.Rows.Count;
+                int shu_liang_xian_shi;// jie_shu
+                if (xia_biao + mei_ye_xian_shi_shu_liang > dt_zu_fang.Rows.Count)
                 {
-                    js_ksjlsl = dt_zu_fang.Rows.Count;
+                    shu_liang_xian_shi = dt_zu_fang.Rows.Count;
                 }
                 else
                 {
-                    js_ksjlsl = ksjlsl + mei_ye_xian_shi_shu_liang;
+                    shu_liang_xian_shi = xia_biao + mei_ye_xian_shi_shu_liang;
                 }
                 zuo_lan = zuo_lan + "<table width=\"100%\">";
-                int zt = 0;
-                string wztpjs = "";
-                string printValue4 = "";
-                for (int i = ksjlsl; i < js_ksjlsl; i++)
+                int tu_pian_shu = 0;
+                string zf_xian_shi_tu_pian = "";
+                string zu_jin_dan_wei_wen_zi = "";
+                for (int i = xia_biao; i < shu_liang_xian_shi; i++)
                 {
                     sql = "select wen_jian_ming,shi_jian from [zf_tu_pian] where dui_ying_fang_yuan_id = " + dt_zu_fang.Rows[i]["id"].ToString();
                     DataTable dt_zu_fang_tu_pian = zf_tu_pian.OleDbHelper19.GetDataSet(sql).Tables[0];
-                    zt = dt_zu_fang_tu_pian.Rows.Count;
-                    if (zt > 0)
+                    tu_pian_shu = dt_zu_fang_tu_pian.Rows.Count;
+                    if (tu_pian_shu > 0)
                     {
-                        wztpjs = "../../zf/tu_pian" + shi_jian_mu_lu(dt_zu_fang_tu_pian.Rows[0]["shi_jian"].ToString()) + dt_zu_fang_tu_pian.Rows[0]["wen_jian_ming"].ToString();
+                        zf_xian_shi_tu_pian = "../../zf/tu_pian" + shi_jian_mu_lu(dt_zu_fang_tu_pian.Rows[0]["shi_jian"].ToString()) + dt_zu_fang_tu_pian.Rows[0]["wen_jian_ming"].ToString();
                     }
                     else
                     {
-                        wztpjs = "../../tu_pian/wu_tu.gif";
+                        zf_xian_shi_tu_pian = "../../tu_pian/wu_tu.gif";
                     }
                     dt_zu_fang_tu_pian.Dispose(); zf_tu_pian.OleDbHelper19.Close();
                     zuo_lan = zuo_lan + "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
                     switch (dt_zu_fang.Rows[i]["zu_jin_dan_wei"].ToString())
                     {
                         case "1":
-                            printValue4 = "元/月";
+                            zu_jin_dan_wei_wen_zi = "元/月";
                             break;
                         case "2":
-                            printValue4 = "元/月.㎡";
+                            zu_jin_dan_wei_wen_zi = "元/月.㎡";
                             break;
                         case "3":
-                            printValue4 = "元/天";
+                            zu_jin_dan_wei_wen_zi = "元/天";
                             break;
                         case "4":
-                            printValue4 = "元/天.㎡";
+                            zu_jin_dan_wei_wen_zi = "元/天.㎡";
                             break;
                         case "5":
-                            printValue4 = "元/天.套";
+                            zu_jin_dan_wei_wen_zi = "元/天.套";
                             break;
                     }
                     #region 每条信息
                     zuo_lan = zuo_lan + "<div class=\"fygl_xin_xi_hang\">";
                     #region 展示图
                     zuo_lan = zuo_lan + "<div class=\"fygl_zhan_shi_tu2\">";
-                    zuo_lan = zuo_lan + "<a href=" + wztpjs + " class=\"preview\" width=\"580\" height=\"430\" target=\"_blank\"><img src=\"" + wztpjs + "\" ";
+                    zuo_lan = zuo_lan + "<a href=" + zf_xian_shi_tu_pian + " class=\"preview\" width=\"580\" height=\"430\" target=\"_blank\"><img src=\"" + zf_xian_shi_tu_pian + "\" ";
                     zuo_lan = zuo_lan + "align='center' width=\"70\" height=\"60\" border=\"0\"></a></div>";//展示图片
                     #endregion
                     zuo_lan = zuo_lan + "<div class=\"fygl_nei_rong2\">";
@@ -570,7 +570,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                     #region 户型行
                     zuo_lan = zuo_lan + "<div class=\"fygl_n_r_xia\">"
                     + dt_zu_fang.Rows[i]["shi"].ToString() + "室" + dt_zu_fang.Rows[i]["ting"].ToString() + "厅" + dt_zu_fang.Rows[i]["wei"].ToString()
-                    + "卫   " + dt_zu_fang.Rows[i]["mian_ji"].ToString() + "㎡  " + dt_zu_fang.Rows[i]["zu_jin"].ToString() + printValue4 + "</div>";
+                    + "卫   " + dt_zu_fang.Rows[i]["mian_ji"].ToString() + "㎡  " + dt_zu_fang.Rows[i]["zu_jin"].ToString() + zu_jin_dan_wei_wen_zi + "</div>";
                     #endregion
                     zuo_lan = zuo_lan + "</div>";
                     #endregion
@@ -594,11 +594,11 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 }
                 dt_zu_fang.Dispose(); zu_fang.OleDbHelper7.Close();
                 zuo_lan = zuo_lan + "</table>";
-                if (dtshul > mei_ye_xian_shi_shu_liang)
+                if (zong_tiao_shu > mei_ye_xian_shi_shu_liang)
                 {
                     zuo_lan = zuo_lan + "<div class=\"l_b_h_fen_ye\">";
                     #region 分页
-                    zuo_lan = zuo_lan + fen_ye_lan(yefy, mei_ye_xian_shi_shu_liang, dtshul, zhi_zuo_url("ye", "{$di_ji_ye}"), 7);
+                    zuo_lan = zuo_lan + fen_ye_lan(dang_qian_ye, mei_ye_xian_shi_shu_liang, zong_tiao_shu, zhi_zuo_url("ye", "{$di_ji_ye}"), 7);
                     #endregion
                     zuo_lan = zuo_lan + "</div>";
                 }
@@ -611,11 +611,11 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                     sql = "select tui_jian_chu_zu from [" + yong_hu_quan_xian_biao + "] where id = 1 order by id desc";
                     OleDbDataReader odr_tjcz = yong_hu_quan_xian.OleDbHelper16.GetDataReader(sql);
                     odr_tjcz.Read();
-                    string tjcz_ = odr_tjcz["tui_jian_chu_zu"].ToString();
+                    string tui_jian_shang_xian = odr_tjcz["tui_jian_chu_zu"].ToString();
                     odr_tjcz.Close(); odr_tjcz.Dispose(); yong_hu_quan_xian.OleDbHelper16.Close();
-                    if (tjcz_ == "") { tjcz_ = "0"; } if (tui_jian_chu_zu == "") { tui_jian_chu_zu = "0"; }
+                    if (tui_jian_shang_xian == "") { tui_jian_shang_xian = "0"; } if (tui_jian_chu_zu == "") { tui_jian_chu_zu = "0"; }
                     tui_jian_an_niu = "<input title=\"选中推荐\" type=\"button\" value=\"选中推荐\" class=\"lv_an_niu\" disabled=\"true\" onClick=\"return tui_jian();\">";
-                    if (System.Convert.ToInt32(tjcz_) > System.Convert.ToInt32(tui_jian_chu_zu))
+                    if (System.Convert.ToInt32(tui_jian_shang_xian) > System.Convert.ToInt32(tui_jian_chu_zu))
                     {
                         tui_jian_an_niu = "<input title=\"选中推荐\" type=\"button\" value=\"选中推荐\" class=\"lv_an_niu\" onClick=\"return tui_jian();\">";
                     }
@@ -633,7 +633,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                     sql = "select shua_xin from [" + yong_hu_quan_xian_biao + "] where id = 1 order by id desc";
                     OleDbDataReader odr_sxcz = yong_hu_quan_xian.OleDbHelper16.GetDataReader(sql);
                     odr_sxcz.Read();
-                    string sxcz_ = odr_sxcz["shua_xin"].ToString();
+                    string shua_xin_shang_xian = odr_sxcz["shua_xin"].ToString();
                     odr_sxcz.Close(); odr_sxcz.Dispose(); yong_hu_quan_xian.OleDbHelper16.Close();
                     //隔天初始
                     if (dangqian_shijian.DayOfYear.ToString() != shang_ci_geng_xin_shi_yi_nian_zhong_di_ji_tian)
@@ -651,9 +651,9 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                         shang_ci_geng_xin_shi_yi_nian_zhong_di_ji_tian = odr_sx_yong_hu["shang_ci_geng_xin_shi_yi_nian_zhong_di_ji_tian"].ToString();
                     }
                     odr_sx_yong_hu.Close(); odr_sx_yong_hu.Dispose(); yong_hu.OleDbHelper5.Close();
-                    if (sxcz_ == "") { sxcz_ = "0"; } if (shua_xin == "") { shua_xin = "0"; }
+                    if (shua_xin_shang_xian == "") { shua_xin_shang_xian = "0"; } if (shua_xin == "") { shua_xin = "0"; }
                     shua_xin_an_niu = "<input title=\"刷新房源\" type=\"button\" value=\"刷新房源\" class=\"lv_an_niu\" disabled=\"true\" onClick=\"return shua_xin();\">";
-                    if (System.Convert.ToInt32(sxcz_) > System.Convert.ToInt32(shua_xin))
+                    if (System.Convert.ToInt32(shua_xin_shang_xian) > System.Convert.ToInt32(shua_xin))
                     {
                         shua_xin_an_niu = "<input title=\"刷新房源\" type=\"button\" value=\"刷新房源\" class=\"lv_an_niu\" onClick=\"return shua_xin();\">";
                     }
@@ -667,11 +667,11 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                     sql = "select shang_jia_chu_zu from [" + yong_hu_quan_xian_biao + "] where id = 1 order by id desc";
                     OleDbDataReader odr_sjcz = yong_hu_quan_xian.OleDbHelper16.GetDataReader(sql);
                     odr_sjcz.Read();
-                    string sjcz_ = odr_sjcz["shang_jia_chu_zu"].ToString();
+                    string shang_jia_shang_xian = odr_sjcz["shang_jia_chu_zu"].ToString();
                     odr_sjcz.Close(); odr_sjcz.Dispose(); yong_hu_quan_xian.OleDbHelper16.Close();
-                    if (sjcz_ == "") { sjcz_ = "0"; } if (shang_jia_chu_zu == "") { shang_jia_chu_zu = "0"; }
+                    if (shang_jia_shang_xian == "") { shang_jia_shang_xian = "0"; } if (shang_jia_chu_zu == "") { shang_jia_chu_zu = "0"; }
                     shang_jia_an_niu = "<input title=\"上  架\" type=\"button\" value=\"上  架\" class=\"lv_an_niu\" disabled=\"true\" onClick=\"return shang_jia();\">";
-                    if (System.Convert.ToInt32(sjcz_) > System.Convert.ToInt32(shang_jia_chu_zu))
+                    if (System.Convert.ToInt32(shang_jia_shang_xian) > System.Convert.ToInt32(shang_jia_chu_zu))
                     {
                         shang_jia_an_niu = "<input title=\"上  架\" type=\"button\" value=\"上  架\" class=\"lv_an_niu\" onClick=\"return shang_jia();\">";
                     }
@@ -735,12 +735,12 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 sql = "select tui_jian_chu_zu from [" + yong_hu_quan_xian_biao + "] where id = 1 order by id desc";
                 OleDbDataReader odr_tuijian = yong_hu_quan_xian.OleDbHelper16.GetDataReader(sql);
                 odr_tuijian.Read();
-                string tui_jian_chu_zu_ = odr_tuijian["tui_jian_chu_zu"].ToString();
+                string qx_tui_jian_chu_zu = odr_tuijian["tui_jian_chu_zu"].ToString();
                 odr_tuijian.Close(); odr_tuijian.Dispose(); yong_hu_quan_xian.OleDbHelper16.Close();
-                if (tui_jian_chu_zu_ == "") { tui_jian_chu_zu_ = "0"; } if (tui_jian_chu_zu == "") { tui_jian_chu_zu = "0"; }
-                if (System.Convert.ToInt32(tui_jian_chu_zu_) > System.Convert.ToInt32(tui_jian_chu_zu))
+                if (qx_tui_jian_chu_zu == "") { qx_tui_jian_chu_zu = "0"; } if (tui_jian_chu_zu == "") { tui_jian_chu_zu = "0"; }
+                if (System.Convert.ToInt32(qx_tui_jian_chu_zu) > System.Convert.ToInt32(tui_jian_chu_zu))
                 {
-                    shu_liang = System.Convert.ToInt32(tui_jian_chu_zu_) - System.Convert.ToInt32(tui_jian_chu_zu);
+                    shu_liang = System.Convert.ToInt32(qx_tui_jian_chu_zu) - System.Convert.ToInt32(tui_jian_chu_zu);
                 }
                 #endregion
                 sql = "update [zu_fang] set tui_jian = '1',fang_yuan_fen_lei = '1',tui_jian_shi_jian = '" + dangqian_shijian.ToString() + "'";
@@ -782,7 +782,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
 
             #region 取消推荐
             case "qu_xiao_tui_jian":
-                sql = "update [zu_fang] set tui_jian = '0',fang_yuan_fen_lei = '" + vip_jvan_xian_biao + "'";//取消推荐
+                sql = "update [zu_fang] set tui_jian = '0',fang_yuan_fen_lei = '" + qx_fen_lei + "'";//取消推荐
 
                 for (int i = 0; i < 10; i++)
                 {
@@ -822,7 +822,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 sql = "select shua_xin from [" + yong_hu_quan_xian_biao + "] where id = 1 order by id desc";
                 OleDbDataReader odr_shuaxin = yong_hu_quan_xian.OleDbHelper16.GetDataReader(sql);
                 odr_shuaxin.Read();
-                string shua_xin_ = odr_shuaxin["shua_xin"].ToString();
+                string qx_shua_xin = odr_shuaxin["shua_xin"].ToString();
                 odr_shuaxin.Close(); odr_shuaxin.Dispose(); yong_hu_quan_xian.OleDbHelper16.Close();
                 //隔天初始
                 if (dangqian_shijian.DayOfYear.ToString() != shang_ci_geng_xin_shi_yi_nian_zhong_di_ji_tian)
@@ -840,10 +840,10 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                     shang_ci_geng_xin_shi_yi_nian_zhong_di_ji_tian = odr_yong_hu["shang_ci_geng_xin_shi_yi_nian_zhong_di_ji_tian"].ToString();
                 }
                 odr_yong_hu.Close(); odr_yong_hu.Dispose(); yong_hu.OleDbHelper5.Close();
-                if (shua_xin_ == "") { shua_xin_ = "0"; } if (shua_xin == "") { shua_xin = "0"; }
-                if (System.Convert.ToInt32(shua_xin_) > System.Convert.ToInt32(shua_xin))
+                if (qx_shua_xin == "") { qx_shua_xin = "0"; } if (shua_xin == "") { shua_xin = "0"; }
+                if (System.Convert.ToInt32(qx_shua_xin) > System.Convert.ToInt32(shua_xin))
                 {
-                    shu_liang = System.Convert.ToInt32(shua_xin_) - System.Convert.ToInt32(shua_xin);
+                    shu_liang = System.Convert.ToInt32(qx_shua_xin) - System.Convert.ToInt32(shua_xin);
                 }
                 #endregion
 
@@ -923,12 +923,12 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 sql = "select shang_jia_chu_zu from [" + yong_hu_quan_xian_biao + "] where id = 1 order by id desc";
                 OleDbDataReader odr_shangjia = yong_hu_quan_xian.OleDbHelper16.GetDataReader(sql);
                 odr_shangjia.Read();
-                string shangjiachuzu_ = odr_shangjia["shang_jia_chu_zu"].ToString();
+                string qx_shang_jia_chu_zu = odr_shangjia["shang_jia_chu_zu"].ToString();
                 odr_shangjia.Close(); odr_shangjia.Dispose(); yong_hu_quan_xian.OleDbHelper16.Close();
-                if (shangjiachuzu_ == "") { shangjiachuzu_ = "0"; } if (shang_jia_chu_zu == "") { shang_jia_chu_zu = "0"; }
-                if (System.Convert.ToInt32(shangjiachuzu_) > System.Convert.ToInt32(shang_jia_chu_zu))
+                if (qx_shang_jia_chu_zu == "") { qx_shang_jia_chu_zu = "0"; } if (shang_jia_chu_zu == "") { shang_jia_chu_zu = "0"; }
+                if (System.Convert.ToInt32(qx_shang_jia_chu_zu) > System.Convert.ToInt32(shang_jia_chu_zu))
                 {
-                    shu_liang = System.Convert.ToInt32(shangjiachuzu_) - System.Convert.ToInt32(shang_jia_chu_zu);
+                    shu_liang = System.Convert.ToInt32(qx_shang_jia_chu_zu) - System.Convert.ToInt32(shang_jia_chu_zu);
                 }
                 #endregion
                 sql = "update [zu_fang] set shi_fou_cheng_jiao = '0'";
