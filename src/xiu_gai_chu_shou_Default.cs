@@ -178,14 +178,14 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                 pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(drx["dian_hua3"].ToString()));
                 pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(drx["you_xiang"].ToString()));
                 pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(drx["bie_an"].ToString()));
-                string guang_li_yuan_biao_ti = huan_yuan_te_shu_fu_hao(drx["wan_zhan_ming"].ToString());
-                pageStr = pageStr.Replace("{$wang_zhan_ming}", guang_li_yuan_biao_ti);
+                string wan_zhan_ming = huan_yuan_te_shu_fu_hao(drx["wan_zhan_ming"].ToString());
+                pageStr = pageStr.Replace("{$wang_zhan_ming}", wan_zhan_ming);
                 pageStr = pageStr.Replace("{$biao_ti}", huan_yuan_te_shu_fu_hao(drx["wan_zhan_ming"].ToString()));
                 pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(drx["gong_zuo_shi_jian"].ToString()));
                 pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(drx["tong_ji_dai_ma"].ToString()));
                 if (drx["qq1"].ToString() != "")
                 {
-                    pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + drx["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + drx["qq1"].ToString() + ":41\" alt=\"点击这里给" + guang_li_yuan_biao_ti + "发消息\" title=\"点击这里给" + guang_li_yuan_biao_ti + "发消息\"></a>");
+                    pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + drx["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + drx["qq1"].ToString() + ":41\" alt=\"点击这里给" + wan_zhan_ming + "发消息\" title=\"点击这里给" + wan_zhan_ming + "发消息\"></a>");
                 }
                 else
                 {
@@ -193,7 +193,7 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                 }
                 if (drx["qq2"].ToString() != "")
                 {
-                    pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + drx["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + drx["qq2"].ToString() + ":41\" alt=\"点击这里给" + guang_li_yuan_biao_ti + "发消息\" title=\"点击这里给" + guang_li_yuan_biao_ti + "发消息\"></a>");
+                    pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + drx["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + drx["qq2"].ToString() + ":41\" alt=\"点击这里给" + wan_zhan_ming + "发消息\" title=\"点击这里给" + wan_zhan_ming + "发消息\"></a>");
                 }
                 else
                 {
@@ -201,7 +201,7 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                 }
                 if (drx["qq3"].ToString() != "")
                 {
-                    pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + drx["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + drx["qq3"].ToString() + ":41\" alt=\"点击这里给" + guang_li_yuan_biao_ti + "发消息\" title=\"点击这里给" + guang_li_yuan_biao_ti + "发消息\"></a>");
+                    pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + drx["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + drx["qq3"].ToString() + ":41\" alt=\"点击这里给" + wan_zhan_ming + "发消息\" title=\"点击这里给" + wan_zhan_ming + "发消息\"></a>");
                 }
                 else
                 {
@@ -294,26 +294,26 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                 pageStr = pageStr.Replace("{$fan_hui_url}", HttpUtility.HtmlEncode(fan_hui_url));
 
                 //区域
-                string xian_cai_dang = "<select name=\"xian_id\" id=\"xian_id\" style=\"width:88px;margin:0 0 0 0;\" onchange=\"rxian_id(this);\">";
-                xian_cai_dang = xian_cai_dang + "<option value=\"\">请选择</option>";
+                string xian_cai_dan = "<select name=\"xian_id\" id=\"xian_id\" style=\"width:88px;margin:0 0 0 0;\" onchange=\"rxian_id(this);\">";
+                xian_cai_dan = xian_cai_dan + "<option value=\"\">请选择</option>";
                 sql = "select id,qu_yu_ming from [qu_yu] where shang_ji_qu_yu_id = 0";
-                OleDbDataReader dr_xian_cai_dang = qu_yu.OleDbHelper4.GetDataReader(sql);
-                while (dr_xian_cai_dang.Read())
+                OleDbDataReader dr_xian_cai_dan = qu_yu.OleDbHelper4.GetDataReader(sql);
+                while (dr_xian_cai_dan.Read())
                 {
-                    if (dr_xian_cai_dang["id"].ToString() == xian_id)
+                    if (dr_xian_cai_dan["id"].ToString() == xian_id)
                     {
-                        xian_cai_dang = xian_cai_dang + "<option value=\"" + dr_xian_cai_dang["id"].ToString() + "\" selected=\"selected\">" + dr_xian_cai_dang["qu_yu_ming"].ToString() + "</option>";
+                        xian_cai_dan = xian_cai_dan + "<option value=\"" + dr_xian_cai_dan["id"].ToString() + "\" selected=\"selected\">" + dr_xian_cai_dan["qu_yu_ming"].ToString() + "</option>";
                     }
                     else
                     {
-                        xian_cai_dang = xian_cai_dang + "<option value=\"" + dr_xian_cai_dang["id"].ToString() + "\">" + dr_xian_cai_dang["qu_yu_ming"].ToString() + "</option>";
+                        xian_cai_dan = xian_cai_dan + "<option value=\"" + dr_xian_cai_dan["id"].ToString() + "\">" + dr_xian_cai_dan["qu_yu_ming"].ToString() + "</option>";
                     }
                 }
-                dr_xian_cai_dang.Close();
-                dr_xian_cai_dang.Dispose();
+                dr_xian_cai_dan.Close();
+                dr_xian_cai_dan.Dispose();
                 qu_yu.OleDbHelper4.Close();
-                xian_cai_dang = xian_cai_dang + "</select>";
-                pageStr = pageStr.Replace("{$xian_cai_dan}", xian_cai_dang);
+                xian_cai_dan = xian_cai_dan + "</select>";
+                pageStr = pageStr.Replace("{$xian_cai_dan}", xian_cai_dan);
 
                 //地铁路线
                 string di_tie_xian_lu_cai_dan = "<select name=\"xian_lu\" id=\"xian_lu\" style=\"width:88px;margin:0 0 0 0;\" onchange=\"rxian_lu(this);\">";
@@ -339,20 +339,20 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
 
                 string nian_fen_cai_dang = "<select name=\"nian_fen\" id=\"nian_fen\" style=\"width:80px;margin:0 0 0 0;\"  onchange=\"rnian_fen(this);\">";
                 nian_fen_cai_dang = nian_fen_cai_dang + "<option value=\"\"></option>";
-                int da_xiao_nian_au = cr_time.Year;
-                int da_xiao_nian_au_kai_shi = da_xiao_nian_au - 30;
+                int jin_nian = cr_time.Year;
+                int kai_shi_nian_fen = jin_nian - 30;
                 do
                 {
-                    if (da_xiao_nian_au_kai_shi.ToString() == nian_fen)
+                    if (kai_shi_nian_fen.ToString() == nian_fen)
                     {
-                        nian_fen_cai_dang = nian_fen_cai_dang + "<option value=\"" + da_xiao_nian_au_kai_shi.ToString() + "\" selected=\"selected\">" + da_xiao_nian_au_kai_shi.ToString() + "</option>";
+                        nian_fen_cai_dang = nian_fen_cai_dang + "<option value=\"" + kai_shi_nian_fen.ToString() + "\" selected=\"selected\">" + kai_shi_nian_fen.ToString() + "</option>";
                     }
                     else
                     {
-                        nian_fen_cai_dang = nian_fen_cai_dang + "<option value=\"" + da_xiao_nian_au_kai_shi.ToString() + "\">" + da_xiao_nian_au_kai_shi.ToString() + "</option>";
+                        nian_fen_cai_dang = nian_fen_cai_dang + "<option value=\"" + kai_shi_nian_fen.ToString() + "\">" + kai_shi_nian_fen.ToString() + "</option>";
                     }
-                    da_xiao_nian_au_kai_shi = da_xiao_nian_au_kai_shi + 1;
-                } while (da_xiao_nian_au_kai_shi != da_xiao_nian_au);
+                    kai_shi_nian_fen = kai_shi_nian_fen + 1;
+                } while (kai_shi_nian_fen != jin_nian);
                 nian_fen_cai_dang = nian_fen_cai_dang + "</select>";
                 pageStr = pageStr.Replace("{$nian_fen_cai_dang}", nian_fen_cai_dang);
 
@@ -563,12 +563,12 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                 }
 
                 //删除未提交的图片
-                string lu_jin_tu_pian = @"\esf\tu_pian" + shi_jian_mu_lu(cr_time.ToString()).Replace("/", @"\\");
+                string tu_pian_lu_jing = @"\esf\tu_pian" + shi_jian_mu_lu(cr_time.ToString()).Replace("/", @"\\");
                 if (file_content != "没有读取到数据" && file_content != "")
                 {
                     for (int x = 0; x < strList.Length; x++)
                     {
-                        PublicClass.FileDel(lu_jin_tu_pian + strList[x].Split('*')[0]);
+                        PublicClass.FileDel(tu_pian_lu_jing + strList[x].Split('*')[0]);
                     }
                 }
 
@@ -1054,8 +1054,8 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                     if (tu_pian_shu > tu_pian_shang_xian)
                     {
                         tu_pian_cha_shu = tu_pian_shu - tu_pian_shang_xian;
-                        string tu_pian_id = "";
-                        string tu_pian_wen_jian_ming1 = "";
+                        string shan_chu_tiao_jian = "";
+                        string tu_pian_lu_jing2 = "";
                         sql = "select id,wen_jian_ming,shi_jian from [esf_tu_pian] where dui_ying_fang_yuan_id = " + sql_shu_zi(xin_xi_id);
                         OleDbDataReader dr_tu_pian_xiao_chu = esf_tu_pian.OleDbHelper12.GetDataReader(sql);
                         for (int i = 0; i < tu_pian_cha_shu; i++)
@@ -1063,19 +1063,19 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                             dr_tu_pian_xiao_chu.Read();
                             if (i == 0)
                             {
-                                tu_pian_id = " where id = " + dr_tu_pian_xiao_chu["id"].ToString();
+                                shan_chu_tiao_jian = " where id = " + dr_tu_pian_xiao_chu["id"].ToString();
                             }
                             else
                             {
-                                tu_pian_id = tu_pian_id + " or id = " + dr_tu_pian_xiao_chu["id"].ToString();
+                                shan_chu_tiao_jian = shan_chu_tiao_jian + " or id = " + dr_tu_pian_xiao_chu["id"].ToString();
                             }
-                            tu_pian_wen_jian_ming1 = @"\esf\tu_pian" + shi_jian_mu_lu(dr_tu_pian_xiao_chu["shi_jian"].ToString()).Replace("/", @"\\");
-                            PublicClass.FileDel(tu_pian_wen_jian_ming1 + dr_tu_pian_xiao_chu["wen_jian_ming"].ToString());
+                            tu_pian_lu_jing2 = @"\esf\tu_pian" + shi_jian_mu_lu(dr_tu_pian_xiao_chu["shi_jian"].ToString()).Replace("/", @"\\");
+                            PublicClass.FileDel(tu_pian_lu_jing2 + dr_tu_pian_xiao_chu["wen_jian_ming"].ToString());
                         }
                         dr_tu_pian_xiao_chu.Close();
                         dr_tu_pian_xiao_chu.Dispose();
                         esf_tu_pian.OleDbHelper12.Close();
-                        sql = "delete from [esf_tu_pian]" + tu_pian_id;
+                        sql = "delete from [esf_tu_pian]" + shan_chu_tiao_jian;
                         esf_tu_pian.OleDbHelper12.ExecuteCmd(sql);
                         esf_tu_pian.OleDbHelper12.Close();
                     }
@@ -1084,8 +1084,8 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                     fo.writeOneFile(category_path, wen_jian_ming, "");
                 }
 
-                esf_nei_rong_Default er = new esf_nei_rong_Default();
-                er.esf_nei_rong(xin_xi_id);
+                esf_nei_rong_Default esf_nei_rong = new esf_nei_rong_Default();
+                esf_nei_rong.esf_nei_rong(xin_xi_id);
 
                 Uri jue_dui_url;
                 if (!string.IsNullOrEmpty(fan_hui_url) && (!Uri.TryCreate(Request.Url, fan_hui_url, out jue_dui_url) || jue_dui_url.Host != Request.Url.Host))
