@@ -105,11 +105,11 @@ public class esf_nei_rong_Default : PublicClass
         this.pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(myReader2["gong_zuo_shi_jian"].ToString()));
         this.pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(myReader2["tong_ji_dai_ma"].ToString()));
 
-        string seoT;
+        string biao_qian;
         //QQ
         if (myReader2["qq1"].ToString() != "")
         {
-            this.pageStr = pageStr.Replace("{$qq1}", "" + "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + myReader2["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + myReader2["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+            this.pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + myReader2["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + myReader2["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         {
@@ -118,7 +118,7 @@ public class esf_nei_rong_Default : PublicClass
 
         if (myReader2["qq2"].ToString() != "")
         {
-            this.pageStr = pageStr.Replace("{$qq2}", "" + "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + myReader2["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + myReader2["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+            this.pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + myReader2["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + myReader2["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         {
@@ -127,19 +127,19 @@ public class esf_nei_rong_Default : PublicClass
 
         if (myReader2["qq3"].ToString() != "")
         {
-            this.pageStr = pageStr.Replace("{$qq3}", "" + "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + myReader2["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + myReader2["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+            this.pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + myReader2["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + myReader2["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         {
             this.pageStr = pageStr.Replace("{$qq3}", "");
         }
 
-        seoT = "";
+        biao_qian = "";
         if (myReader2["fu_wu_fan_wei"].ToString() != "")
         {
-            seoT = "<div class=\"di_nei_rong\">服务范围：" + myReader2["fu_wu_fan_wei"].ToString() + "</div>";
+            biao_qian = "<div class=\"di_nei_rong\">服务范围：" + myReader2["fu_wu_fan_wei"].ToString() + "</div>";
         }
-        this.pageStr = pageStr.Replace("{$fu_wu_fan_wei}", seoT);
+        this.pageStr = pageStr.Replace("{$fu_wu_fan_wei}", biao_qian);
 
         myReader2.Close();
         myReader2.Dispose();
@@ -319,37 +319,37 @@ public class esf_nei_rong_Default : PublicClass
         yong_hu.OleDbHelper5.Close();
 
         //认证标识
-        seoT = "";
+        biao_qian = "";
         if (fa_bu_yong_hu_sfz == "1")
         {
-            seoT = seoT + "<img title=\"" + fa_bu_yong_hu_xing_ming + "的身份证已通过认证\" src=\"../../../../tu_pian/sfztgyz.gif\" >";
+            biao_qian = biao_qian + "<img title=\"" + fa_bu_yong_hu_xing_ming + "的身份证已通过认证\" src=\"../../../../tu_pian/sfztgyz.gif\" >";
         }
         else
         {
-            seoT = seoT + "<img title=\"" + fa_bu_yong_hu_xing_ming + "的身份证未通过认证\" src=\"../../../../tu_pian/sfzwtgyz.gif\" >";
+            biao_qian = biao_qian + "<img title=\"" + fa_bu_yong_hu_xing_ming + "的身份证未通过认证\" src=\"../../../../tu_pian/sfzwtgyz.gif\" >";
 
         }
         if (fa_bu_yong_hu_zheng_shu == "1")
         {
-            seoT = seoT + "<img title=\"" + fa_bu_yong_hu_xing_ming + "的从业证书已通过认证\" src=\"../../../../tu_pian/zstgyz.gif\" >";
+            biao_qian = biao_qian + "<img title=\"" + fa_bu_yong_hu_xing_ming + "的从业证书已通过认证\" src=\"../../../../tu_pian/zstgyz.gif\" >";
         }
         else
         {
-            seoT = seoT + "<img title=\"" + fa_bu_yong_hu_xing_ming + "的从业证书未通过认证\" src=\"../../../../tu_pian/zswtgyz.gif\" >";
+            biao_qian = biao_qian + "<img title=\"" + fa_bu_yong_hu_xing_ming + "的从业证书未通过认证\" src=\"../../../../tu_pian/zswtgyz.gif\" >";
         }
-        this.pageStr = pageStr.Replace("{$ren_zheng}", seoT);
+        this.pageStr = pageStr.Replace("{$ren_zheng}", biao_qian);
 
         //头像
         if (fa_bu_yong_hu_tou_xiang == "")
         {
-            seoT = "../../../../tu_pian/wu_tu.gif";
+            biao_qian = "../../../../tu_pian/wu_tu.gif";
 
         }
         else
         {
-            seoT = "../../../../yong_hu/tou_xiang/" + fa_bu_yong_hu_tou_xiang;
+            biao_qian = "../../../../yong_hu/tou_xiang/" + fa_bu_yong_hu_tou_xiang;
         }
-        this.pageStr = pageStr.Replace("{$tou_xiang_suo_lue_tu}", seoT);
+        this.pageStr = pageStr.Replace("{$tou_xiang_suo_lue_tu}", biao_qian);
 
         //积分
         this.pageStr = pageStr.Replace("{$ji_fen}", "<img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(Convert.ToInt32(fa_bu_yong_hu_ji_fen == "" ? "0" : fa_bu_yong_hu_ji_fen)) + ".gif\" height=\"9\" border='0'>");
@@ -366,7 +366,7 @@ public class esf_nei_rong_Default : PublicClass
 
 
         //同一小区房源标签
-        seoT = "";
+        biao_qian = "";
         sql = "select top 10 id,biao_ti,fa_bu_shi_jian from [er_shou_fang] where id <> " + xin_xi_id_zhi + " and  xiao_qu_ming like '%" + xiao_qu_ming.Replace("'", "''") + "%' order by fa_bu_shi_jian desc";
         System.Data.OleDb.OleDbDataReader myReader7 = er_shou_fang.OleDbHelper6.GetDataReader(sql);
         for (int i = 0; i < 10; i++)
@@ -377,7 +377,7 @@ public class esf_nei_rong_Default : PublicClass
             }
             else
             {
-                seoT = seoT + "<div class=\"l_b_x_y_v_xiang2\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(myReader7["fa_bu_shi_jian"].ToString()) + myReader7["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(myReader7["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(myReader7["biao_ti"].ToString(), 16)) + "</a></div>";
+                biao_qian = biao_qian + "<div class=\"l_b_x_y_v_xiang2\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(myReader7["fa_bu_shi_jian"].ToString()) + myReader7["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(myReader7["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(myReader7["biao_ti"].ToString(), 16)) + "</a></div>";
             }
         }
         myReader7.Close();
@@ -385,10 +385,10 @@ public class esf_nei_rong_Default : PublicClass
         er_shou_fang.OleDbHelper6.Close();
 
         this.pageStr = pageStr.Replace("{$xiao_qu_ming}", HttpUtility.HtmlEncode(xiao_qu_ming));
-        this.pageStr = pageStr.Replace("{$tong_yi_xiao_qu_fang_yuan_biao_qian}", seoT);
+        this.pageStr = pageStr.Replace("{$tong_yi_xiao_qu_fang_yuan_biao_qian}", biao_qian);
 
         //同一镇的房源标签
-        seoT = "";
+        biao_qian = "";
         sql = "select top 10 id,biao_ti,fa_bu_shi_jian from [er_shou_fang] where id <> " + xin_xi_id_zhi + " and  zhen_id " + (zhen_id == "" ? "is null" : "= " + zhen_id) + " order by fa_bu_shi_jian desc";
         myReader7 = er_shou_fang.OleDbHelper6.GetDataReader(sql);
         for (int i = 0; i < 10; i++)
@@ -399,18 +399,18 @@ public class esf_nei_rong_Default : PublicClass
             }
             else
             {
-                seoT = seoT + "<div class=\"l_b_x_y_v_xiang2\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(myReader7["fa_bu_shi_jian"].ToString()) + myReader7["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(myReader7["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(myReader7["biao_ti"].ToString(), 16)) + "</a></div>";
+                biao_qian = biao_qian + "<div class=\"l_b_x_y_v_xiang2\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(myReader7["fa_bu_shi_jian"].ToString()) + myReader7["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(myReader7["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(myReader7["biao_ti"].ToString(), 16)) + "</a></div>";
             }
         }
         myReader7.Close();
         myReader7.Dispose();
         er_shou_fang.OleDbHelper6.Close();
 
-        this.pageStr = pageStr.Replace("{$tong_yi_ge_zhen_fang_yuan_biao_qian}", seoT);
+        this.pageStr = pageStr.Replace("{$tong_yi_ge_zhen_fang_yuan_biao_qian}", biao_qian);
 
 
         //同一个人的房源标签
-        seoT = "";
+        biao_qian = "";
         sql = "select top 10 id,biao_ti,fa_bu_shi_jian from [er_shou_fang] where id <> " + xin_xi_id_zhi + " and  fa_bu_yong_hu_id = " + fa_bu_yong_hu_id + " order by fa_bu_shi_jian desc";
         myReader7 = er_shou_fang.OleDbHelper6.GetDataReader(sql);
         for (int i = 0; i < 10; i++)
@@ -421,7 +421,7 @@ public class esf_nei_rong_Default : PublicClass
             }
             else
             {
-                seoT = seoT + "<div class=\"l_b_x_y_v_xiang2\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(myReader7["fa_bu_shi_jian"].ToString()) + myReader7["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(myReader7["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(myReader7["biao_ti"].ToString(), 16)) + "</a></div>";
+                biao_qian = biao_qian + "<div class=\"l_b_x_y_v_xiang2\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(myReader7["fa_bu_shi_jian"].ToString()) + myReader7["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(myReader7["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(myReader7["biao_ti"].ToString(), 16)) + "</a></div>";
             }
         }
         myReader7.Close();
@@ -429,7 +429,7 @@ public class esf_nei_rong_Default : PublicClass
         er_shou_fang.OleDbHelper6.Close();
 
         this.pageStr = pageStr.Replace("{$xing_ming}", fa_bu_yong_hu_xing_ming);
-        this.pageStr = pageStr.Replace("{$tong_yi_ge_ren_fang_yuan_biao_qian}", seoT);
+        this.pageStr = pageStr.Replace("{$tong_yi_ge_ren_fang_yuan_biao_qian}", biao_qian);
 
 
 
@@ -539,7 +539,7 @@ public class esf_nei_rong_Default : PublicClass
 
 
         //留言
-        string lyi = "";
+        string zui_xin_liu_yan = "";
         string ying_yong_hu_si_fa;
         string shi_jian;
 
@@ -571,13 +571,13 @@ public class esf_nei_rong_Default : PublicClass
 
                 shi_jian = myReader6["shi_jian"].ToString();
 
-                lyi = lyi + "<div class=\"f_y_x_x_lybt\">";
-                lyi = lyi + ying_yong_hu_si_fa + " 留言于 " + shi_jian;
-                lyi = lyi + "</div>";
+                zui_xin_liu_yan = zui_xin_liu_yan + "<div class=\"f_y_x_x_lybt\">";
+                zui_xin_liu_yan = zui_xin_liu_yan + ying_yong_hu_si_fa + " 留言于 " + shi_jian;
+                zui_xin_liu_yan = zui_xin_liu_yan + "</div>";
 
-                lyi = lyi + "<div class=\"fang_yuan_xiang_xi\">";
-                lyi = lyi + "<div class=\"f_y_x_x_1hang\">" + HttpUtility.HtmlEncode(myReader6["nei_rong"].ToString().Replace("我的联系电话：", "*").Split('*')[0]) + "</div>";
-                lyi = lyi + "</div>";
+                zui_xin_liu_yan = zui_xin_liu_yan + "<div class=\"fang_yuan_xiang_xi\">";
+                zui_xin_liu_yan = zui_xin_liu_yan + "<div class=\"f_y_x_x_1hang\">" + HttpUtility.HtmlEncode(myReader6["nei_rong"].ToString().Replace("我的联系电话：", "*").Split('*')[0]) + "</div>";
+                zui_xin_liu_yan = zui_xin_liu_yan + "</div>";
             }
         }
         myReader6.Close();
@@ -585,7 +585,7 @@ public class esf_nei_rong_Default : PublicClass
         duan_xin.OleDbHelper3.Close();
 
 
-        this.pageStr = pageStr.Replace("{$zui_xin_liu_yan}", lyi);
+        this.pageStr = pageStr.Replace("{$zui_xin_liu_yan}", zui_xin_liu_yan);
 
 
         //留言
@@ -611,12 +611,12 @@ public class esf_nei_rong_Default : PublicClass
 
 
         //诚信声明标识
-        seoT = "<img src=\"../../../../tu_pian/cxsm.jpg\" border=\"0\" height=\"12\" width=\"15\">该经纪人未进行诚信声明";
+        biao_qian = "<img src=\"../../../../tu_pian/cxsm.jpg\" border=\"0\" height=\"12\" width=\"15\">该经纪人未进行诚信声明";
         if (fa_bu_yong_hu_cheng_xing == "1")
         {
-            seoT = "<img src=\"../../../../tu_pian/fef.gif\" border=\"0\" height=\"12\" width=\"15\">该经纪人已进行诚信声明";
+            biao_qian = "<img src=\"../../../../tu_pian/fef.gif\" border=\"0\" height=\"12\" width=\"15\">该经纪人已进行诚信声明";
         }
-        this.pageStr = pageStr.Replace("{$cheng_xing_sheng_ming_biao_qian}", seoT);
+        this.pageStr = pageStr.Replace("{$cheng_xing_sheng_ming_biao_qian}", biao_qian);
 
 
         //图片链接行和文字链接行
@@ -689,11 +689,10 @@ public class esf_nei_rong_Default : PublicClass
         this.pageStr = pageStr.Replace("{$fa_bu_yong_hu_id}", fa_bu_yong_hu_id);
         this.pageStr = pageStr.Replace("{$xin_xi_id}", xin_xi_id);
 
-        string xin_xi_fen_lei = "1";//信息分类，用于显示导航
 
         //顶部导航和页脚与方到版
         //顶部导航
-        this.pageStr = pageStr.Replace("{$d_d_h_shang}", ding_bu_dao_hang(xin_xi_fen_lei));
+        this.pageStr = pageStr.Replace("{$d_d_h_shang}", ding_bu_dao_hang("1"));//信息分类，用于显示导航
         //热门搜索
         this.pageStr = pageStr.Replace("{$re_men_sou_suo}", re_men_sou_suo("1", 5));
 
