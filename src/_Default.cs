@@ -431,38 +431,37 @@ public class _Default : PublicClass
         DataTable dt = fang_jia.OleDbHelper9.GetDataSet(sql).Tables[0];
 
         int shu_ju_jie_shu = dt.Rows.Count;
-        int wu_ge_yue = 6;
-        int kai_shi_gao_du = 0;
+        int yue_shu = 6;
+        int xia_biao = 0;
 
         int dang_qian_yue_fen = dq.Month;
         int jie_shu_yue_fen = dang_qian_yue_fen;
-        if (dang_qian_yue_fen < wu_ge_yue)
+        if (dang_qian_yue_fen < yue_shu)
         {
-            jie_shu_yue_fen = wu_ge_yue;
+            jie_shu_yue_fen = yue_shu;
         }
 
-        int kai_shi_yue_fen = jie_shu_yue_fen - (wu_ge_yue - 1);
-        string[] fang_jia_1 = new string[wu_ge_yue];
-        string[] fang_jia_2 = new string[wu_ge_yue];
-        string[] yue_fen = new string[wu_ge_yue];
+        int kai_shi_yue_fen = jie_shu_yue_fen - (yue_shu - 1);
+        string[] fang_jia_1 = new string[yue_shu];
+        string[] fang_jia_2 = new string[yue_shu];
+        string[] yue_fen = new string[yue_shu];
         for (int i = 0; i < shu_ju_jie_shu; i++)
         {
             if (jie_shu_yue_fen >= Convert.ToInt32(dt.Rows[i]["yue_fen"].ToString())
                 && kai_shi_yue_fen <= Convert.ToInt32(dt.Rows[i]["yue_fen"].ToString()))
             {
-                fang_jia_1[kai_shi_gao_du] = Convert.ToInt32(dt.Rows[i]["ping_jun_fang_jia"].ToString()).ToString();
-                fang_jia_2[kai_shi_gao_du] = (Convert.ToInt32(dt.Rows[i]["ping_jun_fang_jia"].ToString()) - zui_xiao_te_dian).ToString();
-                yue_fen[kai_shi_gao_du] = dt.Rows[i]["yue_fen"].ToString() + "月";
-                kai_shi_gao_du++;
-                if (wu_ge_yue == kai_shi_gao_du) break;
+                fang_jia_1[xia_biao] = Convert.ToInt32(dt.Rows[i]["ping_jun_fang_jia"].ToString()).ToString();
+                fang_jia_2[xia_biao] = (Convert.ToInt32(dt.Rows[i]["ping_jun_fang_jia"].ToString()) - zui_xiao_te_dian).ToString();
+                yue_fen[xia_biao] = dt.Rows[i]["yue_fen"].ToString() + "月";
+                xia_biao++;
+                if (yue_shu == xia_biao) break;
             }
         }
         dt.Dispose();
         fang_jia.OleDbHelper9.Close();
         string url = "tu_pian\\qu_xian_tu.gif";
-        int jian_ju_chi = te_dian_ying_jian_ju;
         Info myinfo = new Info();
-        myinfo.CreateImage(fang_jia_1, fang_jia_2, yue_fen, jing_dian, url, jian_ju_chi);
+        myinfo.CreateImage(fang_jia_1, fang_jia_2, yue_fen, jing_dian, url, te_dian_ying_jian_ju);
 
         //片区排名
         string qu_yu_pai_ming = "";
