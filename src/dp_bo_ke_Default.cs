@@ -536,12 +536,12 @@ public class dp_bo_ke_Default : PublicClass, System.Web.SessionState.IRequiresSe
 
         int 星期店击取反 = Convert.ToInt32(星期店击);
         int 上星期店击取反 = Convert.ToInt32(上星期店击);
-        int Test = 上星期店击取反 - 今天; if (Test > 6 || Test < -6) { 上星期店击取反 = 今天; 星期店击取反 = 0; } else { 星期店击取反 = 星期店击取反 + 1; }
+        int xing_qi_tian_cha = 上星期店击取反 - 今天; if (xing_qi_tian_cha > 6 || xing_qi_tian_cha < -6) { 上星期店击取反 = 今天; 星期店击取反 = 0; } else { 星期店击取反 = 星期店击取反 + 1; }
 
 
         int 月店击取反 = Convert.ToInt32(月店击);
         int 上月店击取反 = Convert.ToInt32(上月店击);
-        int Test2 = 上月店击取反 - 今天; if (Test2 > 29 || Test2 < -29) { 上月店击取反 = 今天; 月店击取反 = 0; } else { 月店击取反 = 月店击取反 + 1; }
+        int yue_tian_cha = 上月店击取反 - 今天; if (yue_tian_cha > 29 || yue_tian_cha < -29) { 上月店击取反 = 今天; 月店击取反 = 0; } else { 月店击取反 = 月店击取反 + 1; }
 
 
         sql = "update [yong_hu] set zong_dian_ji = '" + 总店击取反 + "',yi_tian_dian_ji = '" + 今日店击取反 + "',shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian = '" + 上次店击取反 + "',yi_xing_qi_dian_ji = '" + 星期店击取反 + "',shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian = '" + 上星期店击取反 + "',yi_yue_dian_ji = '" + 月店击取反 + "',shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian = '" + 上月店击取反 + "' where id = " + yong_hu_id;
@@ -569,8 +569,7 @@ public class dp_bo_ke_Default : PublicClass, System.Web.SessionState.IRequiresSe
 
         #region//顶部引导栏;
 
-        String dao_hang = "3";
-        pageStr = pageStr.Replace("{$d_d_h_shang}", dian_pu_ding_bu_dao_hang(dao_hang, yong_hu_id));
+        pageStr = pageStr.Replace("{$d_d_h_shang}", dian_pu_ding_bu_dao_hang("3", yong_hu_id));
 
         #endregion
 
