@@ -34,7 +34,6 @@ public class PublicClass : System.Web.UI.Page
     {
         string en = "yes";
         string str = "<div class=\"d_d_h_s_1\"></div>";
-        string str2;
         if (fen_lei_id == "")//分类id为空
         {
             str += "<div class=\"d_d_h_s_bei_xuan\"><div class=\"d_d_h_s_b_x_shang\"><a href=\"../../../../\">首页</a></div></div>";
@@ -58,11 +57,11 @@ public class PublicClass : System.Web.UI.Page
             {
                 if (en == "no")
                 {
-                    str2 = str; str = str2 + "<div class=\"d_d_h_s_2\"><a href=\"../../../../" + fen_lei_dan_ge[i4].Split(',')[2] + "\">" + ti_qu_zi_fu(fen_lei_dan_ge[i4].Split(',')[0], 4) + "</a></div>";
+                    str = str + "<div class=\"d_d_h_s_2\"><a href=\"../../../../" + fen_lei_dan_ge[i4].Split(',')[2] + "\">" + ti_qu_zi_fu(fen_lei_dan_ge[i4].Split(',')[0], 4) + "</a></div>";
                 }
                 else
                 {
-                    str2 = str; str = str2 + "<div class=\"d_d_h_s_3\"></div><div class=\"d_d_h_s_2\"><a href=\"../../../../" + fen_lei_dan_ge[i4].Split(',')[2] + "\">" + ti_qu_zi_fu(fen_lei_dan_ge[i4].Split(',')[0], 4) + "</a></div>";
+                    str = str + "<div class=\"d_d_h_s_3\"></div><div class=\"d_d_h_s_2\"><a href=\"../../../../" + fen_lei_dan_ge[i4].Split(',')[2] + "\">" + ti_qu_zi_fu(fen_lei_dan_ge[i4].Split(',')[0], 4) + "</a></div>";
                 }
                 en = "yes";
             }
@@ -79,7 +78,6 @@ public class PublicClass : System.Web.UI.Page
     {
         string en = "yes";
         string str = "<div class=\"d_d_h_s_1\"></div>";
-        string str2;
         if (fen_lei_id == "")//分类id为空
         {
             str += "<div class=\"d_d_h_s_bei_xuan\"><div class=\"d_d_h_s_b_x_shang\"><a href=\"../../../../dp/?id={$yong_hu_id}\">首页</a></div></div>";
@@ -103,11 +101,11 @@ public class PublicClass : System.Web.UI.Page
             {
                 if (en == "no")
                 {
-                    str2 = str; str = str2 + "<div class=\"d_d_h_s_2\"><a href=\"../../../../" + fen_lei_dan_ge[i4].Split(',')[2] + "\">" + ti_qu_zi_fu(fen_lei_dan_ge[i4].Split(',')[0], 4) + "</a></div>";
+                    str = str + "<div class=\"d_d_h_s_2\"><a href=\"../../../../" + fen_lei_dan_ge[i4].Split(',')[2] + "\">" + ti_qu_zi_fu(fen_lei_dan_ge[i4].Split(',')[0], 4) + "</a></div>";
                 }
                 else
                 {
-                    str2 = str; str = str2 + "<div class=\"d_d_h_s_3\"></div><div class=\"d_d_h_s_2\"><a href=\"../../../../" + fen_lei_dan_ge[i4].Split(',')[2] + "\">" + ti_qu_zi_fu(fen_lei_dan_ge[i4].Split(',')[0], 4) + "</a></div>";
+                    str = str + "<div class=\"d_d_h_s_3\"></div><div class=\"d_d_h_s_2\"><a href=\"../../../../" + fen_lei_dan_ge[i4].Split(',')[2] + "\">" + ti_qu_zi_fu(fen_lei_dan_ge[i4].Split(',')[0], 4) + "</a></div>";
                 }
                 en = "yes";
             }
@@ -492,28 +490,28 @@ public class PublicClass : System.Web.UI.Page
     /// </summary>
     public string deng_lu_zhuang_tai(string mo_shi)
     {
-        string jie_fang_lu_jing2 = "";
+        string wen_jian_ming = "";
         if (mo_shi == "qian_tai")
         {
-            jie_fang_lu_jing2 = "前台.txt";
+            wen_jian_ming = "前台.txt";
         }
         else
         {
-            jie_fang_lu_jing2 = "后台.txt";
+            wen_jian_ming = "后台.txt";
         }
-        pageStr = fo.readOneFile(@"\", jie_fang_lu_jing2);//获得当前用户数量
+        pageStr = fo.readOneFile(@"\", wen_jian_ming);//获得当前用户数量
 
         string dang_qian_ip = Request.UserHostAddress;
         string dlzt = "";
         System.DateTime d = System.DateTime.Now;
-        string aaa = "开始" + dang_qian_ip + ",年," + d.Year + ",月," + d.Month + ",日," + d.Day + ",时," + d.Hour;
-        string bbb = pageStr.Replace(aaa, "*");
+        string deng_lu_biao_ji = "开始" + dang_qian_ip + ",年," + d.Year + ",月," + d.Month + ",日," + d.Day + ",时," + d.Hour;
+        string ti_huan_hou = pageStr.Replace(deng_lu_biao_ji, "*");
 
-        if (pageStr != bbb)
+        if (pageStr != ti_huan_hou)
         {
-            string fd = bbb.Split('*')[1].Split('开')[0].Replace(",", "");//分钟数
-            int fend_zhong = Convert.ToInt32(fd);
-            if (d.Minute <= fend_zhong + 20 && d.Minute >= fend_zhong - 20)
+            string fen_zhong_str = ti_huan_hou.Split('*')[1].Split('开')[0].Replace(",", "");//分钟数
+            int fen_zhong = Convert.ToInt32(fen_zhong_str);
+            if (d.Minute <= fen_zhong + 20 && d.Minute >= fen_zhong - 20)
             {
                 dlzt = "已登陆";
             }
@@ -529,58 +527,7 @@ public class PublicClass : System.Web.UI.Page
         //如果已登陆，则更新登陆时间
         if (dlzt == "已登陆")
         {
-            string[] bb = bbb.Split('*');
-            string qx = bb[0];
-            string hh = bb[1];
-
-            //取涵子
-            string dr = "";
-
-            if (hh != hh.Replace("开始", ""))
-            {
-                dr = hh.Substring(hh.IndexOf("开始"));
-            }
-            else
-            {
-                dr = "";
-            }
-            pageStr = aaa + "," + d.Minute + qx + dr;
-            try
-            {
-                fo.writeOneFile("", jie_fang_lu_jing2, pageStr);
-            }
-            catch
-            {
-            }
-        }
-        return dlzt;
-    }
-
-    /// <summary>
-    /// 创建登陆
-    /// </summary>
-    public string chuang_jian_deng_lu(string mo_shi)
-    {
-        string jie_fang_lu_jing = "";
-        if (mo_shi == "qian_tai")
-        {
-            jie_fang_lu_jing = "前台.txt";
-        }
-        else
-        {
-            jie_fang_lu_jing = "后台.txt";
-        }
-        pageStr = fo.readOneFile(@"\", jie_fang_lu_jing);//获得当前用户数量
-
-        string dang_qian_ip = Request.UserHostAddress;
-        //登陆时间
-        System.DateTime d = System.DateTime.Now;
-        string aaa = "开始" + dang_qian_ip + ",年," + d.Year + ",月," + d.Month + ",日," + d.Day + ",时," + d.Hour;
-        string bbb = pageStr.Replace(aaa, "*");
-
-        if (pageStr != bbb)
-        {
-            string[] yonghu_dh = bbb.Split('*');
+            string[] yonghu_dh = ti_huan_hou.Split('*');
             string qian_xu_fuhao = yonghu_dh[0];
             string hou_xu_fuhao = yonghu_dh[1];
 
@@ -595,15 +542,66 @@ public class PublicClass : System.Web.UI.Page
             {
                 dr = "";
             }
-            pageStr = aaa + "," + d.Minute + qian_xu_fuhao + dr;
+            pageStr = deng_lu_biao_ji + "," + d.Minute + qian_xu_fuhao + dr;
+            try
+            {
+                fo.writeOneFile("", wen_jian_ming, pageStr);
+            }
+            catch
+            {
+            }
+        }
+        return dlzt;
+    }
+
+    /// <summary>
+    /// 创建登陆
+    /// </summary>
+    public string chuang_jian_deng_lu(string mo_shi)
+    {
+        string wen_jian_ming = "";
+        if (mo_shi == "qian_tai")
+        {
+            wen_jian_ming = "前台.txt";
         }
         else
         {
-            pageStr = aaa + "," + d.Minute + pageStr;
+            wen_jian_ming = "后台.txt";
+        }
+        pageStr = fo.readOneFile(@"\", wen_jian_ming);//获得当前用户数量
+
+        string dang_qian_ip = Request.UserHostAddress;
+        //登陆时间
+        System.DateTime d = System.DateTime.Now;
+        string deng_lu_biao_ji = "开始" + dang_qian_ip + ",年," + d.Year + ",月," + d.Month + ",日," + d.Day + ",时," + d.Hour;
+        string ti_huan_hou = pageStr.Replace(deng_lu_biao_ji, "*");
+
+        if (pageStr != ti_huan_hou)
+        {
+            string[] yonghu_dh = ti_huan_hou.Split('*');
+            string qian_xu_fuhao = yonghu_dh[0];
+            string hou_xu_fuhao = yonghu_dh[1];
+
+            //取涵子
+            string dr = "";
+
+            if (hou_xu_fuhao != hou_xu_fuhao.Replace("开始", ""))
+            {
+                dr = hou_xu_fuhao.Substring(hou_xu_fuhao.IndexOf("开始"));
+            }
+            else
+            {
+                dr = "";
+            }
+            pageStr = deng_lu_biao_ji + "," + d.Minute + qian_xu_fuhao + dr;
+        }
+        else
+        {
+            pageStr = deng_lu_biao_ji + "," + d.Minute + pageStr;
         }
         try
         {
-            fo.writeOneFile("", jie_fang_lu_jing, ti_qu_zi_fu(pageStr, 10000));
+            fo.writeOneFile("", wen_jian_ming, ti_qu_zi_fu(pageStr, 10000));
         }
         catch
         {
@@ -617,27 +615,27 @@ public class PublicClass : System.Web.UI.Page
     /// </summary>
     public string tui_chu_deng_lu(string mo_shi)
     {
-        string jie_fang_lu_jing = "";
+        string wen_jian_ming = "";
         if (mo_shi == "qian_tai")
         {
-            jie_fang_lu_jing = "前台.txt";
+            wen_jian_ming = "前台.txt";
         }
         else
         {
-            jie_fang_lu_jing = "后台.txt";
+            wen_jian_ming = "后台.txt";
         }
-        pageStr = fo.readOneFile(@"\", jie_fang_lu_jing);//获得当前用户数量
+        pageStr = fo.readOneFile(@"\", wen_jian_ming);//获得当前用户数量
 
         string dang_qian_ip = Request.UserHostAddress;
         string dlzt = "";
         //登陆时间
         System.DateTime d = System.DateTime.Now;
-        string aaa = "开始" + dang_qian_ip + ",年," + d.Year + ",月," + d.Month + ",日," + d.Day + ",时," + d.Hour;
-        string bbb = pageStr.Replace(aaa, "*");
+        string deng_lu_biao_ji = "开始" + dang_qian_ip + ",年," + d.Year + ",月," + d.Month + ",日," + d.Day + ",时," + d.Hour;
+        string ti_huan_hou = pageStr.Replace(deng_lu_biao_ji, "*");
 
-        if (pageStr != bbb)
+        if (pageStr != ti_huan_hou)
         {
-            string[] yonghu_dh = bbb.Split('*');
+            string[] yonghu_dh = ti_huan_hou.Split('*');
             string qian_xu_fuhao = yonghu_dh[0];
             string hou_xu_fuhao = yonghu_dh[1];
 
@@ -655,7 +653,7 @@ public class PublicClass : System.Web.UI.Page
             pageStr = qian_xu_fuhao + dr;
             try
             {
-                fo.writeOneFile("", jie_fang_lu_jing, pageStr);
+                fo.writeOneFile("", wen_jian_ming, pageStr);
             }
             catch
             {
@@ -813,8 +811,7 @@ public class PublicClass : System.Web.UI.Page
     public string ti_qu_zi_fu(string str, int chang_du)//限制字符串的长度
     {
         str = str.Trim();//去除前后空格
-        int yy = str.Length;
-        if (yy > chang_du)
+        if (str.Length > chang_du)
         {
             str = str.Remove(chang_du);
         }
@@ -1194,8 +1191,7 @@ public class PublicClass : System.Web.UI.Page
     {
         get
         {
-            string test = fo.readOneFile(@"\mo_ban\pei_zhi\", "gen_xin.txt");
-            return test.Split(',');
+            return fo.readOneFile(@"\mo_ban\pei_zhi\", "gen_xin.txt").Split(',');
         }
     }
     #endregion
@@ -1246,21 +1242,21 @@ public class PublicClass : System.Web.UI.Page
         //遍历文件夹
         foreach (FileInfo NextFile in TheFolder.GetFiles())
         {
-            DateTime star = NextFile.LastWriteTime;//文件修改时间
-            TimeSpan sp = d - star;
+            DateTime xiu_gai_shi_jian = NextFile.LastWriteTime;//文件修改时间
+            TimeSpan sp = d - xiu_gai_shi_jian;
             switch (dan_wei)
             {
                 case 1://秒
-                    dang_qian_shi_jian_cha = int.Parse(sp.Seconds.ToString());
+                    dang_qian_shi_jian_cha = sp.Seconds;
                     break;
                 case 2://分钟
-                    dang_qian_shi_jian_cha = int.Parse(sp.Minutes.ToString());
+                    dang_qian_shi_jian_cha = sp.Minutes;
                     break;
                 case 3://小时
-                    dang_qian_shi_jian_cha = int.Parse(sp.Hours.ToString());
+                    dang_qian_shi_jian_cha = sp.Hours;
                     break;
                 case 4://天
-                    dang_qian_shi_jian_cha = int.Parse(sp.Days.ToString());
+                    dang_qian_shi_jian_cha = sp.Days;
                     break;
             }
 
