@@ -44,7 +44,7 @@ using System;public
       {
         //获取文件名
         string fileName = FileUpload1.PostedFile.FileName;
-        string zt = base.set_or_get_ip_admin("","get");
+        string yong_hu_id = base.set_or_get_ip_admin("","get");
         //获取文件名扩展名
         System.IO.FileInfo file1=new System.IO.FileInfo(fileName);
         fileName=file1.Name;
@@ -58,11 +58,11 @@ using System;public
             return;
         }
         //用户标识+文件的扩展名，组成新的文件名
-        string fileName1 = zt + "." + f[f.Length - 1];
+        string fileName1 = yong_hu_id + "." + f[f.Length - 1];
         // Removing the earlier file under the same name lets a re-upload pass the exists check; a
         // banner saved with another extension stays on disk.
         PublicClass.FileDel("\\yong_hu\\Banner\\" + fileName1);
-        string bao_cun_tu_pian_ming_txt=zt+".txt";
+        string bao_cun_tu_pian_ming_txt=yong_hu_id+".txt";
         // The name is written to the text file before saving, so it is recorded even if the save
         // later fails.
         fo.writeOneFile(this.bao_cun_tu_pian_ming_txt_wen_jian_de_lu_jing,bao_cun_tu_pian_ming_txt,fileName1);
@@ -75,7 +75,7 @@ using System;public
                 FileUpload1.SaveAs(fileSavePath);
                 // long.Parse throws on a non-numeric identifier; the catch reports it, but the
                 // file has already been saved.
-                string sql2 = "update [yong_hu] set Banner = '" + fileName1.Replace("'", "''") + "' where id = " + long.Parse(zt);
+                string sql2 = "update [yong_hu] set Banner = '" + fileName1.Replace("'", "''") + "' where id = " + long.Parse(yong_hu_id);
                 yong_hu.OleDbHelper5.ExecuteCmd(sql2);
                 yong_hu.OleDbHelper5.Close();
                 Label1.Visible = true;
@@ -97,9 +97,9 @@ using System;public
   private string pageStr=string.Empty;
   protected void shang_chu_tu_pian_Click(object sender, EventArgs e)
   {
-    string zt = base.set_or_get_ip_admin("", "get");
+    string yong_hu_id = base.set_or_get_ip_admin("", "get");
     // Only the database field is cleared; the picture file and the text file are left in place.
-    string sql2 = "update [yong_hu] set Banner = '' where id = " + long.Parse(zt);
+    string sql2 = "update [yong_hu] set Banner = '' where id = " + long.Parse(yong_hu_id);
     yong_hu.OleDbHelper5.ExecuteCmd(sql2);
     yong_hu.OleDbHelper5.Close();
   }
