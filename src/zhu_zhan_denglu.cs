@@ -25,8 +25,8 @@ public class zhu_zhan_denglu : PublicClass
         string HtmlStr = "";
         string xing_shi = Request.QueryString["xing_shi"];
 
-        string yh_mch = "";
-        string zhuan_hao = "";
+        string yong_hu_ming = "";
+        string yong_hu_id = "";
         string xingming = "";
         string denglu = "no";
         string leixing = "";
@@ -35,17 +35,17 @@ public class zhu_zhan_denglu : PublicClass
         if (deng_lu_zhuang_tai("qian_tai") == "已登陆")
         {
             denglu = "yes";
-            zhuan_hao = set_or_get_ip_admin("", "get");
+            yong_hu_id = set_or_get_ip_admin("", "get");
             long yhId;
             // A non-numeric value leaves yhId at 0 rather than throwing, so the query still runs
             // and the user's id is always a number.
-            long.TryParse(zhuan_hao, out yhId);
+            long.TryParse(yong_hu_id, out yhId);
             String sSELECT_SQL = "select yong_hu_ming,xing_ming,yong_hu_lei_xing from [yong_hu] where id = " + yhId;
             OleDbDataReader objDataReader = yong_hu.OleDbHelper5.GetDataReader(sSELECT_SQL);
             // The fields are read only when Read finds the user's row; otherwise they stay empty.
             if (objDataReader.Read())
             {
-                yh_mch = objDataReader["yong_hu_ming"].ToString();
+                yong_hu_ming = objDataReader["yong_hu_ming"].ToString();
                 xingming = objDataReader["xing_ming"].ToString();
                 leixing = objDataReader["yong_hu_lei_xing"].ToString();
             }
@@ -63,12 +63,12 @@ public class zhu_zhan_denglu : PublicClass
                 {
                     HtmlStr = fo.readOneFile("\\mo_ban\\yong_hu\\", "yi_deng_lu.html");
                    
-                    HtmlStr = HtmlStr.Replace("{$yong_hu_ming}", yh_mch);
+                    HtmlStr = HtmlStr.Replace("{$yong_hu_ming}", yong_hu_ming);
                     if (leixing == "2")//当用户类型为店长 品牌管理员时，权限添加进管理店铺
                     {
                         // The shop link carries the signed-in user's own id, so it points to their
                         // own shop page.
-                        HtmlStr = HtmlStr.Replace("{$dian_pu}", " | <a href='../../../dp/?id=" + zhuan_hao + "'>店铺首页</a> ");
+                        HtmlStr = HtmlStr.Replace("{$dian_pu}", " | <a href='../../../dp/?id=" + yong_hu_id + "'>店铺首页</a> ");
                     }
                     else { HtmlStr = HtmlStr.Replace("{$dian_pu}", ""); }
                     HtmlStr = html_zhuan_js(HtmlStr);
