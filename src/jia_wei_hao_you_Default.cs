@@ -37,7 +37,7 @@ public partial class jia_wei_hao_you_Default : PublicClass, System.Web.SessionSt
                 else//已登录的 直接加为好友
                 {
                     DateTime shi_jian = System.DateTime.Now;//当前时间
-                    String ipStr = this.set_or_get_ip_admin("", "get");//用户当前登录发帖id
+                    String yong_hu_id = this.set_or_get_ip_admin("", "get");//用户当前登录发帖id
 
                     String xing_ming = sql_zhuan_yi(Request.QueryString["xing_ming"]);
                     String tu_pian_url = sql_zhuan_yi(Request.QueryString["tu_pian_url"]);
@@ -51,7 +51,7 @@ public partial class jia_wei_hao_you_Default : PublicClass, System.Web.SessionSt
                     bool is_cun_zai = false;//默认不存在
 
 
-                    sqlStr = "select id from [hao_you] where bei_shou_chang_id = " + bei_shou_chang_id + " and shou_cang_ren_id = '" + sql_zhuan_yi(ipStr) + "'";
+                    sqlStr = "select id from [hao_you] where bei_shou_chang_id = " + bei_shou_chang_id + " and shou_cang_ren_id = '" + sql_zhuan_yi(yong_hu_id) + "'";
                     System.Data.OleDb.OleDbDataReader drM = hao_you.OleDbHelper21.GetDataReader(sqlStr);
                     if (drM.Read())
                     {
@@ -68,7 +68,7 @@ public partial class jia_wei_hao_you_Default : PublicClass, System.Web.SessionSt
                     }
                     else//不存在可以加入
                     {
-                        sqlStr = "insert into [hao_you](xing_ming,tu_pian_url,fang_yuan_url,fen_lei_ming,shou_chang_shi_jian,shou_cang_ren_id,bei_shou_chang_id) values('" + xing_ming + "','" + tu_pian_url + "','" + fang_yuan_url + "','" + fen_lei_ming + "','" + shi_jian + "','" + sql_zhuan_yi(ipStr) + "','" + bei_shou_chang_id + "')";
+                        sqlStr = "insert into [hao_you](xing_ming,tu_pian_url,fang_yuan_url,fen_lei_ming,shou_chang_shi_jian,shou_cang_ren_id,bei_shou_chang_id) values('" + xing_ming + "','" + tu_pian_url + "','" + fang_yuan_url + "','" + fen_lei_ming + "','" + shi_jian + "','" + sql_zhuan_yi(yong_hu_id) + "','" + bei_shou_chang_id + "')";
                         hao_you.OleDbHelper21.ExecuteCmd(sqlStr);
                         hao_you.OleDbHelper21.Close();
 
@@ -101,10 +101,10 @@ public partial class jia_wei_hao_you_Default : PublicClass, System.Web.SessionSt
                         {
                             //用户名true――判断密码
 
-                            if (drY["yong_hu_ming"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString() || drY["shou_ji"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString() || drY["Email"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString())
+                            if (drY["yong_hu_ming"].ToString().ToLower() == yong_hu_ming.ToLower() || drY["shou_ji"].ToString().ToLower() == yong_hu_ming.ToLower() || drY["Email"].ToString().ToLower() == yong_hu_ming.ToLower())
                             {
                                 //用户名true-密码的true
-                                if (drY["mi_ma"].ToString().ToLower().ToString() == mi_ma.ToLower().ToString())
+                                if (drY["mi_ma"].ToString().ToLower() == mi_ma.ToLower())
                                 {
                                     string yong_hu_id = drY["id"].ToString();
                                     drY.Close();
