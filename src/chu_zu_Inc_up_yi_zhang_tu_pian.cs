@@ -82,8 +82,8 @@ public class chu_zu_Inc_up_yi_zhang_tu_pian : PublicClass, System.Web.SessionSta
                         // second get the same name.
                         string tu_pian_ming = dt.ToString().Replace("-", "").Replace(" ", "").Replace(":", "") + "." + tu_pian_ming_hou_zui[tu_pian_ming_hou_zui.Length - 1];
 
-                       string remote_ip = base.set_or_get_ip_admin("", "get") +".txt";
-                        string remote_ip_wen_jian_nei_rong = fo.readOneFile(this.bao_cun_tu_pian_ming_txt_wen_jian_de_lu_jing, remote_ip);
+                       string wen_jian_ming = base.set_or_get_ip_admin("", "get") +".txt";
+                        string yuan_wen_jian_nei_rong = fo.readOneFile(this.bao_cun_tu_pian_ming_txt_wen_jian_de_lu_jing, wen_jian_ming);
                      
                         string wen_jian_nei_rong = "";
 
@@ -92,14 +92,14 @@ public class chu_zu_Inc_up_yi_zhang_tu_pian : PublicClass, System.Web.SessionSta
                         // Earlier entries are kept only when the visitor's file holds more than 8
                         // characters; shorter content is overwritten by the new single entry.
                         // Entries are "name*id" joined by commas.
-                        if (remote_ip_wen_jian_nei_rong.Length > 8)
+                        if (yuan_wen_jian_nei_rong.Length > 8)
                         {
-                            wen_jian_nei_rong = remote_ip_wen_jian_nei_rong + "," + tu_pian_ming + "*" + the_id;
+                            wen_jian_nei_rong = yuan_wen_jian_nei_rong + "," + tu_pian_ming + "*" + the_id;
                         }
 
                         // The list entry is written before the image is saved, so it is recorded
                         // even if the save later fails or the name already exists.
-                        fo.writeOneFile(this.bao_cun_tu_pian_ming_txt_wen_jian_de_lu_jing, remote_ip, wen_jian_nei_rong);
+                        fo.writeOneFile(this.bao_cun_tu_pian_ming_txt_wen_jian_de_lu_jing, wen_jian_ming, wen_jian_nei_rong);
 
                         // Each '/' from the date folder becomes a double backslash; line 105 turns
                         // those pairs back into '/' for the link, so the two replacements must
