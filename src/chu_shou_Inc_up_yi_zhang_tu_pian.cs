@@ -28,21 +28,21 @@ public class chu_shou_Inc_up_yi_zhang_tu_pian : PublicClass, System.Web.SessionS
     {
         if (FileUpload1.HasFile)
         {
-            String n = FileUpload1.PostedFile.ContentType;
-            if (n == "image/bmp" || n == "image/gif" || n == "image/pjpeg" || n == "image/jpeg")
+            String fileContentType = FileUpload1.PostedFile.ContentType;
+            if (fileContentType == "image/bmp" || fileContentType == "image/gif" || fileContentType == "image/pjpeg" || fileContentType == "image/jpeg")
             {
-                string aa = "";
-                string ss;
+                string wen_jian_nei_rong = "";
+                string fileName;
                 DateTime now = System.DateTime.Now;
                 string id = Request.QueryString["id"];
-                ss = FileUpload1.PostedFile.FileName;
+                fileName = FileUpload1.PostedFile.FileName;
                 // FileInfo.Name keeps only the final segment of whatever path the browser sent.
-                System.IO.FileInfo file = new System.IO.FileInfo(ss);
+                System.IO.FileInfo file = new System.IO.FileInfo(fileName);
                 string G_WenJianMing = file.Name;
-                string[] fff = G_WenJianMing.Split('.');
+                string[] tu_pian_ming_hou_zui = G_WenJianMing.Split('.');
                 // The content type is supplied by the client, so the extension is checked as well.
                 // A name with no dot is rejected.
-                if (fff.Length < 2 || !shi_tu_pian_kuo_zhan_ming(fff[fff.Length - 1]))
+                if (tu_pian_ming_hou_zui.Length < 2 || !shi_tu_pian_kuo_zhan_ming(tu_pian_ming_hou_zui[tu_pian_ming_hou_zui.Length - 1]))
                 {
                     Label1.Text = "文件类型不符";
                     return;
@@ -50,31 +50,31 @@ public class chu_shou_Inc_up_yi_zhang_tu_pian : PublicClass, System.Web.SessionS
                 // The stored name is the current time with '-', ' ' and ':' removed, plus the
                 // original extension, e.g. "yyyy-MM-dd HH:mm:ss" becomes "yyyyMMddHHmmss.jpg". The
                 // exact text follows the server culture's DateTime.ToString format.
-                string wen_jian_ming = now.ToString().Replace("-", "").Replace(" ", "").Replace(":", "") + "." + fff[fff.Length - 1];//文件名
+                string wen_jian_ming = now.ToString().Replace("-", "").Replace(" ", "").Replace(":", "") + "." + tu_pian_ming_hou_zui[tu_pian_ming_hou_zui.Length - 1];//文件名
                 // Each user's list file is named from set_or_get_ip_admin("", "get"), so users do
                 // not share a list.
                 string wanzheng_wen_jian_ming = set_or_get_ip_admin("", "get") + ".txt";
-                string ff_dd = fo.readOneFile(bao_cun_tu_pian_ming_txt_wen_jian_de_lu_jing, wanzheng_wen_jian_ming);
-                aa = "";
-                aa = wen_jian_ming + "*" + id;
+                string yuan_wen_jian_nei_rong = fo.readOneFile(bao_cun_tu_pian_ming_txt_wen_jian_de_lu_jing, wanzheng_wen_jian_ming);
+                wen_jian_nei_rong = "";
+                wen_jian_nei_rong = wen_jian_ming + "*" + id;
                 // Shorter existing content is overwritten rather than appended to. The list holds
                 // comma-separated "name*id" entries, e.g. "a.gif*7,b.jpg*9".
-                if (ff_dd.Length > 8)
+                if (yuan_wen_jian_nei_rong.Length > 8)
                 {
-                    aa = ff_dd + "," + wen_jian_ming + "*" + id;
+                    wen_jian_nei_rong = yuan_wen_jian_nei_rong + "," + wen_jian_ming + "*" + id;
                 }
-                fo.writeOneFile(bao_cun_tu_pian_ming_txt_wen_jian_de_lu_jing, wanzheng_wen_jian_ming, aa);
+                fo.writeOneFile(bao_cun_tu_pian_ming_txt_wen_jian_de_lu_jing, wanzheng_wen_jian_ming, wen_jian_nei_rong);
 
                 string luJing = "\\esf\\tu_pian" + shi_jian_mu_lu(now.ToString()).Replace("/", "\\\\");
 
                 #region
                 //创建目录
-                string mess = Server.MapPath("~") + luJing;
-                if (!(System.IO.Directory.Exists(mess)))
+                string gif_lu_jing = Server.MapPath("~") + luJing;
+                if (!(System.IO.Directory.Exists(gif_lu_jing)))
                 {
-                    System.IO.Directory.CreateDirectory(mess);
+                    System.IO.Directory.CreateDirectory(gif_lu_jing);
                 }
-                string saveName = mess + wen_jian_ming;
+                string saveName = gif_lu_jing + wen_jian_ming;
                 #endregion
                 // Two uploads in the same second with the same extension get the same name. The
                 // second one is reported as existing, not overwritten.
