@@ -168,8 +168,8 @@ public class xiu_gai_dian_hua_Default : PublicClass, System.Web.SessionState.IRe
             return "";
         }
         else{
-            string MySQL = "", ding_dian_xu_hao = "";
-            int miao_biao_shan_chu_shu = 0;
+            string MySQL = "", xuan_ze = "";
+            int shan_chu_shu = 0;
             DateTime dangqian_shijian = System.DateTime.Now;
             switch (xing_wei_str)
             {
@@ -177,26 +177,26 @@ public class xiu_gai_dian_hua_Default : PublicClass, System.Web.SessionState.IRe
                     MySQL = "delete from [liu_yan]";
                     for (int i = 0; i < 10; i++)
                     {
-                        ding_dian_xu_hao = Request.Form["xuan_ze" + (i + 1)];
+                        xuan_ze = Request.Form["xuan_ze" + (i + 1)];
                         int xuan_ze_id;
-                        if (ding_dian_xu_hao == "" || ding_dian_xu_hao == null || !int.TryParse(ding_dian_xu_hao, out xuan_ze_id))
-                            ding_dian_xu_hao = "0";
-                        if (ding_dian_xu_hao != "0")
+                        if (xuan_ze == "" || xuan_ze == null || !int.TryParse(xuan_ze, out xuan_ze_id))
+                            xuan_ze = "0";
+                        if (xuan_ze != "0")
                         {
 
-                            miao_biao_shan_chu_shu++;
-                            if (miao_biao_shan_chu_shu == 1)
-                                MySQL += " where id = " + ding_dian_xu_hao;
+                            shan_chu_shu++;
+                            if (shan_chu_shu == 1)
+                                MySQL += " where id = " + xuan_ze;
                             else
-                                MySQL += " or id = " + ding_dian_xu_hao;
+                                MySQL += " or id = " + xuan_ze;
                         }
                     }
-                    if (miao_biao_shan_chu_shu != 0)//执行数据库操作
+                    if (shan_chu_shu != 0)//执行数据库操作
                     {
                         liu_yan.OleDbHelper17.ExecuteCmd(MySQL);
                         liu_yan.OleDbHelper17.Close();
                     }
-                    return "<script> alert('成功删除" + miao_biao_shan_chu_shu + "条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('成功删除" + shan_chu_shu + "条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>");
                 case "":
                     zu_jin = Request.QueryString["zu_jin"];
                     if (zu_jin == "" || zu_jin == null)
@@ -233,27 +233,27 @@ public class xiu_gai_dian_hua_Default : PublicClass, System.Web.SessionState.IRe
                     int mei_ye_shu_liang = 10;
                     int kai_shi = (ye_ma - 1) * mei_ye_shu_liang;
                     MySQL = "select top 666 id,nei_rong,zhuang_tai,liu_yan_zhe_id,fa_bu_shi_jian from [liu_yan]" + where + " order by id desc";
-                    DataTable dtxia;
+                    DataTable dt;
                     //执行数据库连接----------------------------------------------------
-                    dtxia = liu_yan.OleDbHelper17.GetDataSet(MySQL).Tables[0];
-                    int zs = dtxia.Rows.Count;
+                    dt = liu_yan.OleDbHelper17.GetDataSet(MySQL).Tables[0];
+                    int zong_shu = dt.Rows.Count;
                     //执行数据库连接完毕-----------------------------------------------------
-                    int ti_qu_shi_jian_shu;
-                    if (kai_shi + mei_ye_shu_liang > dtxia.Rows.Count)
+                    int jie_shu;
+                    if (kai_shi + mei_ye_shu_liang > dt.Rows.Count)
                     {
-                        ti_qu_shi_jian_shu = dtxia.Rows.Count;
+                        jie_shu = dt.Rows.Count;
                     }
                     else
                     {
-                        ti_qu_shi_jian_shu = kai_shi + mei_ye_shu_liang;
+                        jie_shu = kai_shi + mei_ye_shu_liang;
                     }
                     xin_xi_fen_ye += "<table width=\"70%\">";
                     int xu_hao = 1;
                     string yong_hu_xing_ming = "", lei_xing = "";
-                    for (int i = kai_shi; i < ti_qu_shi_jian_shu; i++)
+                    for (int i = kai_shi; i < jie_shu; i++)
                     {
 
-                        MySQL = "select xing_ming from [yong_hu] where id = " + dtxia.Rows[i]["liu_yan_zhe_id"].ToString();
+                        MySQL = "select xing_ming from [yong_hu] where id = " + dt.Rows[i]["liu_yan_zhe_id"].ToString();
                         OleDbDataReader yonghu_dtr = yong_hu.OleDbHelper5.GetDataReader(MySQL);
                         if (yonghu_dtr.Read() == true)
                         {
@@ -263,15 +263,15 @@ public class xiu_gai_dian_hua_Default : PublicClass, System.Web.SessionState.IRe
                         yonghu_dtr.Dispose();
                         yong_hu.OleDbHelper5.Close();
 
-                        if (dtxia.Rows[i]["zhuang_tai"].ToString() == "0")
+                        if (dt.Rows[i]["zhuang_tai"].ToString() == "0")
                         {
                             lei_xing = "未查阅";
                         }
-                        else if (dtxia.Rows[i]["zhuang_tai"].ToString() == "1")
+                        else if (dt.Rows[i]["zhuang_tai"].ToString() == "1")
                         {
                             lei_xing = "已查阅";
                         }
-                        else if (dtxia.Rows[i]["zhuang_tai"].ToString() == "2")
+                        else if (dt.Rows[i]["zhuang_tai"].ToString() == "2")
                         {
                             lei_xing = "已回复";
                         }
@@ -279,24 +279,24 @@ public class xiu_gai_dian_hua_Default : PublicClass, System.Web.SessionState.IRe
                         xin_xi_fen_ye += "<div class=\"fygl_xin_xi_hang\">";
                         xin_xi_fen_ye += "<div class=\"fygl_zhan_shi_tu2\">";
                         xin_xi_fen_ye += HttpUtility.HtmlEncode(yong_hu_xing_ming) + "</div>";
-                        xin_xi_fen_ye += "<div class=\"fygl_nei_rong2\"><a target=\"_blank\" href=\"../../../admin/liu_yan/liu_yan_xiang_qing/?id=" + dtxia.Rows[i]["id"].ToString() + "\" title=\"" + HttpUtility.HtmlEncode(dtxia.Rows[i]["nei_rong"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(dtxia.Rows[i]["nei_rong"].ToString(), 19)) + "</a>" + "</div>";
+                        xin_xi_fen_ye += "<div class=\"fygl_nei_rong2\"><a target=\"_blank\" href=\"../../../admin/liu_yan/liu_yan_xiang_qing/?id=" + dt.Rows[i]["id"].ToString() + "\" title=\"" + HttpUtility.HtmlEncode(dt.Rows[i]["nei_rong"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(dt.Rows[i]["nei_rong"].ToString(), 19)) + "</a>" + "</div>";
                         xin_xi_fen_ye += "<div class=\"fygl_ren_qi\">" + lei_xing + "</div>";
-                        xin_xi_fen_ye += "<div class=\"fygl_gen_xin_shi_jian2\">" + dtxia.Rows[i]["fa_bu_shi_jian"].ToString() + "</div>";
+                        xin_xi_fen_ye += "<div class=\"fygl_gen_xin_shi_jian2\">" + dt.Rows[i]["fa_bu_shi_jian"].ToString() + "</div>";
                         xin_xi_fen_ye += "<div class=\"fygl_xuan_zhe_kuang2\">";
-                        xin_xi_fen_ye += "<input name=\"xuan_ze" + xu_hao + "\" type=\"checkbox\" id=\"xuan_ze" + xu_hao + "\" value=\"" + dtxia.Rows[i]["id"].ToString() + "\" />";
+                        xin_xi_fen_ye += "<input name=\"xuan_ze" + xu_hao + "\" type=\"checkbox\" id=\"xuan_ze" + xu_hao + "\" value=\"" + dt.Rows[i]["id"].ToString() + "\" />";
                         xin_xi_fen_ye += "</div>";
                         xin_xi_fen_ye += "<div class=\"fygl_x_x_h_ge\"></div>";
                         xin_xi_fen_ye += "</div>";
                         xu_hao++;
                         xin_xi_fen_ye += "</td></tr>";
                     }
-                    dtxia.Dispose();
+                    dt.Dispose();
                     liu_yan.OleDbHelper17.Close();
                     xin_xi_fen_ye += "</table>";
-                    if (zs > mei_ye_shu_liang)
+                    if (zong_shu > mei_ye_shu_liang)
                     {
                         xin_xi_fen_ye += "<div class=\"l_b_h_fen_ye\">";
-                        xin_xi_fen_ye += fen_ye_lan(di_ji_ye, mei_ye_shu_liang, zs, zhi_zuo_url("ye", "{$di_ji_ye}"), 7);
+                        xin_xi_fen_ye += fen_ye_lan(di_ji_ye, mei_ye_shu_liang, zong_shu, zhi_zuo_url("ye", "{$di_ji_ye}"), 7);
                         xin_xi_fen_ye += "</div>";
                         
                     } 
@@ -311,31 +311,31 @@ public class xiu_gai_dian_hua_Default : PublicClass, System.Web.SessionState.IRe
     public string zhi_zuo_url(string dang_qian_biao_qian, string zhi)
     {
         string huo_qu_url = "?";
-        string ge_ge = "";
+        string fen_ge = "";
         if (dang_qian_biao_qian != "zu_jin" && zu_jin != "0")
         {
-            huo_qu_url += ge_ge + "zu_jin=" + HttpUtility.UrlEncode(zu_jin);
-            ge_ge = "&";
+            huo_qu_url += fen_ge + "zu_jin=" + HttpUtility.UrlEncode(zu_jin);
+            fen_ge = "&";
         }
         if (dang_qian_biao_qian != "fang_xing" && fang_xing != "0")
         {
-            huo_qu_url += ge_ge + "fang_xing=" + HttpUtility.UrlEncode(fang_xing);
-            ge_ge = "&";
+            huo_qu_url += fen_ge + "fang_xing=" + HttpUtility.UrlEncode(fang_xing);
+            fen_ge = "&";
         }
         if (dang_qian_biao_qian != "shou_jia" && shou_jia != "0")
         {
-            huo_qu_url += ge_ge + "shou_jia=" + HttpUtility.UrlEncode(shou_jia);
-            ge_ge = "&";
+            huo_qu_url += fen_ge + "shou_jia=" + HttpUtility.UrlEncode(shou_jia);
+            fen_ge = "&";
         }
         if (dang_qian_biao_qian != "guan_jian_ci2" && guan_jian_ci != "0")
         {
-            huo_qu_url += ge_ge + "guan_jian_ci2=" + HttpUtility.UrlEncode(guan_jian_ci);
-            ge_ge = "&";
+            huo_qu_url += fen_ge + "guan_jian_ci2=" + HttpUtility.UrlEncode(guan_jian_ci);
+            fen_ge = "&";
         }
         if (dang_qian_biao_qian != "fen_lei" && fen_lei != "0")
         {
-            huo_qu_url += ge_ge + "fen_lei=" + HttpUtility.UrlEncode(fen_lei);
-            ge_ge = "&";
+            huo_qu_url += fen_ge + "fen_lei=" + HttpUtility.UrlEncode(fen_lei);
+            fen_ge = "&";
         }
 
 
@@ -343,28 +343,28 @@ public class xiu_gai_dian_hua_Default : PublicClass, System.Web.SessionState.IRe
 
         if (dang_qian_biao_qian == "ye")
         {
-            huo_qu_url += ge_ge + "ye=" + zhi;
-            ge_ge = "&";
+            huo_qu_url += fen_ge + "ye=" + zhi;
+            fen_ge = "&";
         }
         if (dang_qian_biao_qian == "zu_jin")
         {
-            huo_qu_url += ge_ge + "zu_jin=" + zhi;
-            ge_ge = "&";
+            huo_qu_url += fen_ge + "zu_jin=" + zhi;
+            fen_ge = "&";
         }
         if (dang_qian_biao_qian == "fang_xing")
         {
-            huo_qu_url += ge_ge + "fang_xing=" + zhi;
-            ge_ge = "&";
+            huo_qu_url += fen_ge + "fang_xing=" + zhi;
+            fen_ge = "&";
         }
         if (dang_qian_biao_qian == "shou_jia")
         {
-            huo_qu_url += ge_ge + "shou_jia=" + zhi;
-            ge_ge = "&";
+            huo_qu_url += fen_ge + "shou_jia=" + zhi;
+            fen_ge = "&";
         }
         if (dang_qian_biao_qian == "guan_jian_ci2")
         {
-            huo_qu_url += ge_ge + "guan_jian_ci2=" + zhi;
-            ge_ge = "&";
+            huo_qu_url += fen_ge + "guan_jian_ci2=" + zhi;
+            fen_ge = "&";
         }
         return huo_qu_url;
     }
