@@ -194,7 +194,7 @@ public class admin_jing_ji_ren_da_xue : PublicClass, IRequiresSessionState
     //返回新闻 列表分页
     public string xin_xi_lie_biao_fen_ye(string cha_xun_tiao_jian, string fen_ye_url)
     {
-        string bian_bian = "";
+        string xin_xi_lie_biao = "";
         string sql = "";
 
         string di_ji_ye = "";
@@ -203,7 +203,7 @@ public class admin_jing_ji_ren_da_xue : PublicClass, IRequiresSessionState
 
         //判断当前页
         di_ji_ye = Request.QueryString["ye"];
-        int cha_xun_bian_bian = Convert.ToInt32(di_ji_ye);
+        int ye_can_shu = Convert.ToInt32(di_ji_ye);
 
         if (di_ji_ye == "" || di_ji_ye == null || di_ji_ye == "0")
         {
@@ -222,7 +222,7 @@ public class admin_jing_ji_ren_da_xue : PublicClass, IRequiresSessionState
         DataTable dt = OleDbHelper14.GetDataSet(sql).Tables[0];
 
         //总记录
-        int zheng_ji_lu = dt.Rows.Count;
+        int zong_tiao_shu = dt.Rows.Count;
         int ji_lu_zhong_dian;
 
         if (cha_xun_kai_shi_di_ji_tiao + mei_ye_shu_liang > dt.Rows.Count)
@@ -235,13 +235,13 @@ public class admin_jing_ji_ren_da_xue : PublicClass, IRequiresSessionState
             ji_lu_zhong_dian = cha_xun_kai_shi_di_ji_tiao + mei_ye_shu_liang;
         }
 
-        bian_bian = bian_bian + "<div class=\"hou_tai_yong_hu_tao\"><div class=\"h_t_y_h_lie\">标题</div><div class=\"h_t_y_h_lie2\">发布时间</div><div class=\"h_t_y_h_lie3\"> - - </div><div class=\"h_t_y_h_lie4\"> - - </div></div>";
+        xin_xi_lie_biao = xin_xi_lie_biao + "<div class=\"hou_tai_yong_hu_tao\"><div class=\"h_t_y_h_lie\">标题</div><div class=\"h_t_y_h_lie2\">发布时间</div><div class=\"h_t_y_h_lie3\"> - - </div><div class=\"h_t_y_h_lie4\"> - - </div></div>";
 
 
 
         for (int i = cha_xun_kai_shi_di_ji_tiao; i < ji_lu_zhong_dian; i++)
         {
-            bian_bian = bian_bian
+            xin_xi_lie_biao = xin_xi_lie_biao
                 + "<div class=\"hou_tai_yong_hu_tao\"><div class=\"h_t_y_h_lie\"><a href=../../jing_ji_ren_da_xue/n" + dt.Rows[i]["id"].ToString() + "/ target=_blank>" + ti_qu_zi_fu(dt.Rows[i]["biao_ti"].ToString(), 19) + "</a></div>"
                 + "<div class=\"h_t_y_h_lie2\">" + dt.Rows[i]["fa_bu_shi_jian"].ToString() + "</div>"
                 + "<div class=\"h_t_y_h_lie3\"><a href=\"jing_ji_ren_da_xue.aspx?xing_wei=shang_chu_xin_xi&xin_xi_id=" + dt.Rows[i]["id"].ToString() + "\" > 删除 </a></div>"
@@ -250,17 +250,17 @@ public class admin_jing_ji_ren_da_xue : PublicClass, IRequiresSessionState
                 + "</div>";
         }
 
-        if (zheng_ji_lu > mei_ye_shu_liang)
+        if (zong_tiao_shu > mei_ye_shu_liang)
         {
-            bian_bian = bian_bian + "<div class=\"fen_ye\">";
-            bian_bian = bian_bian + fen_ye_lan(cha_xun_bian_bian, mei_ye_shu_liang, zheng_ji_lu, fen_ye_url, 7);
-            bian_bian = bian_bian + "</div>";
+            xin_xi_lie_biao = xin_xi_lie_biao + "<div class=\"fen_ye\">";
+            xin_xi_lie_biao = xin_xi_lie_biao + fen_ye_lan(ye_can_shu, mei_ye_shu_liang, zong_tiao_shu, fen_ye_url, 7);
+            xin_xi_lie_biao = xin_xi_lie_biao + "</div>";
         }
 
         dt.Dispose();
         OleDbHelper14.Close();
 
-        return bian_bian;
+        return xin_xi_lie_biao;
     }
 
     //进台生成
@@ -274,32 +274,32 @@ public class admin_jing_ji_ren_da_xue : PublicClass, IRequiresSessionState
         DateTime faBuShiJian = DateTime.Now;
 
         //说明
-        string zhengZeBiaoTi_2 = huan_yuan_te_shu_fu_hao(nei_rong);
-        string tea2 = "";
+        string shuo_ming = huan_yuan_te_shu_fu_hao(nei_rong);
+        string pian = "";
         System.Text.RegularExpressions.RegexOptions regexOptions = System.Text.RegularExpressions.RegexOptions.IgnoreCase;
 
 
         //把html标记全部去掉
-        string[] zhengZeBiaoTi1_51 = Regex.Split(zhengZeBiaoTi_2, @">", regexOptions);
-        zhengZeBiaoTi_2 = "";
-        int guo2;
-        for (guo2 = 0; guo2 < zhengZeBiaoTi1_51.Length; guo2++)
+        string[] pian_duan = Regex.Split(shuo_ming, @">", regexOptions);
+        shuo_ming = "";
+        int i;
+        for (i = 0; i < pian_duan.Length; i++)
         {
-            tea2 = zhengZeBiaoTi1_51[guo2].Replace("<", "f4ytjsi6kols5u5");
-            zhengZeBiaoTi_2 = zhengZeBiaoTi_2 + Regex.Split(tea2, @"f4ytjsi6kols5u5", regexOptions)[0];
+            pian = pian_duan[i].Replace("<", "f4ytjsi6kols5u5");
+            shuo_ming = shuo_ming + Regex.Split(pian, @"f4ytjsi6kols5u5", regexOptions)[0];
         }
-        zhengZeBiaoTi1_51 = Regex.Split(zhengZeBiaoTi_2, @"}", regexOptions);
-        zhengZeBiaoTi_2 = "";
-        for (guo2 = 0; guo2 < zhengZeBiaoTi1_51.Length; guo2++)
+        pian_duan = Regex.Split(shuo_ming, @"}", regexOptions);
+        shuo_ming = "";
+        for (i = 0; i < pian_duan.Length; i++)
         {
-            tea2 = zhengZeBiaoTi1_51[guo2].Replace("{", "f4ytjsi6kols5u5");
-            zhengZeBiaoTi_2 = zhengZeBiaoTi_2 + Regex.Split(tea2, @"f4ytjsi6kols5u5", regexOptions)[0];
+            pian = pian_duan[i].Replace("{", "f4ytjsi6kols5u5");
+            shuo_ming = shuo_ming + Regex.Split(pian, @"f4ytjsi6kols5u5", regexOptions)[0];
 
-            zhengZeBiaoTi_2 = zhengZeBiaoTi_2.Replace("&nbsp;", "");
+            shuo_ming = shuo_ming.Replace("&nbsp;", "");
         }
 
 
-        pageStr = pageStr.Replace("{$shuo_ming}", ti_qu_zi_fu(zhengZeBiaoTi_2, 100));
+        pageStr = pageStr.Replace("{$shuo_ming}", ti_qu_zi_fu(shuo_ming, 100));
 
 
 
@@ -397,11 +397,11 @@ public class admin_jing_ji_ren_da_xue : PublicClass, IRequiresSessionState
         pageStr = pageStr.Replace("{$fa_bu_bai_ke_shi_jian}", faBuShiJian.ToString());
 
         pageStr = pageStr.Replace("{$xin_xi_id}", xin_xi_id);
-        int guo;
-        guo = OleDbHelper14.ExecuteScalar("select fen_lei from [bai_ke]  where id = " + shu_zi_id(xin_xi_id));
+        int fen_lei_id;
+        fen_lei_id = OleDbHelper14.ExecuteScalar("select fen_lei from [bai_ke]  where id = " + shu_zi_id(xin_xi_id));
         OleDbHelper14.Close();
 
-        pageStr = pageStr.Replace("{$fen_lei_id}", guo.ToString());
+        pageStr = pageStr.Replace("{$fen_lei_id}", fen_lei_id.ToString());
 
         //顶部 通栏
         pageStr = pageStr.Replace("{$tu_pian_link_hang}", "");
