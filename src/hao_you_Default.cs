@@ -98,7 +98,7 @@ public class hao_you_Default : PublicClass, IRequiresSessionState
             }
         }
         string sql=string.Empty;
-        string ce = "";
+        string xuan_ze = "";
         int shan_chu_xin_xi = 0;
         //获取会员ID
         this.yong_hu_id = this.set_or_get_ip_admin("", "get");
@@ -123,8 +123,7 @@ public class hao_you_Default : PublicClass, IRequiresSessionState
             yong_hu_dr.Close();
             yong_hu_dr.Dispose();
             yong_hu.OleDbHelper5.Close();
-            string jin_gao = "<script> alert('没有此用户名 ！'); </script>" + "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
-            return jin_gao;
+            return "<script> alert('没有此用户名 ！'); </script>" + "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         yong_hu_dr.Close();
         yong_hu_dr.Dispose();
@@ -176,33 +175,33 @@ public class hao_you_Default : PublicClass, IRequiresSessionState
                 this.ping_dao_ming = "会员后台管理";
                 //管理员资料
                 sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
-                OleDbDataReader GL_Y_DR = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
-                GL_Y_DR.Read();
-                this.pageStr = this.pageStr.Replace("{$gong_si_qu_yu}", this.huan_yuan_te_shu_fu_hao(GL_Y_DR["gong_si_qu_yu"].ToString()));
-                this.pageStr = this.pageStr.Replace("{$lian_xi_ren}", this.huan_yuan_te_shu_fu_hao(GL_Y_DR["lian_xi_ren"].ToString()));
-                this.pageStr = this.pageStr.Replace("{$di_zhi}", this.huan_yuan_te_shu_fu_hao(GL_Y_DR["di_zhi"].ToString()));
-                this.pageStr = this.pageStr.Replace("{$dian_hua1}", this.huan_yuan_te_shu_fu_hao(GL_Y_DR["dian_hua1"].ToString()));
-                this.pageStr = this.pageStr.Replace("{$dian_hua2}", " - " + this.huan_yuan_te_shu_fu_hao(GL_Y_DR["dian_hua2"].ToString()));
-                this.pageStr = this.pageStr.Replace("{$dian_hua3}", " - " + this.huan_yuan_te_shu_fu_hao(GL_Y_DR["dian_hua3"].ToString()));
-                this.pageStr = this.pageStr.Replace("{$you_xiang}", this.huan_yuan_te_shu_fu_hao(GL_Y_DR["you_xiang"].ToString()));
-                this.pageStr = this.pageStr.Replace("{$bie_an}", this.huan_yuan_te_shu_fu_hao(GL_Y_DR["bie_an"].ToString()));
-                string WZM = this.huan_yuan_te_shu_fu_hao(GL_Y_DR["wan_zhan_ming"].ToString());
-                this.pageStr = this.pageStr.Replace("{$wang_zhan_ming}", WZM);
-                this.pageStr = this.pageStr.Replace("{$biao_ti}", this.huan_yuan_te_shu_fu_hao(GL_Y_DR["wan_zhan_ming"].ToString()));
-                this.pageStr = this.pageStr.Replace("{$gong_zuo_shi_jian}", this.huan_yuan_te_shu_fu_hao(GL_Y_DR["gong_zuo_shi_jian"].ToString()));
-                this.pageStr = this.pageStr.Replace("{$tong_ji_dai_ma}", this.huan_yuan_te_shu_fu_hao(GL_Y_DR["tong_ji_dai_ma"].ToString()));
-                if (GL_Y_DR["qq1"].ToString() != "")
+                OleDbDataReader guan_li_reader = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+                guan_li_reader.Read();
+                this.pageStr = this.pageStr.Replace("{$gong_si_qu_yu}", this.huan_yuan_te_shu_fu_hao(guan_li_reader["gong_si_qu_yu"].ToString()));
+                this.pageStr = this.pageStr.Replace("{$lian_xi_ren}", this.huan_yuan_te_shu_fu_hao(guan_li_reader["lian_xi_ren"].ToString()));
+                this.pageStr = this.pageStr.Replace("{$di_zhi}", this.huan_yuan_te_shu_fu_hao(guan_li_reader["di_zhi"].ToString()));
+                this.pageStr = this.pageStr.Replace("{$dian_hua1}", this.huan_yuan_te_shu_fu_hao(guan_li_reader["dian_hua1"].ToString()));
+                this.pageStr = this.pageStr.Replace("{$dian_hua2}", " - " + this.huan_yuan_te_shu_fu_hao(guan_li_reader["dian_hua2"].ToString()));
+                this.pageStr = this.pageStr.Replace("{$dian_hua3}", " - " + this.huan_yuan_te_shu_fu_hao(guan_li_reader["dian_hua3"].ToString()));
+                this.pageStr = this.pageStr.Replace("{$you_xiang}", this.huan_yuan_te_shu_fu_hao(guan_li_reader["you_xiang"].ToString()));
+                this.pageStr = this.pageStr.Replace("{$bie_an}", this.huan_yuan_te_shu_fu_hao(guan_li_reader["bie_an"].ToString()));
+                string wang_zhan = this.huan_yuan_te_shu_fu_hao(guan_li_reader["wan_zhan_ming"].ToString());
+                this.pageStr = this.pageStr.Replace("{$wang_zhan_ming}", wang_zhan);
+                this.pageStr = this.pageStr.Replace("{$biao_ti}", this.huan_yuan_te_shu_fu_hao(guan_li_reader["wan_zhan_ming"].ToString()));
+                this.pageStr = this.pageStr.Replace("{$gong_zuo_shi_jian}", this.huan_yuan_te_shu_fu_hao(guan_li_reader["gong_zuo_shi_jian"].ToString()));
+                this.pageStr = this.pageStr.Replace("{$tong_ji_dai_ma}", this.huan_yuan_te_shu_fu_hao(guan_li_reader["tong_ji_dai_ma"].ToString()));
+                if (guan_li_reader["qq1"].ToString() != "")
                 {
-                    this.pageStr = this.pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + GL_Y_DR["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + GL_Y_DR["qq1"].ToString() + ":41\" alt=\"点击这里给" + WZM + "发消息\" title=\"点击这里给" + WZM + "发消息\"></a>");
+                    this.pageStr = this.pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guan_li_reader["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guan_li_reader["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan + "发消息\" title=\"点击这里给" + wang_zhan + "发消息\"></a>");
                 }
                 else
                 {
                     this.pageStr = this.pageStr.Replace("{$qq1}", "");
                 }
 
-                if (GL_Y_DR["qq2"].ToString() != "")
+                if (guan_li_reader["qq2"].ToString() != "")
                 {
-                    this.pageStr = this.pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + GL_Y_DR["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + GL_Y_DR["qq2"].ToString() + ":41\" alt=\"点击这里给" + WZM + "发消息\" title=\"点击这里给" + WZM + "发消息\"></a>");
+                    this.pageStr = this.pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guan_li_reader["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guan_li_reader["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan + "发消息\" title=\"点击这里给" + wang_zhan + "发消息\"></a>");
                 }
                 else
                 {
@@ -210,9 +209,9 @@ public class hao_you_Default : PublicClass, IRequiresSessionState
                 }
 
 
-                if (GL_Y_DR["qq3"].ToString() != "")
+                if (guan_li_reader["qq3"].ToString() != "")
                 {
-                    this.pageStr = this.pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + GL_Y_DR["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + GL_Y_DR["qq3"].ToString() + ":41\" alt=\"点击这里给" + WZM + "发消息\" title=\"点击这里给" + WZM + "发消息\"></a>");
+                    this.pageStr = this.pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guan_li_reader["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guan_li_reader["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan + "发消息\" title=\"点击这里给" + wang_zhan + "发消息\"></a>");
                 }
                 else
                 {
@@ -220,14 +219,14 @@ public class hao_you_Default : PublicClass, IRequiresSessionState
                 }
 
                 string fu_wu_fan_wei = "";
-                if (GL_Y_DR["fu_wu_fan_wei"].ToString() != "")
+                if (guan_li_reader["fu_wu_fan_wei"].ToString() != "")
                 {
-                    fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + GL_Y_DR["fu_wu_fan_wei"].ToString() + "</div>";
+                    fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + guan_li_reader["fu_wu_fan_wei"].ToString() + "</div>";
                 }
                 this.pageStr = this.pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei);
-                this.pageStr = this.pageStr.Replace("{$shuo_ming}", GL_Y_DR["fu_wu_fan_wei"].ToString());
-                GL_Y_DR.Close();
-                GL_Y_DR.Dispose();
+                this.pageStr = this.pageStr.Replace("{$shuo_ming}", guan_li_reader["fu_wu_fan_wei"].ToString());
+                guan_li_reader.Close();
+                guan_li_reader.Dispose();
                 guang_li_yuan.OleDbHelper2.Close();
                 string where = "";
                 string xin_Xi_Fen_Lei_XS = " where shou_cang_ren_id = " + yong_hu_id;
@@ -258,9 +257,9 @@ public class hao_you_Default : PublicClass, IRequiresSessionState
                 }
                 string you = "";
                 //取得数据条数
-                int S_Number = global::hao_you.OleDbHelper21.ExecuteScalar("select count(id) from [hao_you] where shou_cang_ren_id = " + yong_hu_id);
+                int hao_you_shu = global::hao_you.OleDbHelper21.ExecuteScalar("select count(id) from [hao_you] where shou_cang_ren_id = " + yong_hu_id);
                 global::hao_you.OleDbHelper21.Close();
-                if (S_Number == 0)
+                if (hao_you_shu == 0)
                 {
                     you = fo.readOneFile("\\mo_ban\\yong_hu\\you\\hao_you\\", "hao_you_zan_wu.html");
                 }
@@ -271,69 +270,69 @@ public class hao_you_Default : PublicClass, IRequiresSessionState
                 this.pageStr = this.pageStr.Replace("{$yong_hu_guan_li_you}", you);
                 this.pageStr = this.pageStr.Replace(">我的好友</a>", "><strong>我的好友</strong></a>");
 
-                string yuan_Huan = "";
+                string xin_xi_fen_ye = "";
                 sql = this.Request.QueryString["ye"];
-                int yID = Convert.ToInt32(sql);
+                int ye_can_shu = Convert.ToInt32(sql);
                 if (sql == "" || sql == null || sql == "0")
                 {
                     sql = "1";
                 }
                 int ye_Ma = Convert.ToInt32(sql);
-                int Numbers = 10;//显示的条数
+                int mei_ye_shu = 10;//显示的条数
                 //计算开始输出行数的索引
-                int star_Po = (ye_Ma - 1) * Numbers;
+                int kai_shi = (ye_Ma - 1) * mei_ye_shu;
 
 
                 sql = "select top 666 id,xing_ming,tu_pian_url,fang_yuan_url,fen_lei_ming,shou_chang_shi_jian from [hao_you]" + where + " order by id desc";
-                DataTable xin_Xi_S_Dr = global::hao_you.OleDbHelper21.GetDataSet(sql).Tables[0];
-                int all_L_Number = xin_Xi_S_Dr.Rows.Count;//总的记录数
-                int end_Po;//循环结束位置
-                if (star_Po + Numbers > xin_Xi_S_Dr.Rows.Count)
+                DataTable biao = global::hao_you.OleDbHelper21.GetDataSet(sql).Tables[0];
+                int zong_shu = biao.Rows.Count;//总的记录数
+                int jie_shu;//循环结束位置
+                if (kai_shi + mei_ye_shu > biao.Rows.Count)
                 {
-                    end_Po = xin_Xi_S_Dr.Rows.Count;
+                    jie_shu = biao.Rows.Count;
                 }
                 else
                 {
-                    end_Po = star_Po + Numbers;
+                    jie_shu = kai_shi + mei_ye_shu;
                 }
-                yuan_Huan = yuan_Huan + "<table width=\"100%\">";
+                xin_xi_fen_ye = xin_xi_fen_ye + "<table width=\"100%\">";
                 int xu_Hao = 1;
-                for (int i = star_Po; i < end_Po; i++)
+                for (int i = kai_shi; i < jie_shu; i++)
                 {
-                    yuan_Huan = yuan_Huan + "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
-                    yuan_Huan = yuan_Huan + "<div class=\"fygl_xin_xi_hang\">";
-                    yuan_Huan = yuan_Huan + "<div class=\"fygl_zhan_shi_tu2\">";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"fygl_xin_xi_hang\">";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"fygl_zhan_shi_tu2\">";
 
-                    yuan_Huan = yuan_Huan + "<a href=" + xin_Xi_S_Dr.Rows[i]["tu_pian_url"].ToString() + " class=\"preview\" width=\"580\" height=\"430\" target=\"_blank\"><img src=\"" + xin_Xi_S_Dr.Rows[i]["tu_pian_url"].ToString() + "\" ";
-                    yuan_Huan = yuan_Huan + "align='center' width=\"70\" height=\"60\" border=\"0\"></a></div>";
-                    yuan_Huan = yuan_Huan + "<div class=\"fygl_ren_qi\">" + xin_Xi_S_Dr.Rows[i]["fen_lei_ming"].ToString() + "</div>";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "<a href=" + biao.Rows[i]["tu_pian_url"].ToString() + " class=\"preview\" width=\"580\" height=\"430\" target=\"_blank\"><img src=\"" + biao.Rows[i]["tu_pian_url"].ToString() + "\" ";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "align='center' width=\"70\" height=\"60\" border=\"0\"></a></div>";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"fygl_ren_qi\">" + biao.Rows[i]["fen_lei_ming"].ToString() + "</div>";
 
-                    yuan_Huan = yuan_Huan + "<div class=\"fygl_nei_rong2\">";
-                    yuan_Huan = yuan_Huan + "<a target=\"_blank\" href=\"" + xin_Xi_S_Dr.Rows[i]["fang_yuan_url"].ToString() + "\" title=\"" + xin_Xi_S_Dr.Rows[i]["xing_ming"].ToString() + "\">"
-                        + this.ti_qu_zi_fu(xin_Xi_S_Dr.Rows[i]["xing_ming"].ToString(), (19)) + "</a>";
-                    yuan_Huan = yuan_Huan + "</div>";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"fygl_nei_rong2\">";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "<a target=\"_blank\" href=\"" + biao.Rows[i]["fang_yuan_url"].ToString() + "\" title=\"" + biao.Rows[i]["xing_ming"].ToString() + "\">"
+                        + this.ti_qu_zi_fu(biao.Rows[i]["xing_ming"].ToString(), (19)) + "</a>";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "</div>";
 
-                    yuan_Huan = yuan_Huan + "<div class=\"fygl_gen_xin_shi_jian2\">" + xin_Xi_S_Dr.Rows[i]["shou_chang_shi_jian"].ToString() + "</div>";
-                    yuan_Huan = yuan_Huan + "<div class=\"fygl_xuan_zhe_kuang2\">";
-                    yuan_Huan = yuan_Huan + "<input name=\"xuan_ze" + xu_Hao.ToString() + "\" type=\"checkbox\" id=\"xuan_ze" + xu_Hao.ToString() + "\" value=\"" + xin_Xi_S_Dr.Rows[i]["id"].ToString() + "\" />";
-                    yuan_Huan = yuan_Huan + "</div>";//复选框End“div”
-                    yuan_Huan = yuan_Huan + "<div class=\"fygl_x_x_h_ge\"></div>";
-                    yuan_Huan = yuan_Huan + "</div>";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"fygl_gen_xin_shi_jian2\">" + biao.Rows[i]["shou_chang_shi_jian"].ToString() + "</div>";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"fygl_xuan_zhe_kuang2\">";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "<input name=\"xuan_ze" + xu_Hao.ToString() + "\" type=\"checkbox\" id=\"xuan_ze" + xu_Hao.ToString() + "\" value=\"" + biao.Rows[i]["id"].ToString() + "\" />";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "</div>";//复选框End“div”
+                    xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"fygl_x_x_h_ge\"></div>";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "</div>";
                     xu_Hao++;
-                    yuan_Huan = yuan_Huan + "</td></tr>";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "</td></tr>";
                 }
 
-                xin_Xi_S_Dr.Dispose();
+                biao.Dispose();
                 global::hao_you.OleDbHelper21.Close();
 
-                yuan_Huan = yuan_Huan + "</table>";
-                if (all_L_Number > Numbers)
+                xin_xi_fen_ye = xin_xi_fen_ye + "</table>";
+                if (zong_shu > mei_ye_shu)
                 {
-                    yuan_Huan = yuan_Huan + "<div class=\"l_b_h_fen_ye\">";
-                    yuan_Huan = yuan_Huan + this.fen_ye_lan(yID, Numbers, all_L_Number, this.zhi_zuo_url("ye", "{$di_ji_ye}"), 7);
-                    yuan_Huan = yuan_Huan + "</div>";
+                    xin_xi_fen_ye = xin_xi_fen_ye + "<div class=\"l_b_h_fen_ye\">";
+                    xin_xi_fen_ye = xin_xi_fen_ye + this.fen_ye_lan(ye_can_shu, mei_ye_shu, zong_shu, this.zhi_zuo_url("ye", "{$di_ji_ye}"), 7);
+                    xin_xi_fen_ye = xin_xi_fen_ye + "</div>";
                 }
-                this.pageStr = this.pageStr.Replace("{$xin_xi_fen_ye}", yuan_Huan);
+                this.pageStr = this.pageStr.Replace("{$xin_xi_fen_ye}", xin_xi_fen_ye);
                 this.pageStr = this.pageStr.Replace("{$wen_zi_link_hang}", "");
                 this.pageStr = this.pageStr.Replace("{$tu_pian_link_hang}", "");
                 this.pageStr = this.pageStr.Replace("{$re_men_sou_suo}", this.re_men_sou_suo("", 5));//搜索区域
@@ -344,26 +343,26 @@ public class hao_you_Default : PublicClass, IRequiresSessionState
                 sql = "delete from [hao_you]";
                 for (int i = 0; i < 10; i++)
                 {
-                    ce = this.Request.Form["xuan_ze" + (i + 1)];
-                    if (ce == "" || ce == null)
+                    xuan_ze = this.Request.Form["xuan_ze" + (i + 1)];
+                    if (xuan_ze == "" || xuan_ze == null)
                     {
-                        ce = "0";
+                        xuan_ze = "0";
                     }
                     long ce_id;
-                    if (!long.TryParse(ce, out ce_id))
+                    if (!long.TryParse(xuan_ze, out ce_id))
                     {
-                        ce = "0";
+                        xuan_ze = "0";
                     }
-                    if (ce != "0")
+                    if (xuan_ze != "0")
                     {
                         shan_chu_xin_xi++;
                         if (shan_chu_xin_xi == 1)
                         {
-                            sql = sql + " where shou_cang_ren_id = " + yong_hu_shu_zi + " and (id = " + ce;
+                            sql = sql + " where shou_cang_ren_id = " + yong_hu_shu_zi + " and (id = " + xuan_ze;
                         }
                         else
                         {
-                            sql = sql + " or id = " + ce;
+                            sql = sql + " or id = " + xuan_ze;
                         }
                     }
                 }
@@ -373,8 +372,7 @@ public class hao_you_Default : PublicClass, IRequiresSessionState
                     global::hao_you.OleDbHelper21.ExecuteCmd(sql);
                     global::hao_you.OleDbHelper21.Close();
                 }
-                string jin_gao = "<script> alert('" + "成功删除" + shan_chu_xin_xi + "条好友信息(*^__^*)'); </script>" + "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Convert.ToString(Request.UrlReferrer)) + "'>";
-                return jin_gao;
+                return "<script> alert('" + "成功删除" + shan_chu_xin_xi + "条好友信息(*^__^*)'); </script>" + "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Convert.ToString(Request.UrlReferrer)) + "'>";
         }
         return pageStr;
     }
@@ -382,64 +380,64 @@ public class hao_you_Default : PublicClass, IRequiresSessionState
     //返回跳转链接
     public string zhi_zuo_url(string dang_qian_biao_qian, string zhi)
     {
-        string ce = "?";
-        string yong_c = "";
+        string url = "?";
+        string fen_ge = "";
         if (dang_qian_biao_qian != "zu_jin" && this.zu_jin != "0")
         {
-            ce = ce + yong_c + "zu_jin=" + zu_jin;
-            yong_c = "&";
+            url = url + fen_ge + "zu_jin=" + zu_jin;
+            fen_ge = "&";
         }
 
         if (dang_qian_biao_qian != "fang_xing" && this.fang_xing != "0")
         {
-            ce = ce + yong_c + "fang_xing=" + fang_xing;
-            yong_c = "&";
+            url = url + fen_ge + "fang_xing=" + fang_xing;
+            fen_ge = "&";
         }
 
         if (dang_qian_biao_qian != "shou_jia" && this.shou_jia != "0")
         {
-            ce = ce + yong_c + "shou_jia=" + shou_jia;
-            yong_c = "&";
+            url = url + fen_ge + "shou_jia=" + shou_jia;
+            fen_ge = "&";
         }
 
         if (dang_qian_biao_qian != "guan_jian_ci2" && this.guan_jian_ci != "0")
         {
-            ce = ce + yong_c + "guan_jian_ci2=" + guan_jian_ci;
-            yong_c = "&";
+            url = url + fen_ge + "guan_jian_ci2=" + guan_jian_ci;
+            fen_ge = "&";
         }
 
         if (dang_qian_biao_qian != "fen_lei" && this.fen_lei != "0")
         {
-            ce = ce + yong_c + "fen_lei=" + this.fen_lei;
-            yong_c = "&";
+            url = url + fen_ge + "fen_lei=" + this.fen_lei;
+            fen_ge = "&";
         }
 
         if (dang_qian_biao_qian == "ye")
         {
-            ce = ce + yong_c + "ye=" + zhi;
-            yong_c = "&";
+            url = url + fen_ge + "ye=" + zhi;
+            fen_ge = "&";
         }
         if (dang_qian_biao_qian == "zu_jin")
         {
-            ce = ce + yong_c + "zu_jin=" + zhi;
-            yong_c = "&";
+            url = url + fen_ge + "zu_jin=" + zhi;
+            fen_ge = "&";
         }
         if (dang_qian_biao_qian == "fang_xing")
         {
-            ce = ce + yong_c + "fang_xing=" + zhi;
-            yong_c = "&";
+            url = url + fen_ge + "fang_xing=" + zhi;
+            fen_ge = "&";
         }
         if (dang_qian_biao_qian == "shou_jia")
         {
-            ce = ce + yong_c + "shou_jia=" + zhi;
-            yong_c = "&";
+            url = url + fen_ge + "shou_jia=" + zhi;
+            fen_ge = "&";
         }
         if (dang_qian_biao_qian == "guan_jian_ci2")
         {
-            ce = ce + yong_c + "guan_jian_ci2=" + zhi;
-            yong_c = "&";
+            url = url + fen_ge + "guan_jian_ci2=" + zhi;
+            fen_ge = "&";
         }
 
-        return ce;
+        return url;
     }
 }
