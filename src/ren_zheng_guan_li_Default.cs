@@ -160,14 +160,14 @@ public class ren_zheng_guan_li_Default : PublicClass,IRequiresSessionState
     }
     public string ren_zheng_guan_li()
     {
-        string xlx;      //栏目类型 
-        xlx = Request.QueryString["xing_wei"];
-        if (xlx == "" || xlx == null)
+        string xing_wei;      //栏目类型 
+        xing_wei = Request.QueryString["xing_wei"];
+        if (xing_wei == "" || xing_wei == null)
         {
-            xlx = Request.Form["xing_wei"];
-            if (xlx == "" || xlx == null)
+            xing_wei = Request.Form["xing_wei"];
+            if (xing_wei == "" || xing_wei == null)
             {
-                xlx = "";
+                xing_wei = "";
             }
         }
         string sql = "";
@@ -221,7 +221,7 @@ public class ren_zheng_guan_li_Default : PublicClass,IRequiresSessionState
         yong_hu.OleDbHelper5.Close();
 #endregion
 
-        switch (xlx)
+        switch (xing_wei)
         {
             case "":
                 #region//默认类型
@@ -339,30 +339,28 @@ public class ren_zheng_guan_li_Default : PublicClass,IRequiresSessionState
                 zuo_mo_ban = fo.readOneFile(@"\mo_ban\yong_hu\zuo\", zuo_mo_ban);
                 pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}", zuo_mo_ban);
                 pageStr = pageStr.Replace(">头像修改</a>", "><strong>头像修改</strong></a>");
-                string you = "";
-                you = fo.readOneFile(@"\mo_ban\yong_hu\you\", "ren_zheng_guan_li.html");
-                pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", you);
+                pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", fo.readOneFile(@"\mo_ban\yong_hu\you\", "ren_zheng_guan_li.html"));
 
-                string tou_xiang_ip = "";
+                string tou_xiang_biao_qian = "";
                 if (tou_xiang == "")
                 {
-                    tou_xiang_ip = "<img src=\"../../../../tu_pian/wu_tou.jpg\" width=\"100\" height=\"130\" border=\"0\">";
+                    tou_xiang_biao_qian = "<img src=\"../../../../tu_pian/wu_tou.jpg\" width=\"100\" height=\"130\" border=\"0\">";
                 }
                 else
                 {
-                    tou_xiang_ip = "<img src=\"../../../../yong_hu/tou_xiang/" + tou_xiang + "\" width=\"100\" height=\"130\" border=\"0\">";
+                    tou_xiang_biao_qian = "<img src=\"../../../../yong_hu/tou_xiang/" + tou_xiang + "\" width=\"100\" height=\"130\" border=\"0\">";
                 }
-                pageStr = pageStr.Replace("{$tou_xiang}", tou_xiang_ip);
-                string sfz_tu_pian_orif = "";
+                pageStr = pageStr.Replace("{$tou_xiang}", tou_xiang_biao_qian);
+                string sfz_tu_pian_biao_qian = "";
                 if (sfz_tu_pian == "")
                 {
-                    sfz_tu_pian_orif = "<img src=\"../../../../tu_pian/wu_shenfenzheng.gif\" width=\"100\" height=\"130\" border=\"0\">";
+                    sfz_tu_pian_biao_qian = "<img src=\"../../../../tu_pian/wu_shenfenzheng.gif\" width=\"100\" height=\"130\" border=\"0\">";
                 }
                 else
                 {
-                    sfz_tu_pian_orif = "<img src=\"../../../../yong_hu/shen_fen_zheng/" + sfz_tu_pian + "\" width=\"100\" height=\"130\" border=\"0\">";
+                    sfz_tu_pian_biao_qian = "<img src=\"../../../../yong_hu/shen_fen_zheng/" + sfz_tu_pian + "\" width=\"100\" height=\"130\" border=\"0\">";
                 }
-                pageStr = pageStr.Replace("{$sfz_tu_pian_biao_qian}", sfz_tu_pian_orif);
+                pageStr = pageStr.Replace("{$sfz_tu_pian_biao_qian}", sfz_tu_pian_biao_qian);
                 string sfz_shen_he_zhuang_tai="";
                 switch (sfz_tu_pian_shen_he)
                 {
@@ -377,16 +375,16 @@ public class ren_zheng_guan_li_Default : PublicClass,IRequiresSessionState
                         break;
                 }
                 pageStr = pageStr.Replace("{$sfz_shen_he_zhuang_tai}", sfz_shen_he_zhuang_tai);                
-                string zheng_shu_tp_ip = "";
+                string zheng_shu_tp_biao_qian = "";
                 if (zheng_shu_tp == "")
                 {
-                    zheng_shu_tp_ip = "<img src=\"../../../../tu_pian/wu_tu.gif\" width=\"100\" height=\"130\" border=\"0\">";
+                    zheng_shu_tp_biao_qian = "<img src=\"../../../../tu_pian/wu_tu.gif\" width=\"100\" height=\"130\" border=\"0\">";
                 }
                 else
                 {
-                    zheng_shu_tp_ip = "<img src=\"../../../../yong_hu/zheng_shu/" + zheng_shu_tp + "\" width=\"100\" height=\"130\" border=\"0\">";
+                    zheng_shu_tp_biao_qian = "<img src=\"../../../../yong_hu/zheng_shu/" + zheng_shu_tp + "\" width=\"100\" height=\"130\" border=\"0\">";
                 }
-                pageStr = pageStr.Replace("{$zheng_shu_tp_biao_qian}", zheng_shu_tp_ip);
+                pageStr = pageStr.Replace("{$zheng_shu_tp_biao_qian}", zheng_shu_tp_biao_qian);
                 string zs_shen_he_zhuang_tai = "";
                 switch (zheng_shu_tp_shen_he)
                 {
@@ -402,16 +400,16 @@ public class ren_zheng_guan_li_Default : PublicClass,IRequiresSessionState
                 }
 
                 pageStr = pageStr.Replace("{$zs_shen_he_zhuang_tai}", zs_shen_he_zhuang_tai);
-                string ming_pian_ip = "";
+                string ming_pian_biao_qian = "";
                 if (ming_pian == "")
                 {
-                    ming_pian_ip = "<img src=\"../../../../tu_pian/wu_tu.gif\" width=\"100\" height=\"130\" border=\"0\">";
+                    ming_pian_biao_qian = "<img src=\"../../../../tu_pian/wu_tu.gif\" width=\"100\" height=\"130\" border=\"0\">";
                 }
                 else
                 {
-                    ming_pian_ip = "<img src=\"../../../../yong_hu/ming_pian/" + ming_pian + "\" width=\"100\" height=\"130\" border=\"0\">";
+                    ming_pian_biao_qian = "<img src=\"../../../../yong_hu/ming_pian/" + ming_pian + "\" width=\"100\" height=\"130\" border=\"0\">";
                 }
-                pageStr = pageStr.Replace("{$ming_pian_biao_qian}", ming_pian_ip);
+                pageStr = pageStr.Replace("{$ming_pian_biao_qian}", ming_pian_biao_qian);
                 string mp_shen_he_zhuang_tai = "";
                 switch (ming_pian_shen_he)
                 {
@@ -470,65 +468,65 @@ public class ren_zheng_guan_li_Default : PublicClass,IRequiresSessionState
         public string zhi_zuo_url(string dang_qian_biao_qian, string zhi)
         {
             string url = "?";
-            string an = "";
+            string fen_ge = "";
             if (dang_qian_biao_qian != "zu_jin" && zu_jin != "0")
             {
-                url = url + an + "zu_jin=" + zu_jin;
-                an = "&";
+                url = url + fen_ge + "zu_jin=" + zu_jin;
+                fen_ge = "&";
             }
 
             if (dang_qian_biao_qian != "fang_xing" && fang_xing != "0")
             {
-                url = url + an + "fang_xing=" + fang_xing;
-                an = "&";
+                url = url + fen_ge + "fang_xing=" + fang_xing;
+                fen_ge = "&";
             }
             if (dang_qian_biao_qian != "shou_jia" && shou_jia != "0")
             {
-                url = url + an + "shou_jia=" + shou_jia;
-                an = "&";
+                url = url + fen_ge + "shou_jia=" + shou_jia;
+                fen_ge = "&";
             }
             if (dang_qian_biao_qian != "guan_jian_ci2" && guan_jian_ci != "0")
             {
-                url = url + an + "guan_jian_ci2=" + guan_jian_ci;
-                an = "&";
+                url = url + fen_ge + "guan_jian_ci2=" + guan_jian_ci;
+                fen_ge = "&";
             }
             if (dang_qian_biao_qian != "fen_lei" && fen_lei != "0")
             {
-                url = url + an + "fen_lei=" + fen_lei;
-                an = "&";
+                url = url + fen_ge + "fen_lei=" + fen_lei;
+                fen_ge = "&";
             }
 
 
 
             if (dang_qian_biao_qian == "ye")
             {
-                url = url + an + "ye=" + zhi;
-                an = "&";
+                url = url + fen_ge + "ye=" + zhi;
+                fen_ge = "&";
             }
 
             if (dang_qian_biao_qian == "zu_jin")
             {
-                url = url + an + "zu_jin=" + zhi;
-                an = "&";
+                url = url + fen_ge + "zu_jin=" + zhi;
+                fen_ge = "&";
             }
 
             if (dang_qian_biao_qian == "fang_xing")
             {
-                url = url + an + "fang_xing=" + zhi;
-                an = "&";
+                url = url + fen_ge + "fang_xing=" + zhi;
+                fen_ge = "&";
             }
 
             if (dang_qian_biao_qian == "shou_jia")
             {
-                url = url + an + "shou_jia=" + zhi;
-                an = "&";
+                url = url + fen_ge + "shou_jia=" + zhi;
+                fen_ge = "&";
             }
 
 
             if (dang_qian_biao_qian == "guan_jian_ci2")
             {
-                url = url + an + "guan_jian_ci2=" + zhi;
-                an = "&";
+                url = url + fen_ge + "guan_jian_ci2=" + zhi;
+                fen_ge = "&";
             }
             return url;
         }
