@@ -562,13 +562,13 @@ public class esf_da_ying_Default : PublicClass, System.Web.SessionState.IRequire
         pageStr = pageStr.Replace("{$di_ji_ceng}", di_ji_ceng);
         pageStr = pageStr.Replace("{$gong_ji_ceng}", gong_ji_ceng);
         //计算单价************即求得单位面积价格=总价/建筑面积
-        int dan_jia_funciton = 0;
+        int dan_jia_shu = 0;
         string dan_jia = "";
         decimal shou_jia_shu, mian_ji_shu;
         if (decimal.TryParse(shou_jia, out shou_jia_shu) && decimal.TryParse(mian_ji, out mian_ji_shu) && mian_ji_shu != 0)
         {
-            dan_jia_funciton = (int)(shou_jia_shu * 10000 / mian_ji_shu);
-            dan_jia = dan_jia_funciton.ToString();
+            dan_jia_shu = (int)(shou_jia_shu * 10000 / mian_ji_shu);
+            dan_jia = dan_jia_shu.ToString();
         }
         pageStr = pageStr.Replace("{$dan_jia}", dan_jia);
         pageStr = pageStr.Replace("{$shou_ji}", shou_ji);
