@@ -194,7 +194,7 @@ public class zf_nei_rong_Default : PublicClass
         oleDbReader.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
 
-        int wang_zhan_ping_fen = 0;
+        int ping_fen = 0;
         int dian_ping_ci_shu = 0;
 
         // 读取本条信息的详细信息
@@ -242,7 +242,7 @@ public class zf_nei_rong_Default : PublicClass
 
             if (oleDbReader["ping_fen"].ToString() != "")
             {
-                wang_zhan_ping_fen = Convert.ToInt32(oleDbReader["ping_fen"].ToString());
+                ping_fen = Convert.ToInt32(oleDbReader["ping_fen"].ToString());
             }
             if (oleDbReader["dian_ping_ci_shu"].ToString() != "")
             {
@@ -302,13 +302,13 @@ public class zf_nei_rong_Default : PublicClass
         string shou_ji = "";
         string ji_fen = "";
         string qu_yu_id = "";
-        string gong_si_qu_yu_id = "";
+        string fa_bu_yong_hu_gong_si = "";
         string zheng_shu_shen_he = "";
         string shen_fen_zheng_shen_he = "";
         string tou_xiang = "";
         string cheng_xin_biao_zhi = "";
 
-        string fa_bu_biao_qian = "";
+        string fa_bu_yong_hu_lei_xing = "";
 
         sqlStr = "select xing_ming,shou_ji,ji_fen,xian_id,gong_si,zheng_shu_tp_shen_he,sfz_tu_pian_shen_he,tou_xiang,yong_hu_lei_xing,cheng_xing from [yong_hu] where id = " + yong_hu_id;
 
@@ -319,11 +319,11 @@ public class zf_nei_rong_Default : PublicClass
             shou_ji = oleDbReader["shou_ji"].ToString();
             ji_fen = oleDbReader["ji_fen"].ToString();
             qu_yu_id = oleDbReader["xian_id"].ToString();
-            gong_si_qu_yu_id = oleDbReader["gong_si"].ToString();
+            fa_bu_yong_hu_gong_si = oleDbReader["gong_si"].ToString();
             zheng_shu_shen_he = oleDbReader["zheng_shu_tp_shen_he"].ToString();
             shen_fen_zheng_shen_he = oleDbReader["sfz_tu_pian_shen_he"].ToString();
             tou_xiang = oleDbReader["tou_xiang"].ToString();
-            fa_bu_biao_qian = oleDbReader["yong_hu_lei_xing"].ToString();
+            fa_bu_yong_hu_lei_xing = oleDbReader["yong_hu_lei_xing"].ToString();
             cheng_xin_biao_zhi = oleDbReader["cheng_xing"].ToString();
         }
 
@@ -332,25 +332,25 @@ public class zf_nei_rong_Default : PublicClass
         yong_hu.OleDbHelper5.Close();
 
         //图标
-        string tu_bai = "";
+        string ren_zheng = "";
         if (shen_fen_zheng_shen_he == "1")
         {
-            tu_bai = tu_bai + "<img title=\"" + HttpUtility.HtmlEncode(xing_ming) + "的身份证已通过认证\" src=\"../../../../tu_pian/sfztgyz.gif\" >";
+            ren_zheng = ren_zheng + "<img title=\"" + HttpUtility.HtmlEncode(xing_ming) + "的身份证已通过认证\" src=\"../../../../tu_pian/sfztgyz.gif\" >";
         }
         else
         {
-            tu_bai = tu_bai + "<img title=\"" + HttpUtility.HtmlEncode(xing_ming) + "的身份证未通过认证\" src=\"../../../../tu_pian/sfzwtgyz.gif\" >";
+            ren_zheng = ren_zheng + "<img title=\"" + HttpUtility.HtmlEncode(xing_ming) + "的身份证未通过认证\" src=\"../../../../tu_pian/sfzwtgyz.gif\" >";
         }
 
         if (zheng_shu_shen_he == "1")
         {
-            tu_bai = tu_bai + "<img title=\"" + HttpUtility.HtmlEncode(xing_ming) + "的从业证书已通过认证\" src=\"../../../../tu_pian/zstgyz.gif\" >";
+            ren_zheng = ren_zheng + "<img title=\"" + HttpUtility.HtmlEncode(xing_ming) + "的从业证书已通过认证\" src=\"../../../../tu_pian/zstgyz.gif\" >";
         }
         else
         {
-            tu_bai = tu_bai + "<img title=\"" + HttpUtility.HtmlEncode(xing_ming) + "的从业证书未通过认证\" src=\"../../../../tu_pian/zswtgyz.gif\" >";
+            ren_zheng = ren_zheng + "<img title=\"" + HttpUtility.HtmlEncode(xing_ming) + "的从业证书未通过认证\" src=\"../../../../tu_pian/zswtgyz.gif\" >";
         }
-        pageStr = pageStr.Replace("{$ren_zheng}", tu_bai);
+        pageStr = pageStr.Replace("{$ren_zheng}", ren_zheng);
         //图标
 
         if (tou_xiang == "")
@@ -366,12 +366,12 @@ public class zf_nei_rong_Default : PublicClass
         pageStr = pageStr.Replace("{$ji_fen}", "<img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(Convert.ToInt32(ji_fen == "" ? "0" : ji_fen)) + ".gif\" height=\"9\" border='0'>");
         pageStr = pageStr.Replace("{$fu_wu_qu_yu}", get_cheng_shi_ming(qu_yu_id));
 
-        pageStr = pageStr.Replace("{$gong_si}", HttpUtility.HtmlEncode(ti_qu_zi_fu(gong_si_qu_yu_id, 8)));
+        pageStr = pageStr.Replace("{$gong_si}", HttpUtility.HtmlEncode(ti_qu_zi_fu(fa_bu_yong_hu_gong_si, 8)));
 
         pageStr = pageStr.Replace("{$fa_bu_yong_hu_id}", yong_hu_id);
 
         //第二套相关连接开始(同一小区房源标签)
-        string tong_yu_xiao_qu_fang_yuan_biao_qian = "";
+        string tong_yi_xiao_qu_fang_yuan_biao_qian = "";
 
         sqlStr = "select top 10 id,biao_ti,fa_bu_shi_jian from [zu_fang] where id <> " + xin_xi_id + " and  xiao_qu_ming like '%" + xiao_qu_ming.Replace("'", "''") + "%' order by fa_bu_shi_jian desc";
 
@@ -382,7 +382,7 @@ public class zf_nei_rong_Default : PublicClass
             {
                 break;
             }
-            tong_yu_xiao_qu_fang_yuan_biao_qian = tong_yu_xiao_qu_fang_yuan_biao_qian + "<div class=\"l_b_x_y_v_xiang2\"><a target=\"_blank\" href=\"/zf" + shi_jian_mu_lu(oleDbReader["fa_bu_shi_jian"].ToString()) + "" + oleDbReader["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(oleDbReader["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(oleDbReader["biao_ti"].ToString(), 16)) + "</a></div>";
+            tong_yi_xiao_qu_fang_yuan_biao_qian = tong_yi_xiao_qu_fang_yuan_biao_qian + "<div class=\"l_b_x_y_v_xiang2\"><a target=\"_blank\" href=\"/zf" + shi_jian_mu_lu(oleDbReader["fa_bu_shi_jian"].ToString()) + "" + oleDbReader["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(oleDbReader["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(oleDbReader["biao_ti"].ToString(), 16)) + "</a></div>";
         }
 
         oleDbReader.Close();
@@ -390,13 +390,13 @@ public class zf_nei_rong_Default : PublicClass
         zu_fang.OleDbHelper7.Close();
 
         pageStr = pageStr.Replace("{$xiao_qu_ming}", HttpUtility.HtmlEncode(xiao_qu_ming));
-        pageStr = pageStr.Replace("{$tong_yi_xiao_qu_fang_yuan_biao_qian}", tong_yu_xiao_qu_fang_yuan_biao_qian);
+        pageStr = pageStr.Replace("{$tong_yi_xiao_qu_fang_yuan_biao_qian}", tong_yi_xiao_qu_fang_yuan_biao_qian);
         //第二套相关连接结束
 
 
 
         //第三套相关连接开始（同一板块房源标签）
-        string tong_yu_ban_kuai_fang_yuan_biao_qian = "";
+        string tong_yi_ban_kuai_fang_yuan_biao_qian = "";
 
         sqlStr = "select top 10 id,biao_ti,fa_bu_shi_jian from [zu_fang] where id <> " + xin_xi_id + " and  zhen_id " + (zhen_id == "" ? "is null" : "= " + zhen_id) + " order by fa_bu_shi_jian desc";
 
@@ -407,14 +407,14 @@ public class zf_nei_rong_Default : PublicClass
             {
                 break;
             }
-            tong_yu_ban_kuai_fang_yuan_biao_qian = tong_yu_ban_kuai_fang_yuan_biao_qian + "<div class=\"l_b_x_y_v_xiang2\"><a target=\"_blank\" href=\"/zf" + shi_jian_mu_lu(oleDbReader["fa_bu_shi_jian"].ToString()) + "" + oleDbReader["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(oleDbReader["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(oleDbReader["biao_ti"].ToString(), 16)) + "</a></div>";
+            tong_yi_ban_kuai_fang_yuan_biao_qian = tong_yi_ban_kuai_fang_yuan_biao_qian + "<div class=\"l_b_x_y_v_xiang2\"><a target=\"_blank\" href=\"/zf" + shi_jian_mu_lu(oleDbReader["fa_bu_shi_jian"].ToString()) + "" + oleDbReader["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(oleDbReader["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(oleDbReader["biao_ti"].ToString(), 16)) + "</a></div>";
         }
 
         oleDbReader.Close();
         oleDbReader.Dispose();
         zu_fang.OleDbHelper7.Close();
 
-        pageStr = pageStr.Replace("{$tong_yi_ge_zhen_fang_yuan_biao_qian}", tong_yu_ban_kuai_fang_yuan_biao_qian);
+        pageStr = pageStr.Replace("{$tong_yi_ge_zhen_fang_yuan_biao_qian}", tong_yi_ban_kuai_fang_yuan_biao_qian);
         //第三套相关连接结束
 
         //第四套相关连接开始（同一人的房源标签）
@@ -521,19 +521,19 @@ public class zf_nei_rong_Default : PublicClass
         ping_fen_biao_qian = fo.readOneFile("\\mo_ban\\qi_ta\\fang_yuan_dian_ping\\", "zf_dian_ping.html");
         ping_fen_biao_qian = ping_fen_biao_qian.Replace("{$xin_xi_id}", xin_xi_id);
 
-        int pin_jun_fen = 0;
-        if (wang_zhan_ping_fen > 0 && dian_ping_ci_shu > 0)
+        int ping_jun_fen = 0;
+        if (ping_fen > 0 && dian_ping_ci_shu > 0)
         {
-            pin_jun_fen = wang_zhan_ping_fen * 10 / dian_ping_ci_shu;
+            ping_jun_fen = ping_fen * 10 / dian_ping_ci_shu;
         }
         int zhi_zheng_wei_zhi = 0;
-        if (pin_jun_fen > 0)
+        if (ping_jun_fen > 0)
         {
-            zhi_zheng_wei_zhi = 59 + ((pin_jun_fen - 10) * 81 / 10);
+            zhi_zheng_wei_zhi = 59 + ((ping_jun_fen - 10) * 81 / 10);
         }
 
         ping_fen_biao_qian = ping_fen_biao_qian.Replace("{$zhi_zheng_wei_zhi}", zhi_zheng_wei_zhi.ToString());
-        ping_fen_biao_qian = ping_fen_biao_qian.Replace("{$ping_jun_de_fen}", (Convert.ToDouble(pin_jun_fen) / 10).ToString());
+        ping_fen_biao_qian = ping_fen_biao_qian.Replace("{$ping_jun_de_fen}", (Convert.ToDouble(ping_jun_fen) / 10).ToString());
         ping_fen_biao_qian = ping_fen_biao_qian.Replace("{$dian_ping_ci_shu}", dian_ping_ci_shu.ToString());
 
         pageStr = pageStr.Replace("{$ping_fen_biao_qian}", ping_fen_biao_qian);
@@ -648,7 +648,7 @@ public class zf_nei_rong_Default : PublicClass
         pageStr = pageStr.Replace("{$nei_rong}", xiang_xi_nei_rong);
         pageStr = pageStr.Replace("{$zhuang_xiu}", HttpUtility.HtmlEncode(zhuang_xiu));
         pageStr = pageStr.Replace("{$lou_ceng_deng_ji}", HttpUtility.HtmlEncode(wu_ye_lei_xing));
-        pageStr = pageStr.Replace("{$yong_hu_lei_xing}", yong_hu_deng_ji(fa_bu_biao_qian));
+        pageStr = pageStr.Replace("{$yong_hu_lei_xing}", yong_hu_deng_ji(fa_bu_yong_hu_lei_xing));
         pageStr = pageStr.Replace("{$pei_tao_she_shi}", HttpUtility.HtmlEncode(pei_tao_she_shi.Replace(",0", "").Replace("0,", "")));
         pageStr = pageStr.Replace("{$xian_lu}", get_xian_lu_or_zhan_tai_ming(xian_lu));
         pageStr = pageStr.Replace("{$zhan_tai}", get_xian_lu_or_zhan_tai_ming(zhan_tai));
