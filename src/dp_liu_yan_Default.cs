@@ -73,28 +73,28 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
         string[] gengXinDaKaiFangShi = gen_xin_txt;
 
         //分钟数
-        int fenZhongShu = Convert.ToInt32(gengXinDaKaiFangShi[0]);
+        int shi_chang = Convert.ToInt32(gengXinDaKaiFangShi[0]);
         //次数
-        int cisuShu = Convert.ToInt32(gengXinDaKaiFangShi[1]);
+        int dan_wei = Convert.ToInt32(gengXinDaKaiFangShi[1]);
 
         //删除指定时间数量之前的文件
-        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(fenZhongShu, cisuShu, @"\dp\ly\huan_cun\");
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(shi_chang, dan_wei, @"\dp\ly\huan_cun\");
 
         string folder_path = @"\dp\ly\huan_cun\";
         string file_name = dangQianUrl + ".html";
 
         //多久之前的时间
-        int duoJiuZhiQianShiJian = xiu_gai_duo_jiu(cisuShu, folder_path + file_name);
+        int duoJiuZhiQianShiJian = xiu_gai_duo_jiu(dan_wei, folder_path + file_name);
 
-        int duoJiuYiJianNian1 = fenZhongShu - 1;
-        int duoJiuYiJianNian = -(fenZhongShu - 1);
+        int zheng_shi_jian = shi_chang - 1;
+        int fu_shi_jian = -(shi_chang - 1);
 
-        if (fenZhongShu == 1)
+        if (shi_chang == 1)
         {
-            duoJiuYiJianNian = 0;
+            fu_shi_jian = 0;
         }
 
-        if (duoJiuZhiQianShiJian > duoJiuYiJianNian1 || duoJiuZhiQianShiJian < duoJiuYiJianNian)
+        if (duoJiuZhiQianShiJian > zheng_shi_jian || duoJiuZhiQianShiJian < fu_shi_jian)
         {
             pageStr = er_shou_fang();
             try
@@ -272,17 +272,15 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
 
             if (Session["yan_zheng_ma"] == null)
             {
-                string str_countries12 = "<script> alert('请输入验证码'); </script>"
+                return "<script> alert('请输入验证码'); </script>"
 + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
-                return str_countries12;
             }
             else
             {
                 if (str_yan_zheng_ma != Session["yan_zheng_ma"].ToString())
                 {
-                    string str_countries12 = "<script> alert('请输入验证码'); </script>"
+                    return "<script> alert('请输入验证码'); </script>"
  + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
-                    return str_countries12;
                 }
 
             }
@@ -305,9 +303,8 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
             duan_xin.OleDbHelper3.Close();
 
             String lasturl = Convert.ToString(Request.UrlReferrer);
-            string str_countries13 = "<script> alert('您的留言发布成功(*^__^*)'); </script>"
+            return "<script> alert('您的留言发布成功(*^__^*)'); </script>"
  + (lasturl == "" ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(lasturl) + "'>");
-            return str_countries13;
 
 
         }
@@ -439,9 +436,8 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
             reader1.Close();
             reader1.Dispose();
             yong_hu.OleDbHelper5.Close();
-            string countries = "<script> alert('没有此用户名 ！'); </script>"
+            return "<script> alert('没有此用户名 ！'); </script>"
         + "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
-            return countries;
         }
         reader1.Close();
         reader1.Dispose();
@@ -459,24 +455,24 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
 
         int guangGaoJiShu = 0;
         sql = "select guang_gao_ming,guang_gao_gif,guang_gao_link from [guang_gao] where guang_gao_wei_zhi = 2";
-        OleDbDataReader reader1001 = guang_gao.OleDbHelper13.GetDataReader(sql);
+        OleDbDataReader guang_gao_odr = guang_gao.OleDbHelper13.GetDataReader(sql);
 
 
-        while (reader1001.Read())
+        while (guang_gao_odr.Read())
         {
             if (guangGaoJiShu == 0)
             {
-                youBianGuangGao = youBianGuangGao + "<div class=\"l_b_x_y_g_g1\"><a target=\"_blank\" href=\"" + reader1001["guang_gao_link"].ToString() + "\"><img src=\"../../admin/guang_gao_guang_li/up/ImgUpload/" + reader1001["guang_gao_gif"].ToString() + "\" alt=\"" + reader1001["guang_gao_ming"].ToString() + "\" width=\"212\" height=\"70\" border=\"0\"></a></div>";
+                youBianGuangGao = youBianGuangGao + "<div class=\"l_b_x_y_g_g1\"><a target=\"_blank\" href=\"" + guang_gao_odr["guang_gao_link"].ToString() + "\"><img src=\"../../admin/guang_gao_guang_li/up/ImgUpload/" + guang_gao_odr["guang_gao_gif"].ToString() + "\" alt=\"" + guang_gao_odr["guang_gao_ming"].ToString() + "\" width=\"212\" height=\"70\" border=\"0\"></a></div>";
 
             }
             else
             {
-                youBianGuangGao = youBianGuangGao + "<div class=\"l_b_x_y_g_g2\"><a target=\"_blank\" href=\"" + reader1001["guang_gao_link"].ToString() + "\"><img src=\"../../admin/guang_gao_guang_li/up/ImgUpload/" + reader1001["guang_gao_gif"].ToString() + "\" alt=\"" + reader1001["guang_gao_ming"].ToString() + "\" width=\"212\" height=\"70\" border=\"0\"></a></div>";
+                youBianGuangGao = youBianGuangGao + "<div class=\"l_b_x_y_g_g2\"><a target=\"_blank\" href=\"" + guang_gao_odr["guang_gao_link"].ToString() + "\"><img src=\"../../admin/guang_gao_guang_li/up/ImgUpload/" + guang_gao_odr["guang_gao_gif"].ToString() + "\" alt=\"" + guang_gao_odr["guang_gao_ming"].ToString() + "\" width=\"212\" height=\"70\" border=\"0\"></a></div>";
             }
             guangGaoJiShu++;
         }
-        reader1001.Close();
-        reader1001.Dispose();
+        guang_gao_odr.Close();
+        guang_gao_odr.Dispose();
         guang_gao.OleDbHelper13.Close();
         pageStr = pageStr.Replace("{$you_bian_guang_gao}", youBianGuangGao);
 
@@ -486,22 +482,22 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
         string reMenChuShou = "";
 
         sql = "select top 10 id,biao_ti,shou_jia,fa_bu_shi_jian from [er_shou_fang] where fa_bu_yong_hu_id = " + yong_hu_id + " order by liu_lan_ci_shu desc";
-        OleDbDataReader reader10110 = global::er_shou_fang.OleDbHelper6.GetDataReader(sql);
+        OleDbDataReader re_men_esf_odr = global::er_shou_fang.OleDbHelper6.GetDataReader(sql);
         for (int i = 0; i < 10; i++)
         {
-            if (!reader10110.Read())
+            if (!re_men_esf_odr.Read())
             {
                 break;
             }
 
             reMenChuShou = reMenChuShou + "<div class=\"l_b_x_y_zlh_hang\">";
-            reMenChuShou = reMenChuShou + "<div class=\"l_b_x_y_zlh_zuo\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(reader10110["fa_bu_shi_jian"].ToString()) + reader10110["id"].ToString() + ".html\" title=\"" + reader10110["biao_ti"].ToString() + "\">" + ti_qu_zi_fu(reader10110["biao_ti"].ToString(), 10) + "</a></div>";
+            reMenChuShou = reMenChuShou + "<div class=\"l_b_x_y_zlh_zuo\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(re_men_esf_odr["fa_bu_shi_jian"].ToString()) + re_men_esf_odr["id"].ToString() + ".html\" title=\"" + re_men_esf_odr["biao_ti"].ToString() + "\">" + ti_qu_zi_fu(re_men_esf_odr["biao_ti"].ToString(), 10) + "</a></div>";
 
-            reMenChuShou = reMenChuShou + "<div class=\"l_b_x_y_zlh_you\"><font color=\"red\">" + ti_qu_zi_fu(reader10110["shou_jia"].ToString() + "万", 6) + "</font></div>";
+            reMenChuShou = reMenChuShou + "<div class=\"l_b_x_y_zlh_you\"><font color=\"red\">" + ti_qu_zi_fu(re_men_esf_odr["shou_jia"].ToString() + "万", 6) + "</font></div>";
             reMenChuShou = reMenChuShou + "</div>";
         }
-        reader10110.Close();
-        reader10110.Dispose();
+        re_men_esf_odr.Close();
+        re_men_esf_odr.Dispose();
         global::er_shou_fang.OleDbHelper6.Close();
         pageStr = pageStr.Replace("{$re_men_esf}", reMenChuShou);
         //热门出售结束
@@ -512,50 +508,50 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
         string reMenChuZu = "";
 
         sql = "select top 10 id,biao_ti,zu_jin,zu_jin_dan_wei,fa_bu_shi_jian from [zu_fang] where fa_bu_yong_hu_id = " + yong_hu_id + " order by liu_lan_ci_shu desc";
-        OleDbDataReader reader90119 = zu_fang.OleDbHelper7.GetDataReader(sql);
+        OleDbDataReader re_men_zf_odr = zu_fang.OleDbHelper7.GetDataReader(sql);
         for (int i = 0; i < 10; i++)
         {
-            if (!reader90119.Read())
+            if (!re_men_zf_odr.Read())
             {
                 break;
             }
 
             reMenChuZu = reMenChuZu + "<div class=\"l_b_x_y_zlh_hang\">";
-            reMenChuZu = reMenChuZu + "<div class=\"l_b_x_y_zlh_zuo\"><a target=\"_blank\" href=\"/zf" + shi_jian_mu_lu(reader90119["fa_bu_shi_jian"].ToString()) + reader90119["id"].ToString() + ".html\" title=\"" + reader90119["biao_ti"].ToString() + "\">" + ti_qu_zi_fu(reader90119["biao_ti"].ToString(), 10) + "</a></div>";
-            reMenChuZu = reMenChuZu + "<div class=\"l_b_x_y_zlh_you\"><font color=\"red\">" + ti_qu_zi_fu(reader90119["zu_jin"].ToString() + zhu_jin_dan_wei(reader90119["zu_jin_dan_wei"].ToString()), 6) + "</font></div>";
+            reMenChuZu = reMenChuZu + "<div class=\"l_b_x_y_zlh_zuo\"><a target=\"_blank\" href=\"/zf" + shi_jian_mu_lu(re_men_zf_odr["fa_bu_shi_jian"].ToString()) + re_men_zf_odr["id"].ToString() + ".html\" title=\"" + re_men_zf_odr["biao_ti"].ToString() + "\">" + ti_qu_zi_fu(re_men_zf_odr["biao_ti"].ToString(), 10) + "</a></div>";
+            reMenChuZu = reMenChuZu + "<div class=\"l_b_x_y_zlh_you\"><font color=\"red\">" + ti_qu_zi_fu(re_men_zf_odr["zu_jin"].ToString() + zhu_jin_dan_wei(re_men_zf_odr["zu_jin_dan_wei"].ToString()), 6) + "</font></div>";
             reMenChuZu = reMenChuZu + "</div>";
         }
-        reader90119.Close();
-        reader90119.Dispose();
+        re_men_zf_odr.Close();
+        re_men_zf_odr.Dispose();
         zu_fang.OleDbHelper7.Close();
         pageStr = pageStr.Replace("{$re_men_zf}", reMenChuZu);
         //热门出租结束
 
         //-------------------------头像开始--------------------------
-        string tou_xiang1 = "";
+        string tou_xiang_biao_qian = "";
         if (tou_xiang == "")
         {
-            tou_xiang1 = "../../../../tu_pian/wu_tu.gif";
+            tou_xiang_biao_qian = "../../../../tu_pian/wu_tu.gif";
         }
         else
         {
-            tou_xiang1 = "../../../../yong_hu/tou_xiang/" + tou_xiang;
+            tou_xiang_biao_qian = "../../../../yong_hu/tou_xiang/" + tou_xiang;
         }
-        pageStr = pageStr.Replace("{$tou_xiang_biao_qian}", tou_xiang1);
+        pageStr = pageStr.Replace("{$tou_xiang_biao_qian}", tou_xiang_biao_qian);
         //----------------------头像结束-------------
 
         //*************名片标签--------------开始
-        string mingPiao1 = "";
+        string ming_pian_biao_qian = "";
         if (ming_pian == "")
         {
-            mingPiao1 = "../../../../tu_pian/wu_tu.gif";
+            ming_pian_biao_qian = "../../../../tu_pian/wu_tu.gif";
         }
         else
         {
-            mingPiao1 = "../../../../yong_hu/ming_pian/" + ming_pian;
+            ming_pian_biao_qian = "../../../../yong_hu/ming_pian/" + ming_pian;
         }
 
-        pageStr = pageStr.Replace("{$ming_pian_biao_qian}", mingPiao1);
+        pageStr = pageStr.Replace("{$ming_pian_biao_qian}", ming_pian_biao_qian);
         //*************名片标签--------------结束
 
         pageStr = pageStr.Replace("{$xian_ming}", jiang_0_ti_huan_cheng_kong(xian_ming));
@@ -647,34 +643,34 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
         int de_yi_nian_zhong_di_ji_tian = t1.DayOfYear; //今天是一年中第几天
 
         int zuiJinDianJiCiShu = Convert.ToInt32(zong_dian_ji);
-        int zuiJinDianJiCiShu2 = zuiJinDianJiCiShu + 1; //zuiJinDianJiCiShu加１
+        int zi_zong_dian_ji = zuiJinDianJiCiShu + 1; //zuiJinDianJiCiShu加１
 
-        int tatalCount = Convert.ToInt32(yi_tian_dian_ji);
-        int lastTime = Convert.ToInt32(shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian);
+        int zi_yi_tian_dian_ji = Convert.ToInt32(yi_tian_dian_ji);
+        int zi_shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian = Convert.ToInt32(shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian);
 
-        if (lastTime != de_yi_nian_zhong_di_ji_tian)
+        if (zi_shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian != de_yi_nian_zhong_di_ji_tian)
         {
-            lastTime = de_yi_nian_zhong_di_ji_tian;
+            zi_shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian = de_yi_nian_zhong_di_ji_tian;
 
-            tatalCount = 0;
+            zi_yi_tian_dian_ji = 0;
         }
         else
         {
-            tatalCount = tatalCount + 1;
+            zi_yi_tian_dian_ji = zi_yi_tian_dian_ji + 1;
         }
 
         int yiXingQi_dian_ji = Convert.ToInt32(yi_xing_qi_dian_ji);
 
 
-        int shaiXing_qi_de_yi_nian_zhong_di_ji_tian = Convert.ToInt32(shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian);
-        int shaiXing_qi_de_yi_nian_zhong_di_ji_tian_ying_shi = shaiXing_qi_de_yi_nian_zhong_di_ji_tian - de_yi_nian_zhong_di_ji_tian;
+        int zi_shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian = Convert.ToInt32(shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian);
+        int shangcidian_ji_zaibenzhou = zi_shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian - de_yi_nian_zhong_di_ji_tian;
 
 
 
 
-        if (shaiXing_qi_de_yi_nian_zhong_di_ji_tian_ying_shi > 6 || shaiXing_qi_de_yi_nian_zhong_di_ji_tian_ying_shi < -6)
+        if (shangcidian_ji_zaibenzhou > 6 || shangcidian_ji_zaibenzhou < -6)
         {
-            shaiXing_qi_de_yi_nian_zhong_di_ji_tian = de_yi_nian_zhong_di_ji_tian;
+            zi_shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian = de_yi_nian_zhong_di_ji_tian;
 
             yiXingQi_dian_ji = 0;
         }
@@ -685,11 +681,11 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
 
 
         int yiYue_dian_ji = Convert.ToInt32(yi_yue_dian_ji);
-        int shangXing_qi_de_yi_nian_zhong_di_ji_tian = Convert.ToInt32(shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian);
-        int shangXing_qi_de_yi_nian_zhong_di_ji_tian_ying_shi = shangXing_qi_de_yi_nian_zhong_di_ji_tian - de_yi_nian_zhong_di_ji_tian;
-        if (shangXing_qi_de_yi_nian_zhong_di_ji_tian_ying_shi > 29 || shangXing_qi_de_yi_nian_zhong_di_ji_tian_ying_shi < -29)
+        int zi_shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian = Convert.ToInt32(shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian);
+        int shangcidian_ji_zaibenyue = zi_shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian - de_yi_nian_zhong_di_ji_tian;
+        if (shangcidian_ji_zaibenyue > 29 || shangcidian_ji_zaibenyue < -29)
         {
-            shangXing_qi_de_yi_nian_zhong_di_ji_tian = de_yi_nian_zhong_di_ji_tian;
+            zi_shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian = de_yi_nian_zhong_di_ji_tian;
 
             yiYue_dian_ji = 0;
         }
@@ -699,7 +695,7 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
         }
 
         //点击计数器，赋值　
-        sql = "update [yong_hu] set zong_dian_ji = '" + zuiJinDianJiCiShu2 + "',yi_tian_dian_ji = '" + tatalCount + "',shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian = '" + lastTime + "',yi_xing_qi_dian_ji = '" + yiXingQi_dian_ji + "',shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian = '" + shaiXing_qi_de_yi_nian_zhong_di_ji_tian + "',yi_yue_dian_ji = '" + yiYue_dian_ji + "',shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian = '" + shangXing_qi_de_yi_nian_zhong_di_ji_tian + "' where id = " + yong_hu_id; //标记为此条记录被访问的次数
+        sql = "update [yong_hu] set zong_dian_ji = '" + zi_zong_dian_ji + "',yi_tian_dian_ji = '" + zi_yi_tian_dian_ji + "',shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian = '" + zi_shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian + "',yi_xing_qi_dian_ji = '" + yiXingQi_dian_ji + "',shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian = '" + zi_shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian + "',yi_yue_dian_ji = '" + yiYue_dian_ji + "',shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian = '" + zi_shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian + "' where id = " + yong_hu_id; //标记为此条记录被访问的次数
 
         yong_hu.OleDbHelper5.ExecuteCmd(sql);
         yong_hu.OleDbHelper5.Close();//断开数据库
