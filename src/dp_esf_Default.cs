@@ -82,23 +82,23 @@ public partial class dp_esf_Default : PublicClass, System.Web.SessionState.IRequ
         //**************(超时检测开始)****************
         string[] gen_xin_txt = this.gen_xin_txt;
         int huan_cun_shi_jian = Convert.ToInt32(gen_xin_txt[0]);
-        int huan_cun_kai_guan = Convert.ToInt32(gen_xin_txt[1]);
-        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(huan_cun_shi_jian, huan_cun_kai_guan, "\\dp\\esf\\huan_cun\\");
-        string ml = "\\dp\\esf\\huan_cun\\";
-        string wj = ye_ming + ".html";
-        int daoqi_shijian = xiu_gai_duo_jiu(huan_cun_kai_guan, ml + wj);
-        int zheng_jia_zuo_biao = huan_cun_shi_jian - 1;
-        int fu_jia_zuo_biao = -(huan_cun_shi_jian - 1);
+        int dan_wei = Convert.ToInt32(gen_xin_txt[1]);
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(huan_cun_shi_jian, dan_wei, "\\dp\\esf\\huan_cun\\");
+        string huan_cun_lu_jing = "\\dp\\esf\\huan_cun\\";
+        string huan_cun_wen_jian_ming = ye_ming + ".html";
+        int daoqi_shijian = xiu_gai_duo_jiu(dan_wei, huan_cun_lu_jing + huan_cun_wen_jian_ming);
+        int zheng_shi_jian = huan_cun_shi_jian - 1;
+        int fu_shi_jian = -(huan_cun_shi_jian - 1);
         if (huan_cun_shi_jian == 1)
         {
-            fu_jia_zuo_biao = 0;
+            fu_shi_jian = 0;
         }
-        if (daoqi_shijian > zheng_jia_zuo_biao || daoqi_shijian < fu_jia_zuo_biao)
+        if (daoqi_shijian > zheng_shi_jian || daoqi_shijian < fu_shi_jian)
         {
             pageStr = er_shou_fang();
             try
             {
-                fo.writeOneFile(ml, wj, pageStr);
+                fo.writeOneFile(huan_cun_lu_jing, huan_cun_wen_jian_ming, pageStr);
             }
             catch
             {
@@ -106,7 +106,7 @@ public partial class dp_esf_Default : PublicClass, System.Web.SessionState.IRequ
         }
         else
         {
-            pageStr = fo.readOneFile(ml, wj);
+            pageStr = fo.readOneFile(huan_cun_lu_jing, huan_cun_wen_jian_ming);
         }
         //**************(超时检测结束)****************
         return pageStr + fang_dao_ban("no","yes");
@@ -117,113 +117,113 @@ public partial class dp_esf_Default : PublicClass, System.Web.SessionState.IRequ
         pageStr = fo.readOneFile("\\mo_ban\\dian_pu\\", "tou.html");
         pageStr = pageStr + fo.readOneFile("\\mo_ban\\dian_pu\\", "dp_esf.html");
         pageStr = pageStr + fo.readOneFile("\\mo_ban\\", "wei.html");
-        string csz = Request.QueryString["fang_shi"];
-        if (csz == "" || csz == null)
+        string cha_xun_zhi = Request.QueryString["fang_shi"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        fang_shi = Convert.ToInt32(csz);
-        csz = Request.QueryString["xian_lu"];
-        if (csz == "" || csz == null)
+        fang_shi = Convert.ToInt32(cha_xun_zhi);
+        cha_xun_zhi = Request.QueryString["xian_lu"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        xian_lu = Convert.ToInt32(csz);
-        csz = Request.QueryString["zhan_tai"];
-        if (csz == "" || csz == null)
+        xian_lu = Convert.ToInt32(cha_xun_zhi);
+        cha_xun_zhi = Request.QueryString["zhan_tai"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        zhan_tai = Convert.ToInt32(csz);
-        csz = Request.QueryString["ye"];
-        if (csz == "" || csz == null)
+        zhan_tai = Convert.ToInt32(cha_xun_zhi);
+        cha_xun_zhi = Request.QueryString["ye"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "1";
+            cha_xun_zhi = "1";
         }
-        ye = Convert.ToInt32(csz);
-        csz = Request.QueryString["zu_jin"];
-        if (csz == "" || csz == null)
+        ye = Convert.ToInt32(cha_xun_zhi);
+        cha_xun_zhi = Request.QueryString["zu_jin"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        zu_jin = csz;
-        csz = Request.QueryString["yong_tu"];
-        if (csz == "" || csz == null)
+        zu_jin = cha_xun_zhi;
+        cha_xun_zhi = Request.QueryString["yong_tu"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        yong_tu = csz;
-        csz = Request.QueryString["zhuang_xiu"];
-        if (csz == "" || csz == null)
+        yong_tu = cha_xun_zhi;
+        cha_xun_zhi = Request.QueryString["zhuang_xiu"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        zhuang_xiu = csz;
-        csz = Request.QueryString["fang_xing"];
-        if (csz == "" || csz == null)
+        zhuang_xiu = cha_xun_zhi;
+        cha_xun_zhi = Request.QueryString["fang_xing"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        fang_xing = csz;
-        csz = Request.QueryString["zong_jia"];
-        if (csz == "" || csz == null)
+        fang_xing = cha_xun_zhi;
+        cha_xun_zhi = Request.QueryString["zong_jia"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        zong_jia = csz;
-        csz = Request.QueryString["mian_ji"];
-        if (csz == "" || csz == null)
+        zong_jia = cha_xun_zhi;
+        cha_xun_zhi = Request.QueryString["mian_ji"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        mian_ji = csz;
-        csz = Request.QueryString["pai_xu"];
-        if (csz == "" || csz == null)
+        mian_ji = cha_xun_zhi;
+        cha_xun_zhi = Request.QueryString["pai_xu"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        pai_xu = csz;
-        csz = Request.QueryString["te_se_wei_zhi"];
-        if (csz == "" || csz == null)
+        pai_xu = cha_xun_zhi;
+        cha_xun_zhi = Request.QueryString["te_se_wei_zhi"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        te_se_wei_zhi = csz;
-        csz = Request.QueryString["xiao_qu"];
-        if (csz == "" || csz == null)
+        te_se_wei_zhi = cha_xun_zhi;
+        cha_xun_zhi = Request.QueryString["xiao_qu"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        xiao_qu = csz;
-        csz = Request.QueryString["zhuang_kuang"];
-        if (csz == "" || csz == null)
+        xiao_qu = cha_xun_zhi;
+        cha_xun_zhi = Request.QueryString["zhuang_kuang"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        zhuang_kuang = csz;
-        csz = Request.QueryString["fang_yuan_fen_lei"];
-        if (csz == "" || csz == null)
+        zhuang_kuang = cha_xun_zhi;
+        cha_xun_zhi = Request.QueryString["fang_yuan_fen_lei"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        fang_yuan_fen_lei = csz;
-        csz = Request.QueryString["id"];
-        if (csz == "" || csz == null)
+        fang_yuan_fen_lei = cha_xun_zhi;
+        cha_xun_zhi = Request.QueryString["id"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
         int id_shu_zi;
-        if (!int.TryParse(csz, out id_shu_zi))
+        if (!int.TryParse(cha_xun_zhi, out id_shu_zi))
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        yong_hu_id = csz;
-        csz = Request.QueryString["guan_jian_ci"];
-        if (csz == "" || csz == null)
+        yong_hu_id = cha_xun_zhi;
+        cha_xun_zhi = Request.QueryString["guan_jian_ci"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null)
         {
-            csz = "0";
+            cha_xun_zhi = "0";
         }
-        guan_jian_ci = csz;
+        guan_jian_ci = cha_xun_zhi;
         DateTime t = DateTime.Now;            //获取当前日期
         string sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
         OleDbDataReader read = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
@@ -267,12 +267,12 @@ public partial class dp_esf_Default : PublicClass, System.Web.SessionState.IRequ
         {
             pageStr = pageStr.Replace("{$qq3}", "");
         }
-        string fwfw = "";
+        string fu_wu_fan_wei = "";
         if (read["fu_wu_fan_wei"].ToString() != "")
         {
-            fwfw = "<div class=\"di_nei_rong\">服务范围：" + read["fu_wu_fan_wei"].ToString() + "</div>";
+            fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + read["fu_wu_fan_wei"].ToString() + "</div>";
         }
-        pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fwfw);
+        pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei);
         read.Close();
         read.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
@@ -401,27 +401,27 @@ public partial class dp_esf_Default : PublicClass, System.Web.SessionState.IRequ
 
         //**********(分页开始)(BEGIN)***************
         string fen_ye = Request.QueryString["ye"];
-        int ye1 = Convert.ToInt32(fen_ye);
+        int ye_can_shu = Convert.ToInt32(fen_ye);
         if (fen_ye == "" || fen_ye == null || fen_ye == "0")
         {
             fen_ye = "1";
         }
         int dang_qian_ye = Convert.ToInt32(fen_ye);
         int pagesize = 10;
-        int syje = (dang_qian_ye - 1) * pagesize;
+        int kai_shi = (dang_qian_ye - 1) * pagesize;
         sql = "select top 666 id,biao_ti,xiao_qu_ming,xiao_qu_di_zhi,shi,ting,wei,chu,di_ji_ceng,gong_ji_ceng,mian_ji,shou_jia,fa_bu_yong_hu_id,fa_bu_shi_jian,fang_yuan_fen_lei,zhuang_xiu from [er_shou_fang]" + tiao_jian + paixu;
         DataTable dt = global::er_shou_fang.OleDbHelper6.GetDataSet(sql).Tables[0];
         //总记录数
         int xin_xi_geshu = dt.Rows.Count;
-        int str1 = syje;
-        int str2;
-        if (syje + pagesize > dt.Rows.Count)
+        int xun_huan_kai_shi = kai_shi;
+        int jie_shu;
+        if (kai_shi + pagesize > dt.Rows.Count)
         {
-            str2 = dt.Rows.Count;
+            jie_shu = dt.Rows.Count;
         }
         else
         {
-            str2 = syje + pagesize;
+            jie_shu = kai_shi + pagesize;
         }
         xin_xi = xin_xi + "<table width=\"100%\">";
         string biao_ti = "";
@@ -429,9 +429,9 @@ public partial class dp_esf_Default : PublicClass, System.Web.SessionState.IRequ
         string tu_pian_tu_pian_lian_jie = "";
 
 
-        for (int i = str1; i < str2; i++)
+        for (int i = xun_huan_kai_shi; i < jie_shu; i++)
         {
-            if (i == str1)
+            if (i == xun_huan_kai_shi)
             {
                 biao_ti = dt.Rows[i]["biao_ti"].ToString();
             }
@@ -490,7 +490,7 @@ public partial class dp_esf_Default : PublicClass, System.Web.SessionState.IRequ
         if (xin_xi_geshu > pagesize)
         {
             xin_xi = xin_xi + "<div class=\"l_b_h_fen_ye\">";
-            xin_xi = xin_xi + fen_ye_lan(ye1, pagesize, xin_xi_geshu, zhi_zuo_url("ye", "{$di_ji_ye}"), 7);
+            xin_xi = xin_xi + fen_ye_lan(ye_can_shu, pagesize, xin_xi_geshu, zhi_zuo_url("ye", "{$di_ji_ye}"), 7);
             xin_xi = xin_xi + "</div>";
         }
         //**********(分页结束)(END)***************
@@ -594,46 +594,46 @@ public partial class dp_esf_Default : PublicClass, System.Web.SessionState.IRequ
         }
         pageStr = pageStr.Replace("{$Banner_biao_qian}", Banner_biao_qian);
         //****** 更新，出售出租点击次数(BEGIN)
-        int day = t.DayOfYear;
-        int shi_mo_um = Convert.ToInt32(zong_dian_ji) + 1;
-        int tian_shi_mo_um = Convert.ToInt32(yi_tian_dian_ji);
-        int tian_zhong_dian_ji = Convert.ToInt32(shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian);
-        if (tian_zhong_dian_ji != day)
+        int dan_qian_di_ji_tian = t.DayOfYear;
+        int zi_zong_dian_ji = Convert.ToInt32(zong_dian_ji) + 1;
+        int zi_yi_tian_dian_ji = Convert.ToInt32(yi_tian_dian_ji);
+        int zi_shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian = Convert.ToInt32(shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian);
+        if (zi_shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian != dan_qian_di_ji_tian)
         {
-            tian_zhong_dian_ji = day;
-            tian_shi_mo_um = 0;
+            zi_shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian = dan_qian_di_ji_tian;
+            zi_yi_tian_dian_ji = 0;
         }
         else
         {
-            tian_shi_mo_um++;
+            zi_yi_tian_dian_ji++;
         }
 
-        int xing_qi_gu_shu = Convert.ToInt32(yi_xing_qi_dian_ji);
-        int xing_qi_zhong_dian_ji = Convert.ToInt32(shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian);
-        int jxq = xing_qi_zhong_dian_ji - day;
-        if (jxq > 6 || jxq < -6)
+        int zi_yi_xing_qi_dian_ji = Convert.ToInt32(yi_xing_qi_dian_ji);
+        int zi_shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian = Convert.ToInt32(shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian);
+        int shangcidian_ji_zaibenzhou = zi_shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian - dan_qian_di_ji_tian;
+        if (shangcidian_ji_zaibenzhou > 6 || shangcidian_ji_zaibenzhou < -6)
         {
-            xing_qi_zhong_dian_ji = day;
-            xing_qi_gu_shu = 0;
+            zi_shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian = dan_qian_di_ji_tian;
+            zi_yi_xing_qi_dian_ji = 0;
         }
         else
         {
-            xing_qi_gu_shu++;
+            zi_yi_xing_qi_dian_ji++;
         }
 
-        int yue_gu_shu = Convert.ToInt32(yi_yue_dian_ji);
-        int yue_zhong_dian_ji = Convert.ToInt32(shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian);
-        int jxq1 = yue_zhong_dian_ji - day;
-        if (jxq1 > 29 || jxq1 < -29)
+        int zi_yi_yue_dian_ji = Convert.ToInt32(yi_yue_dian_ji);
+        int zi_shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian = Convert.ToInt32(shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian);
+        int shangcidian_ji_zaibenyue = zi_shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian - dan_qian_di_ji_tian;
+        if (shangcidian_ji_zaibenyue > 29 || shangcidian_ji_zaibenyue < -29)
         {
-            yue_zhong_dian_ji = day;
-            yue_gu_shu = 0;
+            zi_shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian = dan_qian_di_ji_tian;
+            zi_yi_yue_dian_ji = 0;
         }
         else
         {
-            yue_gu_shu++;
+            zi_yi_yue_dian_ji++;
         }
-        sql = "update [yong_hu] set zong_dian_ji = '" + shi_mo_um + "',yi_tian_dian_ji = '" + tian_shi_mo_um + "',shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian = '" + tian_zhong_dian_ji + "',yi_xing_qi_dian_ji = '" + xing_qi_gu_shu + "',shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian = '" + xing_qi_zhong_dian_ji + "',yi_yue_dian_ji = '" + yue_gu_shu + "',shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian = '" + yue_zhong_dian_ji + "' where id = " + yong_hu_id;
+        sql = "update [yong_hu] set zong_dian_ji = '" + zi_zong_dian_ji + "',yi_tian_dian_ji = '" + zi_yi_tian_dian_ji + "',shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian = '" + zi_shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian + "',yi_xing_qi_dian_ji = '" + zi_yi_xing_qi_dian_ji + "',shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian = '" + zi_shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian + "',yi_yue_dian_ji = '" + zi_yi_yue_dian_ji + "',shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian = '" + zi_shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian + "' where id = " + yong_hu_id;
         yong_hu.OleDbHelper5.ExecuteCmd(sql);
         yong_hu.OleDbHelper5.Close();
         pageStr = pageStr.Replace("{$zong_dian_ji}", zong_dian_ji);
@@ -645,8 +645,8 @@ public partial class dp_esf_Default : PublicClass, System.Web.SessionState.IRequ
         pageStr = pageStr.Replace("{$gong_si_qu_yu}", cheng_shi);
         pageStr = pageStr.Replace("{$dang_qian_yu_ming}", System.Web.HttpContext.Current.Request.Url.Host);
 
-        string wdz = "1";
-        pageStr = pageStr.Replace("{$d_d_h_shang}", dian_pu_ding_bu_dao_hang(wdz, yong_hu_id));
+        string fen_lei_bian_hao = "1";
+        pageStr = pageStr.Replace("{$d_d_h_shang}", dian_pu_ding_bu_dao_hang(fen_lei_bian_hao, yong_hu_id));
         pageStr = pageStr.Replace("{$shuo_ming}", wang_zhan_ming + "是" + cheng_shi + "最大的二手房信息平台,我们为您提供," + cheng_shi + "二手房信息," + xian_ming + "二手房交易,我们目前拥有的大量房源信息第一条是" + biao_ti);
         pageStr = pageStr.Replace("{$guan_jian_ci}", cheng_shi + "二手房，" + xian_ming + "二手房出售，" + xian_ming + "二手房," + cheng_shi + xian_ming + "房屋出售信息," + xing_ming);
         pageStr = pageStr.Replace("{$biao_ti}", xian_ming + "二手房信息，" + xian_ming + "二手房出售信息，" + cheng_shi + xian_ming + "二手房，" + cheng_shi + xian_ming + "二手房网站，" + xing_ming + "的二手房出售房源," + xing_ming + "的店铺-");
