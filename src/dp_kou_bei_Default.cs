@@ -399,34 +399,34 @@ public class dp_kou_bei_Default : PublicClass, System.Web.SessionState.IRequires
         #region 文件替换规则
         // gen_xin_txt must give at least two entries that parse as integers. Convert.ToInt32
         // throws on anything else, and the page then fails before any cache is read.
-        string[] guo_ze = gen_xin_txt;                      //静态化更新规则
-        int li_shi_shi_jian = Convert.ToInt32(guo_ze[0]);   //历史时间
-        int di_ce_lan = Convert.ToInt32(guo_ze[1]);         //点击类
+        string[] gui_ze = gen_xin_txt;                      //静态化更新规则
+        int li_shi_shi_jian = Convert.ToInt32(gui_ze[0]);   //历史时间
+        int dan_wei = Convert.ToInt32(gui_ze[1]);         //点击类
 
         // Stale files in the cache folder are removed before this request's own file is checked.
         // The same two rule values drive both steps.
-        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(li_shi_shi_jian, di_ce_lan, "\\dp\\kb\\huan_cun\\");
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(li_shi_shi_jian, dan_wei, "\\dp\\kb\\huan_cun\\");
         #endregion
 
         string huan_cun_lu_jing = "\\dp\\kb\\huan_cun\\";    //缓存路径
         string huan_cun_wen_jian_ming = wen_jian_ming + ".html";    //缓存文件名
         // xiu_gai_duo_jiu returns how long ago the cache file changed, in the unit chosen by
-        // di_ce_lan. Its result is compared against a symmetric window below.
-        int ji_ge_xiao_shi_qian_gen_xin = xiu_gai_duo_jiu(di_ce_lan, huan_cun_lu_jing + huan_cun_wen_jian_ming);   //取几个小时前更新
+        // dan_wei. Its result is compared against a symmetric window below.
+        int ji_ge_xiao_shi_qian_gen_xin = xiu_gai_duo_jiu(dan_wei, huan_cun_lu_jing + huan_cun_wen_jian_ming);   //取几个小时前更新
 
         // The cached copy is reused only while the age lies within
         // -(li_shi_shi_jian-1)..(li_shi_shi_jian-1). For example, li_shi_shi_jian = 3 accepts
         // -2..2 and rebuilds at 3 or -3.
-        int sheng_sheng = li_shi_shi_jian - 1;
-        int jiang = -(li_shi_shi_jian - 1);
+        int zheng_shi_jian = li_shi_shi_jian - 1;
+        int fu_shi_jian = -(li_shi_shi_jian - 1);
         // With li_shi_shi_jian = 1 both bounds are 0, so only an age of exactly 0 reuses the
         // cache.
         if (li_shi_shi_jian == 1)
         {
-            jiang = 0;
+            fu_shi_jian = 0;
         }
         //判断1
-        if (ji_ge_xiao_shi_qian_gen_xin > sheng_sheng || ji_ge_xiao_shi_qian_gen_xin < jiang)
+        if (ji_ge_xiao_shi_qian_gen_xin > zheng_shi_jian || ji_ge_xiao_shi_qian_gen_xin < fu_shi_jian)
         {
             // A rebuild also runs the visit-counter update in er_shou_fang. Requests served from
             // the cache do not change the counters.
@@ -750,68 +750,68 @@ public class dp_kou_bei_Default : PublicClass, System.Web.SessionState.IRequires
         // This query selects the agent's profile, point rules and the counter columns that the
         // statistics section reads and rewrites.
         cha_xun_yu_ju = "select id,yong_hu_lei_xing,xian_id,xing_ming,shou_ji,zong_dian_ji,yi_tian_dian_ji,shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian,yi_xing_qi_dian_ji,shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian,yi_yue_dian_ji,shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian,tou_xiang,gong_si,ji_fen,fu_wu_qu_yu,gong_si_dian_hua,Email,ming_pian,qian_ming,jian_li,zheng_shu_tp_shen_he,sfz_tu_pian_shen_he,dian_pu_gong_gao,fa_bu_jia_fen,fa_bu_kou_fen,cheng_jiao_jia_fen,cheng_jiao_kou_fen,ju_bao_jia_fen,ju_bao_kou_fen,shang_chuang_jia_fen,shang_chuang_kou_fen,bo_ke_jia_fen,bo_ke_kou_fen,tui_jian_jia_fen,tui_jian_kou_fen,ivq_jia_fen,ivq_kou_fen,Banner,dian_pu_ming from [yong_hu] where id = " + yong_hu_id;
-        System.Data.OleDb.OleDbDataReader userdate = yong_hu.OleDbHelper5.GetDataReader(cha_xun_yu_ju);
-        if (userdate.Read())
+        System.Data.OleDb.OleDbDataReader yong_hu_odr = yong_hu.OleDbHelper5.GetDataReader(cha_xun_yu_ju);
+        if (yong_hu_odr.Read())
         {
 
-            yong_hu_lei_xing = userdate["yong_hu_lei_xing"].ToString();
-            xian_id = userdate["xian_id"].ToString();
-            xing_ming = userdate["xing_ming"].ToString();
-            shou_ji_hao = userdate["shou_ji"].ToString();
+            yong_hu_lei_xing = yong_hu_odr["yong_hu_lei_xing"].ToString();
+            xian_id = yong_hu_odr["xian_id"].ToString();
+            xing_ming = yong_hu_odr["xing_ming"].ToString();
+            shou_ji_hao = yong_hu_odr["shou_ji"].ToString();
 
-            tou_xiang = userdate["tou_xiang"].ToString();
-            gong_si = userdate["gong_si"].ToString();
-            ji_fen = userdate["ji_fen"].ToString();
-            fu_wu_qu_yu = userdate["fu_wu_qu_yu"].ToString();
-            gong_si_dian_hua = userdate["gong_si_dian_hua"].ToString();
-            you_xiang_dizhi = userdate["Email"].ToString();
-            ming_pian = userdate["ming_pian"].ToString();
-            qian_ming = userdate["qian_ming"].ToString();
-            jian_li = userdate["jian_li"].ToString();
-            zheng_shu_tp_shen_he = userdate["zheng_shu_tp_shen_he"].ToString();
-            sfz_tu_pian_shen_he = userdate["sfz_tu_pian_shen_he"].ToString();
+            tou_xiang = yong_hu_odr["tou_xiang"].ToString();
+            gong_si = yong_hu_odr["gong_si"].ToString();
+            ji_fen = yong_hu_odr["ji_fen"].ToString();
+            fu_wu_qu_yu = yong_hu_odr["fu_wu_qu_yu"].ToString();
+            gong_si_dian_hua = yong_hu_odr["gong_si_dian_hua"].ToString();
+            you_xiang_dizhi = yong_hu_odr["Email"].ToString();
+            ming_pian = yong_hu_odr["ming_pian"].ToString();
+            qian_ming = yong_hu_odr["qian_ming"].ToString();
+            jian_li = yong_hu_odr["jian_li"].ToString();
+            zheng_shu_tp_shen_he = yong_hu_odr["zheng_shu_tp_shen_he"].ToString();
+            sfz_tu_pian_shen_he = yong_hu_odr["sfz_tu_pian_shen_he"].ToString();
             // Only the shop notice is passed through huan_yuan_te_shu_fu_hao. Other user fields
             // are HTML-encoded where they are written into the page.
-            dian_pu_gong_gao = huan_yuan_te_shu_fu_hao(userdate["dian_pu_gong_gao"].ToString());
+            dian_pu_gong_gao = huan_yuan_te_shu_fu_hao(yong_hu_odr["dian_pu_gong_gao"].ToString());
 
-            fa_bu_jia_fen = userdate["fa_bu_jia_fen"].ToString();
-            fa_bu_kou_fen = userdate["fa_bu_kou_fen"].ToString();
-            cheng_jiao_jia_fen = userdate["cheng_jiao_jia_fen"].ToString();
-            cheng_jiao_kou_fen = userdate["cheng_jiao_kou_fen"].ToString();
-            ju_bao_jia_fen = userdate["ju_bao_jia_fen"].ToString();
-            ju_bao_kou_fen = userdate["ju_bao_kou_fen"].ToString();
-            shang_chuang_jia_fen = userdate["shang_chuang_jia_fen"].ToString();
-            shang_chuang_kou_fen = userdate["shang_chuang_kou_fen"].ToString();
-            bo_ke_jia_fen = userdate["bo_ke_jia_fen"].ToString();
-            bo_ke_kou_fen = userdate["bo_ke_kou_fen"].ToString();
-            tui_jian_jia_fen = userdate["tui_jian_jia_fen"].ToString();
-            tui_jian_kou_fen = userdate["tui_jian_kou_fen"].ToString();
-            ivq_jia_fen = userdate["ivq_jia_fen"].ToString();
-            ivq_kou_fen = userdate["ivq_kou_fen"].ToString();
+            fa_bu_jia_fen = yong_hu_odr["fa_bu_jia_fen"].ToString();
+            fa_bu_kou_fen = yong_hu_odr["fa_bu_kou_fen"].ToString();
+            cheng_jiao_jia_fen = yong_hu_odr["cheng_jiao_jia_fen"].ToString();
+            cheng_jiao_kou_fen = yong_hu_odr["cheng_jiao_kou_fen"].ToString();
+            ju_bao_jia_fen = yong_hu_odr["ju_bao_jia_fen"].ToString();
+            ju_bao_kou_fen = yong_hu_odr["ju_bao_kou_fen"].ToString();
+            shang_chuang_jia_fen = yong_hu_odr["shang_chuang_jia_fen"].ToString();
+            shang_chuang_kou_fen = yong_hu_odr["shang_chuang_kou_fen"].ToString();
+            bo_ke_jia_fen = yong_hu_odr["bo_ke_jia_fen"].ToString();
+            bo_ke_kou_fen = yong_hu_odr["bo_ke_kou_fen"].ToString();
+            tui_jian_jia_fen = yong_hu_odr["tui_jian_jia_fen"].ToString();
+            tui_jian_kou_fen = yong_hu_odr["tui_jian_kou_fen"].ToString();
+            ivq_jia_fen = yong_hu_odr["ivq_jia_fen"].ToString();
+            ivq_kou_fen = yong_hu_odr["ivq_kou_fen"].ToString();
 
-            zong_dian_ji = userdate["zong_dian_ji"].ToString();
-            yi_tian_dian_ji = userdate["yi_tian_dian_ji"].ToString();
-            shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian = userdate["shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian"].ToString();
-            yi_xing_qi_dian_ji = userdate["yi_xing_qi_dian_ji"].ToString();
-            shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian = userdate["shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian"].ToString();
-            yi_yue_dian_ji = userdate["yi_yue_dian_ji"].ToString();
-            shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian = userdate["shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian"].ToString();
+            zong_dian_ji = yong_hu_odr["zong_dian_ji"].ToString();
+            yi_tian_dian_ji = yong_hu_odr["yi_tian_dian_ji"].ToString();
+            shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian = yong_hu_odr["shang_ci_dian_ji_shi_yi_nian_zhong_di_ji_tian"].ToString();
+            yi_xing_qi_dian_ji = yong_hu_odr["yi_xing_qi_dian_ji"].ToString();
+            shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian = yong_hu_odr["shang_xing_qi_dian_ji_shi_yi_nian_zhong_di_ji_tian"].ToString();
+            yi_yue_dian_ji = yong_hu_odr["yi_yue_dian_ji"].ToString();
+            shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian = yong_hu_odr["shang_yue_dian_ji_shi_yi_nian_zhong_di_ji_tian"].ToString();
 
-            banner = userdate["Banner"].ToString();
-            dian_pu_ming = userdate["dian_pu_ming"].ToString();
+            banner = yong_hu_odr["Banner"].ToString();
+            dian_pu_ming = yong_hu_odr["dian_pu_ming"].ToString();
         }
         else
         {
             // An unknown id returns a script that alerts and redirects to the login page. zhu_kong
             // writes this text to the cache file like a normal page.
-            userdate.Close();
-            userdate.Dispose();
+            yong_hu_odr.Close();
+            yong_hu_odr.Dispose();
             yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
 
-        userdate.Close();
-        userdate.Dispose();
+        yong_hu_odr.Close();
+        yong_hu_odr.Dispose();
         yong_hu.OleDbHelper5.Close();
         #endregion
 
@@ -867,23 +867,23 @@ public class dp_kou_bei_Default : PublicClass, System.Web.SessionState.IRequires
         // These are the agent's ten most-viewed sale listings. The loop stops early when fewer
         // rows exist, and with none the placeholder becomes empty.
         cha_xun_yu_ju = "select top 10 id,biao_ti,shou_jia,fa_bu_shi_jian from [er_shou_fang] where fa_bu_yong_hu_id = " + yong_hu_id + " order by liu_lan_ci_shu desc";
-        System.Data.OleDb.OleDbDataReader userdatebk = global::er_shou_fang.OleDbHelper6.GetDataReader(cha_xun_yu_ju);
+        System.Data.OleDb.OleDbDataReader re_men_esf_odr = global::er_shou_fang.OleDbHelper6.GetDataReader(cha_xun_yu_ju);
         for (int i = 0; i < 10; i++)
         {
-            if (!userdatebk.Read())
+            if (!re_men_esf_odr.Read())
             {
                 break;
             }
             re_men_esf = re_men_esf + "<div class=\"l_b_x_y_zlh_hang\">";
             // Titles are cut to 10 characters by ti_qu_zi_fu before HtmlEncode, so encoding cannot
             // split an entity. The full title goes in the title attribute.
-            re_men_esf = re_men_esf + "<div class=\"l_b_x_y_zlh_zuo\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(userdatebk["fa_bu_shi_jian"].ToString()) + userdatebk["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(userdatebk["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(userdatebk["biao_ti"].ToString(), 10)) + "</a></div>";
+            re_men_esf = re_men_esf + "<div class=\"l_b_x_y_zlh_zuo\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(re_men_esf_odr["fa_bu_shi_jian"].ToString()) + re_men_esf_odr["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(re_men_esf_odr["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(re_men_esf_odr["biao_ti"].ToString(), 10)) + "</a></div>";
             // The price and the 万 unit are truncated together to 6 characters.
-            re_men_esf = re_men_esf + "<div class=\"l_b_x_y_zlh_you\"><font color=\"red\">" + ti_qu_zi_fu(userdatebk["shou_jia"].ToString() + "万", 6) + "</font></div>";
+            re_men_esf = re_men_esf + "<div class=\"l_b_x_y_zlh_you\"><font color=\"red\">" + ti_qu_zi_fu(re_men_esf_odr["shou_jia"].ToString() + "万", 6) + "</font></div>";
             re_men_esf = re_men_esf + "</div>";
         }
-        userdatebk.Close();
-        userdatebk.Dispose();
+        re_men_esf_odr.Close();
+        re_men_esf_odr.Dispose();
         global::er_shou_fang.OleDbHelper6.Close();
         pageStr = pageStr.Replace("{$re_men_esf}", re_men_esf);
 
@@ -894,21 +894,21 @@ public class dp_kou_bei_Default : PublicClass, System.Web.SessionState.IRequires
         // The same as the sale list, for rentals. The rent text is the amount plus the unit from
         // zhu_jin_dan_wei, truncated to 6 characters.
         cha_xun_yu_ju = "select top 10 id,biao_ti,zu_jin,zu_jin_dan_wei,fa_bu_shi_jian from [zu_fang] where fa_bu_yong_hu_id = " + yong_hu_id + " order by liu_lan_ci_shu desc";
-        System.Data.OleDb.OleDbDataReader userdatebkzf = zu_fang.OleDbHelper7.GetDataReader(cha_xun_yu_ju);
+        System.Data.OleDb.OleDbDataReader re_men_zf_odr = zu_fang.OleDbHelper7.GetDataReader(cha_xun_yu_ju);
         for (int i = 0; i < 10; i++)
         {
-            if (!userdatebkzf.Read())
+            if (!re_men_zf_odr.Read())
             {
                 break;
             }
             re_men_zf = re_men_zf + "<div class=\"l_b_x_y_zlh_hang\">";
             // Rental links are built with the same /esf prefix as the sale links.
-            re_men_zf = re_men_zf + "<div class=\"l_b_x_y_zlh_zuo\"><a target=\"_blank\" href=\"/zf" + shi_jian_mu_lu(userdatebkzf["fa_bu_shi_jian"].ToString()) + userdatebkzf["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(userdatebkzf["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(userdatebkzf["biao_ti"].ToString(), 10)) + "</a></div>";
-            re_men_zf = re_men_zf + "<div class=\"l_b_x_y_zlh_you\"><font color=\"red\">" + ti_qu_zi_fu(userdatebkzf["zu_jin"].ToString() + zhu_jin_dan_wei(userdatebkzf["zu_jin_dan_wei"].ToString()), 6) + "</font></div>";
+            re_men_zf = re_men_zf + "<div class=\"l_b_x_y_zlh_zuo\"><a target=\"_blank\" href=\"/zf" + shi_jian_mu_lu(re_men_zf_odr["fa_bu_shi_jian"].ToString()) + re_men_zf_odr["id"].ToString() + ".html\" title=\"" + HttpUtility.HtmlEncode(re_men_zf_odr["biao_ti"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(re_men_zf_odr["biao_ti"].ToString(), 10)) + "</a></div>";
+            re_men_zf = re_men_zf + "<div class=\"l_b_x_y_zlh_you\"><font color=\"red\">" + ti_qu_zi_fu(re_men_zf_odr["zu_jin"].ToString() + zhu_jin_dan_wei(re_men_zf_odr["zu_jin_dan_wei"].ToString()), 6) + "</font></div>";
             re_men_zf = re_men_zf + "</div>";
         }
-        userdatebkzf.Close();
-        userdatebkzf.Dispose();
+        re_men_zf_odr.Close();
+        re_men_zf_odr.Dispose();
         zu_fang.OleDbHelper7.Close();
         pageStr = pageStr.Replace("{$re_men_zf}", re_men_zf);
         #endregion
