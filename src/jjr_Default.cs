@@ -421,23 +421,23 @@ public partial class jjr_Default : PublicClass
         }
 
         string[] gen_xin = gen_xin_txt;
-        int gen_xin_ri = System.Convert.ToInt32(gen_xin[0]);
-        int gen_xin_xiao = System.Convert.ToInt32(gen_xin[1]);
+        int shi_chang = System.Convert.ToInt32(gen_xin[0]);
+        int dan_wei = System.Convert.ToInt32(gen_xin[1]);
 
-        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(gen_xin_ri, gen_xin_xiao, "\\jjr\\huan_cun\\");
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(shi_chang, dan_wei, "\\jjr\\huan_cun\\");
         string huan_cun_lu_jing = "\\jjr\\huan_cun\\";
         string huan_cun_wen_jian_ming = url_pian_duan + ".html";
-        int xiu_gai = xiu_gai_duo_jiu(gen_xin_xiao, huan_cun_lu_jing + huan_cun_wen_jian_ming);
+        int xiu_gai = xiu_gai_duo_jiu(dan_wei, huan_cun_lu_jing + huan_cun_wen_jian_ming);
 
 
-        int day1 = gen_xin_ri - 1;
-        int day2 = -(gen_xin_ri - 1);
-        if (gen_xin_ri == 1)
+        int zheng_shi_jian = shi_chang - 1;
+        int fu_shi_jian = -(shi_chang - 1);
+        if (shi_chang == 1)
         {
-            day2 = 0;
+            fu_shi_jian = 0;
         }
 
-        if (xiu_gai > day1 || xiu_gai < day2)
+        if (xiu_gai > zheng_shi_jian || xiu_gai < fu_shi_jian)
         {
             pageStr = er_shou_fang();
             //生成页面并写入缓存
@@ -471,83 +471,83 @@ public partial class jjr_Default : PublicClass
         pageStr = pageStr + fo.readOneFile("\\mo_ban\\", "wei.html");
 
         //读取页面提交参数
-        string suo = Request.QueryString["xian_id"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        xian_id = System.Convert.ToInt32(suo);
+        string cha_xun_zhi = Request.QueryString["xian_id"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        xian_id = System.Convert.ToInt32(cha_xun_zhi);
 
-        suo = Request.QueryString["zhen_id"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        zhen_id = System.Convert.ToInt32(suo);
+        cha_xun_zhi = Request.QueryString["zhen_id"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        zhen_id = System.Convert.ToInt32(cha_xun_zhi);
 
-        suo = Request.QueryString["fang_shi"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        fang_shi = System.Convert.ToInt32(suo);
-
-
-        suo = Request.QueryString["xian_lu"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        xian_lu = System.Convert.ToInt32(suo);
-
-        suo = Request.QueryString["zhan_tai"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        zhan_tai = System.Convert.ToInt32(suo);
-
-        suo = Request.QueryString["ye"];
-        if (suo == "" || suo == null) { suo = "1"; }
-        ye = System.Convert.ToInt32(suo);
-
-        suo = Request.QueryString["zu_jin"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        zu_jin = suo;
-
-        suo = Request.QueryString["yong_tu"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        yong_tu = suo;
-
-        suo = Request.QueryString["zhuang_xiu"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        zhuang_xiu = suo;
-
-        suo = Request.QueryString["fang_xing"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        fang_xing = suo;
-
-        suo = Request.QueryString["zong_jia"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        zong_jia = suo;
+        cha_xun_zhi = Request.QueryString["fang_shi"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        fang_shi = System.Convert.ToInt32(cha_xun_zhi);
 
 
-        suo = Request.QueryString["mian_ji"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        mian_ji = suo;
+        cha_xun_zhi = Request.QueryString["xian_lu"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        xian_lu = System.Convert.ToInt32(cha_xun_zhi);
 
-        suo = Request.QueryString["pai_xu"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        pai_xu = suo;
+        cha_xun_zhi = Request.QueryString["zhan_tai"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        zhan_tai = System.Convert.ToInt32(cha_xun_zhi);
 
-        suo = Request.QueryString["te_se_wei_zhi"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        te_se_wei_zhi = suo;
+        cha_xun_zhi = Request.QueryString["ye"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "1"; }
+        ye = System.Convert.ToInt32(cha_xun_zhi);
 
-        suo = Request.QueryString["xiao_qu"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        xiao_qu = suo;
+        cha_xun_zhi = Request.QueryString["zu_jin"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        zu_jin = cha_xun_zhi;
 
-        suo = Request.QueryString["zhuang_kuang"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        zhuang_kuang = suo;
+        cha_xun_zhi = Request.QueryString["yong_tu"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        yong_tu = cha_xun_zhi;
 
-        suo = Request.QueryString["fang_yuan_fen_lei"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        fang_yuan_fen_lei = suo;
+        cha_xun_zhi = Request.QueryString["zhuang_xiu"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        zhuang_xiu = cha_xun_zhi;
 
-        suo = Request.QueryString["she_ji"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        she_ji = suo;
+        cha_xun_zhi = Request.QueryString["fang_xing"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        fang_xing = cha_xun_zhi;
 
-        suo = Request.QueryString["guan_jian_ci"];
-        if (suo == "" || suo == null) { suo = "0"; }
-        guan_jian_ci = suo;
+        cha_xun_zhi = Request.QueryString["zong_jia"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        zong_jia = cha_xun_zhi;
+
+
+        cha_xun_zhi = Request.QueryString["mian_ji"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        mian_ji = cha_xun_zhi;
+
+        cha_xun_zhi = Request.QueryString["pai_xu"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        pai_xu = cha_xun_zhi;
+
+        cha_xun_zhi = Request.QueryString["te_se_wei_zhi"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        te_se_wei_zhi = cha_xun_zhi;
+
+        cha_xun_zhi = Request.QueryString["xiao_qu"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        xiao_qu = cha_xun_zhi;
+
+        cha_xun_zhi = Request.QueryString["zhuang_kuang"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        zhuang_kuang = cha_xun_zhi;
+
+        cha_xun_zhi = Request.QueryString["fang_yuan_fen_lei"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        fang_yuan_fen_lei = cha_xun_zhi;
+
+        cha_xun_zhi = Request.QueryString["she_ji"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        she_ji = cha_xun_zhi;
+
+        cha_xun_zhi = Request.QueryString["guan_jian_ci"];
+        if (cha_xun_zhi == "" || cha_xun_zhi == null) { cha_xun_zhi = "0"; }
+        guan_jian_ci = cha_xun_zhi;
 
 
         ping_dao_ming = "二手房";
@@ -648,7 +648,7 @@ public partial class jjr_Default : PublicClass
         bool shi_fou_xian_shi_yong_tu = false;
         bool shi_fou_xian_shi_zhuang_xiu = false;
         bool shi_fou_xian_shi_fang_xing = false;
-        bool shi_fou_xian_shi_zhong_jia = false;
+        bool shi_fou_xian_shi_zong_jia = false;
         bool shi_fou_xian_shi_mian_ji = false;
         sql = "select biao_qian_ming,biao_qian1,zhi1,biao_qian2,zhi2,biao_qian3,zhi3,biao_qian4,zhi4,biao_qian5,zhi5,biao_qian6,zhi6,biao_qian7,zhi7,biao_qian8,zhi8,biao_qian9,zhi9,biao_qian10,zhi10,biao_qian11,zhi11,biao_qian12,zhi12,biao_qian13,zhi13,biao_qian14,zhi14,biao_qian15,zhi15 from [biao_qian]";
         OleDbDataReader dr7 = biao_qian.OleDbHelper10.GetDataReader(sql);
@@ -677,7 +677,7 @@ public partial class jjr_Default : PublicClass
                     str_fang_xing[1, jj] = dr7["zhi" + (jj + 1).ToString()].ToString();
                 }
 
-                if (shi_fou_xian_shi_zhong_jia == true && dr7["biao_qian_ming"].ToString() == "总价")
+                if (shi_fou_xian_shi_zong_jia == true && dr7["biao_qian_ming"].ToString() == "总价")
                 {
                     zong_jia_shu_zu[0, jj] = dr7["biao_qian" + (jj + 1).ToString()].ToString();
                     zong_jia_shu_zu[1, jj] = dr7["zhi" + (jj + 1).ToString()].ToString();
@@ -702,7 +702,7 @@ public partial class jjr_Default : PublicClass
 
 
         //总价
-        if (shi_fou_xian_shi_zhong_jia == true)
+        if (shi_fou_xian_shi_zong_jia == true)
         {
             zuan_qu_biao_qian = zuan_qu_biao_qian + "<div class=\"lie_biao_shang\">";
 
@@ -970,32 +970,28 @@ public partial class jjr_Default : PublicClass
         {
             sql3 = sql3 + sql1 + " and xian_id = " + xian_id;
             sql1 = "";
-            int int_xian_id = xian_id;
-            xian_ming = get_cheng_shi_ming(int_xian_id.ToString());
+            xian_ming = get_cheng_shi_ming(xian_id.ToString());
         }
 
         if (zhen_id != 0)
         {
             sql3 = sql3 + sql1 + " and zhen_id = " + zhen_id;
             sql1 = "";
-            int int_zhen_id = zhen_id;
-            zhen_ming = get_cheng_shi_ming(int_zhen_id.ToString());
+            zhen_ming = get_cheng_shi_ming(zhen_id.ToString());
         }
 
         if (xian_lu != 0)
         {
             sql3 = sql3 + sql1 + " and xian_lu = " + xian_lu;
             sql1 = "";
-            int int_xian_lu = xian_lu;
-            cheng_shi = cheng_shi + "地铁" + get_xian_lu_or_zhan_tai_ming(int_xian_lu.ToString());
+            cheng_shi = cheng_shi + "地铁" + get_xian_lu_or_zhan_tai_ming(xian_lu.ToString());
         }
 
         if (zhan_tai != 0)
         {
             sql3 = sql3 + sql1 + " and zhan_tai = " + zhan_tai;
             sql1 = "";
-            int int_zhan_tai = zhan_tai;
-            xian_ming = get_xian_lu_or_zhan_tai_ming(int_zhan_tai.ToString()) + "地铁站";
+            xian_ming = get_xian_lu_or_zhan_tai_ming(zhan_tai.ToString()) + "地铁站";
         }
 
         if (zu_jin != "0")
@@ -1123,22 +1119,22 @@ public partial class jjr_Default : PublicClass
                 break;
         }
 
-        string html1 = "";
+        string pai_xu_biao_qian = "";
         string[] paixu_ming = new string[5] { "默认排序", "时间最新", "出售多到少", "出租多到少", "访问多到少" };
         string[] paixu_zhi = new string[5] { "0", "1", "2", "3", "4" };
         for (int jj = 0; jj < paixu_zhi.Length; jj++)
         {
             if (pai_xu == paixu_zhi[jj])
             {
-                html1 = html1 + "<div class=\"e_s_f_l_p_x_x_bei_dian\"><div class=\"e_s_f_l_p_x_x_b_d_shang\"><a title=\"浏览" + paixu_ming[jj] + "\" href=\"" + zhi_zuo_url("pai_xu", paixu_zhi[jj]) + "\">" + paixu_ming[jj] + "</a></div></div>";
+                pai_xu_biao_qian = pai_xu_biao_qian + "<div class=\"e_s_f_l_p_x_x_bei_dian\"><div class=\"e_s_f_l_p_x_x_b_d_shang\"><a title=\"浏览" + paixu_ming[jj] + "\" href=\"" + zhi_zuo_url("pai_xu", paixu_zhi[jj]) + "\">" + paixu_ming[jj] + "</a></div></div>";
             }
             else
             {
-                html1 = html1 + "<div class=\"e_s_f_l_p_x_xian\"><div class=\"e_s_f_l_p_x_x_shang\"><a title=\"点击浏览" + paixu_ming[jj] + "\" href=\"" + zhi_zuo_url("pai_xu", paixu_zhi[jj]) + "\">" + paixu_ming[jj] + "</a></div></div>";
+                pai_xu_biao_qian = pai_xu_biao_qian + "<div class=\"e_s_f_l_p_x_xian\"><div class=\"e_s_f_l_p_x_x_shang\"><a title=\"点击浏览" + paixu_ming[jj] + "\" href=\"" + zhi_zuo_url("pai_xu", paixu_zhi[jj]) + "\">" + paixu_ming[jj] + "</a></div></div>";
             }
         }
 
-        pageStr = pageStr.Replace("{$er_shou_fang_pai_xu_biao_qian}", html1);
+        pageStr = pageStr.Replace("{$er_shou_fang_pai_xu_biao_qian}", pai_xu_biao_qian);
         pageStr = pageStr.Replace("{$fang_yuan_fen_lei_biao_qian}", "");
         //获取列表信息
         string xin_xi_fen_ye = "";
@@ -1318,12 +1314,12 @@ public partial class jjr_Default : PublicClass
 
         //生成右边广告标签
         string you_bian_guang_gao = "";
-        int guang_ao = 0;
+        int xu_hao = 0;
         sql = "select guang_gao_ming,guang_gao_gif,guang_gao_link from [guang_gao] where guang_gao_wei_zhi = 2";
         OleDbDataReader dr6 = guang_gao.OleDbHelper13.GetDataReader(sql);
         while (dr6.Read())
         {
-            if (guang_ao == 0)
+            if (xu_hao == 0)
             {
                 you_bian_guang_gao = you_bian_guang_gao + "<div class=\"l_b_x_y_g_g1\"><a target=\"_blank\" href=\"" + dr6["guang_gao_link"].ToString() + "\"><img src=\"../../admin/guang_gao_guang_li/up/ImgUpload/" + dr6["guang_gao_gif"].ToString() + "\" alt=\"" + dr6["guang_gao_ming"].ToString() + "\" width=\"212\" height=\"70\" border=\"0\"></a></div>";
             }
@@ -1331,7 +1327,7 @@ public partial class jjr_Default : PublicClass
             {
                 you_bian_guang_gao = you_bian_guang_gao + "<div class=\"l_b_x_y_g_g2\"><a target=\"_blank\" href=\"" + dr6["guang_gao_link"].ToString() + "\"><img src=\"../../admin/guang_gao_guang_li/up/ImgUpload/" + dr6["guang_gao_gif"].ToString() + "\" alt=\"" + dr6["guang_gao_ming"].ToString() + "\" width=\"212\" height=\"70\" border=\"0\"></a></div>";
             }
-            guang_ao++;
+            xu_hao++;
         }
 
         dr6.Close();
