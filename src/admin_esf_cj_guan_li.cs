@@ -307,118 +307,118 @@ public class admin_esf_cj_guan_li : PublicClass
                     xian_cai_dan += "</select>";
                     pageStr = pageStr.Replace("{$xian_cai_dan}", xian_cai_dan);
                     #region
-                    string wang_qi_biao_qian = "";
+                    string cha_xun_tiao_jian = "";
                     string ji_bie = " where shi_fou_cheng_jiao = 1 and shi_fou_shang_chu = 0 ";
                     if (xian_id != 0)
                     {
-                        wang_qi_biao_qian += ji_bie + " and xian_id = " + xian_id;
+                        cha_xun_tiao_jian += ji_bie + " and xian_id = " + xian_id;
                         ji_bie = "";
                         xian_ming = xian_ming = base.get_cheng_shi_ming(xian_id.ToString());
                     }
                     if (zhen_id != 0)
                     {
-                        wang_qi_biao_qian += ji_bie + " and zhen_id = " + zhen_id;
+                        cha_xun_tiao_jian += ji_bie + " and zhen_id = " + zhen_id;
                         ji_bie = "";
                         zhen_ming = zhen_ming = base.get_cheng_shi_ming(zhen_id.ToString());
                     }
                     if (xian_lu != 0)
                     {
-                        wang_qi_biao_qian += ji_bie + " and xian_lu = " + xian_lu;
+                        cha_xun_tiao_jian += ji_bie + " and xian_lu = " + xian_lu;
                         ji_bie = "";
                         cheng_shi += "地铁" + base.get_xian_lu_or_zhan_tai_ming(xian_lu.ToString());
                     }
                     if (zhan_tai != 0)
                     {
-                        wang_qi_biao_qian += ji_bie + " and zhan_tai = " + zhan_tai;
+                        cha_xun_tiao_jian += ji_bie + " and zhan_tai = " + zhan_tai;
                         ji_bie = "";
                         xian_ming = base.get_xian_lu_or_zhan_tai_ming(zhan_tai.ToString()) + "地铁站";
                     }
                     if (zu_jin != "0")
                     {
-                        wang_qi_biao_qian += ji_bie + " and zu_jin > " + sql_shu_zi(zu_jin.Split('-')[0]) + " and zu_jin < " + sql_shu_zi(zu_jin.Split('-')[1]);
+                        cha_xun_tiao_jian += ji_bie + " and zu_jin > " + sql_shu_zi(zu_jin.Split('-')[0]) + " and zu_jin < " + sql_shu_zi(zu_jin.Split('-')[1]);
                         ji_bie = "";
                         xiang_xi_ci = zu_jin + "元";
                     }
                     if (yong_tu != "0")
                     {
-                        wang_qi_biao_qian += ji_bie + " and wu_ye_yong_tu like '%" + sql_wen_ben(yong_tu) + "%'";
+                        cha_xun_tiao_jian += ji_bie + " and wu_ye_yong_tu like '%" + sql_wen_ben(yong_tu) + "%'";
                         ji_bie = "";
                         xiang_xi_ci = yong_tu;
                     }
                     if (zhuang_xiu != "0")
                     {
-                        wang_qi_biao_qian += ji_bie + " and zhuang_xiu like '%" + sql_wen_ben(zhuang_xiu) + "%'";
+                        cha_xun_tiao_jian += ji_bie + " and zhuang_xiu like '%" + sql_wen_ben(zhuang_xiu) + "%'";
                         ji_bie = "";
                         xiang_xi_ci = zhuang_xiu;
                     }
 
                     if (shi != "0")
                     {
-                        wang_qi_biao_qian += ji_bie + " and shi = " + sql_shu_zi(shi) + "";
+                        cha_xun_tiao_jian += ji_bie + " and shi = " + sql_shu_zi(shi) + "";
                         ji_bie = "";
                         xiang_xi_ci = shi + "室";
                     }
                     if (ting != "0")
                     {
-                        wang_qi_biao_qian += ji_bie + " and ting = " + sql_shu_zi(ting) + "";
+                        cha_xun_tiao_jian += ji_bie + " and ting = " + sql_shu_zi(ting) + "";
                         ji_bie = "";
                         xiang_xi_ci = ting + "室";
                     }
                     if (zong_jia != "0")
                     {
-                        wang_qi_biao_qian += ji_bie + " and shou_jia > " + sql_shu_zi(zong_jia.Split('-')[0]) + " and shou_jia < " + sql_shu_zi(zong_jia.Split('-')[1]);
+                        cha_xun_tiao_jian += ji_bie + " and shou_jia > " + sql_shu_zi(zong_jia.Split('-')[0]) + " and shou_jia < " + sql_shu_zi(zong_jia.Split('-')[1]);
                         ji_bie = "";
                         xiang_xi_ci = zong_jia + "万元";
                     }
                     if (mian_ji != "0")
                     {
-                        wang_qi_biao_qian += ji_bie + " and mian_ji > " + sql_shu_zi(mian_ji.Split('-')[0]) + " and mian_ji < " + sql_shu_zi(mian_ji.Split('-')[1]);
+                        cha_xun_tiao_jian += ji_bie + " and mian_ji > " + sql_shu_zi(mian_ji.Split('-')[0]) + " and mian_ji < " + sql_shu_zi(mian_ji.Split('-')[1]);
                         ji_bie = "";
                         xiang_xi_ci = mian_ji + "平方米";
                     }
                     if (te_se_wei_zhi != "0")
                     {
-                        wang_qi_biao_qian += ji_bie + " and te_se_wei_zhi like '%" + sql_wen_ben(te_se_wei_zhi) + "%'";
+                        cha_xun_tiao_jian += ji_bie + " and te_se_wei_zhi like '%" + sql_wen_ben(te_se_wei_zhi) + "%'";
                         ji_bie = "";
                         xiang_xi_ci = te_se_wei_zhi + "附近";
                     }
                     if (xiao_qu != "0")
                     {
-                        wang_qi_biao_qian += ji_bie + " and xiao_qu like '%" + sql_wen_ben(xiao_qu) + "%'";
+                        cha_xun_tiao_jian += ji_bie + " and xiao_qu like '%" + sql_wen_ben(xiao_qu) + "%'";
                         ji_bie = "";
                         xiang_xi_ci = xiao_qu;
                     }
                     if (zhuang_kuang != "0")
                     {
-                        wang_qi_biao_qian += ji_bie + " and zhuang_kuang like '%" + sql_wen_ben(zhuang_kuang) + "%'";
+                        cha_xun_tiao_jian += ji_bie + " and zhuang_kuang like '%" + sql_wen_ben(zhuang_kuang) + "%'";
                         ji_bie = "";
                         xiang_xi_ci = zhuang_kuang;
                     }
                     if (fang_yuan_fen_lei != "0")
                     {
-                        wang_qi_biao_qian += ji_bie + " and fang_yuan_fen_lei = " + sql_shu_zi(fang_yuan_fen_lei);
+                        cha_xun_tiao_jian += ji_bie + " and fang_yuan_fen_lei = " + sql_shu_zi(fang_yuan_fen_lei);
                         ji_bie = "";
                     }
                     if (she_ji != "0")
                     {
-                        wang_qi_biao_qian += ji_bie + " and she_ji like '%" + sql_wen_ben(she_ji) + "%'";
+                        cha_xun_tiao_jian += ji_bie + " and she_ji like '%" + sql_wen_ben(she_ji) + "%'";
                         ji_bie = "";
                         xiang_xi_ci = she_ji;
                     }
                     if (wu_ye_lei_xing != "0")
                     {
-                        wang_qi_biao_qian += ji_bie + " and wu_ye_lei_xing like '%" + sql_wen_ben(wu_ye_lei_xing) + "%'";
+                        cha_xun_tiao_jian += ji_bie + " and wu_ye_lei_xing like '%" + sql_wen_ben(wu_ye_lei_xing) + "%'";
                         ji_bie = "";
                         xiang_xi_ci = she_ji;
                     }
                     if (shen_he != "wu")
                     {
-                        wang_qi_biao_qian += ji_bie + " and shen_he = " + sql_shu_zi(shen_he);
+                        cha_xun_tiao_jian += ji_bie + " and shen_he = " + sql_shu_zi(shen_he);
                         ji_bie = "";
                     }
                     if (xiao_qu_ming != "0")
                     {
-                        wang_qi_biao_qian += ji_bie + " and xiao_qu_ming like '%" + sql_wen_ben(xiao_qu_ming) + "%'";
+                        cha_xun_tiao_jian += ji_bie + " and xiao_qu_ming like '%" + sql_wen_ben(xiao_qu_ming) + "%'";
                         ji_bie = "";
                         xiang_xi_ci = she_ji;
                     }
@@ -426,67 +426,67 @@ public class admin_esf_cj_guan_li : PublicClass
                     {
                         if (ggclx == "id")
                         {
-                            wang_qi_biao_qian += ji_bie + " and id = " + this.fang_zhi_str_wei_kong(base.zhi_liu_shu_zi(guan_jian_ci));
+                            cha_xun_tiao_jian += ji_bie + " and id = " + this.fang_zhi_str_wei_kong(base.zhi_liu_shu_zi(guan_jian_ci));
                             ji_bie = "";
                         }
                         else if (ggclx == "fa_bu_yong_hu_id")
                         {
-                            wang_qi_biao_qian += ji_bie + " and fa_bu_yong_hu_id = " + base.zhi_liu_shu_zi(guan_jian_ci);
+                            cha_xun_tiao_jian += ji_bie + " and fa_bu_yong_hu_id = " + base.zhi_liu_shu_zi(guan_jian_ci);
                             ji_bie = "";
                         }
                         else if (ggclx == "xiao_qu_di_zhi")
                         {
-                            wang_qi_biao_qian += ji_bie + " and xiao_qu_di_zhi like '%" + sql_wen_ben(guan_jian_ci) + "%'";
+                            cha_xun_tiao_jian += ji_bie + " and xiao_qu_di_zhi like '%" + sql_wen_ben(guan_jian_ci) + "%'";
                             ji_bie = "";
                         }
                         else if (ggclx == "wu_ye_yong_tu")
                         {
-                            wang_qi_biao_qian += ji_bie + " and wu_ye_yong_tu like '%" + sql_wen_ben(guan_jian_ci) + "%'";
+                            cha_xun_tiao_jian += ji_bie + " and wu_ye_yong_tu like '%" + sql_wen_ben(guan_jian_ci) + "%'";
                             ji_bie = "";
                         }
                         else if (ggclx == "biao_ti")
                         {
-                            wang_qi_biao_qian += ji_bie + " and biao_ti like '%" + sql_wen_ben(guan_jian_ci) + "%'";
+                            cha_xun_tiao_jian += ji_bie + " and biao_ti like '%" + sql_wen_ben(guan_jian_ci) + "%'";
                             ji_bie = "";
                         }
                         else if (ggclx == "nei_rong")
                         {
-                            wang_qi_biao_qian += ji_bie + " and nei_rong like '%" + sql_wen_ben(guan_jian_ci) + "%'";
+                            cha_xun_tiao_jian += ji_bie + " and nei_rong like '%" + sql_wen_ben(guan_jian_ci) + "%'";
                             ji_bie = "";
                         }
                         else if (ggclx == "zhuang_xiu")
                         {
-                            wang_qi_biao_qian += ji_bie + " and zhuang_xiu like '%" + sql_wen_ben(guan_jian_ci) + "%'";
+                            cha_xun_tiao_jian += ji_bie + " and zhuang_xiu like '%" + sql_wen_ben(guan_jian_ci) + "%'";
                             ji_bie = "";
                         }
                         else if (ggclx == "jie_gou")
                         {
-                            wang_qi_biao_qian += ji_bie + " and jie_gou like '%" + sql_wen_ben(guan_jian_ci) + "%'";
+                            cha_xun_tiao_jian += ji_bie + " and jie_gou like '%" + sql_wen_ben(guan_jian_ci) + "%'";
                             ji_bie = "";
                         }
                         else if (ggclx == "wu_ye_lei_xing")
                         {
-                            wang_qi_biao_qian += ji_bie + " and wu_ye_lei_xing like '%" + sql_wen_ben(guan_jian_ci) + "%'";
+                            cha_xun_tiao_jian += ji_bie + " and wu_ye_lei_xing like '%" + sql_wen_ben(guan_jian_ci) + "%'";
                             ji_bie = "";
                         }
                         else if (ggclx == "pei_tao_she_shi")
                         {
-                            wang_qi_biao_qian += ji_bie + " and pei_tao_she_shi like '%" + sql_wen_ben(guan_jian_ci) + "%'";
+                            cha_xun_tiao_jian += ji_bie + " and pei_tao_she_shi like '%" + sql_wen_ben(guan_jian_ci) + "%'";
                             ji_bie = "";
                         }
                         else if (ggclx == "gong_jiao")
                         {
-                            wang_qi_biao_qian += ji_bie + " and gong_jiao like '%" + sql_wen_ben(guan_jian_ci) + "%'";
+                            cha_xun_tiao_jian += ji_bie + " and gong_jiao like '%" + sql_wen_ben(guan_jian_ci) + "%'";
                             ji_bie = "";
                         }
                     }
 
 
-                    if (wang_qi_biao_qian == "")
+                    if (cha_xun_tiao_jian == "")
                     {
-                        wang_qi_biao_qian = ji_bie;
+                        cha_xun_tiao_jian = ji_bie;
                     }
-                    fen_ye_zhi = xin_xi_lie_biao_fen_ye(wang_qi_biao_qian, an_zhao_shen_me_pai_xu, pai_xu_fang_shi, zhi_zuo_url("ye", "{$di_ji_ye}"));
+                    fen_ye_zhi = xin_xi_lie_biao_fen_ye(cha_xun_tiao_jian, an_zhao_shen_me_pai_xu, pai_xu_fang_shi, zhi_zuo_url("ye", "{$di_ji_ye}"));
                     pageStr = pageStr.Replace("{$xin_xi_lie_biao}", fen_ye_zhi[0]);
                     pageStr = pageStr.Replace("{$fen_ye_lan}", fen_ye_zhi[1]);
                     #endregion
@@ -673,22 +673,22 @@ public class admin_esf_cj_guan_li : PublicClass
         {
             wang_qi_biao_qian = "1";
         }
-        int dq_ye = Convert.ToInt32(wang_qi_biao_qian);
+        int dang_qian_ye = Convert.ToInt32(wang_qi_biao_qian);
         int geshu = 10;//每页显示个数
-        int qi_shi_hang = (dq_ye - 1) * geshu;
+        int qi_shi_hang = (dang_qian_ye - 1) * geshu;
         #endregion
 
         System.Data.DataTable dtab1 = er_shou_fang.OleDbHelper6.GetDataSet("select top 666 id,biao_ti,nei_rong,xian_id,zhen_id,shi,ting,wei,chu,xiao_qu_ming,xiao_qu_di_zhi,shou_jia,wu_ye_yong_tu,wu_ye_lei_xing,zhuang_xiu,chao_xiang,chan_quan,jie_gou,wu_ye_fei,nian_fen,pei_tao_she_shi,te_se_wei_zhi,xiao_qu,she_ji,zhuang_kuang,xian_lu,zhan_tai,gong_jiao,tui_jian,fa_bu_shi_jian,tui_jian_shi_jian,fa_bu_yong_hu_id,mian_ji,di_ji_ceng,gong_ji_ceng,duo_shao_qian_yi_ping_fang,fang_yuan_fen_lei,liu_lan_ci_shu,ping_fen,dian_ping_ci_shu,yan_zheng_cheng_jiao,cheng_jiao_jia,cheng_jiao_shi_jian from [er_shou_fang] " + cha_xun_tiao_jian + " order by " + an_zhao_shen_me_pai_xu + " " + pai_xu_fang_shi + "").Tables[0];
         #region
         int rows_count = dtab1.Rows.Count;
-        int dtab_count;
+        int jie_shu;
         if (qi_shi_hang + geshu > dtab1.Rows.Count)
         {
-            dtab_count = dtab1.Rows.Count;
+            jie_shu = dtab1.Rows.Count;
         }
         else
         {
-            dtab_count = qi_shi_hang + geshu;
+            jie_shu = qi_shi_hang + geshu;
         }
 
         string jian_tou_pai_xu_fang_shi = "";//改变网页顶部栏目的排序箭头方向
@@ -722,8 +722,8 @@ public class admin_esf_cj_guan_li : PublicClass
         shu_zu[0] += "</div>";
         shu_zu[0] += "<table width=\"980\">";
         #endregion
-        int dtnx = 1;
-        for (int i = qi_shi_hang; i < dtab_count; i++)
+        int xu_hao = 1;
+        for (int i = qi_shi_hang; i < jie_shu; i++)
         {
             #region
             wang_qi_biao_qian = "select id,xing_ming,yong_hu_lei_xing from [yong_hu] where id = " + dtab1.Rows[i]["fa_bu_yong_hu_id"].ToString();
@@ -767,9 +767,9 @@ public class admin_esf_cj_guan_li : PublicClass
             shu_zu[0] += "<div class=\"h_t_l_b_yuan_shu\" style=\"width:30px;\">" + tui_jian + "</div>";
             shu_zu[0] += "<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\">" + yong_hu_deng_ji + "</div>";
             shu_zu[0] += "<div class=\"h_t_l_b_yuan_shu\" style=\"width:57px;\">" + dtab1.Rows[i]["fa_bu_shi_jian"].ToString().Split(' ')[0] + "</div>";
-            shu_zu[0] += "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:30px;\"><input name=\"xuan_ze" + dtnx + "\" type=\"checkbox\" id=\"xuan_ze" + dtnx + "\" value=\"" + dtab1.Rows[i]["id"].ToString() + "\" /></div>";
+            shu_zu[0] += "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:30px;\"><input name=\"xuan_ze" + xu_hao + "\" type=\"checkbox\" id=\"xuan_ze" + xu_hao + "\" value=\"" + dtab1.Rows[i]["id"].ToString() + "\" /></div>";
             shu_zu[0] += "</div>";
-            dtnx += 1;
+            xu_hao += 1;
             shu_zu[0] += "</td></tr>";
         }
         dtab1.Dispose();
