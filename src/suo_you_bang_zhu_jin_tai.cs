@@ -454,12 +454,12 @@ public partial class suo_you_bang_zhu_jin_tai : PublicClass
                 {
                     break;
                 }
-                fen_ye_lan += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", Convert.ToString(i + 2)) + "\">" + di_ji_ye2 + "</a></span> ".ToString();
+                fen_ye_lan += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", Convert.ToString(i + 2)) + "\">" + di_ji_ye2 + "</a></span> ";
                 di_ji_ye2 += 1;
             }
             if (di_ji_ye2 < gong_duo_shao_ye)
             {
-                fen_ye_lan += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", gong_duo_shao_ye.ToString()) + "\">最后一页</a></span> ".ToString();
+                fen_ye_lan += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", gong_duo_shao_ye.ToString()) + "\">最后一页</a></span> ";
             }
         }
         else
@@ -478,22 +478,22 @@ public partial class suo_you_bang_zhu_jin_tai : PublicClass
 
             if (j > 1)
             {
-                fen_ye_lan += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", "1") + "\">第一页</a></span> ".ToString();
+                fen_ye_lan += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", "1") + "\">第一页</a></span> ";
             }
 
             for (int i = 0; i < 12; i++)
             {
                 if (j - 1 == di_ji_ye2)
                 {
-                    fen_ye_lan += "<span class=fen_yeb>" + j + "</span> ".ToString();
+                    fen_ye_lan += "<span class=fen_yeb>" + j + "</span> ";
                 }
                 else if (j == 1)
                 {
-                    fen_ye_lan += "<span class=fen_yea><a href=\"" + url.Replace("y{$di_ji_ye}/", "") + "\">" + j + "</a></span> ".ToString();
+                    fen_ye_lan += "<span class=fen_yea><a href=\"" + url.Replace("y{$di_ji_ye}/", "") + "\">" + j + "</a></span> ";
                 }
                 else
                 {
-                    fen_ye_lan += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", j.ToString()) + "\">" + j + "</a></span> ".ToString();
+                    fen_ye_lan += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", j.ToString()) + "\">" + j + "</a></span> ";
                 }
                 if (j >= gong_duo_shao_ye)
                 {
@@ -503,7 +503,7 @@ public partial class suo_you_bang_zhu_jin_tai : PublicClass
             }
             if (j < gong_duo_shao_ye)
             {
-                fen_ye_lan += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", gong_duo_shao_ye.ToString()) + "\">最后一页</a></span> ".ToString();
+                fen_ye_lan += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", gong_duo_shao_ye.ToString()) + "\">最后一页</a></span> ";
             }
         }
         return fen_ye_lan;
