@@ -23,7 +23,6 @@ public class Class_bai_ke_liu_lan_ci_shu : PublicClass, System.Web.SessionState.
         // Missing or non-numeric xin_xi_id leaves TryParse at 0, so the query looks up id 0 rather
         // than failing.
         string xin_xi_id = Request.QueryString["xin_xi_id"];
-        string javascript_string = "";
         int xin_xi_id_shu_zi;
         int.TryParse(xin_xi_id, out xin_xi_id_shu_zi);
         int bai_ke_liu_lan_ci_shu = bai_ke.OleDbHelper14.ExecuteScalar("select zong_dian_ji from [bai_ke]  where id = " + xin_xi_id_shu_zi.ToString());
@@ -31,7 +30,6 @@ public class Class_bai_ke_liu_lan_ci_shu : PublicClass, System.Web.SessionState.
         // The added one counts the current visit in the returned number only; nothing here writes
         // it back to the table.
         bai_ke_liu_lan_ci_shu +=  1;
-        javascript_string = html_zhuan_js("<font color=\"red\">" + bai_ke_liu_lan_ci_shu.ToString() + "</font>");
-        return javascript_string;
+        return html_zhuan_js("<font color=\"red\">" + bai_ke_liu_lan_ci_shu.ToString() + "</font>");
     }
 }
