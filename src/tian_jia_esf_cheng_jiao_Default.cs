@@ -263,9 +263,7 @@ public partial class tian_jia_esf_cheng_jiao_Default : PublicClass, IRequiresSes
                 pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}", yong_hu_guan_li_zuo);
 
                 //主体部分 -右+编写资料
-                string yong_hu_guan_li_you = "";
-                yong_hu_guan_li_you = fo.readOneFile(@"\mo_ban\yong_hu\you\qi_ta\", "tian_jia_esf_cheng_jiao.html");
-                pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", yong_hu_guan_li_you);
+                pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", fo.readOneFile(@"\mo_ban\yong_hu\you\qi_ta\", "tian_jia_esf_cheng_jiao.html"));
 
                 //主体部分替换
                 pageStr = pageStr.Replace(">成交管理</a>", "><strong>成交管理</strong></a>");
