@@ -24,7 +24,7 @@ public class yan_zheng_ma_Default : System.Web.UI.Page, System.Web.SessionState.
             g.Clear(Color.White);
             for (int i = 0; i < 6; i++)
             {
-                g.DrawLine(Pens.Silver, sui_ji.Next(70), sui_ji.Next(24), sui_ji.Next(70), sui_ji.Next(24));
+                g.DrawLine(Pens.Silver, sui_ji.Next(tu.Width), sui_ji.Next(tu.Height), sui_ji.Next(tu.Width), sui_ji.Next(tu.Height));
             }
             g.DrawString(ma, zi, Brushes.DarkBlue, 4, 2);
             Response.ContentType = "image/gif";
