@@ -24,7 +24,7 @@ if (xing_wei == null) { xing_wei = ""; }
 string sqlStr = "";
 System.Data.OleDb.OleDbDataReader dbdr;
 DateTime dt;
-string user_id, mVal1, mVal2, mVal3,mVal4;
+string user_id, gong_si, dian_hua, xing_ming,nei_rong;
 switch (xing_wei)
 { 
 case "":   
@@ -45,12 +45,12 @@ case "ti_jiao":
 	{
     dt = DateTime.Now;
     user_id = set_or_get_ip_admin("", "get");
-    mVal1 = Request.Form["gong_si"];
-    mVal2 = Request.Form["dian_hua"];
-    mVal3 = Request.Form["xing_ming"];
-    mVal4 = Request.Form["nei_rong"];
-	if(mVal4.Length<20){ return "<script> alert('申请理由不能少于20个字符(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>"); }
-    sqlStr = "insert into [liu_yan](xing_ming,nei_rong,dian_hua,gong_si,liu_yan_zhe_id,fa_bu_shi_jian) values('" + EscapeSql(mVal3) + "','" + EscapeSql(mVal4) + "','" + EscapeSql(mVal2) + "','" + EscapeSql(mVal1) + "','" + EscapeSql(user_id) + "','" + dt.ToString() + "')";
+    gong_si = Request.Form["gong_si"];
+    dian_hua = Request.Form["dian_hua"];
+    xing_ming = Request.Form["xing_ming"];
+    nei_rong = Request.Form["nei_rong"];
+	if(nei_rong.Length<20){ return "<script> alert('申请理由不能少于20个字符(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>"); }
+    sqlStr = "insert into [liu_yan](xing_ming,nei_rong,dian_hua,gong_si,liu_yan_zhe_id,fa_bu_shi_jian) values('" + EscapeSql(xing_ming) + "','" + EscapeSql(nei_rong) + "','" + EscapeSql(dian_hua) + "','" + EscapeSql(gong_si) + "','" + EscapeSql(user_id) + "','" + dt.ToString() + "')";
     
     liu_yan.OleDbHelper17.ExecuteCmd(sqlStr);
  
