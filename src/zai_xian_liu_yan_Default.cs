@@ -28,12 +28,12 @@ public class zai_xian_liu_yan_Default : PublicClass, IRequiresSessionState
         //--------------------------执行相关输出---------------------------------
         if (xing_wei == "ti_jiao") //提交留言
         {
-            string yan_zhen_ma = Request.Form["yan_zheng_ma"];
+            string yan_zheng_ma = Request.Form["yan_zheng_ma"];
 
             //判断验证码是否为空
-            if (yan_zhen_ma == null)
+            if (yan_zheng_ma == null)
             {
-                yan_zhen_ma = "无";
+                yan_zheng_ma = "无";
             }
 
             if (Session["yan_zheng_ma"] == null)
@@ -44,7 +44,7 @@ public class zai_xian_liu_yan_Default : PublicClass, IRequiresSessionState
             string session_yan_zheng_ma = Session["yan_zheng_ma"].ToString();
             Session.Remove("yan_zheng_ma");
 
-            if (yan_zhen_ma != session_yan_zheng_ma)
+            if (yan_zheng_ma != session_yan_zheng_ma)
             {
                 return "<script> alert('请输入验证码'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()) + "'>");
             }
