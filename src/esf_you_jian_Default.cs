@@ -32,28 +32,28 @@ public class esf_you_jian_Default : PublicClass, System.Web.SessionState.IRequir
 
         if (xing_wei == null)
             xing_wei = "";
-        string strDateDJL = "";
+        string sql_str = "";
         string xin_xi_id = Request.QueryString["xin_xi_id"];
         long id;
         // TryParse leaves id at 0 on a missing or non-numeric value, so only a number is joined
         // into the SQL.
         long.TryParse(xin_xi_id, out id);
-        strDateDJL = "select ping_fen,dian_ping_ci_shu from [er_shou_fang] where id = " + id;
-        OleDbDataReader myDataReaderFKR = er_shou_fang.OleDbHelper6.GetDataReader(strDateDJL);
-        if (myDataReaderFKR.Read())
+        sql_str = "select ping_fen,dian_ping_ci_shu from [er_shou_fang] where id = " + id;
+        OleDbDataReader dr = er_shou_fang.OleDbHelper6.GetDataReader(sql_str);
+        if (dr.Read())
         {
-            if (myDataReaderFKR["ping_fen"].ToString() != "")
+            if (dr["ping_fen"].ToString() != "")
             {
                 // star and tou_piao are scoped to their blocks and never reach pageStr.
-                int star = Convert.ToInt32(myDataReaderFKR["ping_fen"].ToString());
+                int star = Convert.ToInt32(dr["ping_fen"].ToString());
             }
-            if (myDataReaderFKR["dian_ping_ci_shu"].ToString() != "")
+            if (dr["dian_ping_ci_shu"].ToString() != "")
             {
-                int tou_piao = Convert.ToInt32(myDataReaderFKR["dian_ping_ci_shu"].ToString());
+                int tou_piao = Convert.ToInt32(dr["dian_ping_ci_shu"].ToString());
             }
         }
-        myDataReaderFKR.Close();
-        myDataReaderFKR.Dispose();
+        dr.Close();
+        dr.Dispose();
         //关闭数据库连接
         er_shou_fang.OleDbHelper6.Close();
 
