@@ -45,38 +45,38 @@ public class Inc_up_shen_fen_zheng : PublicClass
 
                 FileInfo foy = new FileInfo(UpImage);
                 String fileEx = foy.Name;
-                string[] extention = fileEx.Split('.');
-                string ext = extention[extention.Length - 1].ToLowerInvariant();
+                string[] fileNameParts = fileEx.Split('.');
+                string ext = fileNameParts[fileNameParts.Length - 1].ToLowerInvariant();
                 // A name with no dot splits into a single part, so the length test rejects it even
                 // though ext then holds the whole name.
-                if (extention.Length < 2 || (ext != "bmp" && ext != "gif" && ext != "jpg" && ext != "jpeg"))
+                if (fileNameParts.Length < 2 || (ext != "bmp" && ext != "gif" && ext != "jpg" && ext != "jpeg"))
                 {
                     Label1.Text = "文件类型不符";
                     return;
                 }
                 // The image is named by the member's id, so each member keeps one stored scan; the
                 // extension keeps the case it was sent with.
-                string fileName = userId + "." + extention[extention.Length - 1];
+                string fileName = userId + "." + fileNameParts[fileNameParts.Length - 1];
                 PublicClass.FileDel("\\yong_hu\\shen_fen_zheng\\" + fileName);
                 String txtFileName = userId + ".txt";
                 // The text file, also named by the member's id, records which image file belongs
                 // to that member.
                 fo.writeOneFile(bao_cun_tu_pian_ming_txt_wen_jian_de_lu_jing, txtFileName, fileName);
 
-                string htmlFileUpload = Server.MapPath("~") + "\\yong_hu\\shen_fen_zheng\\" + fileName;
-                if (!File.Exists(htmlFileUpload))
+                string FilePath = Server.MapPath("~") + "\\yong_hu\\shen_fen_zheng\\" + fileName;
+                if (!File.Exists(FilePath))
                 {
                     try
                     {
-                        FileUpload1.SaveAs(htmlFileUpload);
+                        FileUpload1.SaveAs(FilePath);
 
                         // Setting sfz_tu_pian_shen_he to '1' marks the record as awaiting review.
-                        string htmlFileUpload2 = "update [yong_hu] set sfz_tu_pian = @sfz_tu_pian,sfz_tu_pian_shen_he = '1' where id = @id";
+                        string sql = "update [yong_hu] set sfz_tu_pian = @sfz_tu_pian,sfz_tu_pian_shen_he = '1' where id = @id";
                         OleDbParameter[] parameters = {
                                 new OleDbParameter("@sfz_tu_pian", fileName),
                                 new OleDbParameter("@id", userId),
                             };
-                        yong_hu.OleDbHelper5.ExecuteCmd(htmlFileUpload2, parameters);
+                        yong_hu.OleDbHelper5.ExecuteCmd(sql, parameters);
                         yong_hu.OleDbHelper5.Close();
 
 
