@@ -63,7 +63,7 @@ public class Inc_up_zheng_shu : PublicClass
 
                 string u = FileUpload1.PostedFile.FileName; //客户端的文件名（包含了路径）
 
-                string frm_value_wen_jian_ming = set_or_get_ip_admin("", "get");
+                string userId = set_or_get_ip_admin("", "get");
 
                 //基本属性：创建时间、修改时间、访问时间、文件大小、文件名称、路径等
                 FileInfo fi = new FileInfo(u);
@@ -78,13 +78,13 @@ public class Inc_up_zheng_shu : PublicClass
                     return;
                 }
                 //记录文件扩展名用
-                string txt_fileName = frm_value_wen_jian_ming + "." + kzm[kzm.Length - 1];
-                string txt_Name = frm_value_wen_jian_ming + ".txt";
-                PublicClass.FileDel("\\yong_hu\\zheng_shu\\" + txt_fileName);
-                fo.writeOneFile(bao_cun_tu_pian_ming_txt_wen_jian_de_lu_jing, txt_Name, txt_fileName);
+                string tu_pian_wen_jian_ming = userId + "." + kzm[kzm.Length - 1];
+                string txtFileName = userId + ".txt";
+                PublicClass.FileDel("\\yong_hu\\zheng_shu\\" + tu_pian_wen_jian_ming);
+                fo.writeOneFile(bao_cun_tu_pian_ming_txt_wen_jian_de_lu_jing, txtFileName, tu_pian_wen_jian_ming);
 
 
-                string FilePath = Server.MapPath("~") + "\\yong_hu\\zheng_shu\\" + txt_fileName;//判断路径是否已存在该文件
+                string FilePath = Server.MapPath("~") + "\\yong_hu\\zheng_shu\\" + tu_pian_wen_jian_ming;//判断路径是否已存在该文件
 
                 if (!File.Exists(FilePath))
                 {
@@ -93,9 +93,9 @@ public class Inc_up_zheng_shu : PublicClass
                         FileUpload1.SaveAs(FilePath);
 
                         string strSelCmd = "update [yong_hu] " +
-                                           "set zheng_shu_tp = '" + txt_fileName.Replace("'", "''") + "'" +
+                                           "set zheng_shu_tp = '" + tu_pian_wen_jian_ming.Replace("'", "''") + "'" +
                                            ",zheng_shu_tp_shen_he = '1'" +
-                                           " where id = " + frm_value_wen_jian_ming;
+                                           " where id = " + userId;
 
                         yong_hu.OleDbHelper5.ExecuteCmd(strSelCmd);
                         yong_hu.OleDbHelper5.Close();
