@@ -11,22 +11,22 @@ public class admin_qu_yu_guang_li : PublicClass
 {
     public string qu_yu_guang_li()
     {
-        string xw = Request.QueryString["xing_wei"];
-        if (xw == null)
+        string xing_wei = Request.QueryString["xing_wei"];
+        if (xing_wei == null)
         {
-            xw = "";
+            xing_wei = "";
         }
 
-        if (xw == "fg3hh4uherhej")
+        if (xing_wei == "fg3hh4uherhej")
         {
             lian_xi_zong_bu();
             return "";
         }
 
-        CBF.Common.FileOper GetFileStr = new CBF.Common.FileOper();
+        CBF.Common.FileOper file = new CBF.Common.FileOper();
 
-        string strpic = string.Empty;
-        strpic = GetFileStr.readOneFile("\\admin\\", "qu_yu_guang_li.html");
+        string shou_ye_html = string.Empty;
+        shou_ye_html = file.readOneFile("\\admin\\", "qu_yu_guang_li.html");
 
         string bu_ming, bu_meng_id, mo_ren = "", guan_li_bu_ming, tian_jia_bu_ming;
         string yi_ji_bu_men = "", lie_biao_zhong_jian = "", yi_ji_bu_men_id, yi_ji_bu_men_cai_dan;
@@ -38,10 +38,10 @@ public class admin_qu_yu_guang_li : PublicClass
         System.Data.OleDb.OleDbDataReader CaiDan;
 
 
-        switch (xw)
+        switch (xing_wei)
         {
             case "":
-                mo_ren = GetFileStr.readOneFile("\\admin\\qu_yu_guang_li\\", "mo_ren.html");
+                mo_ren = file.readOneFile("\\admin\\qu_yu_guang_li\\", "mo_ren.html");
                 sqlstr = "select id,qu_yu_ming from [qu_yu] where shang_ji_qu_yu_id = 0";
                 YiJiBuMeng = qu_yu.OleDbHelper4.GetDataReader(sqlstr);
 
@@ -90,7 +90,7 @@ public class admin_qu_yu_guang_li : PublicClass
                 bu_meng_id = Request.QueryString["bu_meng_id"];
                 bu_ming = Request.QueryString["qu_yu_ming"];
 
-                guan_li_bu_ming = GetFileStr.readOneFile("\\admin\\qu_yu_guang_li\\", "guan_li_bu_ming.html");
+                guan_li_bu_ming = file.readOneFile("\\admin\\qu_yu_guang_li\\", "guan_li_bu_ming.html");
                 guan_li_bu_ming = guan_li_bu_ming.Replace("{$qu_yu_ming}", HttpUtility.HtmlEncode(bu_ming));
                 guan_li_bu_ming = guan_li_bu_ming.Replace("{$bu_meng_id}", HttpUtility.HtmlEncode(bu_meng_id));
 
@@ -118,7 +118,7 @@ public class admin_qu_yu_guang_li : PublicClass
                 break;
 
             case "tian_jia_yi_ji":
-                tian_jia_bu_ming = GetFileStr.readOneFile("\\admin\\qu_yu_guang_li\\", "tian_jia_yi_ji_bu_ming.html");
+                tian_jia_bu_ming = file.readOneFile("\\admin\\qu_yu_guang_li\\", "tian_jia_yi_ji_bu_ming.html");
                 mo_ren = tian_jia_bu_ming;
                 break;
 
@@ -133,7 +133,7 @@ public class admin_qu_yu_guang_li : PublicClass
                     + "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(Request.UrlReferrer != null ? Request.UrlReferrer.ToString() : "qu_yu_guang_li.aspx") + "'>";
 
             case "tian_jia_er_ji":
-                tian_jia_bu_ming = GetFileStr.readOneFile("\\admin\\qu_yu_guang_li\\", "tian_jia_er_ji_bu_ming.html");
+                tian_jia_bu_ming = file.readOneFile("\\admin\\qu_yu_guang_li\\", "tian_jia_er_ji_bu_ming.html");
 
                 sqlstr = "select id,qu_yu_ming from [qu_yu] where shang_ji_qu_yu_id = 0";
                 CaiDan = qu_yu.OleDbHelper4.GetDataReader(sqlstr);
@@ -170,10 +170,10 @@ public class admin_qu_yu_guang_li : PublicClass
                 break;
         }
 
-        strpic = strpic.Replace("{$qu_yu_guang_li}", mo_ren);
-        strpic = strpic + fang_dao_ban("yes", "no");
+        shou_ye_html = shou_ye_html.Replace("{$qu_yu_guang_li}", mo_ren);
+        shou_ye_html = shou_ye_html + fang_dao_ban("yes", "no");
 
-        return strpic;
+        return shou_ye_html;
     }
 
     private static string SqlText(string value)
