@@ -281,22 +281,22 @@ public class gao_ji_she_zhi_Default : PublicClass, IRequiresSessionState
         {
             pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", fo.readOneFile(@"\mo_ban\yong_hu\you\qi_ta\", "shen_qing_vip.html"));
         }
-        string right_bei_jing = "";
-        right_bei_jing = fo.readOneFile(@"\mo_ban\yong_hu\you\dian_pu\", "gao_ji_she_zhi.html");
-        right_bei_jing = right_bei_jing.Replace("{$dian_pu_ming}", HttpUtility.HtmlEncode(dian_pu_ming));
-        right_bei_jing = right_bei_jing.Replace("{$dian_pu_gong_gao}", dian_pu_gong_gao);
-        pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", right_bei_jing);
+        string yong_hu_guan_li_you = "";
+        yong_hu_guan_li_you = fo.readOneFile(@"\mo_ban\yong_hu\you\dian_pu\", "gao_ji_she_zhi.html");
+        yong_hu_guan_li_you = yong_hu_guan_li_you.Replace("{$dian_pu_ming}", HttpUtility.HtmlEncode(dian_pu_ming));
+        yong_hu_guan_li_you = yong_hu_guan_li_you.Replace("{$dian_pu_gong_gao}", dian_pu_gong_gao);
+        pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", yong_hu_guan_li_you);
         // 上高亮菜单类型
         pageStr = pageStr.Replace(">高级设置</a>", "><strong>高级设置</strong></a>");
         #endregion
 
         #region Banner 定义
-        string banjia = "<img src=\"../../../../dp/tu_pian/dp_xing_xiang.jpg\" width=\"772\" height=\"70\" border=\"0\">";
+        string Banner_biao_qian = "<img src=\"../../../../dp/tu_pian/dp_xing_xiang.jpg\" width=\"772\" height=\"70\" border=\"0\">";
         if (Banner != "")
         {
-            banjia = "<img src=\"../../../../yong_hu/Banner/" + Banner + "\" width=\"772\" height=\"70\" border=\"0\">";
+            Banner_biao_qian = "<img src=\"../../../../yong_hu/Banner/" + Banner + "\" width=\"772\" height=\"70\" border=\"0\">";
         }
-        pageStr = pageStr.Replace("{$Banner_zhan_shi}", banjia);
+        pageStr = pageStr.Replace("{$Banner_zhan_shi}", Banner_biao_qian);
         #endregion
 
         #region 特殊处理
