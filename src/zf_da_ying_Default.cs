@@ -79,24 +79,24 @@ public partial class zf_da_ying_Default : PublicClass
 
         //开始缓存       
         string[] xin_txt = gen_xin_txt;
-        int dang_qian = Convert.ToInt32(xin_txt[0]);
-        int bao_liu = Convert.ToInt32(xin_txt[1]);
-        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(dang_qian, bao_liu, "\\zf\\da_ying\\huan_cun\\");//删除指定时间的文件
+        int shi_chang = Convert.ToInt32(xin_txt[0]);
+        int dan_wei = Convert.ToInt32(xin_txt[1]);
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(shi_chang, dan_wei, "\\zf\\da_ying\\huan_cun\\");//删除指定时间的文件
         string lu_jing = "\\zf\\da_ying\\huan_cun\\";
-        string mi_ma = yu_ming + ".html";
-        int miao_shu_cha = xiu_gai_duo_jiu(bao_liu, lu_jing + mi_ma);
-        int zheng_cun_shi = dang_qian - 1; //缓存时间1为永不过期
-        int fu_cun_shi = -(dang_qian - 1);
-        if (dang_qian == 1)
+        string wen_jian_ming = yu_ming + ".html";
+        int yi_bao_cun_shi_jian = xiu_gai_duo_jiu(dan_wei, lu_jing + wen_jian_ming);
+        int zheng_cun_shi = shi_chang - 1; //缓存时间1为永不过期
+        int fu_cun_shi = -(shi_chang - 1);
+        if (shi_chang == 1)
         {
             fu_cun_shi = 0;
         }
-        if (miao_shu_cha > zheng_cun_shi || miao_shu_cha < fu_cun_shi) //修改时间大于缓存时间时重新生成
+        if (yi_bao_cun_shi_jian > zheng_cun_shi || yi_bao_cun_shi_jian < fu_cun_shi) //修改时间大于缓存时间时重新生成
         {
             pageStr = zf_da_ying(); //网站逻辑代码,  网页上的静态部分
             try
             {
-                fo.writeOneFile(lu_jing, mi_ma, pageStr);
+                fo.writeOneFile(lu_jing, wen_jian_ming, pageStr);
             
             }
             catch (Exception){  }
@@ -105,7 +105,7 @@ public partial class zf_da_ying_Default : PublicClass
         }
         else
         {
-            pageStr = fo.readOneFile(lu_jing, mi_ma);
+            pageStr = fo.readOneFile(lu_jing, wen_jian_ming);
 
         }
 
