@@ -23,24 +23,24 @@ public class gong_gao_link_Default :PublicClass
     }
     public string zhu_kong()
     {
-        // The first setting is the record count and the second the write range, both from
+        // The first setting is the cache length and the second its time unit, both from
         // gen_xin_txt; a non-numeric entry makes Convert.ToInt32 throw before any file is touched.
         string[] temp_s = gen_xin_txt;
-        int ji_lu_liang = Convert.ToInt32(temp_s[0]);
-        int xie_ru_fan_wei = Convert.ToInt32(temp_s[1]);
+        int shi_chang = Convert.ToInt32(temp_s[0]);
+        int dan_wei = Convert.ToInt32(temp_s[1]);
 
         string wen_jian_lu_jin = @"\gong_gao\link\";
         string wen_jian_ming = "Default.html";
         // duo_jiu is the value xiu_gai_duo_jiu returns for this file; it is only compared against
         // the window below.
-        int duo_jiu = xiu_gai_duo_jiu(xie_ru_fan_wei, wen_jian_lu_jin + wen_jian_ming);
-        // The cache stays fresh while duo_jiu lies within [-(n-1), n-1], n being ji_lu_liang. For
+        int duo_jiu = xiu_gai_duo_jiu(dan_wei, wen_jian_lu_jin + wen_jian_ming);
+        // The cache stays fresh while duo_jiu lies within [-(n-1), n-1], n being shi_chang. For
         // example, n = 3 keeps the file for duo_jiu from -2 to 2 and rebuilds it at 3 or -3.
-        int xian_jiu_num = ji_lu_liang - 1;
-        int xian_jiu_num_fu = -(ji_lu_liang-1);
+        int xian_jiu_num = shi_chang - 1;
+        int xian_jiu_num_fu = -(shi_chang-1);
         // With n = 1 both bounds are 0 already; this keeps the window at [0, 0], so any non-zero
         // duo_jiu rebuilds.
-        if (ji_lu_liang == 1)
+        if (shi_chang == 1)
         {
             xian_jiu_num_fu = 0;
         }
