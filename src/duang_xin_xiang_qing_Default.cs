@@ -268,53 +268,53 @@ public class duang_xin_xiang_qing_Default : PublicClass, IRequiresSessionState
                     pageStr = pageStr.Replace("{$qq3}", "");
                 }
 
-                String wang_zhan_shuo_ming = "";
+                String fu_wu_fan_wei = "";
                 if (odr["fu_wu_fan_wei"].ToString() != "")
                 {
-                    wang_zhan_shuo_ming = "<div class=\"di_nei_rong\">服务范围：" + odr["fu_wu_fan_wei"].ToString() + "</div>";
+                    fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + odr["fu_wu_fan_wei"].ToString() + "</div>";
                 }
-                pageStr = pageStr.Replace("{$fu_wu_fan_wei}", wang_zhan_shuo_ming);
+                pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei);
                 pageStr = pageStr.Replace("{$shuo_ming}", odr["fu_wu_fan_wei"].ToString());
                 odr.Close();
                 odr.Dispose();
                 guang_li_yuan.OleDbHelper2.Close();
 
 
-                String chu_zhao = "";
-                String wei_ping = "";
-                wei_ping = " where shi_fou_shang_chu = 1 and fa_bu_yong_hu_id = " + yong_hu_id;
+                String tiao_jian = "";
+                String and_or = "";
+                and_or = " where shi_fou_shang_chu = 1 and fa_bu_yong_hu_id = " + yong_hu_id;
 
                 if (zu_jin != "0")
                 {
-                    chu_zhao = chu_zhao + wei_ping + " and zu_jin > " + zu_jin.Split('-')[0] + " and zu_jin < " + zu_jin.Split('-')[1];
-                    wei_ping = "";
+                    tiao_jian = tiao_jian + and_or + " and zu_jin > " + zu_jin.Split('-')[0] + " and zu_jin < " + zu_jin.Split('-')[1];
+                    and_or = "";
                 }
                 if (fang_xing != "0")
                 {
                     if (fang_xing == "6")
                     {
-                        chu_zhao = chu_zhao + wei_ping + " and shi >= " + fang_xing;
+                        tiao_jian = tiao_jian + and_or + " and shi >= " + fang_xing;
                     }
                     else
                     {
-                        chu_zhao = chu_zhao + wei_ping + " and shi = " + fang_xing;
+                        tiao_jian = tiao_jian + and_or + " and shi = " + fang_xing;
                     }
-                    wei_ping = "";
+                    and_or = "";
                 }
                 if (shou_jia != "0")
                 {
-                    chu_zhao = chu_zhao + wei_ping + " and shou_jia > " + shou_jia.Split('-')[0] + " and shou_jia < " + shou_jia.Split('-')[1];
-                    wei_ping = "";
+                    tiao_jian = tiao_jian + and_or + " and shou_jia > " + shou_jia.Split('-')[0] + " and shou_jia < " + shou_jia.Split('-')[1];
+                    and_or = "";
                 }
                 if (guan_jian_ci != "0")
                 {
-                    chu_zhao = chu_zhao + wei_ping + " and biao_ti like '%" + guan_jian_ci + "%' or nei_rong like '%" + guan_jian_ci + "%'";
-                    wei_ping = "";
+                    tiao_jian = tiao_jian + and_or + " and biao_ti like '%" + guan_jian_ci + "%' or nei_rong like '%" + guan_jian_ci + "%'";
+                    and_or = "";
                 }
 
-                if (chu_zhao == "")
+                if (tiao_jian == "")
                 {
-                    chu_zhao = wei_ping;
+                    tiao_jian = and_or;
                 }
 
 
@@ -340,17 +340,17 @@ public class duang_xin_xiang_qing_Default : PublicClass, IRequiresSessionState
                 String you = "";
 
 
-                int wei_du_zong_shu = 0;
-                wei_du_zong_shu = duan_xin.OleDbHelper3.ExecuteScalar("select count(id) from [duan_xin] where shou_xin_ren_id = " + yong_hu_id);
+                int shou_xin_tiao_shu = 0;
+                shou_xin_tiao_shu = duan_xin.OleDbHelper3.ExecuteScalar("select count(id) from [duan_xin] where shou_xin_ren_id = " + yong_hu_id);
                 duan_xin.OleDbHelper3.Close();
-                int du_zong_shu = 0;
-                du_zong_shu = duan_xin.OleDbHelper3.ExecuteScalar("select count(id) from [duan_xin] where fa_xin_ren_id = " + yong_hu_id);
+                int yi_fa_tiao_shu = 0;
+                yi_fa_tiao_shu = duan_xin.OleDbHelper3.ExecuteScalar("select count(id) from [duan_xin] where fa_xin_ren_id = " + yong_hu_id);
                 duan_xin.OleDbHelper3.Close();
                 you = fo.readOneFile(@"\mo_ban\yong_hu\you\", "duang_xin_xiang_qing.html");
 
                 pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", you);
-                pageStr = pageStr.Replace("{$shou_xin_tiao_shu}", wei_du_zong_shu.ToString());
-                pageStr = pageStr.Replace("{$yi_fa_tiao_shu}", du_zong_shu.ToString());
+                pageStr = pageStr.Replace("{$shou_xin_tiao_shu}", shou_xin_tiao_shu.ToString());
+                pageStr = pageStr.Replace("{$yi_fa_tiao_shu}", yi_fa_tiao_shu.ToString());
                 pageStr = pageStr.Replace(">站内短信</a>", "><strong>站内短信</strong></a>");
 
 
