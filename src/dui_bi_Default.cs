@@ -123,24 +123,24 @@ public class dui_bi_Default : PublicClass, System.Web.SessionState.IRequiresSess
         // gen_xin_txt must hold at least two integer entries. Convert.ToInt32 throws on text that
         // is not a number.
         int wen_jian_bao_cun_jian_ge = Convert.ToInt32(gen_xin_txt[0]);
-        int shang_ci_ke_long_shi_jian = Convert.ToInt32(gen_xin_txt[1]);
+        int dan_wei = Convert.ToInt32(gen_xin_txt[1]);
         // Old cache files in the folder are removed before this page's own age is checked, using
         // the same interval and time values.
-        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(wen_jian_bao_cun_jian_ge, shang_ci_ke_long_shi_jian, "\\dui_bi\\huan_cun\\");
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(wen_jian_bao_cun_jian_ge, dan_wei, "\\dui_bi\\huan_cun\\");
         string wen_jian_jia_ming = "\\dui_bi\\huan_cun\\";
         string wen_jian_ming = url + ".html";
-        int Difference = xiu_gai_duo_jiu(shang_ci_ke_long_shi_jian, wen_jian_jia_ming + wen_jian_ming);
+        int Difference = xiu_gai_duo_jiu(dan_wei, wen_jian_jia_ming + wen_jian_ming);
         // A cached file is reused only while Difference stays within -(n-1) to n-1, where n is the
         // save interval. With n = 3, Difference values from -2 to 2 read the cache, and 3 or -3
         // rebuilds the page.
-        int v = wen_jian_bao_cun_jian_ge - 1;
-        int k = -(wen_jian_bao_cun_jian_ge - 1);
+        int zheng_shi_jian = wen_jian_bao_cun_jian_ge - 1;
+        int fu_shi_jian = -(wen_jian_bao_cun_jian_ge - 1);
         // With n = 1 the window shrinks to exactly 0, so any nonzero Difference rebuilds the page.
         if (wen_jian_bao_cun_jian_ge == 1)
         {//如果为1表示不启用静生成
-            k = 0;
+            fu_shi_jian = 0;
         }
-        if (Difference > v || Difference < k)
+        if (Difference > zheng_shi_jian || Difference < fu_shi_jian)
         {
             pageStr = this.dui_bi();
             try
@@ -339,17 +339,17 @@ public class dui_bi_Default : PublicClass, System.Web.SessionState.IRequiresSess
                 // The first picture row found for the listing is shown. Without a picture, a
                 // placeholder image fills the cell so the layout keeps its size.
                 sql = "select top 1 wen_jian_ming,shi_jian from [esf_tu_pian] where dui_ying_fang_yuan_id = " + dr["id"].ToString();
-                OleDbDataReader dr_tu_pina = esf_tu_pian.OleDbHelper12.GetDataReader(sql);
-                if (dr_tu_pina.Read())
+                OleDbDataReader dr_tu_pian = esf_tu_pian.OleDbHelper12.GetDataReader(sql);
+                if (dr_tu_pian.Read())
                 {
-                    dui_bi_bao += "<div class=\"d_b_y_s_tu_pian\"><img src=\"../../../../esf/tu_pian" + shi_jian_mu_lu(dr_tu_pina["shi_jian"].ToString()) + dr_tu_pina["wen_jian_ming"].ToString() + "\" border=\"0\" height=\"155\" width=\"200\"></div>";
+                    dui_bi_bao += "<div class=\"d_b_y_s_tu_pian\"><img src=\"../../../../esf/tu_pian" + shi_jian_mu_lu(dr_tu_pian["shi_jian"].ToString()) + dr_tu_pian["wen_jian_ming"].ToString() + "\" border=\"0\" height=\"155\" width=\"200\"></div>";
                 }
                 else
                 {
                     dui_bi_bao += "<div class=\"d_b_y_s_tu_pian\"><img src=\"../../../../tu_pian/wu_tu2.gif\" border=\"0\" height=\"155\" width=\"200\"></div>";
                 }
-                dr_tu_pina.Close();
-                dr_tu_pina.Dispose();
+                dr_tu_pian.Close();
+                dr_tu_pian.Dispose();
                 esf_tu_pian.OleDbHelper12.Close();
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + dr["id"].ToString() + "</div>";
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + HttpUtility.HtmlEncode(dr["xiao_qu_ming"].ToString()) + "</div>";
@@ -418,7 +418,7 @@ public class dui_bi_Default : PublicClass, System.Web.SessionState.IRequiresSess
 
         // The rental comparison follows the same column and cell rules as the resale one, with
         // rent and rental type in place of sale price and unit price.
-        string[] er_shou_fang_id = fang_yuan_id.Split(',');
+        string[] zu_fang_id = fang_yuan_id.Split(',');
         string sql = "";
         dui_bi_bao += "<div class=\"dui_bi_biao_ti\">";
         dui_bi_bao += "<div class=\"d_b_tu_pian\">图片</div>";
@@ -439,9 +439,9 @@ public class dui_bi_Default : PublicClass, System.Web.SessionState.IRequiresSess
         dui_bi_bao += "<div class=\"d_b_pu_tong\">会员等级</div>";
         dui_bi_bao += "<div class=\"d_b_pu_tong\">联系电话 </div>";
         dui_bi_bao += "</div>";
-        for (int i = 0; i < er_shou_fang_id.Length; i++)
+        for (int i = 0; i < zu_fang_id.Length; i++)
         {
-            if (i == er_shou_fang_id.Length - 1)
+            if (i == zu_fang_id.Length - 1)
             {
                 dui_bi_bao += "<div class=\"dui_bi_yuan_su2\">";
             }
@@ -451,23 +451,23 @@ public class dui_bi_Default : PublicClass, System.Web.SessionState.IRequiresSess
             }
             string lou_ceng = "";
             int fang_yuan_bian_hao = 0;
-            int.TryParse(er_shou_fang_id[i], out fang_yuan_bian_hao);
+            int.TryParse(zu_fang_id[i], out fang_yuan_bian_hao);
             sql = "select top 5 id,xiao_qu_ming,xiao_qu_di_zhi,zu_jin,zu_jin_dan_wei,fu_zu_fang_shi,mian_ji,shi,ting,di_ji_ceng,gong_ji_ceng,te_se_wei_zhi,pei_tao_she_shi,chao_xiang,zhuang_xiu,fa_bu_yong_hu_id,fa_bu_shi_jian from [zu_fang] where id = " + fang_yuan_bian_hao + " order by cheng_jiao_shi_jian desc";
             OleDbDataReader dr = zu_fang.OleDbHelper7.GetDataReader(sql);
             if (dr.Read())
             {
                 sql = "select top 1 wen_jian_ming,shi_jian from [zf_tu_pian] where dui_ying_fang_yuan_id = " + dr["id"].ToString();
-                OleDbDataReader dr_tu_pina = zf_tu_pian.OleDbHelper19.GetDataReader(sql);
-                if (dr_tu_pina.Read())
+                OleDbDataReader dr_tu_pian = zf_tu_pian.OleDbHelper19.GetDataReader(sql);
+                if (dr_tu_pian.Read())
                 {
-                    dui_bi_bao += "<div class=\"d_b_y_s_tu_pian\"><img src=\"../../../../zf/tu_pian" + shi_jian_mu_lu(dr_tu_pina["shi_jian"].ToString()) + dr_tu_pina["wen_jian_ming"].ToString() + "\" border=\"0\" height=\"155\" width=\"200\"></div>";
+                    dui_bi_bao += "<div class=\"d_b_y_s_tu_pian\"><img src=\"../../../../zf/tu_pian" + shi_jian_mu_lu(dr_tu_pian["shi_jian"].ToString()) + dr_tu_pian["wen_jian_ming"].ToString() + "\" border=\"0\" height=\"155\" width=\"200\"></div>";
                 }
                 else
                 {
                     dui_bi_bao += "<div class=\"d_b_y_s_tu_pian\"><img src=\"../../../../tu_pian/wu_tu2.gif\" border=\"0\" height=\"155\" width=\"200\"></div>";
                 }
-                dr_tu_pina.Close();
-                dr_tu_pina.Dispose();
+                dr_tu_pian.Close();
+                dr_tu_pian.Dispose();
                 zf_tu_pian.OleDbHelper19.Close();
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + dr["id"].ToString() + "</div>";
                 dui_bi_bao += "<div class=\"d_b_y_s_pu_tong\">" + HttpUtility.HtmlEncode(dr["xiao_qu_ming"].ToString()) + "</div>";
