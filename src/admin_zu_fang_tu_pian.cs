@@ -453,8 +453,8 @@ public partial class admin_zu_fang_tu_pian : PublicClass
         tmpStr[0] += @"<table width=""980"">";
 
         //------------
-        string tu_pian_shi_jian_wei_zhi = "";
-        string touxiang_lei_xing = "";
+        string tu_pian_lu_jing = "";
+        string tu_pian_lei_xing_ming = "";
         string zhuang_tai_str = "";
         string shi_ting_str = "";
 
@@ -463,11 +463,11 @@ public partial class admin_zu_fang_tu_pian : PublicClass
         {
             if (xin_xi_lie_biao.Rows[li]["wen_jian_ming"].ToString() == "")
             {
-                tu_pian_shi_jian_wei_zhi = "../../../../tu_pian/wu_tu.gif";
+                tu_pian_lu_jing = "../../../../tu_pian/wu_tu.gif";
             }
             else
             {
-                tu_pian_shi_jian_wei_zhi = "../../../../zf/tu_pian" + shi_jian_mu_lu(xin_xi_lie_biao.Rows[li]["shi_jian"].ToString()) + xin_xi_lie_biao.Rows[li]["wen_jian_ming"].ToString();
+                tu_pian_lu_jing = "../../../../zf/tu_pian" + shi_jian_mu_lu(xin_xi_lie_biao.Rows[li]["shi_jian"].ToString()) + xin_xi_lie_biao.Rows[li]["wen_jian_ming"].ToString();
             }
 
             if (xin_xi_lie_biao.Rows[li]["zhuang_tai"].ToString() == "1")
@@ -476,13 +476,13 @@ public partial class admin_zu_fang_tu_pian : PublicClass
             { zhuang_tai_str = "<img src=\"../../../../tu_pian/cuo.gif\" width=\"15\" height=\"15\" border=\"0\">"; }
 
             if (xin_xi_lie_biao.Rows[li]["tu_pian_lei_xing"].ToString() == "1")
-            { touxiang_lei_xing = "室内图"; }
+            { tu_pian_lei_xing_ming = "室内图"; }
             else if (xin_xi_lie_biao.Rows[li]["tu_pian_lei_xing"].ToString() == "2")
-            { touxiang_lei_xing = "小区图"; }
+            { tu_pian_lei_xing_ming = "小区图"; }
             else if (xin_xi_lie_biao.Rows[li]["tu_pian_lei_xing"].ToString() == "3")
-            { touxiang_lei_xing = "户型图"; }
+            { tu_pian_lei_xing_ming = "户型图"; }
             else if (xin_xi_lie_biao.Rows[li]["tu_pian_lei_xing"].ToString() == "4")
-            { touxiang_lei_xing = "展示图"; }
+            { tu_pian_lei_xing_ming = "展示图"; }
 
             if (xin_xi_lie_biao.Rows[li]["shi"].ToString() != "0") { shi_ting_str = xin_xi_lie_biao.Rows[li]["shi"].ToString() + "室"; }
             else { shi_ting_str = ""; }
@@ -500,11 +500,11 @@ public partial class admin_zu_fang_tu_pian : PublicClass
             tmpStr[0] += @"<div class=""h_t_l_b_yuan_shu"" style=""width:60px;"">" + shi_ting_str + "</div>";
             tmpStr[0] += @"<div class=""h_t_l_b_yuan_shu"" style=""width:300px;"">" + ti_qu_zi_fu(xin_xi_lie_biao.Rows[li]["miao_shu"].ToString(), 24) + "</div>";
 
-            tmpStr[0] += @"<div class=""h_t_l_b_yuan_shu"" style=""width:120px;"">" + touxiang_lei_xing+ "</div>";
+            tmpStr[0] += @"<div class=""h_t_l_b_yuan_shu"" style=""width:120px;"">" + tu_pian_lei_xing_ming+ "</div>";
 
             tmpStr[0] += @"<div class=""h_t_l_b_yuan_shu"" style=""width:30px;"">" + zhuang_tai_str + "</div>";
             tmpStr[0] += @"<div class=""h_t_l_b_yuan_shu"" style=""width:110px;"">" + xin_xi_lie_biao.Rows[li]["shi_jian"].ToString() + "</div>";
-            tmpStr[0] += @"<div class=""h_t_l_b_yuan_shu"" style=""width:45px;""><a href=""" + tu_pian_shi_jian_wei_zhi + @""" target=""_blank""><img src=""" + tu_pian_shi_jian_wei_zhi + @""" width=""30"" height=""25"" border=""0""></a></div>";
+            tmpStr[0] += @"<div class=""h_t_l_b_yuan_shu"" style=""width:45px;""><a href=""" + tu_pian_lu_jing + @""" target=""_blank""><img src=""" + tu_pian_lu_jing + @""" width=""30"" height=""25"" border=""0""></a></div>";
 
             tmpStr[0] += @"<div class=""h_t_l_b_yuan_shu5px"" style=""width:30px;""><input name=""xuan_ze" + kaishige_shu.ToString() + @""" type=""checkbox"" id=""xuan_ze" + kaishige_shu.ToString() + @""" value=""" + xin_xi_lie_biao.Rows[li]["id"].ToString() + "*" + xin_xi_lie_biao.Rows[li]["wen_jian_ming"].ToString() + "*" + xin_xi_lie_biao.Rows[li]["shi_jian"].ToString() + @""" /></div>";
             tmpStr[0] += @"</div>";
