@@ -416,20 +416,20 @@ public class admin_ge_ren_guan_li : PublicClass
 
 
             case "":
-                string file_name;
+                string hou_tai_lie_biao;
 
-                file_name = fo.readOneFile(@"\admin\hui_yuan\ge_ren\ge_ren_guan_li\", "lie_biao.html");
+                hou_tai_lie_biao = fo.readOneFile(@"\admin\hui_yuan\ge_ren\ge_ren_guan_li\", "lie_biao.html");
 
                 string tiao_jian = "";
-                string zu =
+                string and_or =
                 " where yong_hu_lei_xing = 1";
 
                 int zhuang_tai_shu;
                 if ((zhuang_tai != "wu") && int.TryParse(zhuang_tai, out zhuang_tai_shu))
                 {
 
-                    tiao_jian += (zu + " and zhuang_tai = " + zhuang_tai_shu);
-                    zu = "";
+                    tiao_jian += (and_or + " and zhuang_tai = " + zhuang_tai_shu);
+                    and_or = "";
                 }
 
                 string guan_jian_ci_an_quan = (guan_jian_ci ?? "").Replace("'", "''");
@@ -440,20 +440,20 @@ public class admin_ge_ren_guan_li : PublicClass
                     if (SearchType == "id")
                     {
 
-                        tiao_jian += (zu + " and id = " + fang_zhi_str_wei_kong(zhi_liu_shu_zi(guan_jian_ci)));
-                        zu = "";
+                        tiao_jian += (and_or + " and id = " + fang_zhi_str_wei_kong(zhi_liu_shu_zi(guan_jian_ci)));
+                        and_or = "";
                     }
                     else if (SearchType == "xing_ming")
                     {
 
-                        tiao_jian += (zu + " and xing_ming like '%" + guan_jian_ci_an_quan + "%'");
-                        zu = "";
+                        tiao_jian += (and_or + " and xing_ming like '%" + guan_jian_ci_an_quan + "%'");
+                        and_or = "";
                     }
                     else if (SearchType == "shou_ji")
                     {
 
-                        tiao_jian += (zu + " and shou_ji like '%" + guan_jian_ci_an_quan + "%'");
-                        zu = "";
+                        tiao_jian += (and_or + " and shou_ji like '%" + guan_jian_ci_an_quan + "%'");
+                        and_or = "";
                     }
 
                 }
@@ -461,7 +461,7 @@ public class admin_ge_ren_guan_li : PublicClass
                 if (tiao_jian == "")
                 {
 
-                    tiao_jian = zu;
+                    tiao_jian = and_or;
 
                 }
 
@@ -469,12 +469,12 @@ public class admin_ge_ren_guan_li : PublicClass
 
 
 
-                string[] zo = xin_xi_lie_biao_fen_ye(tiao_jian, an_zhao_shen_me_pai_xu, pai_xu_fang_shi, zhi_zuo_url("ye", "{$di_ji_ye}"));
+                string[] xin_xi_lie_biao_str = xin_xi_lie_biao_fen_ye(tiao_jian, an_zhao_shen_me_pai_xu, pai_xu_fang_shi, zhi_zuo_url("ye", "{$di_ji_ye}"));
 
 
-                file_name = file_name.Replace("{$xin_xi_lie_biao}", zo[0]);
-                file_name = file_name.Replace("{$fen_ye_lan}", zo[1]);
-                pageStr = file_name;
+                hou_tai_lie_biao = hou_tai_lie_biao.Replace("{$xin_xi_lie_biao}", xin_xi_lie_biao_str[0]);
+                hou_tai_lie_biao = hou_tai_lie_biao.Replace("{$fen_ye_lan}", xin_xi_lie_biao_str[1]);
+                pageStr = hou_tai_lie_biao;
 
                 break;
         }
@@ -513,7 +513,7 @@ public class admin_ge_ren_guan_li : PublicClass
 
         DataTable dt = yong_hu.OleDbHelper5.GetDataSet(sql).Tables[0];
 
-        int shou_ye_ji_ting = dt.Rows.Count;
+        int rows_zong_shu = dt.Rows.Count;
 
         int shu_ju_ku_jie_shu_shu;
         if ((shu_ju_ku_qi_shi_shu + yi_ye_shi_ji_xiang_shu) > dt.Rows.Count)
@@ -570,7 +570,7 @@ public class admin_ge_ren_guan_li : PublicClass
 
         zhi_hui[0] += "<table width=\"980\">";
         string dangqiantouxiang = "";
-        string shi_fou_zhi_xun_zhu = "";
+        string zhuang_tai_str = "";
 
         int j = 1;
         for (int i = shu_ju_ku_qi_shi_shu; i < shu_ju_ku_jie_shu_shu; i++)
@@ -585,11 +585,11 @@ public class admin_ge_ren_guan_li : PublicClass
             }
             if (dt.Rows[i]["zhuang_tai"].ToString() == "0")
             {
-                shi_fou_zhi_xun_zhu = "<img src=\"../../../../tu_pian/dui2.gif\" width=\"15\" height=\"12\" border=\"0\">";
+                zhuang_tai_str = "<img src=\"../../../../tu_pian/dui2.gif\" width=\"15\" height=\"12\" border=\"0\">";
             }
             else
             {
-                shi_fou_zhi_xun_zhu = "<img src=\"../../../../tu_pian/cuo.gif\" width=\"15\" height=\"15\" border=\"0\">";
+                zhuang_tai_str = "<img src=\"../../../../tu_pian/cuo.gif\" width=\"15\" height=\"15\" border=\"0\">";
             }
 
             zhi_hui[0] += "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
@@ -612,7 +612,7 @@ public class admin_ge_ren_guan_li : PublicClass
 
             zhi_hui[0] += "<div class=\"h_t_l_b_yuan_shu\" style=\"width:120px;\"><input name=\"kh_dian_hua\" style=\"width:90px;\" type=\"text\" value=\"" + HttpUtility.HtmlAttributeEncode(dt.Rows[i]["Email"].ToString()) + "\" maxlength=80 ></div>";
 
-            zhi_hui[0] += "<div class=\"h_t_l_b_yuan_shu\" style=\"width:30px;\">" + shi_fou_zhi_xun_zhu + "</div>";
+            zhi_hui[0] += "<div class=\"h_t_l_b_yuan_shu\" style=\"width:30px;\">" + zhuang_tai_str + "</div>";
 
             zhi_hui[0] += "<div class=\"h_t_l_b_yuan_shu\" style=\"width:110px;\">" + HttpUtility.HtmlEncode(dt.Rows[i]["zhu_ce_shi_jian"].ToString()) + "</div>";
 
@@ -630,11 +630,11 @@ public class admin_ge_ren_guan_li : PublicClass
         dt.Dispose();
         yong_hu.OleDbHelper5.Close();
         zhi_hui[0] += "</table>";
-        if (shou_ye_ji_ting > yi_ye_shi_ji_xiang_shu)
+        if (rows_zong_shu > yi_ye_shi_ji_xiang_shu)
         {
 
             zhi_hui[1] += "<div class=\"fen_ye_jia_qi_ta\">";//分页栏
-            zhi_hui[1] += fen_ye_lan(ye, yi_ye_shi_ji_xiang_shu, shou_ye_ji_ting, fen_ye_url, 4);
+            zhi_hui[1] += fen_ye_lan(ye, yi_ye_shi_ji_xiang_shu, rows_zong_shu, fen_ye_url, 4);
             zhi_hui[1] += "</div>";
         }
 
