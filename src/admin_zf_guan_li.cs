@@ -371,8 +371,8 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 		//----------------------------------------------------------------------------------
 		//定义一个变量后面要用到
 
-		string deletestr=""; 
-		int delecount=0;
+		string xuan_ze=""; 
+		int xuan_ze_shu=0;
 		int xuan_ze_id;
 //------------------------------------------------
 //----------------------------------------------------------------------------------
@@ -395,145 +395,145 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 				xian_cai_dan=xian_cai_dan+"</select>";
 				pageStr=pageStr.Replace("{$xian_cai_dan}",xian_cai_dan);
 				// ----------------------------------------------
-				string xin_xi_lie_biao;
-				xin_xi_lie_biao="";
 				string cha_xun_tiao_jian;
-				cha_xun_tiao_jian=" where shi_fou_cheng_jiao = 0 and shi_fou_shang_chu = 0 ";
+				cha_xun_tiao_jian="";
+				string and_or;
+				and_or=" where shi_fou_cheng_jiao = 0 and shi_fou_shang_chu = 0 ";
 				if(xian_id!=0){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and xian_id = "+xian_id;
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and xian_id = "+xian_id;
+					and_or="";
 					xian_ming=get_cheng_shi_ming(xian_id.ToString());
 				}
 				if(zhen_id!=0){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and zhen_id = "+zhen_id;
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and zhen_id = "+zhen_id;
+					and_or="";
 					zhen_ming=get_cheng_shi_ming(zhen_id.ToString());
 				}
 				if(xian_lu!=0){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and xian_lu = "+xian_lu;
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and xian_lu = "+xian_lu;
+					and_or="";
 					cheng_shi=cheng_shi+"地铁"+get_xian_lu_or_zhan_tai_ming(xian_lu.ToString());
 				}
 				if(zhan_tai!=0){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and zhan_tai = "+zhan_tai;
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and zhan_tai = "+zhan_tai;
+					and_or="";
 					xian_ming=get_xian_lu_or_zhan_tai_ming(zhan_tai.ToString())+"地铁站";
 				}
 				if(zu_jin!="0"){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and zu_jin > "+jiao_yan_shu_zi(zu_jin.Split('-')[0])+" and zu_jin < "+jiao_yan_shu_zi(zu_jin.Split('-')[1]);
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and zu_jin > "+jiao_yan_shu_zi(zu_jin.Split('-')[0])+" and zu_jin < "+jiao_yan_shu_zi(zu_jin.Split('-')[1]);
+					and_or="";
 					xiang_xi_ci=zu_jin+"元";
 				}
 				if(yong_tu!="0"){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and wu_ye_yong_tu like '%"+zhuan_yi_zi_fu(yong_tu)+"%'";
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and wu_ye_yong_tu like '%"+zhuan_yi_zi_fu(yong_tu)+"%'";
+					and_or="";
 					xiang_xi_ci=yong_tu;
 				}
 				if(zhuang_xiu!="0"){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and zhuang_xiu like '%"+zhuan_yi_zi_fu(zhuang_xiu)+"%'";
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and zhuang_xiu like '%"+zhuan_yi_zi_fu(zhuang_xiu)+"%'";
+					and_or="";
 					xiang_xi_ci=zhuang_xiu;
 				}
 				if(shi!="0"){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and shi = "+jiao_yan_shu_zi(shi)+"";
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and shi = "+jiao_yan_shu_zi(shi)+"";
+					and_or="";
 					xiang_xi_ci=shi+"室";
 				}
 				if(ting!="0"){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and ting = "+jiao_yan_shu_zi(ting)+"";
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and ting = "+jiao_yan_shu_zi(ting)+"";
+					and_or="";
 					xiang_xi_ci=ting+"室";
 				}
 				if(zong_jia!="0"){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and shou_jia > "+jiao_yan_shu_zi(zong_jia.Split('-')[0])+" and shou_jia < "+jiao_yan_shu_zi(zong_jia.Split('-')[1]);
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and shou_jia > "+jiao_yan_shu_zi(zong_jia.Split('-')[0])+" and shou_jia < "+jiao_yan_shu_zi(zong_jia.Split('-')[1]);
+					and_or="";
 					xiang_xi_ci=zong_jia+"万元";
 				}
 				if(mian_ji!="0"){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and mian_ji > "+jiao_yan_shu_zi(mian_ji.Split('-')[0])+" and mian_ji < "+jiao_yan_shu_zi(mian_ji.Split('-')[1]);
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and mian_ji > "+jiao_yan_shu_zi(mian_ji.Split('-')[0])+" and mian_ji < "+jiao_yan_shu_zi(mian_ji.Split('-')[1]);
+					and_or="";
 					xiang_xi_ci=mian_ji+"平方米";
 				}
 				if(te_se_wei_zhi!="0"){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and te_se_wei_zhi like '%"+zhuan_yi_zi_fu(te_se_wei_zhi)+"%'";
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and te_se_wei_zhi like '%"+zhuan_yi_zi_fu(te_se_wei_zhi)+"%'";
+					and_or="";
 					xiang_xi_ci=te_se_wei_zhi+"附近";
 				}
 				if(xiao_qu!="0"){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and xiao_qu like '%"+zhuan_yi_zi_fu(xiao_qu)+"%'";
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and xiao_qu like '%"+zhuan_yi_zi_fu(xiao_qu)+"%'";
+					and_or="";
 					xiang_xi_ci=xiao_qu;
 				}
 				if(zhuang_kuang!="0"){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and zhuang_kuang like '%"+zhuan_yi_zi_fu(zhuang_kuang)+"%'";
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and zhuang_kuang like '%"+zhuan_yi_zi_fu(zhuang_kuang)+"%'";
+					and_or="";
 					xiang_xi_ci=zhuang_kuang;
 				}
 				if(fang_yuan_fen_lei!="0"){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and fang_yuan_fen_lei = "+jiao_yan_shu_zi(fang_yuan_fen_lei)+"";
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and fang_yuan_fen_lei = "+jiao_yan_shu_zi(fang_yuan_fen_lei)+"";
+					and_or="";
 				}
 				if(she_ji!="0"){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and she_ji like '%"+zhuan_yi_zi_fu(she_ji)+"%'";
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and she_ji like '%"+zhuan_yi_zi_fu(she_ji)+"%'";
+					and_or="";
 					xiang_xi_ci=she_ji;
 				}
 				if(wu_ye_lei_xing!="0"){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and wu_ye_lei_xing like '%"+zhuan_yi_zi_fu(wu_ye_lei_xing)+"%'";
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and wu_ye_lei_xing like '%"+zhuan_yi_zi_fu(wu_ye_lei_xing)+"%'";
+					and_or="";
 					xiang_xi_ci=she_ji;
 				}
 				if(shen_he!="wu"){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and shen_he = "+jiao_yan_shu_zi(shen_he)+"";
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and shen_he = "+jiao_yan_shu_zi(shen_he)+"";
+					and_or="";
 				}
 				if(xiao_qu_ming!="0"){
-					xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and xiao_qu_ming like '%"+zhuan_yi_zi_fu(xiao_qu_ming)+"%'";
-					cha_xun_tiao_jian="";
+					cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and xiao_qu_ming like '%"+zhuan_yi_zi_fu(xiao_qu_ming)+"%'";
+					and_or="";
 					xiang_xi_ci=she_ji;
 				}
 				if(ggclx!="0"){
 					if(ggclx=="id"){
-						xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and id = "+fang_zhi_str_wei_kong(zhi_liu_shu_zi(guan_jian_ci));
-						cha_xun_tiao_jian="";
+						cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and id = "+fang_zhi_str_wei_kong(zhi_liu_shu_zi(guan_jian_ci));
+						and_or="";
 					}else if(ggclx=="fa_bu_yong_hu_id"){
-						xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and fa_bu_yong_hu_id = "+zhi_liu_shu_zi(guan_jian_ci);
-						cha_xun_tiao_jian="";
+						cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and fa_bu_yong_hu_id = "+zhi_liu_shu_zi(guan_jian_ci);
+						and_or="";
 					}else if(ggclx=="xiao_qu_di_zhi"){
-						xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and xiao_qu_di_zhi like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
-						cha_xun_tiao_jian="";
+						cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and xiao_qu_di_zhi like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
+						and_or="";
 					}else if(ggclx=="wu_ye_yong_tu"){
-						xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and wu_ye_yong_tu like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
-						cha_xun_tiao_jian="";
+						cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and wu_ye_yong_tu like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
+						and_or="";
 					}else if(ggclx=="biao_ti"){
-						xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and biao_ti like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
-						cha_xun_tiao_jian="";
+						cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and biao_ti like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
+						and_or="";
 					}else if(ggclx=="nei_rong"){
-						xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and nei_rong like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
-						cha_xun_tiao_jian="";
+						cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and nei_rong like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
+						and_or="";
 					}else if(ggclx=="zhuang_xiu"){
-						xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and zhuang_xiu like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
-						cha_xun_tiao_jian="";
+						cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and zhuang_xiu like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
+						and_or="";
 					}else if(ggclx=="jie_gou"){
-						xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and jie_gou like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
-						cha_xun_tiao_jian="";
+						cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and jie_gou like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
+						and_or="";
 					}else if(ggclx=="wu_ye_lei_xing"){
-						xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and wu_ye_lei_xing like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
-						cha_xun_tiao_jian="";
+						cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and wu_ye_lei_xing like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
+						and_or="";
 					}else if(ggclx=="pei_tao_she_shi"){
-						xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and pei_tao_she_shi like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
-						cha_xun_tiao_jian="";
+						cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and pei_tao_she_shi like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
+						and_or="";
 					}else if(ggclx=="gong_jiao"){
-						xin_xi_lie_biao=xin_xi_lie_biao+cha_xun_tiao_jian+" and gong_jiao like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
-						cha_xun_tiao_jian="";
+						cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and gong_jiao like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
+						and_or="";
 					}
 				}
-				if(xin_xi_lie_biao==""){
-					xin_xi_lie_biao=cha_xun_tiao_jian;
+				if(cha_xun_tiao_jian==""){
+					cha_xun_tiao_jian=and_or;
 				}
 
 				string[] fen_ye;
-				fen_ye=xin_xi_lie_biao_fen_ye(xin_xi_lie_biao,an_zhao_shen_me_pai_xu,pai_xu_fang_shi,zhi_zuo_url("ye","{$di_ji_ye}"));
+				fen_ye=xin_xi_lie_biao_fen_ye(cha_xun_tiao_jian,an_zhao_shen_me_pai_xu,pai_xu_fang_shi,zhi_zuo_url("ye","{$di_ji_ye}"));
 				pageStr=pageStr.Replace("{$xin_xi_lie_biao}",fen_ye[0]);
 				pageStr=pageStr.Replace("{$fen_ye_lan}",fen_ye[1]);
 				break;
@@ -546,116 +546,116 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 				sql="delete from [zu_fang]";
 				//----------------- 通过checkbox,多选删除id数据 ----------------
 				for(int i=0;i<10;i++){
-					deletestr=Request.Form["xuan_ze"+(i+1)];
-					if(deletestr=="" || deletestr==null || !int.TryParse(deletestr, out xuan_ze_id)){
-						deletestr="0";
+					xuan_ze=Request.Form["xuan_ze"+(i+1)];
+					if(xuan_ze=="" || xuan_ze==null || !int.TryParse(xuan_ze, out xuan_ze_id)){
+						xuan_ze="0";
 					}
-					if(deletestr!="0"){
-						delecount=delecount+1;
-						if(delecount==1){
-							sql=sql+" where id = "+deletestr+"";
+					if(xuan_ze!="0"){
+						xuan_ze_shu=xuan_ze_shu+1;
+						if(xuan_ze_shu==1){
+							sql=sql+" where id = "+xuan_ze+"";
 						}else{
-							sql=sql+" or id = "+deletestr+"";
+							sql=sql+" or id = "+xuan_ze+"";
 						}
 					}
 				}
-				if(delecount!=0){
+				if(xuan_ze_shu!=0){
 					zu_fang.OleDbHelper7.ExecuteCmd(sql);
 					zu_fang.OleDbHelper7.Close();
 				}
-				return "<script> alert('成功删除"+delecount.ToString()+"条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString())+"'>");
+				return "<script> alert('成功删除"+xuan_ze_shu.ToString()+"条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString())+"'>");
 			//----------------------------------------------
 			case "yan_zheng":
 				sql="update [zu_fang] set shen_he = '1'";
 				//----------------- 通过checkbox,多选id数据 ----------------
 				for(int i=0;i<10;i++){
-					deletestr=Request.Form["xuan_ze"+(i+1)];
-					if(deletestr=="" || deletestr==null || !int.TryParse(deletestr, out xuan_ze_id)){
-						deletestr="0";
+					xuan_ze=Request.Form["xuan_ze"+(i+1)];
+					if(xuan_ze=="" || xuan_ze==null || !int.TryParse(xuan_ze, out xuan_ze_id)){
+						xuan_ze="0";
 					}
-					if(deletestr!="0"){
-						delecount=delecount+1;
-						if(delecount==1){
-							sql=sql+" where id = "+deletestr+"";
+					if(xuan_ze!="0"){
+						xuan_ze_shu=xuan_ze_shu+1;
+						if(xuan_ze_shu==1){
+							sql=sql+" where id = "+xuan_ze+"";
 						}else{
-							sql=sql+" or id = "+deletestr+"";
+							sql=sql+" or id = "+xuan_ze+"";
 						}
 					}
 				}
-				if(delecount!=0){
+				if(xuan_ze_shu!=0){
 					zu_fang.OleDbHelper7.ExecuteCmd(sql);
 					zu_fang.OleDbHelper7.Close();
 				}
-				return "<script> alert('成功验证通过"+delecount.ToString()+"条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString())+"'>");
+				return "<script> alert('成功验证通过"+xuan_ze_shu.ToString()+"条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString())+"'>");
 			//----------------------------------------------
 			case "qu_xiao_yan_zheng":
 				sql="update [zu_fang] set shen_he = '0'";
 				//----------------- 通过checkbox,多选id数据 ----------------
 				for(int i=0;i<10;i++){
-					deletestr=Request.Form["xuan_ze"+(i+1)];
-					if(deletestr=="" || deletestr==null || !int.TryParse(deletestr, out xuan_ze_id)){
-						deletestr="0";
+					xuan_ze=Request.Form["xuan_ze"+(i+1)];
+					if(xuan_ze=="" || xuan_ze==null || !int.TryParse(xuan_ze, out xuan_ze_id)){
+						xuan_ze="0";
 					}
-					if(deletestr!="0"){
-						delecount=delecount+1;
-						if(delecount==1){
-							sql=sql+" where id = "+deletestr+"";
+					if(xuan_ze!="0"){
+						xuan_ze_shu=xuan_ze_shu+1;
+						if(xuan_ze_shu==1){
+							sql=sql+" where id = "+xuan_ze+"";
 						}else{
-							sql=sql+" or id = "+deletestr+"";
+							sql=sql+" or id = "+xuan_ze+"";
 						}
 					}
 				}
-				if(delecount!=0){
+				if(xuan_ze_shu!=0){
 					zu_fang.OleDbHelper7.ExecuteCmd(sql);
 					zu_fang.OleDbHelper7.Close();
 				}
-				return "<script> alert('成功将"+delecount.ToString()+"条信息取消验证(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString())+"'>");
+				return "<script> alert('成功将"+xuan_ze_shu.ToString()+"条信息取消验证(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString())+"'>");
 			//----------------------------------------------
 			case "tui_jian":
 				sql="update [zu_fang] set tui_jian = '1'";
 				//----------------- 通过checkbox,多选id数据 ----------------
 				for(int i=0;i<10;i++){
-					deletestr=Request.Form["xuan_ze"+(i+1)];
-					if(deletestr=="" || deletestr==null || !int.TryParse(deletestr, out xuan_ze_id)){
-						deletestr="0";
+					xuan_ze=Request.Form["xuan_ze"+(i+1)];
+					if(xuan_ze=="" || xuan_ze==null || !int.TryParse(xuan_ze, out xuan_ze_id)){
+						xuan_ze="0";
 					}
-					if(deletestr!="0"){
-						delecount=delecount+1;
-						if(delecount==1){
-							sql=sql+" where id = "+deletestr+"";
+					if(xuan_ze!="0"){
+						xuan_ze_shu=xuan_ze_shu+1;
+						if(xuan_ze_shu==1){
+							sql=sql+" where id = "+xuan_ze+"";
 						}else{
-							sql=sql+" or id = "+deletestr+"";
+							sql=sql+" or id = "+xuan_ze+"";
 						}
 					}
 				}
-				if(delecount!=0){
+				if(xuan_ze_shu!=0){
 					zu_fang.OleDbHelper7.ExecuteCmd(sql);
 					zu_fang.OleDbHelper7.Close();
 				}
-				return "<script> alert('成功将"+delecount.ToString()+"条信息设为推荐(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString())+"'>");
+				return "<script> alert('成功将"+xuan_ze_shu.ToString()+"条信息设为推荐(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString())+"'>");
 			//----------------------------------------------
 			case "qu_xiao_tui_jian":
 				sql="update [zu_fang] set tui_jian = '0'";
 				//----------------- 通过checkbox,多选id数据 ----------------
 				for(int i=0;i<10;i++){
-					deletestr=Request.Form["xuan_ze"+(i+1)];
-					if(deletestr=="" || deletestr==null || !int.TryParse(deletestr, out xuan_ze_id)){
-						deletestr="0";
+					xuan_ze=Request.Form["xuan_ze"+(i+1)];
+					if(xuan_ze=="" || xuan_ze==null || !int.TryParse(xuan_ze, out xuan_ze_id)){
+						xuan_ze="0";
 					}
-					if(deletestr!="0"){
-						delecount=delecount+1;
-						if(delecount==1){
-							sql=sql+" where id = "+deletestr+"";
+					if(xuan_ze!="0"){
+						xuan_ze_shu=xuan_ze_shu+1;
+						if(xuan_ze_shu==1){
+							sql=sql+" where id = "+xuan_ze+"";
 						}else{
-							sql=sql+" or id = "+deletestr+"";
+							sql=sql+" or id = "+xuan_ze+"";
 						}
 					}
 				}
-				if(delecount!=0){
+				if(xuan_ze_shu!=0){
 					zu_fang.OleDbHelper7.ExecuteCmd(sql);
 					zu_fang.OleDbHelper7.Close();
 				}
-				return "<script> alert('成功取消推荐"+delecount.ToString()+"条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString())+"'>");
+				return "<script> alert('成功取消推荐"+xuan_ze_shu.ToString()+"条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString())+"'>");
 		}
 	
         // 在此页面结束时调用，返回最终HTML的方法：
@@ -664,7 +664,7 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
     }
 
 	public string[] xin_xi_lie_biao_fen_ye(string cha_xun_tiao_jian,string an_zhao_shen_me_pai_xu,string pai_xu_fang_shi,string fen_ye_url){
-		string[] x_d_f={"",""};
+		string[] zhi_hui={"",""};
 		string sql;
 		sql="";
 		sql=Request.QueryString["ye"];
@@ -674,15 +674,15 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 		}
 		int ye=Convert.ToInt32(sql);
 		int meiye_yueshu=10;
-		int ye_ma=(ye-1)*meiye_yueshu;
+		int shu_ju_ku_qi_shi_shu=(ye-1)*meiye_yueshu;
 		sql="select top 666 id,biao_ti,xiao_qu_ming,xian_id,zhen_id,xiao_qu_di_zhi,shi,ting,wei,chu,di_ji_ceng,gong_ji_ceng,mian_ji,zu_jin,zu_jin_dan_wei,fa_bu_yong_hu_id,fa_bu_shi_jian,fang_yuan_fen_lei,zhuang_xiu,tui_jian,shen_he from [zu_fang] "+cha_xun_tiao_jian+" order by "+an_zhao_shen_me_pai_xu+" "+pai_xu_fang_shi;
 		DataTable dt =zu_fang.OleDbHelper7.GetDataSet(sql).Tables[0];
-		int di_ji_ye=dt.Rows.Count;
+		int rows_zong_shu=dt.Rows.Count;
 		int biao_jie_shu;
-		if(ye_ma+meiye_yueshu>dt.Rows.Count){
+		if(shu_ju_ku_qi_shi_shu+meiye_yueshu>dt.Rows.Count){
 			biao_jie_shu=dt.Rows.Count;
 		}else{
-			biao_jie_shu=ye_ma+meiye_yueshu;
+			biao_jie_shu=shu_ju_ku_qi_shi_shu+meiye_yueshu;
 		}
 		string pai_xu_fang_shi_zhuan_huan;
 		pai_xu_fang_shi_zhuan_huan="";
@@ -692,23 +692,23 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 			pai_xu_fang_shi_zhuan_huan="&pai_xu_fang_shi=desc";
 		}
 		// -------- 列表表头 -------------
-		x_d_f[0]=x_d_f[0]+"<div class=\"hou_tai_lie_biao_biao_ti_tao\">";
-		x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_jian_ge1\"></div>";
-		x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:30px;\">修改</div>";
-		x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:45px;\">图片</div>";
-		x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:120px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","xiao_qu_ming")+pai_xu_fang_shi_zhuan_huan+"\" >物业名称</a></div>";
-		x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","xian_id")+pai_xu_fang_shi_zhuan_huan+"\" >区县</a></div>";
-		x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","zhen_id")+pai_xu_fang_shi_zhuan_huan+"\" >商圈</a></div>";
-		x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:50px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","shi")+pai_xu_fang_shi_zhuan_huan+"\" >房型</a></div>";
-		x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:50px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","mian_ji")+pai_xu_fang_shi_zhuan_huan+"\" >面积</a></div>";
-		x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:115px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","zu_jin")+pai_xu_fang_shi_zhuan_huan+"\" >租金</a></div>";
-		x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:30px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","shen_he")+pai_xu_fang_shi_zhuan_huan+"\" >验证</a></div>";
-		x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:30px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","tui_jian")+pai_xu_fang_shi_zhuan_huan+"\" >推荐</a></div>";
-		x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\">来源</div>";
-		x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:105px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","fa_bu_shi_jian")+pai_xu_fang_shi_zhuan_huan+"\" >更新时间</a></div>";
-		x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:10px;\"><input name=\"quan_xuan\" type=\"checkbox\" id=\"quan_xuan\" onclick=\"rquan_xuan();\" value=\"全选\" /></div>";
-		x_d_f[0]=x_d_f[0]+"</div>";
-		x_d_f[0]=x_d_f[0]+"<table width=\"980\">";
+		zhi_hui[0]=zhi_hui[0]+"<div class=\"hou_tai_lie_biao_biao_ti_tao\">";
+		zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_jian_ge1\"></div>";
+		zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:30px;\">修改</div>";
+		zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:45px;\">图片</div>";
+		zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:120px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","xiao_qu_ming")+pai_xu_fang_shi_zhuan_huan+"\" >物业名称</a></div>";
+		zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","xian_id")+pai_xu_fang_shi_zhuan_huan+"\" >区县</a></div>";
+		zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","zhen_id")+pai_xu_fang_shi_zhuan_huan+"\" >商圈</a></div>";
+		zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:50px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","shi")+pai_xu_fang_shi_zhuan_huan+"\" >房型</a></div>";
+		zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:50px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","mian_ji")+pai_xu_fang_shi_zhuan_huan+"\" >面积</a></div>";
+		zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:115px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","zu_jin")+pai_xu_fang_shi_zhuan_huan+"\" >租金</a></div>";
+		zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:30px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","shen_he")+pai_xu_fang_shi_zhuan_huan+"\" >验证</a></div>";
+		zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:30px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","tui_jian")+pai_xu_fang_shi_zhuan_huan+"\" >推荐</a></div>";
+		zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\">来源</div>";
+		zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:105px;\"><a href=\""+zhi_zuo_url("an_zhao_shen_me_pai_xu","fa_bu_shi_jian")+pai_xu_fang_shi_zhuan_huan+"\" >更新时间</a></div>";
+		zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:10px;\"><input name=\"quan_xuan\" type=\"checkbox\" id=\"quan_xuan\" onclick=\"rquan_xuan();\" value=\"全选\" /></div>";
+		zhi_hui[0]=zhi_hui[0]+"</div>";
+		zhi_hui[0]=zhi_hui[0]+"<table width=\"980\">";
 		string yong_hu_shi_fou;
 		string shi_fou_ren_zheng;
 		string shi_fou_tui_jian;
@@ -718,7 +718,7 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 		shi_fou_tui_jian="";
 		tu_pian_ming="";
 		int bian_hao=1;
-		for(int i=ye_ma;i<biao_jie_shu;i++){
+		for(int i=shu_ju_ku_qi_shi_shu;i<biao_jie_shu;i++){
 			
 			sql="select id,xing_ming,yong_hu_lei_xing from [yong_hu] where id = "+dt.Rows[i]["fa_bu_yong_hu_id"].ToString();
 			OleDbDataReader dbr =yong_hu.OleDbHelper5.GetDataReader(sql);
@@ -758,37 +758,37 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 			tpDr.Dispose();
 			zf_tu_pian.OleDbHelper19.Close();
 			
-			x_d_f[0]=x_d_f[0]+"<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
-			x_d_f[0]=x_d_f[0]+"<div class=\"hou_tai_lie_biao_zheng_wen_tao\">";
-			x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_jian_ge1\"></div>";
-			x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:30px;\"><a href=\"?xing_wei=guang_li_xin_xi&xin_xi_id="+dt.Rows[i]["id"]+"&fan_hui_url="+Request.Url.AbsoluteUri+"\"> 修改 </a></div>";
-			x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:45px;\"><img src=\""+tu_pian_ming+"\" width=\"30\" height=\"25\" border=\"0\"></div>";
+			zhi_hui[0]=zhi_hui[0]+"<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
+			zhi_hui[0]=zhi_hui[0]+"<div class=\"hou_tai_lie_biao_zheng_wen_tao\">";
+			zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_jian_ge1\"></div>";
+			zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:30px;\"><a href=\"?xing_wei=guang_li_xin_xi&xin_xi_id="+dt.Rows[i]["id"]+"&fan_hui_url="+Request.Url.AbsoluteUri+"\"> 修改 </a></div>";
+			zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:45px;\"><img src=\""+tu_pian_ming+"\" width=\"30\" height=\"25\" border=\"0\"></div>";
 
-			x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:120px;\"><a target=\"_blank\" href=\"/zf"+shi_jian_mu_lu(dt.Rows[i]["fa_bu_shi_jian"].ToString())+dt.Rows[i]["id"]+".html\" title=\""+ti_qu_zi_fu(dt.Rows[i]["xiao_qu_ming"].ToString(),15)+" _ "+ti_qu_zi_fu(dt.Rows[i]["xiao_qu_di_zhi"].ToString(),30)+"\" >"+ti_qu_zi_fu(dt.Rows[i]["xiao_qu_ming"].ToString(),10)+"</a></div>";
-			x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\">"+get_cheng_shi_ming(dt.Rows[i]["xian_id"].ToString())+"</div>";
-			x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\">"+get_cheng_shi_ming(dt.Rows[i]["zhen_id"].ToString())+"</div>";
-			x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:50px;\">"+dt.Rows[i]["shi"].ToString()+"室"+dt.Rows[i]["ting"].ToString()+"厅</div>";
-			x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:50px;\">"+dt.Rows[i]["mian_ji"].ToString()+"㎡</div>";
-			x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:115px;\"><font color=\"red\">"+dt.Rows[i]["zu_jin"].ToString()+"</font>"+zhu_jin_dan_wei(dt.Rows[i]["zu_jin_dan_wei"].ToString())+"</div>";
-			x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:30px;\">"+shi_fou_ren_zheng+"</div>";
-			x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:30px;\">"+shi_fou_tui_jian+"</div>";
-			x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\">"+yong_hu_shi_fou+"</div>";
-			x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:105px;\">"+dt.Rows[i]["fa_bu_shi_jian"].ToString()+"</div>";
-			x_d_f[0]=x_d_f[0]+"<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:10px;\"><input name=\"xuan_ze"+bian_hao+"\" type=\"checkbox\" id=\"xuan_ze"+bian_hao+"\" value=\""+dt.Rows[i]["id"]+"\" /></div>";
-			x_d_f[0]=x_d_f[0]+"</div>";
+			zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:120px;\"><a target=\"_blank\" href=\"/zf"+shi_jian_mu_lu(dt.Rows[i]["fa_bu_shi_jian"].ToString())+dt.Rows[i]["id"]+".html\" title=\""+ti_qu_zi_fu(dt.Rows[i]["xiao_qu_ming"].ToString(),15)+" _ "+ti_qu_zi_fu(dt.Rows[i]["xiao_qu_di_zhi"].ToString(),30)+"\" >"+ti_qu_zi_fu(dt.Rows[i]["xiao_qu_ming"].ToString(),10)+"</a></div>";
+			zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\">"+get_cheng_shi_ming(dt.Rows[i]["xian_id"].ToString())+"</div>";
+			zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\">"+get_cheng_shi_ming(dt.Rows[i]["zhen_id"].ToString())+"</div>";
+			zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:50px;\">"+dt.Rows[i]["shi"].ToString()+"室"+dt.Rows[i]["ting"].ToString()+"厅</div>";
+			zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:50px;\">"+dt.Rows[i]["mian_ji"].ToString()+"㎡</div>";
+			zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:115px;\"><font color=\"red\">"+dt.Rows[i]["zu_jin"].ToString()+"</font>"+zhu_jin_dan_wei(dt.Rows[i]["zu_jin_dan_wei"].ToString())+"</div>";
+			zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:30px;\">"+shi_fou_ren_zheng+"</div>";
+			zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:30px;\">"+shi_fou_tui_jian+"</div>";
+			zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\">"+yong_hu_shi_fou+"</div>";
+			zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu\" style=\"width:105px;\">"+dt.Rows[i]["fa_bu_shi_jian"].ToString()+"</div>";
+			zhi_hui[0]=zhi_hui[0]+"<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:10px;\"><input name=\"xuan_ze"+bian_hao+"\" type=\"checkbox\" id=\"xuan_ze"+bian_hao+"\" value=\""+dt.Rows[i]["id"]+"\" /></div>";
+			zhi_hui[0]=zhi_hui[0]+"</div>";
 			bian_hao=bian_hao+1;
-			x_d_f[0]=x_d_f[0]+"</td></tr>";
+			zhi_hui[0]=zhi_hui[0]+"</td></tr>";
 		}
 		dt.Dispose();
 		zu_fang.OleDbHelper7.Close();
-		x_d_f[0]=x_d_f[0]+"</table>";
+		zhi_hui[0]=zhi_hui[0]+"</table>";
 		//------ 翻页 -------------------
-		if(di_ji_ye>meiye_yueshu){
-			x_d_f[1]=x_d_f[1]+"<div class=\"fen_ye_jia_qi_ta\">";
-			x_d_f[1]=x_d_f[1]+fen_ye_lan(dang_qian_ye,meiye_yueshu,di_ji_ye,fen_ye_url,4);	
-			x_d_f[1]=x_d_f[1]+"</div>";
+		if(rows_zong_shu>meiye_yueshu){
+			zhi_hui[1]=zhi_hui[1]+"<div class=\"fen_ye_jia_qi_ta\">";
+			zhi_hui[1]=zhi_hui[1]+fen_ye_lan(dang_qian_ye,meiye_yueshu,rows_zong_shu,fen_ye_url,4);	
+			zhi_hui[1]=zhi_hui[1]+"</div>";
 		}
-		return x_d_f;
+		return zhi_hui;
 	}
 	public string zhi_zuo_url(string dang_qian_biao_qian,string zhi){
 		string url;
