@@ -385,7 +385,7 @@ public partial class esf_hui_shou_Default : PublicClass, System.Web.SessionState
 
                 pageStr = pageStr.Replace(">我的回收站</a>", "><strong>我的回收站</strong></a>");
 
-                string fen_ye_lan = "";
+                string ding_bu_xin_xi_fen_ye = "";
 
                 string ye = Request.QueryString["ye"];
                 int xian_shi_ye_ma = Convert.ToInt32(ye);
@@ -399,82 +399,82 @@ public partial class esf_hui_shou_Default : PublicClass, System.Web.SessionState
 
                 int xian_shi_shu_liang = 10;//设定显示数量
 
-                int ksjl = (di_ji_ye - 1) * xian_shi_shu_liang;
+                int shu_ju_ku_qi_shi_shu = (di_ji_ye - 1) * xian_shi_shu_liang;
 
                 #region 信息分页行
                 sql = "select top 666 id,biao_ti,xian_id,xiao_qu_ming,shi,ting,wei,mian_ji,shou_jia,biao_ti,fa_bu_shi_jian,liu_lan_ci_shu from [er_shou_fang]" + sql + " order by id desc";
                 DataTable dt = er_shou_fang.OleDbHelper6.GetDataSet(sql).Tables[0];
-                int jian_suo_jier = dt.Rows.Count;
+                int he_ji = dt.Rows.Count;
 
-                int jssj;
-                if (ksjl + xian_shi_shu_liang > dt.Rows.Count)
+                int shu_ju_ku_jie_shu_shu;
+                if (shu_ju_ku_qi_shi_shu + xian_shi_shu_liang > dt.Rows.Count)
                 {
-                    jssj = dt.Rows.Count;
+                    shu_ju_ku_jie_shu_shu = dt.Rows.Count;
                 }
                 else
                 {
-                    jssj = ksjl + xian_shi_shu_liang;
+                    shu_ju_ku_jie_shu_shu = shu_ju_ku_qi_shi_shu + xian_shi_shu_liang;
                 }
 
-                fen_ye_lan += "<table width=\"100%\">";
+                ding_bu_xin_xi_fen_ye += "<table width=\"100%\">";
 
-                int shi_fou_you_tu_pian = 0;
-                string shi_fou_you_tu_pian2 = "";
+                int tu_pian_shu_liang = 0;
+                string gai_zhang_tu_pian = "";
                 int bian_hao = 1;//展示序号
-                for (int i = ksjl; i < jssj; i++)
+                for (int i = shu_ju_ku_qi_shi_shu; i < shu_ju_ku_jie_shu_shu; i++)
                 {
                     sql = "select wen_jian_ming,shi_jian from [esf_tu_pian] where dui_ying_fang_yuan_id = " + dt.Rows[i]["id"].ToString() + "";
                     DataTable dt2 = esf_tu_pian.OleDbHelper12.GetDataSet(sql).Tables[0];
-                    shi_fou_you_tu_pian = dt2.Rows.Count;
+                    tu_pian_shu_liang = dt2.Rows.Count;
 
-                    if (shi_fou_you_tu_pian > 0)
+                    if (tu_pian_shu_liang > 0)
                     {
-                        shi_fou_you_tu_pian2 = "../../esf/tu_pian" + shi_jian_mu_lu(dt2.Rows[0]["shi_jian"].ToString()) + dt2.Rows[0]["wen_jian_ming"].ToString();
+                        gai_zhang_tu_pian = "../../esf/tu_pian" + shi_jian_mu_lu(dt2.Rows[0]["shi_jian"].ToString()) + dt2.Rows[0]["wen_jian_ming"].ToString();
                     }
                     else
                     {
-                        shi_fou_you_tu_pian2 = "../../tu_pian/wu_tu.gif";
+                        gai_zhang_tu_pian = "../../tu_pian/wu_tu.gif";
                     }
 
                     dt2.Dispose();
                     esf_tu_pian.OleDbHelper12.Close();
 
-                    fen_ye_lan += "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
-                    fen_ye_lan += "<div class=\"fygl_xin_xi_hang\">";
-                    fen_ye_lan += "<div class=\"fygl_zhan_shi_tu2\">";
+                    ding_bu_xin_xi_fen_ye += "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
+                    ding_bu_xin_xi_fen_ye += "<div class=\"fygl_xin_xi_hang\">";
+                    ding_bu_xin_xi_fen_ye += "<div class=\"fygl_zhan_shi_tu2\">";
 
 
-                    fen_ye_lan += "<a href=" + shi_fou_you_tu_pian2 + " class=\"preview\" width=\"580\" height=\"430\" target=\"_blank\"><img src=\"" + shi_fou_you_tu_pian2 + "\" ";
-                    fen_ye_lan += "align='center' width=\"70\" height=\"60\" border=\"0\"></a>";
-                    fen_ye_lan += "</div>";
-                    fen_ye_lan += "<div class=\"fygl_nei_rong2\">";
-                    fen_ye_lan += "<div class=\"fygl_n_r_shang\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(dt.Rows[i]["fa_bu_shi_jian"].ToString()) + dt.Rows[i]["id"].ToString() + ".html\" title=\"" + dt.Rows[i]["biao_ti"].ToString() + "\">" + ti_qu_zi_fu(dt.Rows[i]["biao_ti"].ToString(), 19) + "</a></div>";
-                    fen_ye_lan += "<div class=\"fygl_n_r_zhong\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(dt.Rows[i]["fa_bu_shi_jian"].ToString()) + dt.Rows[i]["id"].ToString() + ".html\">[" + get_cheng_shi_ming(dt.Rows[i]["xian_id"].ToString()) + "] " + dt.Rows[i]["xiao_qu_ming"].ToString() + "</a></div>";
-                    fen_ye_lan += "<div class=\"fygl_n_r_xia\">" + dt.Rows[i]["shi"].ToString() + "室" + dt.Rows[i]["ting"].ToString() + "厅" + dt.Rows[i]["wei"].ToString() + "卫   " + dt.Rows[i]["mian_ji"].ToString() + "㎡  " + dt.Rows[i]["shou_jia"].ToString() + "万</div>";
-                    fen_ye_lan += "</div>";
-                    fen_ye_lan += "<div class=\"fygl_ren_qi\">" + dt.Rows[i]["liu_lan_ci_shu"].ToString() + "</div>";
-                    fen_ye_lan += "<div class=\"fygl_gen_xin_shi_jian2\">" + dt.Rows[i]["fa_bu_shi_jian"].ToString() + "</div>";
-                    fen_ye_lan += "<div class=\"fygl_xuan_zhe_kuang2\">";
-                    fen_ye_lan += "<input name=\"xuan_ze" + bian_hao + "\" type=\"checkbox\" id=\"xuan_ze" + bian_hao + "\" value=\"" + dt.Rows[i]["id"].ToString() + "\" />";
-                    fen_ye_lan += "</div>";
-                    fen_ye_lan += "<div class=\"fygl_x_x_h_ge\"></div>";
+                    ding_bu_xin_xi_fen_ye += "<a href=" + gai_zhang_tu_pian + " class=\"preview\" width=\"580\" height=\"430\" target=\"_blank\"><img src=\"" + gai_zhang_tu_pian + "\" ";
+                    ding_bu_xin_xi_fen_ye += "align='center' width=\"70\" height=\"60\" border=\"0\"></a>";
+                    ding_bu_xin_xi_fen_ye += "</div>";
+                    ding_bu_xin_xi_fen_ye += "<div class=\"fygl_nei_rong2\">";
+                    ding_bu_xin_xi_fen_ye += "<div class=\"fygl_n_r_shang\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(dt.Rows[i]["fa_bu_shi_jian"].ToString()) + dt.Rows[i]["id"].ToString() + ".html\" title=\"" + dt.Rows[i]["biao_ti"].ToString() + "\">" + ti_qu_zi_fu(dt.Rows[i]["biao_ti"].ToString(), 19) + "</a></div>";
+                    ding_bu_xin_xi_fen_ye += "<div class=\"fygl_n_r_zhong\"><a target=\"_blank\" href=\"/esf" + shi_jian_mu_lu(dt.Rows[i]["fa_bu_shi_jian"].ToString()) + dt.Rows[i]["id"].ToString() + ".html\">[" + get_cheng_shi_ming(dt.Rows[i]["xian_id"].ToString()) + "] " + dt.Rows[i]["xiao_qu_ming"].ToString() + "</a></div>";
+                    ding_bu_xin_xi_fen_ye += "<div class=\"fygl_n_r_xia\">" + dt.Rows[i]["shi"].ToString() + "室" + dt.Rows[i]["ting"].ToString() + "厅" + dt.Rows[i]["wei"].ToString() + "卫   " + dt.Rows[i]["mian_ji"].ToString() + "㎡  " + dt.Rows[i]["shou_jia"].ToString() + "万</div>";
+                    ding_bu_xin_xi_fen_ye += "</div>";
+                    ding_bu_xin_xi_fen_ye += "<div class=\"fygl_ren_qi\">" + dt.Rows[i]["liu_lan_ci_shu"].ToString() + "</div>";
+                    ding_bu_xin_xi_fen_ye += "<div class=\"fygl_gen_xin_shi_jian2\">" + dt.Rows[i]["fa_bu_shi_jian"].ToString() + "</div>";
+                    ding_bu_xin_xi_fen_ye += "<div class=\"fygl_xuan_zhe_kuang2\">";
+                    ding_bu_xin_xi_fen_ye += "<input name=\"xuan_ze" + bian_hao + "\" type=\"checkbox\" id=\"xuan_ze" + bian_hao + "\" value=\"" + dt.Rows[i]["id"].ToString() + "\" />";
+                    ding_bu_xin_xi_fen_ye += "</div>";
+                    ding_bu_xin_xi_fen_ye += "<div class=\"fygl_x_x_h_ge\"></div>";
 
-                    fen_ye_lan += "</div>";
+                    ding_bu_xin_xi_fen_ye += "</div>";
                     bian_hao = bian_hao + 1;
-                    fen_ye_lan += "</td></tr>";
+                    ding_bu_xin_xi_fen_ye += "</td></tr>";
                 }
                 dt.Dispose();
                 er_shou_fang.OleDbHelper6.Close();
 
-                fen_ye_lan += "</table>";
+                ding_bu_xin_xi_fen_ye += "</table>";
                 #endregion
-                if (jian_suo_jier > xian_shi_shu_liang)
+                if (he_ji > xian_shi_shu_liang)
                 {
-                    fen_ye_lan += "<div class=\"l_b_h_fen_ye\">";
-                    fen_ye_lan += base.fen_ye_lan(xian_shi_ye_ma, xian_shi_shu_liang, jian_suo_jier, zhi_zuo_url("ye", "{$di_ji_ye}"), 7);
-                    fen_ye_lan += "</div>";
+                    ding_bu_xin_xi_fen_ye += "<div class=\"l_b_h_fen_ye\">";
+                    ding_bu_xin_xi_fen_ye += base.fen_ye_lan(xian_shi_ye_ma, xian_shi_shu_liang, he_ji, zhi_zuo_url("ye", "{$di_ji_ye}"), 7);
+                    ding_bu_xin_xi_fen_ye += "</div>";
                 }
-                pageStr = pageStr.Replace("{$xin_xi_fen_ye}", fen_ye_lan);
+                pageStr = pageStr.Replace("{$xin_xi_fen_ye}", ding_bu_xin_xi_fen_ye);
 
                 pageStr = pageStr.Replace("{$wen_zi_link_hang}", "");
                 pageStr = pageStr.Replace("{$tu_pian_link_hang}", "");
