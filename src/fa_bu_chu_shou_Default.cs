@@ -60,8 +60,7 @@ public partial class fa_bu_chu_shou_Default : PublicClass
         string dir_path = "\\yong_hu\\xiu_gai_chu_shou\\up\\gif_ming\\";
         string file_name = yong_hu_id + ".txt";
         string file_content = fo.readOneFile(dir_path, file_name);
-        string gif_ming_str = file_content;
-        string[] arr = gif_ming_str.Split(',');
+        string[] arr = file_content.Split(',');
 
         yong_hu_id = set_or_get_ip_admin("", "get");
         if (!shi_shu_zi_id(yong_hu_id))
@@ -75,23 +74,23 @@ public partial class fa_bu_chu_shou_Default : PublicClass
         string shi_fou_vip = "";
 
         string cmd = "select id,yong_hu_lei_xing,shang_jia_chu_shou,shi_fou_vip from [yong_hu] where id = " + yong_hu_id + "";
-        OleDbDataReader dr_dlm = yong_hu.OleDbHelper5.GetDataReader(cmd);
-        if (dr_dlm.Read())
+        OleDbDataReader dr = yong_hu.OleDbHelper5.GetDataReader(cmd);
+        if (dr.Read())
         {
-            yong_hu_lei_xing = dr_dlm["yong_hu_lei_xing"].ToString();
-            shang_jia_chu_shou = dr_dlm["shang_jia_chu_shou"].ToString();
-            shi_fou_vip = dr_dlm["shi_fou_vip"].ToString();
+            yong_hu_lei_xing = dr["yong_hu_lei_xing"].ToString();
+            shang_jia_chu_shou = dr["shang_jia_chu_shou"].ToString();
+            shi_fou_vip = dr["shi_fou_vip"].ToString();
         }
         else
         {
-            dr_dlm.Close();
-            dr_dlm.Dispose();
+            dr.Close();
+            dr.Dispose();
             yong_hu.OleDbHelper5.Close();
             return "<script> alert('没有此用户名 (*^__^*)！'); </script>" +
         "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
-        dr_dlm.Close();
-        dr_dlm.Dispose();
+        dr.Close();
+        dr.Dispose();
         yong_hu.OleDbHelper5.Close();
         switch (xing_wei)
         {
@@ -103,56 +102,56 @@ public partial class fa_bu_chu_shou_Default : PublicClass
 
                     ping_dao_ming = "会员后台管理";
                     cmd = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
-                    OleDbDataReader dlm = guang_li_yuan.OleDbHelper2.GetDataReader(cmd);
-                    dlm.Read();
+                    OleDbDataReader dr_guang_li_yuan = guang_li_yuan.OleDbHelper2.GetDataReader(cmd);
+                    dr_guang_li_yuan.Read();
 
-                    pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(dlm["gong_si_qu_yu"].ToString()));
-                    pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(dlm["lian_xi_ren"].ToString()));
-                    pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(dlm["di_zhi"].ToString()));
-                    pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(dlm["dian_hua1"].ToString()));
-                    pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(dlm["dian_hua2"].ToString()));
-                    pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(dlm["dian_hua3"].ToString()));
-                    pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(dlm["you_xiang"].ToString()));
-                    pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(dlm["bie_an"].ToString()));
-                    string wang_zhan_ming_us = huan_yuan_te_shu_fu_hao(dlm["wan_zhan_ming"].ToString());
+                    pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["gong_si_qu_yu"].ToString()));
+                    pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["lian_xi_ren"].ToString()));
+                    pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["di_zhi"].ToString()));
+                    pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["dian_hua1"].ToString()));
+                    pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["dian_hua2"].ToString()));
+                    pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["dian_hua3"].ToString()));
+                    pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["you_xiang"].ToString()));
+                    pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["bie_an"].ToString()));
+                    string wang_zhan_ming_us = huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["wan_zhan_ming"].ToString());
                     pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_zhan_ming_us);
-                    pageStr = pageStr.Replace("{$biao_ti}", huan_yuan_te_shu_fu_hao(dlm["wan_zhan_ming"].ToString()));
-                    pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(dlm["gong_zuo_shi_jian"].ToString()));
-                    pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(dlm["tong_ji_dai_ma"].ToString()));
-                    if (dlm["qq1"].ToString() != "")
+                    pageStr = pageStr.Replace("{$biao_ti}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["wan_zhan_ming"].ToString()));
+                    pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["gong_zuo_shi_jian"].ToString()));
+                    pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["tong_ji_dai_ma"].ToString()));
+                    if (dr_guang_li_yuan["qq1"].ToString() != "")
                     {
-                        pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dlm["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dlm["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming_us + "发消息\" title=\"点击这里给" + wang_zhan_ming_us + "发消息\"></a>");
+                        pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr_guang_li_yuan["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr_guang_li_yuan["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming_us + "发消息\" title=\"点击这里给" + wang_zhan_ming_us + "发消息\"></a>");
                     }
                     else
                     {
                         pageStr = pageStr.Replace("{$qq1}", "");
                     }
-                    if (dlm["qq2"].ToString() != "")
+                    if (dr_guang_li_yuan["qq2"].ToString() != "")
                     {
-                        pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dlm["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dlm["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming_us + "发消息\" title=\"点击这里给" + wang_zhan_ming_us + "发消息\"></a>");
+                        pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr_guang_li_yuan["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr_guang_li_yuan["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming_us + "发消息\" title=\"点击这里给" + wang_zhan_ming_us + "发消息\"></a>");
                     }
                     else
                     {
                         pageStr = pageStr.Replace("{$qq2}", "");
                     }
-                    if (dlm["qq3"].ToString() != "")
+                    if (dr_guang_li_yuan["qq3"].ToString() != "")
                     {
-                        pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dlm["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dlm["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming_us + "发消息\" title=\"点击这里给" + wang_zhan_ming_us + "发消息\"></a>");
+                        pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr_guang_li_yuan["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr_guang_li_yuan["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming_us + "发消息\" title=\"点击这里给" + wang_zhan_ming_us + "发消息\"></a>");
                     }
                     else
                     {
                         pageStr = pageStr.Replace("{$qq3}", "");
                     }
                     string fu_wu_fan_wei = "";
-                    if (dlm["fu_wu_fan_wei"].ToString() != "")
+                    if (dr_guang_li_yuan["fu_wu_fan_wei"].ToString() != "")
                     {
-                        fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + dlm["fu_wu_fan_wei"].ToString() + "</div>";
+                        fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + dr_guang_li_yuan["fu_wu_fan_wei"].ToString() + "</div>";
                     }
                     pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei);
-                    pageStr = pageStr.Replace("{$shuo_ming}", dlm["fu_wu_fan_wei"].ToString());
+                    pageStr = pageStr.Replace("{$shuo_ming}", dr_guang_li_yuan["fu_wu_fan_wei"].ToString());
 
-                    dlm.Close();
-                    dlm.Dispose();
+                    dr_guang_li_yuan.Close();
+                    dr_guang_li_yuan.Dispose();
                     guang_li_yuan.OleDbHelper2.Close();
 
                     string yong_hu_guan_li_zuo = "";
@@ -189,16 +188,16 @@ public partial class fa_bu_chu_shou_Default : PublicClass
                             break;
                     }
                     string yong_hu_guan_li_you = "";
-                    int dqfw = 0;
-                    dqfw = er_shou_fang.OleDbHelper6.ExecuteScalar("select count(id) from [er_shou_fang] where shi_fou_cheng_jiao = 0 and shi_fou_shang_chu = 0 and fa_bu_yong_hu_id = " + yong_hu_id);
+                    int yi_fa_bu_shu = 0;
+                    yi_fa_bu_shu = er_shou_fang.OleDbHelper6.ExecuteScalar("select count(id) from [er_shou_fang] where shi_fou_cheng_jiao = 0 and shi_fou_shang_chu = 0 and fa_bu_yong_hu_id = " + yong_hu_id);
                     er_shou_fang.OleDbHelper6.Close();
-                    int zsfwdzxz = 0;
-                    zsfwdzxz = yong_hu_quan_xian.OleDbHelper16.ExecuteScalar("select fa_bu_chu_shou from [" + biao_ming + "] where id = 1");
+                    int quan_xian_fa_bu_chu_shou = 0;
+                    quan_xian_fa_bu_chu_shou = yong_hu_quan_xian.OleDbHelper16.ExecuteScalar("select fa_bu_chu_shou from [" + biao_ming + "] where id = 1");
                     yong_hu_quan_xian.OleDbHelper16.Close();
-                    if (dqfw >= zsfwdzxz)
+                    if (yi_fa_bu_shu >= quan_xian_fa_bu_chu_shou)
                     {
                         yong_hu_guan_li_you = fo.readOneFile("\\mo_ban\\yong_hu\\you\\", "fa_bu_chu_shuo_xian_zhi.html");
-                        yong_hu_guan_li_you = yong_hu_guan_li_you.Replace("{$tiao_shu}", zsfwdzxz.ToString());
+                        yong_hu_guan_li_you = yong_hu_guan_li_you.Replace("{$tiao_shu}", quan_xian_fa_bu_chu_shou.ToString());
                     }
                     else
                     {
@@ -210,35 +209,35 @@ public partial class fa_bu_chu_shou_Default : PublicClass
                     pageStr = pageStr.Replace(">发布房源</a>", "><strong>发布房源</strong></a>");
 
                     //--------城/区-----------
-                    string qian = "<select name=\"xian_id\" id=\"xian_id\" style=\"width:88px;margin:0 0 0 0;\"  onchange=\"rxian_id(this);\">";
-                    qian = qian + "<option value=\"\">请选择</option>";
+                    string xian_cai_dan_biao = "<select name=\"xian_id\" id=\"xian_id\" style=\"width:88px;margin:0 0 0 0;\"  onchange=\"rxian_id(this);\">";
+                    xian_cai_dan_biao = xian_cai_dan_biao + "<option value=\"\">请选择</option>";
                     cmd = "select id,qu_yu_ming from [qu_yu] where shang_ji_qu_yu_id = 0";
                     OleDbDataReader dr_qu = qu_yu.OleDbHelper4.GetDataReader(cmd);
                     while (dr_qu.Read())
                     {
-                        qian = qian + "<option value=\"" + dr_qu["id"].ToString() + "\">" + dr_qu["qu_yu_ming"].ToString() + "</option>";
+                        xian_cai_dan_biao = xian_cai_dan_biao + "<option value=\"" + dr_qu["id"].ToString() + "\">" + dr_qu["qu_yu_ming"].ToString() + "</option>";
                     }
                     dr_qu.Close();
                     dr_qu.Dispose();
                     qu_yu.OleDbHelper4.Close();
-                    qian = qian + "</select>";
-                    pageStr = pageStr.Replace("{$xian_cai_dan}", qian);
+                    xian_cai_dan_biao = xian_cai_dan_biao + "</select>";
+                    pageStr = pageStr.Replace("{$xian_cai_dan}", xian_cai_dan_biao);
                     //-------城/区--------
 
                     //--------地铁线路-----------
-                    string qian_lu = "<select name=\"xian_lu\" id=\"xian_lu\" style=\"width:88px;margin:0 0 0 0;\"  onchange=\"rxian_lu(this);\">";
-                    qian_lu = qian_lu + "<option value=\"\">请选择</option>";
+                    string di_tie_xian_lu_cai_dan_biao = "<select name=\"xian_lu\" id=\"xian_lu\" style=\"width:88px;margin:0 0 0 0;\"  onchange=\"rxian_lu(this);\">";
+                    di_tie_xian_lu_cai_dan_biao = di_tie_xian_lu_cai_dan_biao + "<option value=\"\">请选择</option>";
                     cmd = "select id,qu_yu_ming from [di_tie] where shang_ji_qu_yu_id = 0";
                     OleDbDataReader dr_xian_lu = di_tie.OleDbHelper11.GetDataReader(cmd);
                     while (dr_xian_lu.Read())
                     {
-                        qian_lu = qian_lu + "<option value=\"" + dr_xian_lu["id"].ToString() + "\">" + dr_xian_lu["qu_yu_ming"].ToString() + "</option>";
+                        di_tie_xian_lu_cai_dan_biao = di_tie_xian_lu_cai_dan_biao + "<option value=\"" + dr_xian_lu["id"].ToString() + "\">" + dr_xian_lu["qu_yu_ming"].ToString() + "</option>";
                     }
                     dr_xian_lu.Close();
                     dr_xian_lu.Dispose();
                     di_tie.OleDbHelper11.Close();
-                    qian_lu = qian_lu + "</select>";
-                    pageStr = pageStr.Replace("{$di_tie_xian_lu_cai_dan}", qian_lu);
+                    di_tie_xian_lu_cai_dan_biao = di_tie_xian_lu_cai_dan_biao + "</select>";
+                    pageStr = pageStr.Replace("{$di_tie_xian_lu_cai_dan}", di_tie_xian_lu_cai_dan_biao);
                     //-------地铁线路--------
 
                     string nian_fen = "<select name=\"nian_fen\" id=\"nian_fen\" style=\"width:80px;margin:0 0 0 0;\"  onchange=\"rnian_fen(this);\">";
@@ -267,13 +266,13 @@ public partial class fa_bu_chu_shou_Default : PublicClass
                     cmd = "select shang_jia_chu_shou from [" + biao_ming + "] where id = 1 order by id desc";
                     OleDbDataReader objRs_sc = yong_hu_quan_xian.OleDbHelper16.GetDataReader(cmd);
                     objRs_sc.Read();
-                    string sc_ts = objRs_sc["shang_jia_chu_shou"].ToString();
+                    string quan_xian_shang_jia_chu_shou = objRs_sc["shang_jia_chu_shou"].ToString();
                     objRs_sc.Close();
                     objRs_sc.Dispose();
                     yong_hu_quan_xian.OleDbHelper16.Close();
-                    if (sc_ts == "")
+                    if (quan_xian_shang_jia_chu_shou == "")
                     {
-                        sc_ts = "0";
+                        quan_xian_shang_jia_chu_shou = "0";
                     }
 
                     if (shang_jia_chu_shou == "")
@@ -283,7 +282,7 @@ public partial class fa_bu_chu_shou_Default : PublicClass
                     string shi_fou_shang_jia_biao_qian = "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"3\" checked=\"true\">待上架";
 
                     shi_fou_shang_jia_biao_qian = shi_fou_shang_jia_biao_qian + "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"1\" disabled=\"true\">上架";
-                    if (Convert.ToInt32(sc_ts) > Convert.ToInt32(shang_jia_chu_shou))
+                    if (Convert.ToInt32(quan_xian_shang_jia_chu_shou) > Convert.ToInt32(shang_jia_chu_shou))
                     {
                         shi_fou_shang_jia_biao_qian = "<input type=\"radio\" name=\"shi_fou_shang_jia\" value=\"3\">待上架";
 
@@ -637,76 +636,76 @@ public partial class fa_bu_chu_shou_Default : PublicClass
                     //---------插入二手房数据表结束-----------------
                     string ershou_fang_id = "";
                     cmd = "select top 1 id from [er_shou_fang] order by id desc";
-                    OleDbDataReader dlm_ershou_fang = er_shou_fang.OleDbHelper6.GetDataReader(cmd);
-                    dlm_ershou_fang.Read();
-                    ershou_fang_id = dlm_ershou_fang["id"].ToString();
-                    dlm_ershou_fang.Close();
-                    dlm_ershou_fang.Dispose();
+                    OleDbDataReader dr_er_shou_fang = er_shou_fang.OleDbHelper6.GetDataReader(cmd);
+                    dr_er_shou_fang.Read();
+                    ershou_fang_id = dr_er_shou_fang["id"].ToString();
+                    dr_er_shou_fang.Close();
+                    dr_er_shou_fang.Dispose();
                     er_shou_fang.OleDbHelper6.Close();
 
                     string ji_fen = "";
                     string chu_shou = "";
-                    int bctst = 20;
-                    int ctst = 10;
-                    string zcfbjfs = "";
-                    string scjfs = "";
+                    int fa_bu_jia_fen = 20;
+                    int jia_fen = 10;
+                    string fa_bu_jia_fen_shu = "";
+                    string shang_chuang_jia_fen = "";
                     //更新会员的等级
                     cmd = "select id,shang_jia_chu_shou,ji_fen,chu_shou,fa_bu_jia_fen,shang_chuang_jia_fen from [yong_hu] where id = " + yong_hu_id + "";
-                    OleDbDataReader dlm_dj = yong_hu.OleDbHelper5.GetDataReader(cmd);
-                    if (dlm_dj.Read())
+                    OleDbDataReader dr_new_yong_hu = yong_hu.OleDbHelper5.GetDataReader(cmd);
+                    if (dr_new_yong_hu.Read())
                     {
-                        shang_jia_chu_shou = dlm_dj["shang_jia_chu_shou"].ToString();
-                        ji_fen = dlm_dj["ji_fen"].ToString();
-                        chu_shou = dlm_dj["chu_shou"].ToString();
-                        zcfbjfs = dlm_dj["fa_bu_jia_fen"].ToString();
-                        scjfs = dlm_dj["shang_chuang_jia_fen"].ToString();
+                        shang_jia_chu_shou = dr_new_yong_hu["shang_jia_chu_shou"].ToString();
+                        ji_fen = dr_new_yong_hu["ji_fen"].ToString();
+                        chu_shou = dr_new_yong_hu["chu_shou"].ToString();
+                        fa_bu_jia_fen_shu = dr_new_yong_hu["fa_bu_jia_fen"].ToString();
+                        shang_chuang_jia_fen = dr_new_yong_hu["shang_chuang_jia_fen"].ToString();
                     }
-                    dlm_dj.Close();
-                    dlm_dj.Dispose();
+                    dr_new_yong_hu.Close();
+                    dr_new_yong_hu.Dispose();
                     yong_hu.OleDbHelper5.Close();
-                    zcfbjfs = (Convert.ToInt32(zcfbjfs) + bctst).ToString();
-                    scjfs = (Convert.ToInt32(scjfs) + (arr.Length) * ctst).ToString();
-                    ji_fen = (Convert.ToInt32(ji_fen) + (arr.Length) * ctst + bctst).ToString();
+                    fa_bu_jia_fen_shu = (Convert.ToInt32(fa_bu_jia_fen_shu) + fa_bu_jia_fen).ToString();
+                    shang_chuang_jia_fen = (Convert.ToInt32(shang_chuang_jia_fen) + (arr.Length) * jia_fen).ToString();
+                    ji_fen = (Convert.ToInt32(ji_fen) + (arr.Length) * jia_fen + fa_bu_jia_fen).ToString();
                     if (shi_fou_shang_jia == "0")
                     {
                         //会員的上架出售数+1
                         shang_jia_chu_shou = (Convert.ToInt32(shang_jia_chu_shou) + 1).ToString();
                     }
                     chu_shou = (Convert.ToInt32(chu_shou) + 1).ToString();
-                    cmd = "update [yong_hu] set shang_jia_chu_shou = '" + shang_jia_chu_shou + "',ji_fen = '" + ji_fen + "',chu_shou = '" + chu_shou + "',fa_bu_jia_fen = '" + zcfbjfs + "',shang_chuang_jia_fen = '" + scjfs + "' where id = " + yong_hu_id + "";
+                    cmd = "update [yong_hu] set shang_jia_chu_shou = '" + shang_jia_chu_shou + "',ji_fen = '" + ji_fen + "',chu_shou = '" + chu_shou + "',fa_bu_jia_fen = '" + fa_bu_jia_fen_shu + "',shang_chuang_jia_fen = '" + shang_chuang_jia_fen + "' where id = " + yong_hu_id + "";
                     yong_hu.OleDbHelper5.ExecuteCmd(cmd);
                     yong_hu.OleDbHelper5.Close();
 
-                    string dyflj = "";
-                    string pjgbzclj = "";
-                    string nian_fen_cx = "";
-                    string dljmjs = "";
+                    string lei_ji_fang_jia = "";
+                    string ping_jun_fang_jia = "";
+                    string nian_fen_fen_lei = "";
+                    string lei_ji_mian_ji = "";
                     cmd = "select id,nian_fen,lei_ji_fang_jia,lei_ji_mian_ji,ping_jun_fang_jia from [fang_jia] where yue_fen = " + get_shi_jian.Month.ToString() + "";
-                    OleDbDataReader fang_jia_dlm = fang_jia.OleDbHelper9.GetDataReader(cmd);
-                    if (fang_jia_dlm.Read())
+                    OleDbDataReader dr_xin_xi_tong_ji = fang_jia.OleDbHelper9.GetDataReader(cmd);
+                    if (dr_xin_xi_tong_ji.Read())
                     {
-                        dyflj = fang_jia_dlm["lei_ji_fang_jia"].ToString();
-                        dljmjs = fang_jia_dlm["lei_ji_mian_ji"].ToString();
-                        pjgbzclj = fang_jia_dlm["ping_jun_fang_jia"].ToString();
-                        nian_fen_cx = fang_jia_dlm["nian_fen"].ToString();
+                        lei_ji_fang_jia = dr_xin_xi_tong_ji["lei_ji_fang_jia"].ToString();
+                        lei_ji_mian_ji = dr_xin_xi_tong_ji["lei_ji_mian_ji"].ToString();
+                        ping_jun_fang_jia = dr_xin_xi_tong_ji["ping_jun_fang_jia"].ToString();
+                        nian_fen_fen_lei = dr_xin_xi_tong_ji["nian_fen"].ToString();
                     }
-                    fang_jia_dlm.Close();
-                    fang_jia_dlm.Dispose();
+                    dr_xin_xi_tong_ji.Close();
+                    dr_xin_xi_tong_ji.Dispose();
                     fang_jia.OleDbHelper9.Close();
-                    if (get_shi_jian.Year.ToString() != nian_fen_cx)
+                    if (get_shi_jian.Year.ToString() != nian_fen_fen_lei)
                     {
-                        nian_fen_cx = get_shi_jian.Year.ToString();
-                        dyflj = shou_jia;
-                        dljmjs = mian_ji;
-                        pjgbzclj = Convert.ToInt32(dljmjs) == 0 ? pjgbzclj : (Convert.ToInt32(dyflj) * 10000 / Convert.ToInt32(dljmjs)).ToString();
+                        nian_fen_fen_lei = get_shi_jian.Year.ToString();
+                        lei_ji_fang_jia = shou_jia;
+                        lei_ji_mian_ji = mian_ji;
+                        ping_jun_fang_jia = Convert.ToInt32(lei_ji_mian_ji) == 0 ? ping_jun_fang_jia : (Convert.ToInt32(lei_ji_fang_jia) * 10000 / Convert.ToInt32(lei_ji_mian_ji)).ToString();
                     }
                     else
                     {
-                        dyflj = (Convert.ToInt32(shou_jia) + Convert.ToInt32(dyflj)).ToString();
-                        dljmjs = (Convert.ToInt32(mian_ji) + Convert.ToInt32(dljmjs)).ToString();
-                        pjgbzclj = Convert.ToInt32(dljmjs) == 0 ? pjgbzclj : (Convert.ToInt32(dyflj) * 10000 / Convert.ToInt32(dljmjs)).ToString();
+                        lei_ji_fang_jia = (Convert.ToInt32(shou_jia) + Convert.ToInt32(lei_ji_fang_jia)).ToString();
+                        lei_ji_mian_ji = (Convert.ToInt32(mian_ji) + Convert.ToInt32(lei_ji_mian_ji)).ToString();
+                        ping_jun_fang_jia = Convert.ToInt32(lei_ji_mian_ji) == 0 ? ping_jun_fang_jia : (Convert.ToInt32(lei_ji_fang_jia) * 10000 / Convert.ToInt32(lei_ji_mian_ji)).ToString();
                     }
-                    cmd = "update [fang_jia] set lei_ji_fang_jia = '" + dyflj + "',lei_ji_mian_ji = '" + dljmjs + "',ping_jun_fang_jia = '" + pjgbzclj + "',nian_fen = '" + nian_fen_cx + "' where yue_fen = " + get_shi_jian.Month.ToString() + "";
+                    cmd = "update [fang_jia] set lei_ji_fang_jia = '" + lei_ji_fang_jia + "',lei_ji_mian_ji = '" + lei_ji_mian_ji + "',ping_jun_fang_jia = '" + ping_jun_fang_jia + "',nian_fen = '" + nian_fen_fen_lei + "' where yue_fen = " + get_shi_jian.Month.ToString() + "";
                     fang_jia.OleDbHelper9.ExecuteCmd(cmd);
                     fang_jia.OleDbHelper9.Close();
 
