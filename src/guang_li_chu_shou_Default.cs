@@ -360,18 +360,18 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                         {
                             case ("1"):
                                 {
-                                    int cha_xun_shu_alllen = 0;
+                                    int pu_tong_shu = 0;
                                     sql = "select count(id) from [er_shou_fang] where shi_fou_cheng_jiao = 0 and shi_fou_shang_chu = 0 and fa_bu_yong_hu_id = " + yong_hu_id;
-                                    cha_xun_shu_alllen = (int)er_shou_fang.OleDbHelper6.ExecuteScalar(sql);
+                                    pu_tong_shu = er_shou_fang.OleDbHelper6.ExecuteScalar(sql);
                                     er_shou_fang.OleDbHelper6.Close();
-                                    shu_liang = cha_xun_shu_alllen.ToString();
+                                    shu_liang = pu_tong_shu.ToString();
                                     break;
                                 }
                             case ("2"):
                                 {
                                     int tui_jian_shu = 0;
                                     sql = "select count(id) from [er_shou_fang] where shi_fou_cheng_jiao = 0 and shi_fou_shang_chu = 0 and tui_jian = 1 and fa_bu_yong_hu_id = " + yong_hu_id;
-                                    tui_jian_shu = (int)er_shou_fang.OleDbHelper6.ExecuteScalar(sql);
+                                    tui_jian_shu = er_shou_fang.OleDbHelper6.ExecuteScalar(sql);
                                     er_shou_fang.OleDbHelper6.Close();
                                     shu_liang = tui_jian_shu.ToString();
                                     break;
@@ -380,7 +380,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                                 {
                                     int xia_jia_shu = 0;
                                     sql = "select count(id) from [er_shou_fang] where shi_fou_cheng_jiao = 3 and shi_fou_shang_chu = 0 and fa_bu_yong_hu_id = " + yong_hu_id;
-                                    xia_jia_shu = (int)er_shou_fang.OleDbHelper6.ExecuteScalar(sql);
+                                    xia_jia_shu = er_shou_fang.OleDbHelper6.ExecuteScalar(sql);
                                     er_shou_fang.OleDbHelper6.Close();
                                     shu_liang = xia_jia_shu.ToString();
                                     break;
@@ -520,9 +520,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                         string quan_xian_shua_xin = rs_zu_du2["shua_xin"].ToString();
                         rs_zu_du2.Close(); rs_zu_du2.Dispose(); yong_hu_quan_xian.OleDbHelper16.Close();
                         //==== 如果不是同一天要重置刷新次数
-                        DateTime dang_qian_shi_jian = new DateTime();
-                        dang_qian_shi_jian = s_time;
-                        int jin_tian = dang_qian_shi_jian.DayOfYear;
+                        int jin_tian = s_time.DayOfYear;
                         if (jin_tian.ToString() != shang_ci_geng_xin_shi_yi_nian_zhong_di_ji_tian)
                         {
                             sql = "update [yong_hu] set shua_xin = '0',shang_ci_geng_xin_shi_yi_nian_zhong_di_ji_tian = '" + s_time.DayOfYear.ToString() + "' where id = " + yong_hu_id;
@@ -699,9 +697,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                     string quan_xian_shua_xin = rs_zu_du3["shua_xin"].ToString();
                     rs_zu_du3.Close(); rs_zu_du3.Dispose(); yong_hu_quan_xian.OleDbHelper16.Close();
                     //==== 如果不是同一天要重置刷新次数
-                    DateTime shua_dang_qian_shi_jian = new DateTime();
-                    shua_dang_qian_shi_jian = s_time;
-                    int shua_jin_tian = shua_dang_qian_shi_jian.DayOfYear;
+                    int shua_jin_tian = s_time.DayOfYear;
                     if (shua_jin_tian.ToString() != shang_ci_geng_xin_shi_yi_nian_zhong_di_ji_tian)   //如果上次时间与当前时间不相符就进行刷新
                     {
                         sql = "update [yong_hu] set shua_xin = '0',shang_ci_geng_xin_shi_yi_nian_zhong_di_ji_tian = '" + s_time.DayOfYear.ToString() + "' where id = " + yong_hu_id;
