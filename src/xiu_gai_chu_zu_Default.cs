@@ -87,8 +87,7 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
         string filePath = @"\yong_hu\fa_bu_chu_zu\up\gif_ming\";//然后得到本用户的txt
         string fileName = (yong_hu_id) + ".txt";//文件名
         string strGifYHDeng = fo.readOneFile(filePath, fileName);//读出游客登录时tu_pian_shang_chuan.htm中写的图片名
-        string ex = strGifYHDeng;//存在文件
-        string[] words = ex.Split(',');
+        string[] words = strGifYHDeng.Split(',');
         //**********************************结束得到从游客登录中的htm文件中图片ID数***********************************************
 
         //**********************************开始权限验证***********************************************
@@ -101,7 +100,6 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
         if (myReader.Read())
         {
             yong_hu_lei_xing = myReader["yong_hu_lei_xing"].ToString();
-            myReader["shang_jia_chu_shou"].ToString();
             shi_fou_vip = myReader["shi_fou_vip"].ToString();
         }
         else//没有此用户名
@@ -273,10 +271,8 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
 
 
                 //*****************************************开始载入右边样式*************************************************
-                string wen_jian_ming_you = "";
                 //载入样式
-                wen_jian_ming_you = fo.readOneFile(@"\mo_ban\yong_hu\you\", "xiu_gai_chu_zu.html");
-                pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", wen_jian_ming_you);
+                pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", fo.readOneFile(@"\mo_ban\yong_hu\you\", "xiu_gai_chu_zu.html"));
 
                 pageStr = pageStr.Replace(">发布出租</a>", "><strong>发布出租</strong></a>");
                 //*****************************************结束载入右边样式*************************************************
@@ -595,13 +591,13 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
                 }
 
                 //配套设施
-                string[] moXingLB11 = { "水电", "煤气/天然气", "有线电视", "宽带", "电话", "彩电", "洗衣机", "冰箱", "空调", "热水淋浴器", "家具", "厨卫合用", "防盗门", "汽车库/位", "花园", "游泳池" };//注意数组下标不能为负数
-                string[] moXingLB22 = pei_tao_she_shi.Split(',');
-                for (int k = 0; k < moXingLB11.Length; k++)
+                string[] pei_tao_she_shi_1 = { "水电", "煤气/天然气", "有线电视", "宽带", "电话", "彩电", "洗衣机", "冰箱", "空调", "热水淋浴器", "家具", "厨卫合用", "防盗门", "汽车库/位", "花园", "游泳池" };//注意数组下标不能为负数
+                string[] pei_tao_she_shi_1he = pei_tao_she_shi.Split(',');
+                for (int k = 0; k < pei_tao_she_shi_1.Length; k++)
                 {
-                    for (int h = 0; h < moXingLB22.Length; h++)
+                    for (int h = 0; h < pei_tao_she_shi_1he.Length; h++)
                     {
-                        if (moXingLB11[k].Trim() == moXingLB22[h].Trim())
+                        if (pei_tao_she_shi_1[k].Trim() == pei_tao_she_shi_1he[h].Trim())
                         {
                             pageStr = pageStr.Replace("{$pei_tao_she_shi" + (k + 1) + "}", "checked=\"true\"");//+(k+1)表示数据库中储存的值
                         }
@@ -610,13 +606,13 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
                 }
 
                 //房源特色
-                string[] moXingLB111 = { "名校住宅", "公园景观", "浦江丽景", "地铁沿线" };//注意数组下标不能为负数
-                string[] moXingLB222 = te_se_wei_zhi.Split(',');
-                for (int k = 0; k < moXingLB111.Length; k++)
+                string[] te_se_wei_zhi_1 = { "名校住宅", "公园景观", "浦江丽景", "地铁沿线" };//注意数组下标不能为负数
+                string[] te_se_wei_zhi_1he = te_se_wei_zhi.Split(',');
+                for (int k = 0; k < te_se_wei_zhi_1.Length; k++)
                 {
-                    for (int h = 0; h < moXingLB222.Length; h++)
+                    for (int h = 0; h < te_se_wei_zhi_1he.Length; h++)
                     {
-                        if (moXingLB111[k].Trim() == moXingLB222[h].Trim())
+                        if (te_se_wei_zhi_1[k].Trim() == te_se_wei_zhi_1he[h].Trim())
                         {
                             pageStr = pageStr.Replace("{$te_se_wei_zhi" + (k + 1) + "}", "checked=\"true\"");//+(k+1)表示数据库中储存的值
                         }
@@ -625,13 +621,13 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
                 }
 
                 //小区特色
-                string[] moXingLB11111 = { "游泳会所", "配套齐全", "潜力楼盘", "国际社区" };//注意数组下标不能为负数
-                string[] moXingLB22222 = xiao_qu.Split(',');
-                for (int k = 0; k < moXingLB11111.Length; k++)
+                string[] xiao_qu_1 = { "游泳会所", "配套齐全", "潜力楼盘", "国际社区" };//注意数组下标不能为负数
+                string[] xiao_qu_1he = xiao_qu.Split(',');
+                for (int k = 0; k < xiao_qu_1.Length; k++)
                 {
-                    for (int h = 0; h < moXingLB22222.Length; h++)
+                    for (int h = 0; h < xiao_qu_1he.Length; h++)
                     {
-                        if (moXingLB11111[k].Trim() == moXingLB22222[h].Trim())
+                        if (xiao_qu_1[k].Trim() == xiao_qu_1he[h].Trim())
                         {
                             pageStr = pageStr.Replace("{$xiao_qu" + (k + 1) + "}", "checked=\"true\"");//+(k+1)表示数据库中储存的值
                         }
@@ -641,13 +637,13 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
 
 
                 //设计运用
-                string[] moXingLB111111 = { "复式精选", "视野开阔", "南北通透" };//注意数组下标不能为负数
-                string[] moXingLB222222 = she_ji.Split(',');
-                for (int k = 0; k < moXingLB111111.Length; k++)
+                string[] she_ji_1 = { "复式精选", "视野开阔", "南北通透" };//注意数组下标不能为负数
+                string[] she_ji_1he = she_ji.Split(',');
+                for (int k = 0; k < she_ji_1.Length; k++)
                 {
-                    for (int h = 0; h < moXingLB222222.Length; h++)
+                    for (int h = 0; h < she_ji_1he.Length; h++)
                     {
-                        if (moXingLB111111[k].Trim() == moXingLB222222[h].Trim())
+                        if (she_ji_1[k].Trim() == she_ji_1he[h].Trim())
                         {
                             pageStr = pageStr.Replace("{$she_ji" + (k + 1) + "}", "checked=\"true\"");//+(k+1)表示数据库中储存的值
                         }
@@ -656,13 +652,13 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
                 }
 
                 //在售情况
-                string[] moXingLB1111111 = { "绿化率高", "房东急售", "独家委托" };//注意数组下标不能为负数
-                string[] moXingLB2222222 = zhuang_kuang.Split(',');
-                for (int k = 0; k < moXingLB1111111.Length; k++)
+                string[] zhuang_kuang_1 = { "绿化率高", "房东急售", "独家委托" };//注意数组下标不能为负数
+                string[] zhuang_kuang_1he = zhuang_kuang.Split(',');
+                for (int k = 0; k < zhuang_kuang_1.Length; k++)
                 {
-                    for (int h = 0; h < moXingLB2222222.Length; h++)
+                    for (int h = 0; h < zhuang_kuang_1he.Length; h++)
                     {
-                        if (moXingLB1111111[k].Trim() == moXingLB2222222[h].Trim())
+                        if (zhuang_kuang_1[k].Trim() == zhuang_kuang_1he[h].Trim())
                         {
                             pageStr = pageStr.Replace("{$zhuang_kuang" + (k + 1) + "}", "checked=\"true\"");//+(k+1)表示数据库中储存的值
                         }
@@ -824,151 +820,151 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
                 }
 
 
-                string pei_tao_she_shi11 = Request.Form["pei_tao_she_shi1"];
+                string pei_tao_she_shi1 = Request.Form["pei_tao_she_shi1"];
+                if (pei_tao_she_shi1 == "" || pei_tao_she_shi1 == null)
+                {
+                    pei_tao_she_shi1 = "0";
+                }
+                string pei_tao_she_shi2 = Request.Form["pei_tao_she_shi2"];
+                if (pei_tao_she_shi2 == "" || pei_tao_she_shi2 == null)
+                {
+                    pei_tao_she_shi2 = "0";
+                }
+                string pei_tao_she_shi3 = Request.Form["pei_tao_she_shi3"];
+                if (pei_tao_she_shi3 == "" || pei_tao_she_shi3 == null)
+                {
+                    pei_tao_she_shi3 = "0";
+                }
+                string pei_tao_she_shi4 = Request.Form["pei_tao_she_shi4"];
+                if (pei_tao_she_shi4 == "" || pei_tao_she_shi4 == null)
+                {
+                    pei_tao_she_shi4 = "0";
+                }
+                string pei_tao_she_shi5 = Request.Form["pei_tao_she_shi5"];
+                if (pei_tao_she_shi5 == "" || pei_tao_she_shi5 == null)
+                {
+                    pei_tao_she_shi5 = "0";
+                }
+                string pei_tao_she_shi6 = Request.Form["pei_tao_she_shi6"];
+                if (pei_tao_she_shi6 == "" || pei_tao_she_shi6 == null)
+                {
+                    pei_tao_she_shi6 = "0";
+                }
+                string pei_tao_she_shi7 = Request.Form["pei_tao_she_shi7"];
+                if (pei_tao_she_shi7 == "" || pei_tao_she_shi7 == null)
+                {
+                    pei_tao_she_shi7 = "0";
+                }
+                string pei_tao_she_shi8 = Request.Form["pei_tao_she_shi8"];
+                if (pei_tao_she_shi8 == "" || pei_tao_she_shi8 == null)
+                {
+                    pei_tao_she_shi8 = "0";
+                }
+                string pei_tao_she_shi9 = Request.Form["pei_tao_she_shi9"];
+                if (pei_tao_she_shi9 == "" || pei_tao_she_shi9 == null)
+                {
+                    pei_tao_she_shi9 = "0";
+                }
+                string pei_tao_she_shi10 = Request.Form["pei_tao_she_shi10"];
+                if (pei_tao_she_shi10 == "" || pei_tao_she_shi10 == null)
+                {
+                    pei_tao_she_shi10 = "0";
+                }
+                string pei_tao_she_shi11 = Request.Form["pei_tao_she_shi11"];
                 if (pei_tao_she_shi11 == "" || pei_tao_she_shi11 == null)
                 {
                     pei_tao_she_shi11 = "0";
                 }
-                string pei_tao_she_shi22 = Request.Form["pei_tao_she_shi2"];
-                if (pei_tao_she_shi22 == "" || pei_tao_she_shi22 == null)
+                string pei_tao_she_shi12 = Request.Form["pei_tao_she_shi12"];
+                if (pei_tao_she_shi12 == "" || pei_tao_she_shi12 == null)
                 {
-                    pei_tao_she_shi22 = "0";
+                    pei_tao_she_shi12 = "0";
                 }
-                string pei_tao_she_shi33 = Request.Form["pei_tao_she_shi3"];
-                if (pei_tao_she_shi33 == "" || pei_tao_she_shi33 == null)
+                string pei_tao_she_shi13 = Request.Form["pei_tao_she_shi13"];
+                if (pei_tao_she_shi13 == "" || pei_tao_she_shi13 == null)
                 {
-                    pei_tao_she_shi33 = "0";
+                    pei_tao_she_shi13 = "0";
                 }
-                string pei_tao_she_shi44 = Request.Form["pei_tao_she_shi4"];
-                if (pei_tao_she_shi44 == "" || pei_tao_she_shi44 == null)
+                string pei_tao_she_shi14 = Request.Form["pei_tao_she_shi14"];
+                if (pei_tao_she_shi14 == "" || pei_tao_she_shi14 == null)
                 {
-                    pei_tao_she_shi44 = "0";
+                    pei_tao_she_shi14 = "0";
                 }
-                string pei_tao_she_shi55 = Request.Form["pei_tao_she_shi5"];
-                if (pei_tao_she_shi55 == "" || pei_tao_she_shi55 == null)
+                string pei_tao_she_shi15 = Request.Form["pei_tao_she_shi15"];
+                if (pei_tao_she_shi15 == "" || pei_tao_she_shi15 == null)
                 {
-                    pei_tao_she_shi55 = "0";
+                    pei_tao_she_shi15 = "0";
                 }
-                string pei_tao_she_shi66 = Request.Form["pei_tao_she_shi6"];
-                if (pei_tao_she_shi66 == "" || pei_tao_she_shi66 == null)
+                string pei_tao_she_shi16 = Request.Form["pei_tao_she_shi16"];
+                if (pei_tao_she_shi16 == "" || pei_tao_she_shi16 == null)
                 {
-                    pei_tao_she_shi66 = "0";
+                    pei_tao_she_shi16 = "0";
                 }
-                string pei_tao_she_shi77 = Request.Form["pei_tao_she_shi7"];
-                if (pei_tao_she_shi77 == "" || pei_tao_she_shi77 == null)
-                {
-                    pei_tao_she_shi77 = "0";
-                }
-                string pei_tao_she_shi88 = Request.Form["pei_tao_she_shi8"];
-                if (pei_tao_she_shi88 == "" || pei_tao_she_shi88 == null)
-                {
-                    pei_tao_she_shi88 = "0";
-                }
-                string pei_tao_she_shi99 = Request.Form["pei_tao_she_shi9"];
-                if (pei_tao_she_shi99 == "" || pei_tao_she_shi99 == null)
-                {
-                    pei_tao_she_shi99 = "0";
-                }
-                string pei_tao_she_shi1010 = Request.Form["pei_tao_she_shi10"];
-                if (pei_tao_she_shi1010 == "" || pei_tao_she_shi1010 == null)
-                {
-                    pei_tao_she_shi1010 = "0";
-                }
-                string pei_tao_she_shi1111 = Request.Form["pei_tao_she_shi11"];
-                if (pei_tao_she_shi1111 == "" || pei_tao_she_shi1111 == null)
-                {
-                    pei_tao_she_shi1111 = "0";
-                }
-                string pei_tao_she_shi1212 = Request.Form["pei_tao_she_shi12"];
-                if (pei_tao_she_shi1212 == "" || pei_tao_she_shi1212 == null)
-                {
-                    pei_tao_she_shi1212 = "0";
-                }
-                string pei_tao_she_shi1313 = Request.Form["pei_tao_she_shi13"];
-                if (pei_tao_she_shi1313 == "" || pei_tao_she_shi1313 == null)
-                {
-                    pei_tao_she_shi1313 = "0";
-                }
-                string pei_tao_she_shi1414 = Request.Form["pei_tao_she_shi14"];
-                if (pei_tao_she_shi1414 == "" || pei_tao_she_shi1414 == null)
-                {
-                    pei_tao_she_shi1414 = "0";
-                }
-                string pei_tao_she_shi1515 = Request.Form["pei_tao_she_shi15"];
-                if (pei_tao_she_shi1515 == "" || pei_tao_she_shi1515 == null)
-                {
-                    pei_tao_she_shi1515 = "0";
-                }
-                string pei_tao_she_shi1616 = Request.Form["pei_tao_she_shi16"];
-                if (pei_tao_she_shi1616 == "" || pei_tao_she_shi1616 == null)
-                {
-                    pei_tao_she_shi1616 = "0";
-                }
-                pei_tao_she_shi = pei_tao_she_shi11 + "," + pei_tao_she_shi22 + "," + pei_tao_she_shi33 + "," + pei_tao_she_shi44 + "," + pei_tao_she_shi55 + "," + pei_tao_she_shi66 + "," + pei_tao_she_shi77 + "," + pei_tao_she_shi88 + "," + pei_tao_she_shi99 + "," + pei_tao_she_shi1010 + "," + pei_tao_she_shi1111 + "," + pei_tao_she_shi1212 + "," + pei_tao_she_shi1313 + "," + pei_tao_she_shi1414 + "," + pei_tao_she_shi1515 + "," + pei_tao_she_shi1616;
+                pei_tao_she_shi = pei_tao_she_shi1 + "," + pei_tao_she_shi2 + "," + pei_tao_she_shi3 + "," + pei_tao_she_shi4 + "," + pei_tao_she_shi5 + "," + pei_tao_she_shi6 + "," + pei_tao_she_shi7 + "," + pei_tao_she_shi8 + "," + pei_tao_she_shi9 + "," + pei_tao_she_shi10 + "," + pei_tao_she_shi11 + "," + pei_tao_she_shi12 + "," + pei_tao_she_shi13 + "," + pei_tao_she_shi14 + "," + pei_tao_she_shi15 + "," + pei_tao_she_shi16;
 
 
-                string te_se_wei_zhi11 = Request.Form["te_se_wei_zhi1"];
-                if (te_se_wei_zhi11 == "" || te_se_wei_zhi11 == null)
+                string te_se_wei_zhi1 = Request.Form["te_se_wei_zhi1"];
+                if (te_se_wei_zhi1 == "" || te_se_wei_zhi1 == null)
                 {
-                    te_se_wei_zhi11 = "0";
+                    te_se_wei_zhi1 = "0";
                 }
-                string te_se_wei_zhi22 = Request.Form["te_se_wei_zhi2"];
-                if (te_se_wei_zhi22 == "" || te_se_wei_zhi22 == null)
+                string te_se_wei_zhi2 = Request.Form["te_se_wei_zhi2"];
+                if (te_se_wei_zhi2 == "" || te_se_wei_zhi2 == null)
                 {
-                    te_se_wei_zhi22 = "0";
+                    te_se_wei_zhi2 = "0";
                 }
-                string te_se_wei_zhi33 = Request.Form["te_se_wei_zhi3"];
-                if (te_se_wei_zhi33 == "" || te_se_wei_zhi33 == null)
+                string te_se_wei_zhi3 = Request.Form["te_se_wei_zhi3"];
+                if (te_se_wei_zhi3 == "" || te_se_wei_zhi3 == null)
                 {
-                    te_se_wei_zhi33 = "0";
+                    te_se_wei_zhi3 = "0";
                 }
-                string te_se_wei_zhi44 = Request.Form["te_se_wei_zhi4"];
-                if (te_se_wei_zhi44 == "" || te_se_wei_zhi44 == null)
+                string te_se_wei_zhi4 = Request.Form["te_se_wei_zhi4"];
+                if (te_se_wei_zhi4 == "" || te_se_wei_zhi4 == null)
                 {
-                    te_se_wei_zhi44 = "0";
+                    te_se_wei_zhi4 = "0";
                 }
-                te_se_wei_zhi = te_se_wei_zhi11 + "," + te_se_wei_zhi22 + "," + te_se_wei_zhi33 + "," + te_se_wei_zhi44;
+                te_se_wei_zhi = te_se_wei_zhi1 + "," + te_se_wei_zhi2 + "," + te_se_wei_zhi3 + "," + te_se_wei_zhi4;
 
 
-                string xiao_qu11 = Request.Form["xiao_qu1"];
-                if (xiao_qu11 == "" || xiao_qu11 == null)
+                string xiao_qu1 = Request.Form["xiao_qu1"];
+                if (xiao_qu1 == "" || xiao_qu1 == null)
                 {
-                    xiao_qu11 = "0";
+                    xiao_qu1 = "0";
                 }
-                string xiao_qu22 = Request.Form["xiao_qu2"];
-                if (xiao_qu22 == "" || xiao_qu22 == null)
+                string xiao_qu2 = Request.Form["xiao_qu2"];
+                if (xiao_qu2 == "" || xiao_qu2 == null)
                 {
-                    xiao_qu22 = "0";
+                    xiao_qu2 = "0";
                 }
-                string xiao_qu33 = Request.Form["xiao_qu3"];
-                if (xiao_qu33 == "" || xiao_qu33 == null)
+                string xiao_qu3 = Request.Form["xiao_qu3"];
+                if (xiao_qu3 == "" || xiao_qu3 == null)
                 {
-                    xiao_qu33 = "0";
+                    xiao_qu3 = "0";
                 }
-                string xiao_qu44 = Request.Form["xiao_qu4"];
-                if (xiao_qu44 == "" || xiao_qu44 == null)
+                string xiao_qu4 = Request.Form["xiao_qu4"];
+                if (xiao_qu4 == "" || xiao_qu4 == null)
                 {
-                    xiao_qu44 = "0";
+                    xiao_qu4 = "0";
                 }
-                xiao_qu = xiao_qu11 + "," + xiao_qu22 + "," + xiao_qu33 + "," + xiao_qu44;
+                xiao_qu = xiao_qu1 + "," + xiao_qu2 + "," + xiao_qu3 + "," + xiao_qu4;
 
 
-                string she_ji11 = Request.Form["she_ji1"];
-                if (she_ji11 == "" || she_ji11 == null)
+                string she_ji1 = Request.Form["she_ji1"];
+                if (she_ji1 == "" || she_ji1 == null)
                 {
-                    she_ji11 = "0";
+                    she_ji1 = "0";
                 }
-                string she_ji22 = Request.Form["she_ji2"];
-                if (she_ji22 == "" || she_ji22 == null)
+                string she_ji2 = Request.Form["she_ji2"];
+                if (she_ji2 == "" || she_ji2 == null)
                 {
-                    she_ji22 = "0";
+                    she_ji2 = "0";
                 }
-                string she_ji33 = Request.Form["she_ji3"];
-                if (she_ji33 == "" || she_ji33 == null)
+                string she_ji3 = Request.Form["she_ji3"];
+                if (she_ji3 == "" || she_ji3 == null)
                 {
-                    she_ji33 = "0";
+                    she_ji3 = "0";
                 }
-                she_ji = she_ji11 + "," + she_ji22 + "," + she_ji33;
+                she_ji = she_ji1 + "," + she_ji2 + "," + she_ji3;
 
                 xian_lu = Request.Form["xian_lu"];
                 if (xian_lu == "" || xian_lu == null)
@@ -980,22 +976,22 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
                 {
                     zhan_tai = "0";
                 }
-                string zhuang_kuang11 = Request.Form["zhuang_kuang1"];
-                if (zhuang_kuang11 == "" || zhuang_kuang11 == null)
+                string zhuang_kuang1 = Request.Form["zhuang_kuang1"];
+                if (zhuang_kuang1 == "" || zhuang_kuang1 == null)
                 {
-                    zhuang_kuang11 = "0";
+                    zhuang_kuang1 = "0";
                 }
-                string zhuang_kuang22 = Request.Form["zhuang_kuang2"];
-                if (zhuang_kuang22 == "" || zhuang_kuang22 == null)
+                string zhuang_kuang2 = Request.Form["zhuang_kuang2"];
+                if (zhuang_kuang2 == "" || zhuang_kuang2 == null)
                 {
-                    zhuang_kuang22 = "0";
+                    zhuang_kuang2 = "0";
                 }
-                string zhuang_kuang33 = Request.Form["zhuang_kuang3"];
-                if (zhuang_kuang33 == "" || zhuang_kuang33 == null)
+                string zhuang_kuang3 = Request.Form["zhuang_kuang3"];
+                if (zhuang_kuang3 == "" || zhuang_kuang3 == null)
                 {
-                    zhuang_kuang33 = "0";
+                    zhuang_kuang3 = "0";
                 }
-                zhuang_kuang = zhuang_kuang11 + "," + zhuang_kuang22 + "," + zhuang_kuang33;
+                zhuang_kuang = zhuang_kuang1 + "," + zhuang_kuang2 + "," + zhuang_kuang3;
 
                 gong_jiao = Request.Form["gong_jiao"];
                 if (gong_jiao == "" || gong_jiao == null)
@@ -1102,11 +1098,11 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
 
 
                 //*******************开始把txt中的上传序列重置*********************
-                string tu_pian_miao_shu23 = "";
-                string tu_pian_fen_lei23 = "";
-                string shi23 = "";
-                string ting23 = "";
-                string tu_pian_ming23 = "";
+                string miao_shu = "";
+                string tu_pian_fen_lei = "";
+                string tu_pian_shi = "";
+                string tu_pian_ting = "";
+                string wen_jian_ming = "";
 
 
 
@@ -1114,35 +1110,35 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
                 {
                     for (int k = 0; k < words.Length; k++)
                     {
-                        tu_pian_miao_shu23 = Request.Form["tu_pian_miao_shu" + words[k].Split('*')[1]];
-                        if (tu_pian_miao_shu23 == "" || tu_pian_miao_shu23 == null)
+                        miao_shu = Request.Form["tu_pian_miao_shu" + words[k].Split('*')[1]];
+                        if (miao_shu == "" || miao_shu == null)
                         {
-                            tu_pian_miao_shu23 = "0";
+                            miao_shu = "0";
                         }
 
-                        tu_pian_fen_lei23 = Request.Form["tu_pian_fen_lei" + words[k].Split('*')[1]];
-                        if (tu_pian_fen_lei23 == "" || tu_pian_fen_lei23 == null)
+                        tu_pian_fen_lei = Request.Form["tu_pian_fen_lei" + words[k].Split('*')[1]];
+                        if (tu_pian_fen_lei == "" || tu_pian_fen_lei == null)
                         {
-                            tu_pian_fen_lei23 = "0";
-                        }
-
-
-                        shi23 = Request.Form["tu_pian_shi" + words[k].Split('*')[1]];
-                        if (shi23 == "" || shi23 == null)
-                        {
-                            shi23 = shi;
-                        }
-
-                        ting23 = Request.Form["tu_pian_ting" + words[k].Split('*')[1]];
-                        if (ting23 == "" || ting23 == null)
-                        {
-                            ting23 = ting;
+                            tu_pian_fen_lei = "0";
                         }
 
 
-                        tu_pian_ming23 = words[k].Split('*')[0];
+                        tu_pian_shi = Request.Form["tu_pian_shi" + words[k].Split('*')[1]];
+                        if (tu_pian_shi == "" || tu_pian_shi == null)
+                        {
+                            tu_pian_shi = shi;
+                        }
 
-                        strSQL = "insert into [zf_tu_pian](wen_jian_ming,dui_ying_fang_yuan_id,tu_pian_lei_xing,shi,ting,miao_shu,shi_jian) values('" + sql_zi_fu(tu_pian_ming23) + "','" + sql_zi_fu(xin_xi_id) + "','" + sql_zi_fu(tu_pian_fen_lei23) + "','" + sql_zi_fu(shi23) + "','" + sql_zi_fu(ting23) + "','" + sql_zi_fu(tu_pian_miao_shu23) + "','" + sql_zi_fu(fa_bu_shi_jian) + "')";
+                        tu_pian_ting = Request.Form["tu_pian_ting" + words[k].Split('*')[1]];
+                        if (tu_pian_ting == "" || tu_pian_ting == null)
+                        {
+                            tu_pian_ting = ting;
+                        }
+
+
+                        wen_jian_ming = words[k].Split('*')[0];
+
+                        strSQL = "insert into [zf_tu_pian](wen_jian_ming,dui_ying_fang_yuan_id,tu_pian_lei_xing,shi,ting,miao_shu,shi_jian) values('" + sql_zi_fu(wen_jian_ming) + "','" + sql_zi_fu(xin_xi_id) + "','" + sql_zi_fu(tu_pian_fen_lei) + "','" + sql_zi_fu(tu_pian_shi) + "','" + sql_zi_fu(tu_pian_ting) + "','" + sql_zi_fu(miao_shu) + "','" + sql_zi_fu(fa_bu_shi_jian) + "')";
                         zf_tu_pian.OleDbHelper19.ExecuteCmd(strSQL);
                         zf_tu_pian.OleDbHelper19.Close();
                     }
@@ -1152,16 +1148,16 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
 
 
                     //*******************开始逆取图片*********************
-                    int count9 = 0;
-                    count9 = zf_tu_pian.OleDbHelper19.ExecuteScalar("select count(id) from [zf_tu_pian] where dui_ying_fang_yuan_id = " + sql_shu_zi(xin_xi_id));
+                    int tu_pian_shu = 0;
+                    tu_pian_shu = zf_tu_pian.OleDbHelper19.ExecuteScalar("select count(id) from [zf_tu_pian] where dui_ying_fang_yuan_id = " + sql_shu_zi(xin_xi_id));
                     zf_tu_pian.OleDbHelper19.Close();
 
                     int xian_zhi_shu = 5;//要的数目
                     int cha_zhi_shu = 0;//要删除的数目
 
-                    if (count9 > xian_zhi_shu)
+                    if (tu_pian_shu > xian_zhi_shu)
                     {
-                        cha_zhi_shu = count9 - xian_zhi_shu;
+                        cha_zhi_shu = tu_pian_shu - xian_zhi_shu;
 
                         string strWhere = "";
                         string delete_ming = "";
