@@ -310,18 +310,18 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
         //////////////////////////////////////////////////
         //判断是否存在静态文件
         //////////////////////////////////////////////////
-        string[] le = base.gen_xin_txt;
-        int xxs = Convert.ToInt32(le[0]);
-        int xxsj = Convert.ToInt32(le[1]);
+        string[] gen_xin = base.gen_xin_txt;
+        int shi_chang = Convert.ToInt32(gen_xin[0]);
+        int dan_wei = Convert.ToInt32(gen_xin[1]);
 
 
 
         //删除指定时间之前的文件
-        base.shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(xxs, xxsj, @"\zf\huan_cun\");
+        base.shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(shi_chang, dan_wei, @"\zf\huan_cun\");
 
 
-        string path1 = @"\zf\huan_cun\";
-        string path2 = name + ".html";
+        string lu_jing = @"\zf\huan_cun\";
+        string wen_jian_ming = name + ".html";
 
 
 
@@ -331,21 +331,21 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
         //判断是否需要把文件写入硬盘
         //设置 有效时间大于零 
         //设置 无效时间小于零
-        int yxsj = base.xiu_gai_duo_jiu(xxsj, path1 + path2);
-        int yxsj2 = xxs - 1;
-        int wxsj = -(xxs - 1);
-        if (xxs == 1)
+        int yi_bao_cun_shi_jian = base.xiu_gai_duo_jiu(dan_wei, lu_jing + wen_jian_ming);
+        int zheng_shi_jian = shi_chang - 1;
+        int fu_shi_jian = -(shi_chang - 1);
+        if (shi_chang == 1)
         {
             //表示永久不更新直到创建的时候
-            wxsj = 0;
+            fu_shi_jian = 0;
         }
 
-        if (yxsj > yxsj2 || yxsj < wxsj)
+        if (yi_bao_cun_shi_jian > zheng_shi_jian || yi_bao_cun_shi_jian < fu_shi_jian)
         {
             pageStr = er_shou_fang();
             try
             {
-                fo.writeOneFile(path1, path2, pageStr);
+                fo.writeOneFile(lu_jing, wen_jian_ming, pageStr);
             }
             catch (Exception)
             {
@@ -354,7 +354,7 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
         }
         else
         {
-            pageStr = fo.readOneFile(path1, path2);
+            pageStr = fo.readOneFile(lu_jing, wen_jian_ming);
         }
 
 
@@ -763,7 +763,7 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
 
 
         //声明标签 租金
-        string[,] zhu_jin = new string[2, 15];
+        string[,] zu_jin_array = new string[2, 15];
         //用途
         string[,] yong_tu_array = new string[2, 15];
         //装修
@@ -773,16 +773,16 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
         //总价
         string[,] zong_jia_array = new string[2, 15];
         //面积
-        string[,] vv = new string[2, 15];
+        string[,] mian_ji_array = new string[2, 15];
 
 
         //初始化 是否显示标签
-        bool bool_zhu_jin = true;
+        bool bool_zu_jin_array = true;
         bool bool_yong_tu_array = true;
         bool bool_zhuang_xiu_array = true;
         bool bool_fang_xing_array = true;
         bool bool_zong_jia_array = false;
-        bool bool_vv = false;
+        bool bool_mian_ji_array = false;
 
 
 
@@ -794,11 +794,11 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
             //开始放值
             for (int i = 0; i < 15; i++)
             {
-                //zhu_jin
-                if (bool_zhu_jin && reader7["biao_qian_ming"].ToString() == "租金")
+                //zu_jin_array
+                if (bool_zu_jin_array && reader7["biao_qian_ming"].ToString() == "租金")
                 {
-                    zhu_jin[0, i] = reader7["biao_qian" + Convert.ToString(i + 1)].ToString();
-                    zhu_jin[1, i] = reader7["zhi" + Convert.ToString(i + 1)].ToString();
+                    zu_jin_array[0, i] = reader7["biao_qian" + Convert.ToString(i + 1)].ToString();
+                    zu_jin_array[1, i] = reader7["zhi" + Convert.ToString(i + 1)].ToString();
                 }
                 if (bool_yong_tu_array && reader7["biao_qian_ming"].ToString() == "用途")
                 {
@@ -820,10 +820,10 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
                     zong_jia_array[0, i] = reader7["biao_qian" + Convert.ToString(i + 1)].ToString();
                     zong_jia_array[1, i] = reader7["zhi" + Convert.ToString(i + 1)].ToString();
                 }
-                if (bool_vv && reader7["biao_qian_ming"].ToString() == "面积")
+                if (bool_mian_ji_array && reader7["biao_qian_ming"].ToString() == "面积")
                 {
-                    vv[0, i] = reader7["biao_qian" + Convert.ToString(i + 1)].ToString();
-                    vv[1, i] = reader7["zhi" + Convert.ToString(i + 1)].ToString();
+                    mian_ji_array[0, i] = reader7["biao_qian" + Convert.ToString(i + 1)].ToString();
+                    mian_ji_array[1, i] = reader7["zhi" + Convert.ToString(i + 1)].ToString();
                 }
             }
         }
@@ -877,13 +877,13 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
             }
             biao_qian_neng = biao_qian_neng + "</div></div></div>";
         }
-        //zhu_jin
-        if (bool_zhu_jin)
+        //zu_jin_array
+        if (bool_zu_jin_array)
         {
             biao_qian_neng = biao_qian_neng + "<div class=\"lie_biao_shang\">";
             for (int i = 0; i < 15; i++)
             {
-                if (zhu_jin[0, i] == "")
+                if (zu_jin_array[0, i] == "")
                 {
                     break;
                 }
@@ -902,13 +902,13 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
                         biao_qian_neng = biao_qian_neng + "<div class=\"b_q_yuan_shu\"><a href=\"" + zhi_zuo_url("zu_jin", "0") + "\">不限</a></div>";
                     }
                 }
-                if (zu_jin == zhu_jin[1, i])
+                if (zu_jin == zu_jin_array[1, i])
                 {
-                    biao_qian_neng = biao_qian_neng + "<div class=\"b_q_yuan_shu_bei_dian\"><a href=\"" + zhi_zuo_url("zu_jin", zhu_jin[1, i]) + "\">" + zhu_jin[0, i] + "</a></div>";
+                    biao_qian_neng = biao_qian_neng + "<div class=\"b_q_yuan_shu_bei_dian\"><a href=\"" + zhi_zuo_url("zu_jin", zu_jin_array[1, i]) + "\">" + zu_jin_array[0, i] + "</a></div>";
                 }
                 else
                 {
-                    biao_qian_neng = biao_qian_neng + "<div class=\"b_q_yuan_shu\"><a href=\"" + zhi_zuo_url("zu_jin", zhu_jin[1, i]) + "\">" + zhu_jin[0, i] + "</a></div>";
+                    biao_qian_neng = biao_qian_neng + "<div class=\"b_q_yuan_shu\"><a href=\"" + zhi_zuo_url("zu_jin", zu_jin_array[1, i]) + "\">" + zu_jin_array[0, i] + "</a></div>";
                 }
             }
             biao_qian_neng = biao_qian_neng + "</div></div></div>";
@@ -1021,13 +1021,13 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
             }
             biao_qian_neng = biao_qian_neng + "</div></div></div>";
         }
-        //vv
-        if (bool_vv)
+        //mian_ji_array
+        if (bool_mian_ji_array)
         {
             biao_qian_neng = biao_qian_neng + "<div class=\"lie_biao_shang\">";
             for (int i = 0; i < 15; i++)
             {
-                if (vv[0, i] == "")
+                if (mian_ji_array[0, i] == "")
                 {
                     break;
                 }
@@ -1046,13 +1046,13 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
                         biao_qian_neng = biao_qian_neng + "<div class=\"b_q_yuan_shu\"><a href=\"" + zhi_zuo_url("mian_ji", "0") + "\">不限</a></div>";
                     }
                 }
-                if (mian_ji == vv[1, i])
+                if (mian_ji == mian_ji_array[1, i])
                 {
-                    biao_qian_neng = biao_qian_neng + "<div class=\"b_q_yuan_shu_bei_dian\"><a href=\"" + zhi_zuo_url("mian_ji", vv[1, i]) + "\">" + vv[0, i] + "</a></div>";
+                    biao_qian_neng = biao_qian_neng + "<div class=\"b_q_yuan_shu_bei_dian\"><a href=\"" + zhi_zuo_url("mian_ji", mian_ji_array[1, i]) + "\">" + mian_ji_array[0, i] + "</a></div>";
                 }
                 else
                 {
-                    biao_qian_neng = biao_qian_neng + "<div class=\"b_q_yuan_shu\"><a href=\"" + zhi_zuo_url("mian_ji", vv[1, i]) + "\">" + vv[0, i] + "</a></div>";
+                    biao_qian_neng = biao_qian_neng + "<div class=\"b_q_yuan_shu\"><a href=\"" + zhi_zuo_url("mian_ji", mian_ji_array[1, i]) + "\">" + mian_ji_array[0, i] + "</a></div>";
                 }
             }
             biao_qian_neng = biao_qian_neng + "</div></div></div>";
@@ -1076,8 +1076,8 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
 
 
         //组 择操作语句
-        string ser_one = "";
-        string ser_two = " where shi_fou_cheng_jiao = 0 and shi_fou_shang_chu = 0 ";
+        string cha_xun_tiao_jian = "";
+        string and_or = " where shi_fou_cheng_jiao = 0 and shi_fou_shang_chu = 0 ";
 
 
 
@@ -1090,26 +1090,26 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
         //形成 县镇 地铁计划 的 查询 
         if (xian_id != 0)
         {
-            ser_one = ser_one + ser_two + " and xian_id = " + xian_id;
-            ser_two = "";
+            cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and xian_id = " + xian_id;
+            and_or = "";
             xian_ming = base.get_cheng_shi_ming(xian_id.ToString());
         }
         if (zhen_id != 0)
         {
-            ser_one = ser_one + ser_two + " and zhen_id = " + zhen_id;
-            ser_two = "";
+            cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and zhen_id = " + zhen_id;
+            and_or = "";
             zhen_ming = base.get_cheng_shi_ming(zhen_id.ToString());
         }
         if (xian_lu != 0)
         {
-            ser_one = ser_one + ser_two + " and xian_lu = " + xian_lu;
-            ser_two = "";
+            cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and xian_lu = " + xian_lu;
+            and_or = "";
             cheng_shi = cheng_shi + "地铁" + base.get_xian_lu_or_zhan_tai_ming(xian_lu.ToString());
         }
         if (zhan_tai != 0)
         {
-            ser_one = ser_one + ser_two + " and zhan_tai = " + zhan_tai;
-            ser_two = "";
+            cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and zhan_tai = " + zhan_tai;
+            and_or = "";
             xian_ming = base.get_xian_lu_or_zhan_tai_ming(zhan_tai.ToString()) + "地铁站";
         }
 
@@ -1117,69 +1117,69 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
 
         if (zu_jin != "0")
         {
-            ser_one = ser_one + ser_two + " and zu_jin > " + an_quan_shu_zi(zu_jin.Split('-')[0]) + " and zu_jin < " + an_quan_shu_zi(zu_jin.Split('-')[1]);
-            ser_two = "";
+            cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and zu_jin > " + an_quan_shu_zi(zu_jin.Split('-')[0]) + " and zu_jin < " + an_quan_shu_zi(zu_jin.Split('-')[1]);
+            and_or = "";
             xiang_xi_ci = HttpUtility.HtmlEncode(zu_jin) + "元";
         }
         if (yong_tu != "0")
         {
-            ser_one = ser_one + ser_two + " and wu_ye_yong_tu like '%" + an_quan_zi_fu(yong_tu) + "%'";
-            ser_two = "";
+            cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and wu_ye_yong_tu like '%" + an_quan_zi_fu(yong_tu) + "%'";
+            and_or = "";
             xiang_xi_ci = HttpUtility.HtmlEncode(yong_tu);
         }
         if (zhuang_xiu != "0")
         {
-            ser_one = ser_one + ser_two + " and zhuang_xiu like '%" + an_quan_zi_fu(zhuang_xiu) + "%'";
-            ser_two = "";
+            cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and zhuang_xiu like '%" + an_quan_zi_fu(zhuang_xiu) + "%'";
+            and_or = "";
             xiang_xi_ci = HttpUtility.HtmlEncode(zhuang_xiu);
         }
         if (fang_xing != "0")
         {
             if (fang_xing != "6")
             {
-                ser_one = ser_one + ser_two + " and shi = " + an_quan_shu_zi(fang_xing);
+                cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and shi = " + an_quan_shu_zi(fang_xing);
             }
             else
             {
-                ser_one = ser_one + ser_two + " and shi >= " + an_quan_shu_zi(fang_xing);
+                cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and shi >= " + an_quan_shu_zi(fang_xing);
             }
-            ser_two = "";
+            and_or = "";
             xiang_xi_ci = HttpUtility.HtmlEncode(fang_xing) + "室";
         }
         if (zong_jia != "0")
         {
-            ser_one = ser_one + ser_two + " and shou_jia > " + an_quan_shu_zi(zong_jia.Split('-')[0]) + " and shou_jia < " + an_quan_shu_zi(zong_jia.Split('-')[1]);
-            ser_two = "";
+            cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and shou_jia > " + an_quan_shu_zi(zong_jia.Split('-')[0]) + " and shou_jia < " + an_quan_shu_zi(zong_jia.Split('-')[1]);
+            and_or = "";
             xiang_xi_ci = HttpUtility.HtmlEncode(zong_jia) + "万元";
         }
         if (mian_ji != "0")
         {
-            ser_one = ser_one + ser_two + " and mian_ji > " + an_quan_shu_zi(mian_ji.Split('-')[0]) + " and mian_ji < " + an_quan_shu_zi(mian_ji.Split('-')[1]);
-            ser_two = "";
+            cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and mian_ji > " + an_quan_shu_zi(mian_ji.Split('-')[0]) + " and mian_ji < " + an_quan_shu_zi(mian_ji.Split('-')[1]);
+            and_or = "";
             xiang_xi_ci = HttpUtility.HtmlEncode(mian_ji) + "平方米";
         }
         if (te_se_wei_zhi != "0")
         {
-            ser_one = ser_one + ser_two + " and te_se_wei_zhi like '%" + an_quan_zi_fu(te_se_wei_zhi) + "%'";
-            ser_two = "";
+            cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and te_se_wei_zhi like '%" + an_quan_zi_fu(te_se_wei_zhi) + "%'";
+            and_or = "";
             xiang_xi_ci = HttpUtility.HtmlEncode(te_se_wei_zhi) + "附近";
         }
         if (xiao_qu != "0")
         {
-            ser_one = ser_one + ser_two + " and xiao_qu like '%" + an_quan_zi_fu(xiao_qu) + "%'";
-            ser_two = "";
+            cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and xiao_qu like '%" + an_quan_zi_fu(xiao_qu) + "%'";
+            and_or = "";
             xiang_xi_ci = HttpUtility.HtmlEncode(xiao_qu);
         }
         if (zhuang_kuang != "0")
         {
-            ser_one = ser_one + ser_two + " and zhuang_kuang like '%" + an_quan_zi_fu(zhuang_kuang) + "%'";
-            ser_two = "";
+            cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and zhuang_kuang like '%" + an_quan_zi_fu(zhuang_kuang) + "%'";
+            and_or = "";
             xiang_xi_ci = HttpUtility.HtmlEncode(zhuang_kuang);
         }
         if (fang_yuan_fen_lei != "0")
         {
-            ser_one = ser_one + ser_two + " and fang_yuan_fen_lei = " + an_quan_shu_zi(fang_yuan_fen_lei);
-            ser_two = "";
+            cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and fang_yuan_fen_lei = " + an_quan_shu_zi(fang_yuan_fen_lei);
+            and_or = "";
             switch (fang_yuan_fen_lei)
             {
                 case "1": xiang_xi_ci = "精品"; break;
@@ -1190,14 +1190,14 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
         }
         if (she_ji != "0")
         {
-            ser_one = ser_one + ser_two + " and she_ji like '%" + an_quan_zi_fu(she_ji) + "%'";
-            ser_two = "";
+            cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and she_ji like '%" + an_quan_zi_fu(she_ji) + "%'";
+            and_or = "";
             xiang_xi_ci = HttpUtility.HtmlEncode(she_ji);
         }
         if (guan_jian_ci != "0")
         {
-            ser_one = ser_one + ser_two + " and (biao_ti like '%" + an_quan_zi_fu(guan_jian_ci) + "%' or nei_rong like '%" + an_quan_zi_fu(guan_jian_ci) + "%')";
-            ser_two = "";
+            cha_xun_tiao_jian = cha_xun_tiao_jian + and_or + " and (biao_ti like '%" + an_quan_zi_fu(guan_jian_ci) + "%' or nei_rong like '%" + an_quan_zi_fu(guan_jian_ci) + "%')";
+            and_or = "";
             xiang_xi_ci = HttpUtility.HtmlEncode(guan_jian_ci);
         }
 
@@ -1205,9 +1205,9 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
 
 
 
-        if (ser_one == "")
+        if (cha_xun_tiao_jian == "")
         {
-            ser_one = ser_two;
+            cha_xun_tiao_jian = and_or;
         }
 
 
@@ -1215,14 +1215,14 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
 
 
         //排序
-        string ser_thr = " order by id desc";
+        string pai_xu_sql = " order by id desc";
         switch (pai_xu)
         {
-            case "1": ser_thr = " order by fa_bu_shi_jian desc"; break;
-            case "2": ser_thr = " order by mian_ji desc"; break;
-            case "3": ser_thr = " order by mian_ji asc"; break;
-            case "4": ser_thr = " order by zu_jin desc"; break;
-            case "5": ser_thr = " order by zu_jin asc"; break;
+            case "1": pai_xu_sql = " order by fa_bu_shi_jian desc"; break;
+            case "2": pai_xu_sql = " order by mian_ji desc"; break;
+            case "3": pai_xu_sql = " order by mian_ji asc"; break;
+            case "4": pai_xu_sql = " order by zu_jin desc"; break;
+            case "5": pai_xu_sql = " order by zu_jin asc"; break;
         }
 
 
@@ -1296,7 +1296,7 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
 
 
         a = base.Request.QueryString["ye"];
-        int dang_qian_yev = Convert.ToInt32(a);
+        int dang_qian_ye = Convert.ToInt32(a);
         if (a == "" || a == null || a == "0")
         {
             a = "1";
@@ -1313,9 +1313,9 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
         //字段
         sql = "select top 666 id,biao_ti,xiao_qu_ming,xiao_qu_di_zhi,shi,ting,wei,chu,di_ji_ceng,gong_ji_ceng,mian_ji,zu_jin,zu_jin_dan_wei,fa_bu_yong_hu_id,fa_bu_shi_jian,fang_yuan_fen_lei,zhuang_xiu from [zu_fang]" +
             //条件
-            ser_one +
+            cha_xun_tiao_jian +
             //排序
-            ser_thr;
+            pai_xu_sql;
         DataTable objDataTable = zu_fang.OleDbHelper7.GetDataSet(sql).Tables[0];
         int count = objDataTable.Rows.Count;
         int page_length;
@@ -1476,7 +1476,7 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
         nei_rong = nei_rong + "</table>";
         if (count > page_size)
         {
-            nei_rong = nei_rong + "<div class=\"l_b_h_fen_ye\">" + base.fen_ye_lan(dang_qian_yev, page_size, count, zhi_zuo_url("ye", "{$di_ji_ye}"), 7) + "</div>";
+            nei_rong = nei_rong + "<div class=\"l_b_h_fen_ye\">" + base.fen_ye_lan(dang_qian_ye, page_size, count, zhi_zuo_url("ye", "{$di_ji_ye}"), 7) + "</div>";
         }
         pageStr = pageStr.Replace("{$xin_xi_fen_ye}", nei_rong);
 
@@ -1548,8 +1548,8 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
         //写推荐VIP
         ///////////////////////////////////////
         string tui_jian_vip = "";
-        int count10 = 0;
-        int count11 = 0;
+        int chu_shou_shu = 0;
+        int chu_zu_shu = 0;
 
 
 
@@ -1567,12 +1567,12 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
         int zhong_jian = 0;
         while (reader1.Read())
         {
-            count10 = (int)global::er_shou_fang.OleDbHelper6.ExecuteScalar("select count(id) from [er_shou_fang] " + " where fa_bu_yong_hu_id = " + reader1["id"].ToString());
+            chu_shou_shu = global::er_shou_fang.OleDbHelper6.ExecuteScalar("select count(id) from [er_shou_fang] " + " where fa_bu_yong_hu_id = " + reader1["id"].ToString());
             global::er_shou_fang.OleDbHelper6.Close();
 
 
 
-            count11 = (int)zu_fang.OleDbHelper7.ExecuteScalar("select count(id) from [zu_fang] " + " where fa_bu_yong_hu_id = " + reader1["id"].ToString());
+            chu_zu_shu = zu_fang.OleDbHelper7.ExecuteScalar("select count(id) from [zu_fang] " + " where fa_bu_yong_hu_id = " + reader1["id"].ToString());
             zu_fang.OleDbHelper7.Close();
 
 
@@ -1594,8 +1594,8 @@ public partial class zf_Default : PublicClass, System.Web.SessionState.IRequires
             tui_jian_vip = tui_jian_vip + "<div class=\"l_b_x_y_v_x_you\">";
             tui_jian_vip = tui_jian_vip + "<div class=\"l_b_x_y_v_x_y_hang\">" + base.ti_qu_zi_fu(reader1["xing_ming"].ToString(), 4) + "</div>";
 
-            tui_jian_vip = tui_jian_vip + "<div class=\"l_b_x_y_v_x_y_hang\"><img src=\"../../tu_pian/shou.gif\" width='17' height='15' border='0'>：" + count10.ToString() + " 套</div>";
-            tui_jian_vip = tui_jian_vip + "<div class=\"l_b_x_y_v_x_y_hang\"><img src=\"../../tu_pian/zu.gif\" width='17' height='15' border='0'>：" + count11.ToString() + " 套</div>";
+            tui_jian_vip = tui_jian_vip + "<div class=\"l_b_x_y_v_x_y_hang\"><img src=\"../../tu_pian/shou.gif\" width='17' height='15' border='0'>：" + chu_shou_shu.ToString() + " 套</div>";
+            tui_jian_vip = tui_jian_vip + "<div class=\"l_b_x_y_v_x_y_hang\"><img src=\"../../tu_pian/zu.gif\" width='17' height='15' border='0'>：" + chu_zu_shu.ToString() + " 套</div>";
 
 
             tui_jian_vip = tui_jian_vip + "<div class=\"l_b_x_y_v_x_y_hang\">手机：" + base.ti_qu_zi_fu(reader1["shou_ji"].ToString(), 12) + "</div>";
