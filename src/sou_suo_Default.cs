@@ -110,7 +110,7 @@ public class sou_suo_Default : PublicClass, System.Web.SessionState.IRequiresSes
         System.Data.OleDb.OleDbDataReader dr = OleDbHelper.GetDataReader(select_sql);
         while (dr.Read())
         {
-            if (dr["guan_jian_ci"].ToString().ToLower().ToString() == guan_jian_ci.ToLower().ToString())
+            if (dr["guan_jian_ci"].ToString().ToLower() == guan_jian_ci.ToLower())
             {
                 isGjc = true;
                 ci_shu = Convert.ToInt32(dr["sou_suo_ci_shu"].ToString())+1;
