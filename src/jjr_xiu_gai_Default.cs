@@ -31,7 +31,7 @@ public class jjr_xiu_gai_Default : PublicClass, System.Web.SessionState.IRequire
     {
         get
         {
-            return (HttpApplication)this.Context.ApplicationInstance;
+            return this.Context.ApplicationInstance;
         }
     }
 
@@ -158,13 +158,8 @@ public class jjr_xiu_gai_Default : PublicClass, System.Web.SessionState.IRequire
                 if (Reader.Read())
                 {
                     yong_hu_lei_xing = Reader["yong_hu_lei_xing"].ToString();
-                    Reader["yi_tian_dian_ji"].ToString();
-                    Reader["yi_xing_qi_dian_ji"].ToString();
-                    Reader["yi_yue_dian_ji"].ToString();
                     ji_fen = Reader["ji_fen"].ToString();
-                    Reader["tou_xiang"].ToString();
                     xing_ming = Reader["xing_ming"].ToString();
-                    Reader["zhuang_tai"].ToString();
                     shou_ji = Reader["shou_ji"].ToString();
                     Email = Reader["Email"].ToString();
                     yong_hu_ming = Reader["yong_hu_ming"].ToString();
@@ -183,18 +178,7 @@ public class jjr_xiu_gai_Default : PublicClass, System.Web.SessionState.IRequire
                     zhu_ye = Reader["zhu_ye"].ToString();
                     qian_ming = Reader["qian_ming"].ToString();
                     jian_li = huan_yuan_te_shu_fu_hao(Reader["jian_li"].ToString());
-                    Reader["shua_xin"].ToString();
-                    Reader["yu_yue_geng_xin"].ToString();
-                    Reader["tui_jian_chu_shou"].ToString();
-                    Reader["tui_jian_chu_zu"].ToString();
-                    Reader["shang_jia_chu_shou"].ToString();
-                    Reader["shang_jia_chu_zu"].ToString();
-                    Reader["chu_shou"].ToString();
-                    Reader["chu_zu"].ToString();
                     shi_fou_vip = Reader["shi_fou_vip"].ToString();
-                    Reader["zheng_shu_tp_shen_he"].ToString();
-                    Reader["sfz_tu_pian_shen_he"].ToString();
-                    Reader["cheng_xing"].ToString();
 
                 }
                 else
