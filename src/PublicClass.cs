@@ -663,6 +663,15 @@ public class PublicClass : System.Web.UI.Page
     }
 
     /// <summary>
+    /// 回到来路页面的刷新标签；请求没有来路时为空
+    /// </summary>
+    public string tiao_zhuan()
+    {
+        if (Request.UrlReferrer == null) return "";
+        return "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>";
+    }
+
+    /// <summary>
     /// 根据用户ID，增、删除、查询 ip对应用户名
     /// </summary>
     /// <param name="xing_wei">行为：set(写)，get(读)</param>

@@ -126,7 +126,7 @@ public partial class admin_di_tie_guang_li : PublicClass
                     sql = "insert into [di_tie](qu_yu_ming) values('" + zhuan_yi(qu_yu_ming) + "')";
                     di_tie.OleDbHelper11.ExecuteCmd(sql);
                 }
-                return "<script> alert('一级分类添加成功'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                return "<script> alert('一级分类添加成功'); </script>" + tiao_zhuan();
 
             //--   增加二级分类 
             case "tian_jia_er_ji":
@@ -157,7 +157,7 @@ public partial class admin_di_tie_guang_li : PublicClass
                     sql = "insert into [di_tie](qu_yu_ming,shang_ji_qu_yu_id) values('" + zhuan_yi(qu_yu_ming) + "','" + zhuan_yi(yi_ji_bu_men_id) + "')";
                     di_tie.OleDbHelper11.ExecuteCmd(sql);
                 }
-                return (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                return tiao_zhuan();
 
             default:
                 Console.WriteLine("Default case");

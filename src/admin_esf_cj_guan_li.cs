@@ -521,7 +521,7 @@ public class admin_esf_cj_guan_li : PublicClass
                         er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
                         er_shou_fang.OleDbHelper6.Close();
                     }
-                    return "<script> alert('成功删除" + xuan_ze_shu + "条信息(*^__^*)'); </script>" + (base.Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(base.Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('成功删除" + xuan_ze_shu + "条信息(*^__^*)'); </script>" + tiao_zhuan();
                 case "yan_zheng"://验证通过
                     sql = "update [er_shou_fang] set yan_zheng_cheng_jiao = '1'";
                     for (int i = 0; i < 10; i++)//获取已选中的信息id
@@ -549,7 +549,7 @@ public class admin_esf_cj_guan_li : PublicClass
                         er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
                         er_shou_fang.OleDbHelper6.Close();
                     }
-                    return "<script> alert('成功验证通过" + xuan_ze_shu + "条信息(*^__^*)'); </script>" + (base.Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(base.Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('成功验证通过" + xuan_ze_shu + "条信息(*^__^*)'); </script>" + tiao_zhuan();
                 case "qu_xiao_yan_zheng"://取消验证
                     sql = "update [er_shou_fang] set yan_zheng_cheng_jiao = '0'";
                     for (int i = 0; i < 10; i++)//获取已选中的信息id
@@ -577,7 +577,7 @@ public class admin_esf_cj_guan_li : PublicClass
                         er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
                         er_shou_fang.OleDbHelper6.Close();
                     }
-                    return "<script> alert('成功将" + xuan_ze_shu + "条信息取消验证(*^__^*)'); </script>" + (base.Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(base.Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('成功将" + xuan_ze_shu + "条信息取消验证(*^__^*)'); </script>" + tiao_zhuan();
                 case "tui_jian"://设为推荐
                     sql = "update [er_shou_fang] set tui_jian = '1'";
                     for (int i = 0; i < 10; i++)//获取已选中的信息id
@@ -605,7 +605,7 @@ public class admin_esf_cj_guan_li : PublicClass
                         er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
                         er_shou_fang.OleDbHelper6.Close();
                     }
-                    return "<script> alert('成功将" + xuan_ze_shu + "条信息设为推荐(*^__^*)'); </script>" + (base.Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(base.Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('成功将" + xuan_ze_shu + "条信息设为推荐(*^__^*)'); </script>" + tiao_zhuan();
                 case "qu_xiao_tui_jian"://取消推荐
                     sql = "update [er_shou_fang] set tui_jian = '0'";
                     for (int i = 0; i < 10; i++)//获取已选中的信息id
@@ -633,7 +633,7 @@ public class admin_esf_cj_guan_li : PublicClass
                         er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
                         er_shou_fang.OleDbHelper6.Close();
                     }
-                    return "<script> alert('成功取消推荐" + xuan_ze_shu + "条信息(*^__^*)'); </script>" + (base.Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(base.Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('成功取消推荐" + xuan_ze_shu + "条信息(*^__^*)'); </script>" + tiao_zhuan();
             }
             #endregion
             pageStr += base.fang_dao_ban("yes", "no");//返回底部信息

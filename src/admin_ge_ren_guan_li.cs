@@ -220,7 +220,7 @@ public class admin_ge_ren_guan_li : PublicClass
 
                 }
 
-                return "<script> alert('成功删除" + shan_chu_shu + "条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                return "<script> alert('成功删除" + shan_chu_shu + "条信息(*^__^*)'); </script>" + tiao_zhuan();
 
 
 
@@ -269,7 +269,7 @@ public class admin_ge_ren_guan_li : PublicClass
 
                 }
 
-                return "<script> alert('成功验证通过" + shan_chu_shu + "条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                return "<script> alert('成功验证通过" + shan_chu_shu + "条信息(*^__^*)'); </script>" + tiao_zhuan();
 
 
 
@@ -317,7 +317,7 @@ public class admin_ge_ren_guan_li : PublicClass
 
                 }
 
-                return "<script> alert('成功将" + shan_chu_shu + "条信息取消验证(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                return "<script> alert('成功将" + shan_chu_shu + "条信息取消验证(*^__^*)'); </script>" + tiao_zhuan();
 
 
             case "tui_jian":
@@ -364,7 +364,7 @@ public class admin_ge_ren_guan_li : PublicClass
 
                 }
 
-                return "<script> alert('成功将" + shan_chu_shu + "条信息设为推荐(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                return "<script> alert('成功将" + shan_chu_shu + "条信息设为推荐(*^__^*)'); </script>" + tiao_zhuan();
 
 
 
@@ -412,7 +412,7 @@ public class admin_ge_ren_guan_li : PublicClass
 
                 }
 
-                return "<script> alert('成功取消推荐" + shan_chu_shu + "条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                return "<script> alert('成功取消推荐" + shan_chu_shu + "条信息(*^__^*)'); </script>" + tiao_zhuan();
 
 
             case "":

@@ -129,7 +129,7 @@ public class admin_jing_ji_ren_da_xue : PublicClass, IRequiresSessionState
                     Directory.Delete(lu_jing_5);
                 }
 
-                return "<script> alert('成功删除一条信息'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                return "<script> alert('成功删除一条信息'); </script>" + tiao_zhuan();
 
             //插入
             case "ti_jiao_jing_ji_ren_da_xue":

@@ -563,7 +563,7 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 					zu_fang.OleDbHelper7.ExecuteCmd(sql);
 					zu_fang.OleDbHelper7.Close();
 				}
-				return "<script> alert('成功删除"+xuan_ze_shu.ToString()+"条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString())+"'>");
+				return "<script> alert('成功删除"+xuan_ze_shu.ToString()+"条信息(*^__^*)'); </script>" + tiao_zhuan();
 			//----------------------------------------------
 			case "yan_zheng":
 				sql="update [zu_fang] set shen_he = '1'";
@@ -586,7 +586,7 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 					zu_fang.OleDbHelper7.ExecuteCmd(sql);
 					zu_fang.OleDbHelper7.Close();
 				}
-				return "<script> alert('成功验证通过"+xuan_ze_shu.ToString()+"条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString())+"'>");
+				return "<script> alert('成功验证通过"+xuan_ze_shu.ToString()+"条信息(*^__^*)'); </script>" + tiao_zhuan();
 			//----------------------------------------------
 			case "qu_xiao_yan_zheng":
 				sql="update [zu_fang] set shen_he = '0'";
@@ -609,7 +609,7 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 					zu_fang.OleDbHelper7.ExecuteCmd(sql);
 					zu_fang.OleDbHelper7.Close();
 				}
-				return "<script> alert('成功将"+xuan_ze_shu.ToString()+"条信息取消验证(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString())+"'>");
+				return "<script> alert('成功将"+xuan_ze_shu.ToString()+"条信息取消验证(*^__^*)'); </script>" + tiao_zhuan();
 			//----------------------------------------------
 			case "tui_jian":
 				sql="update [zu_fang] set tui_jian = '1'";
@@ -632,7 +632,7 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 					zu_fang.OleDbHelper7.ExecuteCmd(sql);
 					zu_fang.OleDbHelper7.Close();
 				}
-				return "<script> alert('成功将"+xuan_ze_shu.ToString()+"条信息设为推荐(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString())+"'>");
+				return "<script> alert('成功将"+xuan_ze_shu.ToString()+"条信息设为推荐(*^__^*)'); </script>" + tiao_zhuan();
 			//----------------------------------------------
 			case "qu_xiao_tui_jian":
 				sql="update [zu_fang] set tui_jian = '0'";
@@ -655,7 +655,7 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 					zu_fang.OleDbHelper7.ExecuteCmd(sql);
 					zu_fang.OleDbHelper7.Close();
 				}
-				return "<script> alert('成功取消推荐"+xuan_ze_shu.ToString()+"条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString())+"'>");
+				return "<script> alert('成功取消推荐"+xuan_ze_shu.ToString()+"条信息(*^__^*)'); </script>" + tiao_zhuan();
 		}
 	
         // 在此页面结束时调用，返回最终HTML的方法：

@@ -133,7 +133,7 @@ public partial class admin_zu_fang_tu_pian : PublicClass
                 OleDbHelper19.ExecuteCmd(SqlText);
                 OleDbHelper19.Close();
             }
-            return "<script> alert('成功删除" + shan_chu_jie_guo_zong_shu.ToString() + "条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+            return "<script> alert('成功删除" + shan_chu_jie_guo_zong_shu.ToString() + "条信息(*^__^*)'); </script>" + tiao_zhuan();
         }
 
         //验证通过
@@ -168,7 +168,7 @@ public partial class admin_zu_fang_tu_pian : PublicClass
                 OleDbHelper19.ExecuteCmd(SqlText);
                 OleDbHelper19.Close();
             }
-            return "<script> alert('成功验证通过" + shan_chu_jie_guo_zong_shu.ToString() + "条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+            return "<script> alert('成功验证通过" + shan_chu_jie_guo_zong_shu.ToString() + "条信息(*^__^*)'); </script>" + tiao_zhuan();
         }
         //取消验证
         else if (xing_wei == "qu_xiao_yan_zheng")
@@ -202,7 +202,7 @@ public partial class admin_zu_fang_tu_pian : PublicClass
                 OleDbHelper19.ExecuteCmd(SqlText);
                 OleDbHelper19.Close();
             }
-            return "<script> alert('成功将" + shan_chu_jie_guo_zong_shu.ToString() + "条信息取消验证(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+            return "<script> alert('成功将" + shan_chu_jie_guo_zong_shu.ToString() + "条信息取消验证(*^__^*)'); </script>" + tiao_zhuan();
         }
         //推荐
         else if (xing_wei == "tui_jian")
@@ -236,7 +236,7 @@ public partial class admin_zu_fang_tu_pian : PublicClass
                 OleDbHelper19.ExecuteCmd(SqlText);
                 OleDbHelper19.Close();
             }
-            return "<script> alert('成功将" + shan_chu_jie_guo_zong_shu.ToString() + "条信息设为推荐(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+            return "<script> alert('成功将" + shan_chu_jie_guo_zong_shu.ToString() + "条信息设为推荐(*^__^*)'); </script>" + tiao_zhuan();
         }
         //取消推荐
         else if (xing_wei == "qu_xiao_tui_jian")
@@ -270,7 +270,7 @@ public partial class admin_zu_fang_tu_pian : PublicClass
                 OleDbHelper19.ExecuteCmd(SqlText);
                 OleDbHelper19.Close();
             }
-            return "<script> alert('成功取消推荐" + shan_chu_jie_guo_zong_shu.ToString() + "条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+            return "<script> alert('成功取消推荐" + shan_chu_jie_guo_zong_shu.ToString() + "条信息(*^__^*)'); </script>" + tiao_zhuan();
         }
         else if (xing_wei == "")
         {

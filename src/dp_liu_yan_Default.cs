@@ -273,14 +273,14 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
             if (Session["yan_zheng_ma"] == null)
             {
                 return "<script> alert('请输入验证码'); </script>"
-+ (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
++ tiao_zhuan();
             }
             else
             {
                 if (str_yan_zheng_ma != Session["yan_zheng_ma"].ToString())
                 {
                     return "<script> alert('请输入验证码'); </script>"
- + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+ + tiao_zhuan();
                 }
 
             }

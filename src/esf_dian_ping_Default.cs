@@ -70,12 +70,12 @@ public partial class esf_dian_ping_Default : PublicClass, System.Web.SessionStat
                         esf_nei_rong_Default.esf_nei_rong(xinxi_id);
 
                         Session["dian_ping" + xinxi_id] = "ok";
-                       return "<script> alert('点评成功'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                       return "<script> alert('点评成功'); </script>" + tiao_zhuan();
                         
                     }
                     else
                     {
-                        return "<script> alert('你已经点评过了不能重复点评'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                        return "<script> alert('你已经点评过了不能重复点评'); </script>" + tiao_zhuan();
                     }
                 }
                 break;

@@ -512,7 +512,7 @@ public partial class esf_hui_shou_Default : PublicClass, System.Web.SessionState
                     er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
                     er_shou_fang.OleDbHelper6.Close();
                 }
-                return "<script> alert('成功删除" + shan_chu_shu_liang + "条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                return "<script> alert('成功删除" + shan_chu_shu_liang + "条信息(*^__^*)'); </script>" + tiao_zhuan();
             #endregion
             case "huan_yuan":
                 #region 还原删除的信息
@@ -543,7 +543,7 @@ public partial class esf_hui_shou_Default : PublicClass, System.Web.SessionState
                     er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
                     er_shou_fang.OleDbHelper6.Close();
                 }
-                return "<script> alert('成功将" + shan_chu_shu_liang + "条信息还原(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                return "<script> alert('成功将" + shan_chu_shu_liang + "条信息还原(*^__^*)'); </script>" + tiao_zhuan();
             #endregion
             case "sou_suo":
                 #region 搜索跳转

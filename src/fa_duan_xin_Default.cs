@@ -134,7 +134,7 @@ public class fa_duan_xin_Default : PublicClass, System.Web.SessionState.IRequire
                     duan_xin.OleDbHelper3.ExecuteCmd(strSql);
                     duan_xin.OleDbHelper3.Close();
                 }
-                return "<script> alert('成功删除" + delete_num.ToString() + "条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                return "<script> alert('成功删除" + delete_num.ToString() + "条信息(*^__^*)'); </script>" + tiao_zhuan();
             case "":
 
                 pageStr = fo.readOneFile("\\mo_ban\\", "tou.html");

@@ -725,7 +725,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                     zu_fang.OleDbHelper7.Close();
                 }
                 return "<script> alert('成功将" + shu_liang + "条信息放入回收站(*^__^*)'); </script>" +
-                    (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    tiao_zhuan();
             #endregion
 
             #region 推荐
@@ -777,7 +777,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 yong_hu.OleDbHelper5.ExecuteCmd(sql);
                 yong_hu.OleDbHelper5.Close();
                 return "<script> alert('成功推荐" + shu_liang_ + "条房源(*^__^*)'); </script>" +
-                    (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    tiao_zhuan();
             #endregion
 
             #region 取消推荐
@@ -811,7 +811,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 }
 
                 return "<script> alert('成功取消推荐" + shu_liang + "条房源(*^__^*)'); </script>" +
-                    (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    tiao_zhuan();
             #endregion
 
             #region 刷新
@@ -881,7 +881,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 yong_hu.OleDbHelper5.ExecuteCmd(sql);
                 yong_hu.OleDbHelper5.Close();
                 return "<script> alert('恭喜您成功刷新" + shu_liang_ + "条房源(*^__^*)'); </script>" +
-                    (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    tiao_zhuan();
             #endregion
 
             #region 下架
@@ -913,7 +913,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                     zu_fang.OleDbHelper7.Close();
                 }
                 return "<script> alert('成功下架" + shu_liang + "条信息(*^__^*)'); </script>" +
-                    (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    tiao_zhuan();
             #endregion
 
             #region 上架
@@ -965,7 +965,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 yong_hu.OleDbHelper5.ExecuteCmd(sql);
                 yong_hu.OleDbHelper5.Close();
                 return "<script> alert('成功上架" + shu_liang_ + "条信息(*^__^*)'); </script>" +
-                    (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    tiao_zhuan();
             #endregion
 
             #region 设为成交
@@ -979,7 +979,7 @@ public class ge_ren_chu_zu_Default : PublicClass, System.Web.SessionState.IRequi
                 zu_fang.OleDbHelper7.ExecuteCmd(sql);
                 zu_fang.OleDbHelper7.Close();
                 return "<script> alert('有1条房源被您设为成交房源(*^__^*)'); </script>" +
-                    (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    tiao_zhuan();
             #endregion
         }
         #endregion

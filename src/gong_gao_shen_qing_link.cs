@@ -320,11 +320,11 @@ public partial class gong_gao_shen_qing_link : PublicClass
             }
             if (Session["yan_zheng_ma"] == null)
             {
-                return "<script> alert('请输入验证码'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                return "<script> alert('请输入验证码'); </script>" + tiao_zhuan();
             }
             if (yan_zheng_ma != Session["yan_zheng_ma"].ToString())
             {
-                return "<script> alert('请输入验证码'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                return "<script> alert('请输入验证码'); </script>" + tiao_zhuan();
             }
 
 

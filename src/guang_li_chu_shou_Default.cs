@@ -613,7 +613,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                         er_shou_fang.OleDbHelper6.ExecuteCmd(sql + ")");
                         er_shou_fang.OleDbHelper6.Close();
                     }
-                    return "<script> alert('成功将" + bao_cun_shu_liang.ToString() + "条信息放入回收站(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('成功将" + bao_cun_shu_liang.ToString() + "条信息放入回收站(*^__^*)'); </script>" + tiao_zhuan();
                 }
             case ("tui_jian"):                   //推荐出售
                 {
@@ -658,7 +658,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                     sql = "update [yong_hu] set tui_jian_chu_shou = '" + (bao_cun_shu_liang + Convert.ToInt32(tui_jian_chu_shou)).ToString() + "' where id = " + yong_hu_id;
                     yong_hu.OleDbHelper5.ExecuteCmd(sql);
                     yong_hu.OleDbHelper5.Close();
-                    return "<script> alert('成功推荐" + bao_cun_shu_liang.ToString() + "条房源(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('成功推荐" + bao_cun_shu_liang.ToString() + "条房源(*^__^*)'); </script>" + tiao_zhuan();
                 }
             case ("qu_xiao_tui_jian"):                   //取消推荐
                 {
@@ -685,7 +685,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                         er_shou_fang.OleDbHelper6.ExecuteCmd(sql + ")");
                         er_shou_fang.OleDbHelper6.Close();
                     }
-                    return "<script> alert('成功取消推荐" + bao_cun_shu_liang.ToString() + "条房源(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('成功取消推荐" + bao_cun_shu_liang.ToString() + "条房源(*^__^*)'); </script>" + tiao_zhuan();
                 }
             case ("shua_xin"):                   //刷新
                 {
@@ -746,7 +746,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                     sql = "update [yong_hu] set shua_xin = '" + (bao_cun_shu_liang + Convert.ToInt32(shua_xin)).ToString() + "' where id = " + yong_hu_id;
                     yong_hu.OleDbHelper5.ExecuteCmd(sql);
                     yong_hu.OleDbHelper5.Close();
-                    return "<script> alert('恭喜您成功刷新" + bao_cun_shu_liang.ToString() + "条房源(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('恭喜您成功刷新" + bao_cun_shu_liang.ToString() + "条房源(*^__^*)'); </script>" + tiao_zhuan();
                 }
             case ("xia_jia"):                   //下架
                 {
@@ -773,7 +773,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                         er_shou_fang.OleDbHelper6.ExecuteCmd(sql + ")");
                         er_shou_fang.OleDbHelper6.Close();
                     }
-                    return "<script> alert('成功下架" + bao_cun_shu_liang.ToString() + "条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('成功下架" + bao_cun_shu_liang.ToString() + "条信息(*^__^*)'); </script>" + tiao_zhuan();
                 }
             case ("shang_jia"):                   //上架
                 {
@@ -818,7 +818,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                     sql = "update [yong_hu] set shang_jia_chu_shou = '" + (bao_cun_shu_liang + Convert.ToInt32(shang_jia_chu_shou)).ToString() + "' where id = " + yong_hu_id;
                     yong_hu.OleDbHelper5.ExecuteCmd(sql);
                     yong_hu.OleDbHelper5.Close();
-                    return "<script> alert('成功上架" + bao_cun_shu_liang.ToString() + "条信息(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('成功上架" + bao_cun_shu_liang.ToString() + "条信息(*^__^*)'); </script>" + tiao_zhuan();
                 }
             case ("cheng_jiao"):                   //成交
                 {
@@ -827,7 +827,7 @@ public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IR
                     sql = "update [er_shou_fang] set shi_fou_cheng_jiao = '1',cheng_jiao_shi_jian = '" + s_time.ToString() + "' where id = " + ding_bu_xin_xi_bian_hao + " and fa_bu_yong_hu_id = " + yong_hu_id;
                     er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
                     er_shou_fang.OleDbHelper6.Close();
-                    return "<script> alert('有1条房源被您设为成交房源(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('有1条房源被您设为成交房源(*^__^*)'); </script>" + tiao_zhuan();
                 }
         }
         return this.pageStr;

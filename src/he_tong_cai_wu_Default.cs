@@ -328,7 +328,7 @@ public class he_tong_cai_wu_Default : PublicClass, System.Web.SessionState.IRequ
                 if (Content.Length < 10)
                 {
                     return "<script> alert('留言内容不能少于10个字符(*^__^*)'); </script>"
-                        + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                        + tiao_zhuan();
                 }
                 else
                 {
@@ -338,7 +338,7 @@ public class he_tong_cai_wu_Default : PublicClass, System.Web.SessionState.IRequ
                     liu_yan.OleDbHelper17.Close();
 
                     return "<script> alert('您的留言发布成功(*^__^*)'); </script>"
-                        + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                        + tiao_zhuan();
                 }
 
         }

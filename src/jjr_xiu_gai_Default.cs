@@ -310,14 +310,14 @@ public class jjr_xiu_gai_Default : PublicClass, System.Web.SessionState.IRequire
 
                 if (jian_li.Length < 50)
                 {
-                    return "<script> alert('简历内容不能少于50个字符(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('简历内容不能少于50个字符(*^__^*)'); </script>" + tiao_zhuan();
                 }
                 sql = "update [yong_hu] set shi_fou_vip = '" + zhuan_yi_dan_yin_hao(shi_fou_vip) + "',ji_fen = '" + zhuan_yi_dan_yin_hao(ji_fen) + "',da_an = '" + zhuan_yi_dan_yin_hao(da_an) + "',wen_ti = '" + zhuan_yi_dan_yin_hao(wen_ti) + "',Email = '" + zhuan_yi_dan_yin_hao(Email) + "',xing_ming = '" + zhuan_yi_dan_yin_hao(xing_ming) + "',xue_li = '" + zhuan_yi_dan_yin_hao(xue_li) + "',zhi_ye = '" + zhuan_yi_dan_yin_hao(zhi_ye) + "',mi_ma = '" + zhuan_yi_dan_yin_hao(mi_ma) + "',xing_bie = '" + zhuan_yi_dan_yin_hao(xing_bie) + "',shen_fen_zheng = '" + zhuan_yi_dan_yin_hao(shen_fen_zheng) + "',shou_ru = '" + zhuan_yi_dan_yin_hao(shou_ru) + "',chu_sheng_nian_yue = '" + zhuan_yi_dan_yin_hao(chu_sheng_nian_yue) + "',msn = '" + zhuan_yi_dan_yin_hao(msn) + "',qq = '" + zhuan_yi_dan_yin_hao(qq) + "',di_zhi = '" + zhuan_yi_dan_yin_hao(di_zhi) + "',zhu_ye = '" + zhuan_yi_dan_yin_hao(zhu_ye) + "',qian_ming = '" + zhuan_yi_dan_yin_hao(qian_ming) + "',jian_li = '" + zhuan_yi_dan_yin_hao(jian_li) + "' where id = " + yong_hu_id;
                 //初始化yong_hu类里面的数据库链接对象
                 yong_hu.OleDbHelper5.ExecuteCmd(sql);
 
                 yong_hu.OleDbHelper5.Close();
-                return "<script> alert('您的资料已修改(*^__^*)'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                return "<script> alert('您的资料已修改(*^__^*)'); </script>" + tiao_zhuan();
         }
 
         return pageStr;

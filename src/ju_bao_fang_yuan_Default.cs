@@ -127,11 +127,11 @@ public class ju_bao_fang_yuan_Default : PublicClass, System.Web.SessionState.IRe
                     // Increments only after the write returns. If the write throws, the session
                     // can still submit.
                     Session["ju_bao_fang_yuan"] = Convert.ToInt32(Session["ju_bao_fang_yuan"].ToString()) + 1;
-                    return"<script> alert('举报成功请等待审查！'); </script>" + (this.Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlAttributeEncode(this.Request.UrlReferrer.ToString())+"'>");
+                    return"<script> alert('举报成功请等待审查！'); </script>" + tiao_zhuan();
                 }
                 else
                 {
-                    return "<script> alert('你已经发起过举报短时间内不能再发！'); </script>" + (this.Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(this.Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('你已经发起过举报短时间内不能再发！'); </script>" + tiao_zhuan();
                 }
             default:
                 break;

@@ -88,19 +88,19 @@ public class shou_chang_fang_yuan_Default : PublicClass, System.Web.SessionState
 						reader.Close();
 						reader.Dispose();
 						yong_hu.OleDbHelper5.Close();
-						return "<script> alert('恭喜登录成功'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+						return "<script> alert('恭喜登录成功'); </script>" + tiao_zhuan();
 					}
 				}
 			}
 			reader.Close();
 			reader.Dispose();
 			yong_hu.OleDbHelper5.Close();
-			return "<script> alert('用户名或者密码错误'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+			return "<script> alert('用户名或者密码错误'); </script>" + tiao_zhuan();
 		}
 	}
 	else
 	{
-		return "<script> alert('验证码输入错误请 重新填写'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+		return "<script> alert('验证码输入错误请 重新填写'); </script>" + tiao_zhuan();
 	}
 	break;
       }

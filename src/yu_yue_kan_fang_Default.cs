@@ -25,12 +25,6 @@ public partial class yu_yue_kan_fang_Default : PublicClass, System.Web.SessionSt
         return (zhi ?? "").Replace("'", "''");
     }
 
-    private string tiao_zhuan()
-    {
-        if (Request.UrlReferrer == null) return "";
-        return "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>";
-    }
-
     public string yu_yue_kan_fang()
     {
         // The action may come from the query string or the posted form; the query string wins when

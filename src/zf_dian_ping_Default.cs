@@ -102,11 +102,11 @@ public partial class zf_dian_ping_Default : PublicClass
                     nei_rong.zf_nei_rong(xin_xi_id);
 
                     Session["dian_ping" + xin_xi_id] = "ok";
-                    return "<script> alert('点评成功'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('点评成功'); </script>" + tiao_zhuan();
                 }
                 else
                 {
-                    return "<script> alert('你已经点评过了不能重复点评'); </script>" + (Request.UrlReferrer == null ? "" : "<meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.ToString()) + "'>");
+                    return "<script> alert('你已经点评过了不能重复点评'); </script>" + tiao_zhuan();
                 }
         }
         return pageStr;
