@@ -207,39 +207,39 @@ public class PublicClass : System.Web.UI.Page
     public int yong_hu_deng_ji(int ji_fen)
     {
         int jg = 1;
-        if (ji_fen > 101 && ji_fen < 500)
+        if (ji_fen >= 101 && ji_fen <= 500)
         {
             jg = 2;
         }
-        else if (ji_fen > 501 && ji_fen < 2500)
+        else if (ji_fen >= 501 && ji_fen <= 2500)
         {
             jg = 3;
         }
-        else if (ji_fen > 2501 && ji_fen < 5500)
+        else if (ji_fen >= 2501 && ji_fen <= 5500)
         {
             jg = 4;
         }
-        else if (ji_fen > 5501 && ji_fen < 10000)
+        else if (ji_fen >= 5501 && ji_fen <= 10000)
         {
             jg = 5;
         }
-        else if (ji_fen > 10001 && ji_fen < 20000)
+        else if (ji_fen >= 10001 && ji_fen <= 20000)
         {
             jg = 6;
         }
-        else if (ji_fen > 20001 && ji_fen < 40000)
+        else if (ji_fen >= 20001 && ji_fen <= 40000)
         {
             jg = 7;
         }
-        else if (ji_fen > 40001 && ji_fen < 80000)
+        else if (ji_fen >= 40001 && ji_fen <= 80000)
         {
             jg = 8;
         }
-        else if (ji_fen > 80001 && ji_fen < 140000)
+        else if (ji_fen >= 80001 && ji_fen <= 140000)
         {
             jg = 9;
         }
-        else if (ji_fen > 140001)
+        else if (ji_fen >= 140001)
         {
             jg = 10;
         }

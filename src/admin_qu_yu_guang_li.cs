@@ -163,7 +163,7 @@ public class admin_qu_yu_guang_li : PublicClass
                     qu_yu.OleDbHelper4.ExecuteCmd(sqlstr);
 
                 }
-                return "<meta http-equiv=refresh content='0;URL="+(Request.UrlReferrer != null ? Request.UrlReferrer.ToString() : "qu_yu_guang_li.aspx")+"'>";
+                return "<meta http-equiv=refresh content='0;URL="+HttpUtility.HtmlEncode(Request.UrlReferrer != null ? Request.UrlReferrer.ToString() : "qu_yu_guang_li.aspx")+"'>";
 
             default:
                 Console.WriteLine("Default case");

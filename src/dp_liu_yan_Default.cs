@@ -52,7 +52,7 @@ public partial class dp_liu_yan_Default : PublicClass, System.Web.SessionState.I
     public String zhu_kong()
     {
         //发布留言不走缓存
-        if (Request.QueryString["xing_wei"] == "fa_bu")
+        if (Request.QueryString["xing_wei"] == "fa_bu" || Request.Form["xing_wei"] == "fa_bu")
         {
             return er_shou_fang() + fang_dao_ban("no", "yes");
         }

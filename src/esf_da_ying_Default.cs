@@ -578,11 +578,11 @@ public class esf_da_ying_Default : PublicClass, System.Web.SessionState.IRequire
         string lou_ceng_deng_ji = "低层";
         int gong_ji_ceng_int;
         int.TryParse(gong_ji_ceng, out gong_ji_ceng_int);
-        if (gong_ji_ceng_int < 20)
+        if (gong_ji_ceng_int >= 20)
         {
             lou_ceng_deng_ji = "高层";
         }
-        if (gong_ji_ceng_int < 20 && gong_ji_ceng_int > 20)
+        if (gong_ji_ceng_int < 20 && gong_ji_ceng_int > 3)
         {
             lou_ceng_deng_ji = "多层";
         }

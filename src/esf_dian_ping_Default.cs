@@ -59,7 +59,12 @@ public partial class esf_dian_ping_Default : PublicClass, System.Web.SessionStat
                     {
                         //执行修改
                         string dan_xuan = Request.Form["ping_fen_dan_xuan"];
-                        ping_fen += Convert.ToInt32(dan_xuan);
+                        int fen;
+                        if (!int.TryParse(dan_xuan, out fen) || fen < 1 || fen > 5)
+                        {
+                            return "<script> alert('请选择1到5分'); </script>" + tiao_zhuan();
+                        }
+                        ping_fen += fen;
                         dian_ping_ci_shu++;
                         strSQL = "update [er_shou_fang] set ping_fen = '" + ping_fen + "',dian_ping_ci_shu = '" + dian_ping_ci_shu + "' where id = " + xinxi_id;
                         er_shou_fang.OleDbHelper6.ExecuteCmd(strSQL);

@@ -73,15 +73,13 @@ public class esf_you_jian_Default : PublicClass, System.Web.SessionState.IRequir
                     // only grows, so it never falls back within a session.
                     Session["fa_song_you_jian"] = Convert .ToInt32 ( Session["fa_song_you_jian"].ToString() )+ 1;
                     SendMail("", Request.Form["you_xiang"], "", "", Request.Form["biao_ti"], Request.Form["nei_rong"] + "\r\n" + Request.UrlReferrer, "0", "");
-                    pageStr = "<script> alert('邮件发送成功'); </script>" +
-                    "<meta http-equiv=refresh content='0;URL=" + (Request.UrlReferrer == null ? "" : Request.UrlReferrer.ToString()) + "'>";
+                    pageStr = "<script> alert('邮件发送成功'); </script>" + tiao_zhuan();
                 }
                 else
                 {
                     // The alert shows first, then the zero-second refresh returns to the referring
-                    // page; with no referrer the URL is empty.
-                    return "<script> alert('由于你发送邮件过快 请等待 几分钟 吧！'); </script>" +
-                    "<meta http-equiv=refresh content='0;URL=" + (Request.UrlReferrer == null ? "" : Request.UrlReferrer.ToString()) + "'>";
+                    // page; with no referrer there is no refresh.
+                    return "<script> alert('由于你发送邮件过快 请等待 几分钟 吧！'); </script>" + tiao_zhuan();
                 }
                 break;
         }

@@ -932,18 +932,13 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                 er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
                 er_shou_fang.OleDbHelper6.Close();
 
-                //区域发布统计
-                sql = "update [qu_yu] set er_shou_fang = er_shou_fang + '1' where id = " + sql_shu_zi(zhen_id);
-                qu_yu.OleDbHelper4.ExecuteCmd(sql);
-                qu_yu.OleDbHelper4.Close();
-
-                //记录每个人发布情况及记分
+                //记录每个人上传图片记分；修改不再计发布数、区域发布数和发布分
                 //数据库获取
                 string shang_jia_chu_shou = "";
                 string ji_fen = "";
                 string chu_shou = "";
-                int fa_bu_jia_fen = 20;
                 int jia_fen = 10;
+                int tu_pian_ge_shu = (file_content != "没有读取到数据" && file_content != "") ? strList.Length : 0;
                 string fa_bu_jia_fen_shu = "";
                 string shang_chuang_jia_fen = "";
                 sql = "select id,shang_jia_chu_shou,ji_fen,chu_shou,fa_bu_jia_fen,shang_chuang_jia_fen from [yong_hu] where id = " + sql_shu_zi(yong_hu_id);
@@ -961,14 +956,8 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                 yong_hu.OleDbHelper5.Close();
 
                 //加法计算
-                fa_bu_jia_fen_shu = (System.Convert.ToInt32(fa_bu_jia_fen_shu) + fa_bu_jia_fen).ToString();
-                shang_chuang_jia_fen = (System.Convert.ToInt32(shang_chuang_jia_fen) + strList.Length * jia_fen).ToString();
-                ji_fen = (System.Convert.ToInt32(ji_fen) + strList.Length * jia_fen + fa_bu_jia_fen).ToString();
-                if (shi_fou_cheng_jiao == "0")
-                {
-                    shang_jia_chu_shou = (System.Convert.ToInt32(shang_jia_chu_shou) + 1).ToString();
-                }
-                chu_shou =  (System.Convert.ToInt32(chu_shou) + 1).ToString();
+                shang_chuang_jia_fen = (System.Convert.ToInt32(shang_chuang_jia_fen) + tu_pian_ge_shu * jia_fen).ToString();
+                ji_fen = (System.Convert.ToInt32(ji_fen) + tu_pian_ge_shu * jia_fen).ToString();
                 
                 sql = "update [yong_hu] set shang_jia_chu_shou = '" + shang_jia_chu_shou + "',ji_fen = '" + ji_fen + "',chu_shou = '" + chu_shou + "',fa_bu_jia_fen = '" + fa_bu_jia_fen_shu + "',shang_chuang_jia_fen = '" + shang_chuang_jia_fen + "' where id = " + sql_shu_zi(yong_hu_id);
                 yong_hu.OleDbHelper5.ExecuteCmd(sql);

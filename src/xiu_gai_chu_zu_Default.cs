@@ -339,7 +339,7 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
 
 
                 pageStr = pageStr.Replace("{$xin_xi_id}", xin_xi_id);//记录id
-                pageStr = pageStr.Replace("{$fan_hui_url}", fan_hui_url);//编辑后的返回页面
+                pageStr = pageStr.Replace("{$fan_hui_url}", HttpUtility.HtmlEncode(fan_hui_url));//编辑后的返回页面
 
 
                 //*******下拉菜单联动select*********
@@ -1049,19 +1049,15 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
                 zu_fang.OleDbHelper7.ExecuteCmd(strSQL);
                 zu_fang.OleDbHelper7.Close();
 
-                //区域_出租房增1
-                strSQL = "update [qu_yu] set zu_fang = zu_fang + '1' where id = " + sql_shu_zi(zhen_id);
-                qu_yu.OleDbHelper4.ExecuteCmd(strSQL);
-                qu_yu.OleDbHelper4.Close();
-
                 //***************结束把数据写入数据库***************
 
 
 
-                //*************开始查询是否是第一次发布信息***************
+                //*************开始上传图片记分（修改不再计发布数、区域出租数和发布分）***************
                 //先取得当前总积分等
                 string shang_jia_chu_shou = "", ji_fen = "", chu_shou = "", fa_bu_jia_fen = "", shang_chuang_jia_fen = "";
-                int zeng_jia_fa_bu_fen = 20, zeng_jia_shang_chuang_fen = 10;
+                int zeng_jia_shang_chuang_fen = 10;
+                int tu_pian_ge_shu = (strGifYHDeng != "没有读取到数据" && strGifYHDeng != "") ? words.Length : 0;
 
                 strSQL = "select id,shang_jia_chu_shou,ji_fen,chu_shou,fa_bu_jia_fen,shang_chuang_jia_fen from [yong_hu] where id = " + sql_shu_zi(yong_hu_id);
                 myReader = yong_hu.OleDbHelper5.GetDataReader(strSQL);
@@ -1080,21 +1076,15 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
                 myReader.Dispose();
                 yong_hu.OleDbHelper5.Close();
 
-                fa_bu_jia_fen = (Convert.ToInt32(fa_bu_jia_fen) + zeng_jia_fa_bu_fen).ToString();
-                shang_chuang_jia_fen = (Convert.ToInt32(shang_chuang_jia_fen) + (words.Length * zeng_jia_shang_chuang_fen)).ToString();
+                shang_chuang_jia_fen = (Convert.ToInt32(shang_chuang_jia_fen) + (tu_pian_ge_shu * zeng_jia_shang_chuang_fen)).ToString();
 
-                ji_fen = (Convert.ToInt32(ji_fen) + (words.Length * zeng_jia_shang_chuang_fen) + zeng_jia_fa_bu_fen).ToString();
-                if (shi_fou_cheng_jiao == "0")
-                {
-                    shang_jia_chu_shou = (Convert.ToInt32(shang_jia_chu_shou) + 1).ToString();
-                }
-                chu_shou = (Convert.ToInt32(chu_shou) + 1).ToString();
+                ji_fen = (Convert.ToInt32(ji_fen) + (tu_pian_ge_shu * zeng_jia_shang_chuang_fen)).ToString();
 
                 //然后总积分等在增加数目
                 strSQL = "update [yong_hu] set shang_jia_chu_shou = '" + shang_jia_chu_shou + "',ji_fen = '" + ji_fen + "',chu_shou = '" + chu_shou + "',fa_bu_jia_fen = '" + fa_bu_jia_fen + "',shang_chuang_jia_fen = '" + shang_chuang_jia_fen + "' where id = " + sql_shu_zi(yong_hu_id);
                 yong_hu.OleDbHelper5.ExecuteCmd(strSQL);
                 yong_hu.OleDbHelper5.Close();
-                //*************结束查询是否是第一次发布信息***************
+                //*************结束上传图片记分***************
 
 
                 //*******************开始把txt中的上传序列重置*********************
@@ -1206,7 +1196,12 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
                 zf_nei_rong.zf_nei_rong(xin_xi_id);
                 //***********结束取得标签的值****************
 
-                return "<script> alert('恭喜发布成功(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + fan_hui_url + "'>";
+                Uri jue_dui_url;
+                if (!string.IsNullOrEmpty(fan_hui_url) && (!Uri.TryCreate(Request.Url, fan_hui_url, out jue_dui_url) || jue_dui_url.Host != Request.Url.Host))
+                {
+                    fan_hui_url = "../";
+                }
+                return "<script> alert('恭喜发布成功(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(fan_hui_url) + "'>";
         }
 
         return pageStr;

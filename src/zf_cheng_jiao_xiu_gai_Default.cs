@@ -130,6 +130,11 @@ public partial class zf_cheng_jiao_xiu_gai_Default : PublicClass, System.Web.Ses
 
         string xin_xi_id = base.get_url_or_form_zhi("xin_xi_id", "0");
         string fan_hui_url = base.get_url_or_form_zhi("fan_hui_url", "0");
+        Uri jue_dui_url;
+        if (!Uri.TryCreate(Request.Url, fan_hui_url, out jue_dui_url) || jue_dui_url.Host != Request.Url.Host)
+        {
+            fan_hui_url = "../";
+        }
 
         int xin_xi_id_zhi;
         // Only a value that int.TryParse accepts is concatenated into the SQL as the id. Anything
@@ -223,7 +228,7 @@ public partial class zf_cheng_jiao_xiu_gai_Default : PublicClass, System.Web.Ses
                 zu_fang.OleDbHelper7.ExecuteCmd(sql);
                 zu_fang.OleDbHelper7.Close();
 
-                // After the update the browser is sent to fan_hui_url.
+                // After the update the browser is sent to fan_hui_url, which is kept on this host.
                 return "<script> alert('您的房源被设为成交(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(fan_hui_url) + "'>";
             // Any other action leaves pageStr untouched, so the method returns the field's current
             // value, empty unless set elsewhere.

@@ -405,13 +405,13 @@ public partial class zf_da_ying_Default : PublicClass
 
         string lou_ceng_deng_ji = "低层";
         int gong_ji_ceng2 = gong_ji_ceng == "" ? 0 : Convert.ToInt32(gong_ji_ceng);
-        if (gong_ji_ceng2 < 20)
+        if (gong_ji_ceng2 >= 20)
         {
             lou_ceng_deng_ji = "高层";
         }
 
 
-        if (gong_ji_ceng2 < 20 && gong_ji_ceng2 > 20)
+        if (gong_ji_ceng2 < 20 && gong_ji_ceng2 > 3)
         {
             lou_ceng_deng_ji = "多层";
         }

@@ -90,7 +90,12 @@ public partial class zf_dian_ping_Default : PublicClass
                 {
                     string ping_fen_dan_xuan = Request.Form["ping_fen_dan_xuan"];
 
-                    ping_fen_zong_shu = ping_fen_zong_shu + Convert.ToInt32(ping_fen_dan_xuan);
+                    int fen;
+                    if (!int.TryParse(ping_fen_dan_xuan, out fen) || fen < 1 || fen > 5)
+                    {
+                        return "<script> alert('请选择1到5分'); </script>" + tiao_zhuan();
+                    }
+                    ping_fen_zong_shu = ping_fen_zong_shu + fen;
                     dian_ping_ci_shu = dian_ping_ci_shu + 1;
 
                     sql_str = "update [zu_fang] set ping_fen = '" + ping_fen_zong_shu + "',dian_ping_ci_shu = '" + dian_ping_ci_shu + "' where id = " + xin_xi_id_shu_zi;

@@ -121,6 +121,7 @@ public class AdminManageTests(SiteFixture site)
         string jg = c.Post(p + "?xing_wei=ti_jiao", Form("房东很好，房子干净整洁，推荐！"));
         Assert.Contains("您的房源被设为成交", jg);
         Assert.Contains("URL=/admin/nei_rong/zf/zf_guan_li.aspx'", jg);
+        Assert.Contains("URL=../'", c.Post(p + "?xing_wei=ti_jiao", [.. Form("房东很好，房子干净整洁，推荐！").Where(f => f.Item1 != "fan_hui_url"), ("fan_hui_url", "http://example.com/")]));
         Assert.Equal("1|1750|1|客户甲|成交路2号|3|61", site.Sql($"select shi_fou_cheng_jiao,cheng_jiao_jia,cjj_dang_wei,kh_xing_ming,xiao_qu_di_zhi,shi,mian_ji from zu_fang where id = {id}"));
     }
 

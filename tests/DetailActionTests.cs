@@ -75,6 +75,8 @@ public class DetailActionTests(SiteFixture site)
                 Assert.Contains(i < 3 ? "alert('邮件发送成功')" : "发送邮件过快", r);
                 Assert.Contains("content='0;URL=" + new Uri(c.BaseAddress!, url), r);
             }
+            if (!zu) // the referrer goes back encoded
+                Assert.Contains($"URL={new Uri(c.BaseAddress!, url)}?a=&#39;b'", c.From(url + "?a='b").Post(action, ("you_xiang", to), ("nei_rong", "x")));
             var mails = Mails(to);
             Assert.Equal(zu ? 1 : 3, mails.Length);
             Assert.Contains("Subject: =?utf-8?B?" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(title)), mails[0]);
@@ -108,6 +110,7 @@ public class DetailActionTests(SiteFixture site)
             string action = Action(c.Get(url), $"/{f}/dian_ping/");
             Assert.Equal($"/{f}/dian_ping/?xing_wei=ti_jiao&xin_xi_id={id}", action);
 
+            Assert.Contains("请选择1到5分", c.Post(action, ("ping_fen_dan_xuan", "-50")));
             Assert.Contains("点评成功", c.Post(action, ("ping_fen_dan_xuan", fen)));
             Assert.Contains("你已经点评过了不能重复点评", c.Post(action, ("ping_fen_dan_xuan", "1")));
             Assert.Equal(fen + "|1", site.Sql($"select ping_fen,dian_ping_ci_shu from {(zu ? "zu_fang" : "er_shou_fang")} where id = {id}"));

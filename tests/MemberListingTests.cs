@@ -98,13 +98,19 @@ public class MemberListingTests(SiteFixture site)
         Assert.Equal("文件类型不符", Upload(c, ShouFrame, "a.txt", "text/plain", "text"u8.ToArray()));
         string pic = Regex.Match(Upload(c, ShouFrame, "b.gif", "image/gif", Gif), @"\d{14}\.gif").Value;
         Assert.NotEmpty(pic);
-        string r = c.Post($"/yong_hu/xiu_gai_chu_shou/?xing_wei=ti_jiao&xin_xi_id={xid}&fan_hui_url={back}",
-            ("biao_ti", "新标题"), ("xiao_qu_ming", "新小区"), ("shi", "3"), ("shou_jia", "250"), ("mian_ji", "80"), ("shi_fou_shang_jia", "3"), ("tu_pian_fen_lei1", "1"));
+        string zhen = site.Sql("insert into qu_yu(qu_yu_ming,shang_ji_qu_yu_id) values('修改测镇',1); select last_insert_rowid();");
+        string Save() => c.Post($"/yong_hu/xiu_gai_chu_shou/?xing_wei=ti_jiao&xin_xi_id={xid}&fan_hui_url={back}",
+            ("biao_ti", "新标题"), ("xiao_qu_ming", "新小区"), ("zhen_id", zhen), ("shi", "3"), ("shou_jia", "250"), ("mian_ji", "80"), ("shi_fou_shang_jia", "3"), ("tu_pian_fen_lei1", "1"));
+        string r = Save();
         Assert.Contains("恭喜修改成功", r);
         Assert.Contains("URL=" + back, r);
         Assert.Equal("新标题|3|250|3", site.Sql($"select biao_ti,shi,shou_jia,shi_fou_cheng_jiao from er_shou_fang where id = {xid}"));
         Assert.Equal(pic + "|1", site.Sql($"select wen_jian_ming,tu_pian_lei_xing from esf_tu_pian where dui_ying_fang_yuan_id = {xid}"));
         Assert.Contains("新小区", File.ReadAllText(StaticPage("er_shou_fang", "esf", xid)));
+        // an edit earns the new picture's points alone, and a second edit without pictures none
+        Save();
+        Assert.Equal("10|0|0|0|10", site.Sql($"select ji_fen,chu_shou,shang_jia_chu_shou,fa_bu_jia_fen,shang_chuang_jia_fen from yong_hu where id = {id}"));
+        Assert.Equal("0", site.Sql($"select er_shou_fang from qu_yu where id = {zhen}"));
     }
 
     [Fact]
@@ -204,6 +210,7 @@ public class MemberListingTests(SiteFixture site)
             ("kh_xing_ming", "王五"), ("kh_dian_hua", "13900000000"), ("kh_ping_jia", "服务很好，非常满意，推荐给大家"));
         Assert.Contains("您的房源被设为成交", r);
         Assert.Equal("1|175|王五|13900000000", site.Sql($"select shi_fou_cheng_jiao,cheng_jiao_jia,kh_xing_ming,kh_dian_hua from er_shou_fang where id = {xid}"));
+        Assert.Contains("URL=../'", c.From(from).Post(url + "?xing_wei=ti_jiao", ("xin_xi_id", xid), ("fan_hui_url", "//example.com/"), ("kh_ping_jia", "服务很好，非常满意，推荐给大家")));
     }
 
     [Fact]
@@ -230,6 +237,12 @@ public class MemberListingTests(SiteFixture site)
         Assert.Equal("新租房|合租房|2200|1", site.Sql($"select biao_ti,chu_zu_lei_xing,zu_jin,zu_jin_dan_wei from zu_fang where id = {xid}"));
         Assert.Equal(pic + "|2", site.Sql($"select wen_jian_ming,tu_pian_lei_xing from zf_tu_pian where dui_ying_fang_yuan_id = {xid}"));
         Assert.True(File.Exists(StaticPage("zu_fang", "zf", xid)));
+        // an edit earns the new picture's points alone; a return address on another host goes back to ../
+        string zhen = site.Sql("insert into qu_yu(qu_yu_ming,shang_ji_qu_yu_id) values('修改租镇',1); select last_insert_rowid();");
+        Assert.Contains("URL=../'", c.Post($"/yong_hu/xiu_gai_chu_zu/?xing_wei=ti_jiao&xin_xi_id={xid}&fan_hui_url=http://example.com/",
+            ("biao_ti", "新租房"), ("zhen_id", zhen), ("zu_jin", "2200")));
+        Assert.Equal("10|0|0|0|10", site.Sql($"select ji_fen,chu_shou,shang_jia_chu_shou,fa_bu_jia_fen,shang_chuang_jia_fen from yong_hu where id = {id}"));
+        Assert.Equal("0", site.Sql($"select zu_fang from qu_yu where id = {zhen}"));
     }
 
     [Fact]

@@ -16,6 +16,7 @@ public class PublicPageTests(SiteFixture site)
     public void Compare_shows_the_chosen_sales_or_rentals_side_by_side()
     {
         string u = Agent("对比经纪");
+        site.Sql($"update yong_hu set ji_fen = 500 where id = {u}"); // a level's upper bound is in that level
         string s1 = Insert("er_shou_fang", "id,biao_ti,xiao_qu_ming,shou_jia,mian_ji,shi,ting,gong_ji_ceng,fa_bu_shi_jian,fa_bu_yong_hu_id", $"{int.Parse(u) + 1000},'DB售1','对比甲苑',150,80,3,2,20,'2026-12-05 09:00:00',{u}");
         string s2 = Insert("er_shou_fang", "biao_ti,xiao_qu_ming,shou_jia,mian_ji,shi,ting,gong_ji_ceng,fa_bu_shi_jian,fa_bu_yong_hu_id", $"'DB售2','对比乙苑',90,60,2,1,6,'2026-12-06 09:00:00',{u}");
         string r1 = Insert("zu_fang", "biao_ti,xiao_qu_ming,zu_jin,zu_jin_dan_wei,mian_ji,gong_ji_ceng,fa_bu_shi_jian,fa_bu_yong_hu_id", $"'DB租1','对比丙苑',1500,1,70,9,'2026-12-07 09:00:00',{u}");
@@ -28,6 +29,7 @@ public class PublicPageTests(SiteFixture site)
         Assert.Contains(">18750元㎡<", page);
         Assert.Contains($"<div class=\"d_b_y_s_pu_tong\">{s1}</div><div class=\"d_b_y_s_pu_tong\">对比甲苑</div>", page);
         Assert.Contains(">对比经纪</a>", page);
+        Assert.Contains("dj_2.gif", page);
         Assert.True(File.Exists(Path.Combine(site.SiteDir, "dui_bi", "huan_cun", $"housesize{s1}{s2}typeesf.html")));
         page = c.Get($"/dui_bi/?housesize={r1},abc&type=zf");
         Assert.Contains(">1500元/月<", page);
@@ -47,11 +49,13 @@ public class PublicPageTests(SiteFixture site)
         Assert.Contains("<h1>DY打印租房</h1>", page);
         Assert.Contains("<b>2300</b>元/月", page);
         Assert.Contains("南北通透", page);
+        Assert.Contains("共18层（多层）", page);
         Assert.Contains("打印经纪", page);
         Assert.Contains($"/zf/2026/12/{r}.html", page);
         page = c.Get("/esf/da_ying/?xin_xi_id=" + s);
         Assert.Contains("<h1>DY打印售房</h1>", page);
         Assert.Contains("单价：20000元", page);
+        Assert.Contains("共30层（高层）", page);
         Assert.Contains($"/esf/2026/12/{s}.html", page);
         Assert.DoesNotContain("<h1>", c.Get("/esf/da_ying/?xin_xi_id=999999"));
         Assert.DoesNotContain("<h1>", c.Get("/zf/da_ying/?xin_xi_id=999999"));

@@ -89,9 +89,11 @@ public class ShopPageTests(SiteFixture site)
             Assert.Contains("您的留言发布成功", v.Post(action, ("yan_zheng_ma", v.Captcha()), ("biao_ti", ke), ("Content", "x")));
         }
         var c = site.Client().From($"/dp/ly/?id={yh}");
+        c.Get($"/dp/ly/?id={yh}"); // the board's page is cached; a post naming its action in the form alone passes the cache
+        Assert.Contains("您的留言发布成功", c.Post($"/dp/ly/?id={yh}", ("xing_wei", "fa_bu"), ("yan_zheng_ma", c.Captcha()), ("biao_ti", "访客丙"), ("Content", "x")));
         c.Captcha();
         Assert.Contains("请输入验证码", c.Post(action, ("yan_zheng_ma", "0000"), ("biao_ti", "x"), ("Content", "x")));
-        Assert.Equal("访客甲\n访客乙", site.Sql($"select biao_ti from duan_xin where shou_xin_ren_id = {yh} order by id"));
+        Assert.Equal("访客甲\n访客乙\n访客丙", site.Sql($"select biao_ti from duan_xin where shou_xin_ren_id = {yh} order by id"));
     }
 
 
