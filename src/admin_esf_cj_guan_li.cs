@@ -431,7 +431,7 @@ public class admin_esf_cj_guan_li : PublicClass
                         }
                         else if (ggclx == "fa_bu_yong_hu_id")
                         {
-                            cha_xun_tiao_jian += ji_bie + " and fa_bu_yong_hu_id = " + base.zhi_liu_shu_zi(guan_jian_ci);
+                            cha_xun_tiao_jian += ji_bie + " and fa_bu_yong_hu_id = " + this.fang_zhi_str_wei_kong(base.zhi_liu_shu_zi(guan_jian_ci));
                             ji_bie = "";
                         }
                         else if (ggclx == "xiao_qu_di_zhi")

@@ -497,7 +497,7 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 						cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and id = "+fang_zhi_str_wei_kong(zhi_liu_shu_zi(guan_jian_ci));
 						and_or="";
 					}else if(ggclx=="fa_bu_yong_hu_id"){
-						cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and fa_bu_yong_hu_id = "+zhi_liu_shu_zi(guan_jian_ci);
+						cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and fa_bu_yong_hu_id = "+fang_zhi_str_wei_kong(zhi_liu_shu_zi(guan_jian_ci));
 						and_or="";
 					}else if(ggclx=="xiao_qu_di_zhi"){
 						cha_xun_tiao_jian=cha_xun_tiao_jian+and_or+" and xiao_qu_di_zhi like '%"+zhuan_yi_zi_fu(guan_jian_ci)+"%'";
@@ -719,7 +719,7 @@ public class admin_zf_guan_li : PublicClass, System.Web.SessionState.IRequiresSe
 		tu_pian_ming="";
 		int bian_hao=1;
 		for(int i=shu_ju_ku_qi_shi_shu;i<biao_jie_shu;i++){
-			
+			yong_hu_shi_fou="";
 			sql="select id,xing_ming,yong_hu_lei_xing from [yong_hu] where id = "+dt.Rows[i]["fa_bu_yong_hu_id"].ToString();
 			OleDbDataReader dbr =yong_hu.OleDbHelper5.GetDataReader(sql);
 			

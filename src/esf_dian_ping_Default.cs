@@ -55,7 +55,7 @@ public partial class esf_dian_ping_Default : PublicClass, System.Web.SessionStat
             case "ti_jiao":
                 {
                     //判断，如果已经点评，则不能点评
-                    if (Session["dian_ping" + xinxi_id] == null)
+                    if (Session["esf_dian_ping" + xinxi_id] == null)
                     {
                         //执行修改
                         string dan_xuan = Request.Form["ping_fen_dan_xuan"];
@@ -74,7 +74,7 @@ public partial class esf_dian_ping_Default : PublicClass, System.Web.SessionStat
                         esf_nei_rong_Default esf_nei_rong_Default = new esf_nei_rong_Default();
                         esf_nei_rong_Default.esf_nei_rong(xinxi_id);
 
-                        Session["dian_ping" + xinxi_id] = "ok";
+                        Session["esf_dian_ping" + xinxi_id] = "ok";
                        return "<script> alert('点评成功'); </script>" + tiao_zhuan();
                         
                     }

@@ -72,8 +72,8 @@ public class esf_you_jian_Default : PublicClass, System.Web.SessionState.IRequir
                     // comparison above reads it through ToString so either form parses. The count
                     // only grows, so it never falls back within a session.
                     Session["fa_song_you_jian"] = Convert .ToInt32 ( Session["fa_song_you_jian"].ToString() )+ 1;
-                    SendMail("", Request.Form["you_xiang"], "", "", Request.Form["biao_ti"], Request.Form["nei_rong"] + "\r\n" + Request.UrlReferrer, "0", "");
-                    pageStr = "<script> alert('邮件发送成功'); </script>" + tiao_zhuan();
+                    bool fa_song_cheng_gong = SendMail("", Request.Form["you_xiang"], "", "", Request.Form["biao_ti"], Request.Form["nei_rong"] + "\r\n" + Request.UrlReferrer, "0", "");
+                    pageStr = "<script> alert('" + (fa_song_cheng_gong ? "邮件发送成功" : "邮件发送失败") + "'); </script>" + tiao_zhuan();
                 }
                 else
                 {

@@ -280,15 +280,16 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                 dr_biao.Close();
                 dr_biao.Dispose();
                 er_shou_fang.OleDbHelper6.Close();
-                pageStr = pageStr.Replace("{$biao_ti}", biao_ti);
-                pageStr = pageStr.Replace("{$xiao_qu_ming}", xiao_qu_ming);
-                pageStr = pageStr.Replace("{$xiao_qu_di_zhi}", xiao_qu_di_zhi);
+                pageStr = pageStr.Replace("{$biao_ti}", HttpUtility.HtmlEncode(biao_ti));
+                pageStr = pageStr.Replace("{$xiao_qu_ming}", HttpUtility.HtmlEncode(xiao_qu_ming));
+                pageStr = pageStr.Replace("{$xiao_qu_di_zhi}", HttpUtility.HtmlEncode(xiao_qu_di_zhi));
                 pageStr = pageStr.Replace("{$shou_jia}", shou_jia);
                 pageStr = pageStr.Replace("{$di_ji_ceng}", di_ji_ceng);
                 pageStr = pageStr.Replace("{$gong_ji_ceng}", gong_ji_ceng);
                 pageStr = pageStr.Replace("{$mian_ji}", mian_ji);
-                pageStr = pageStr.Replace("{$wu_ye_fei}", zhi_liu_shu_zi(wu_ye_fei));
-                pageStr = pageStr.Replace("{$gong_jiao}", gong_jiao);
+                string wu_ye_fei_shu = System.Text.RegularExpressions.Regex.Replace(wu_ye_fei, @"(元/月|元/天\.㎡|元/月\.㎡)$", "");//去掉单位的物业费
+                pageStr = pageStr.Replace("{$wu_ye_fei}", HttpUtility.HtmlEncode(wu_ye_fei_shu));
+                pageStr = pageStr.Replace("{$gong_jiao}", HttpUtility.HtmlEncode(gong_jiao));
                 pageStr = pageStr.Replace("{$nei_rong}", nei_rong);
                 pageStr = pageStr.Replace("{$xin_xi_id}", HttpUtility.HtmlEncode(xin_xi_id));
                 pageStr = pageStr.Replace("{$fan_hui_url}", HttpUtility.HtmlEncode(fan_hui_url));
@@ -482,7 +483,7 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                 string[] wu_ye_fei_dan_wei_1 = new string[] { "元/月","元/天.㎡","元/月.㎡" };
                 for (int i = 0; i < wu_ye_fei_dan_wei_1.Length; i++)
                 {
-                    if (wu_ye_fei_dan_wei_1[i].Trim() == wu_ye_fei.Replace(zhi_liu_shu_zi(wu_ye_fei), "").Trim())
+                    if (wu_ye_fei_dan_wei_1[i].Trim() == wu_ye_fei.Substring(wu_ye_fei_shu.Length).Trim())
                     {
                         pageStr = pageStr.Replace("{$wu_ye_fei_dan_wei" + (i + 1) + "}", "selected=\"selected\"");
                     }
@@ -928,7 +929,7 @@ public partial class xiu_gai_chu_shou_Default : PublicClass
                         fang_yuan_fen_lei = "3";
                         break;
                 }
-                sql = "update [er_shou_fang] set biao_ti = '" + sql_zi_fu(biao_ti) + "',xiao_qu_ming = '" + sql_zi_fu(xiao_qu_ming) + "',xiao_qu_di_zhi = '" + sql_zi_fu(xiao_qu_di_zhi) + "',xian_id = '" + sql_zi_fu(xian_id) + "',zhen_id = '" + sql_zi_fu(zhen_id) + "',shi = '" + sql_zi_fu(shi) + "',ting = '" + sql_zi_fu(ting) + "',wei = '" + sql_zi_fu(wei) + "',chu = '" + sql_zi_fu(chu) + "',shou_jia = '" + sql_zi_fu(shou_jia) + "',wu_ye_yong_tu = '" + sql_zi_fu(wu_ye_yong_tu) + "',wu_ye_lei_xing = '" + sql_zi_fu(wu_ye_lei_xing) + "',di_ji_ceng = '" + sql_zi_fu(di_ji_ceng) + "',gong_ji_ceng = '" + sql_zi_fu(gong_ji_ceng) + "',mian_ji = '" + sql_zi_fu(mian_ji) + "',zhuang_xiu = '" + sql_zi_fu(zhuang_xiu) + "',chao_xiang = '" + sql_zi_fu(chao_xiang) + "',chan_quan = '" + sql_zi_fu(chan_quan) + "',jie_gou = '" + sql_zi_fu(jie_gou) + "',nian_fen = '" + sql_zi_fu(nian_fen) + "',wu_ye_fei = '" + sql_zi_fu(wu_ye_fei) + "',pei_tao_she_shi = '" + sql_zi_fu(pei_tao_she_shi) + "',te_se_wei_zhi = '" + sql_zi_fu(te_se_wei_zhi) + "',xiao_qu = '" + sql_zi_fu(xiao_qu) + "',she_ji = '" + sql_zi_fu(she_ji) + "',xian_lu = '" + sql_zi_fu(xian_lu) + "',zhan_tai = '" + sql_zi_fu(zhan_tai) + "',zhuang_kuang = '" + sql_zi_fu(zhuang_kuang) + "',gong_jiao = '" + sql_zi_fu(gong_jiao) + "',nei_rong = '" + sql_zi_fu(nei_rong) + "',shi_fou_cheng_jiao = '" + sql_zi_fu(shi_fou_cheng_jiao) + "',fa_bu_shi_jian = '" + sql_zi_fu(fa_bu_shi_jian) + "',fa_bu_yong_hu_id = '" + sql_zi_fu(fa_bu_yong_hu_id) + "',fang_yuan_fen_lei = '" + sql_zi_fu(fang_yuan_fen_lei) + "' where id = " + sql_shu_zi(xin_xi_id);
+                sql = "update [er_shou_fang] set biao_ti = '" + sql_zi_fu(biao_ti) + "',xiao_qu_ming = '" + sql_zi_fu(xiao_qu_ming) + "',xiao_qu_di_zhi = '" + sql_zi_fu(xiao_qu_di_zhi) + "',xian_id = '" + sql_zi_fu(xian_id) + "',zhen_id = " + (Request.Form["zhen_id"] == null ? "zhen_id" : "'" + sql_zi_fu(zhen_id) + "'") + ",shi = '" + sql_zi_fu(shi) + "',ting = '" + sql_zi_fu(ting) + "',wei = '" + sql_zi_fu(wei) + "',chu = '" + sql_zi_fu(chu) + "',shou_jia = '" + sql_zi_fu(shou_jia) + "',wu_ye_yong_tu = '" + sql_zi_fu(wu_ye_yong_tu) + "',wu_ye_lei_xing = '" + sql_zi_fu(wu_ye_lei_xing) + "',di_ji_ceng = '" + sql_zi_fu(di_ji_ceng) + "',gong_ji_ceng = '" + sql_zi_fu(gong_ji_ceng) + "',mian_ji = '" + sql_zi_fu(mian_ji) + "',zhuang_xiu = '" + sql_zi_fu(zhuang_xiu) + "',chao_xiang = '" + sql_zi_fu(chao_xiang) + "',chan_quan = '" + sql_zi_fu(chan_quan) + "',jie_gou = '" + sql_zi_fu(jie_gou) + "',nian_fen = '" + sql_zi_fu(nian_fen) + "',wu_ye_fei = '" + sql_zi_fu(wu_ye_fei) + "',pei_tao_she_shi = '" + sql_zi_fu(pei_tao_she_shi) + "',te_se_wei_zhi = '" + sql_zi_fu(te_se_wei_zhi) + "',xiao_qu = '" + sql_zi_fu(xiao_qu) + "',she_ji = '" + sql_zi_fu(she_ji) + "',xian_lu = '" + sql_zi_fu(xian_lu) + "',zhan_tai = " + (Request.Form["zhan_tai"] == null ? "zhan_tai" : "'" + sql_zi_fu(zhan_tai) + "'") + ",zhuang_kuang = '" + sql_zi_fu(zhuang_kuang) + "',gong_jiao = '" + sql_zi_fu(gong_jiao) + "',nei_rong = '" + sql_zi_fu(nei_rong) + "',shi_fou_cheng_jiao = '" + sql_zi_fu(shi_fou_cheng_jiao) + "',fa_bu_shi_jian = '" + sql_zi_fu(fa_bu_shi_jian) + "',fa_bu_yong_hu_id = '" + sql_zi_fu(fa_bu_yong_hu_id) + "',fang_yuan_fen_lei = '" + sql_zi_fu(fang_yuan_fen_lei) + "' where id = " + sql_shu_zi(xin_xi_id);
                 er_shou_fang.OleDbHelper6.ExecuteCmd(sql);
                 er_shou_fang.OleDbHelper6.Close();
 

@@ -325,15 +325,15 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
                 zu_fang.OleDbHelper7.Close();
                 //***********************************结束从数据库读出数据***********************************************
 
-                pageStr = pageStr.Replace("{$biao_ti}", biao_ti);
-                pageStr = pageStr.Replace("{$xiao_qu_ming}", xiao_qu_ming);
-                pageStr = pageStr.Replace("{$xiao_qu_di_zhi}", xiao_qu_di_zhi);
+                pageStr = pageStr.Replace("{$biao_ti}", HttpUtility.HtmlEncode(biao_ti));
+                pageStr = pageStr.Replace("{$xiao_qu_ming}", HttpUtility.HtmlEncode(xiao_qu_ming));
+                pageStr = pageStr.Replace("{$xiao_qu_di_zhi}", HttpUtility.HtmlEncode(xiao_qu_di_zhi));
                 pageStr = pageStr.Replace("{$zu_jin}", zu_jin);
                 pageStr = pageStr.Replace("{$di_ji_ceng}", di_ji_ceng);
                 pageStr = pageStr.Replace("{$gong_ji_ceng}", gong_ji_ceng);
                 pageStr = pageStr.Replace("{$mian_ji}", mian_ji);
                 pageStr = pageStr.Replace("{$shi_yong_mian_ji}", shi_yong_mian_ji);
-                pageStr = pageStr.Replace("{$gong_jiao}", gong_jiao);
+                pageStr = pageStr.Replace("{$gong_jiao}", HttpUtility.HtmlEncode(gong_jiao));
                 pageStr = pageStr.Replace("{$nei_rong}", nei_rong);
 
 
@@ -1045,7 +1045,7 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
 
 
                 //***************开始把数据写入数据库***************
-                strSQL = "update [zu_fang] set biao_ti = '" + sql_zi_fu(biao_ti) + "',xiao_qu_ming = '" + sql_zi_fu(xiao_qu_ming) + "',xiao_qu_di_zhi = '" + sql_zi_fu(xiao_qu_di_zhi) + "',xian_id = '" + sql_zi_fu(xian_id) + "',zhen_id = '" + sql_zi_fu(zhen_id) + "',shi = '" + sql_zi_fu(shi) + "',ting = '" + sql_zi_fu(ting) + "',wei = '" + sql_zi_fu(wei) + "',chu = '" + sql_zi_fu(chu) + "',zu_jin = '" + sql_zi_fu(zu_jin) + "',zu_jin_dan_wei = '" + sql_zi_fu(zu_jin_dan_wei) + "',fu_zu_fang_shi = '" + sql_zi_fu(fu_zu_fang_shi) + "',wu_ye_yong_tu = '" + sql_zi_fu(wu_ye_yong_tu) + "',wu_ye_lei_xing = '" + sql_zi_fu(wu_ye_lei_xing) + "',di_ji_ceng = '" + sql_zi_fu(di_ji_ceng) + "',gong_ji_ceng = '" + sql_zi_fu(gong_ji_ceng) + "',mian_ji = '" + sql_zi_fu(mian_ji) + "',zhuang_xiu = '" + sql_zi_fu(zhuang_xiu) + "',chao_xiang = '" + sql_zi_fu(chao_xiang) + "',shi_yong_mian_ji = '" + sql_zi_fu(shi_yong_mian_ji) + "',zui_duan_qi_zu = '" + sql_zi_fu(zui_duan_qi_zu) + "',pei_tao_she_shi = '" + sql_zi_fu(pei_tao_she_shi) + "',te_se_wei_zhi = '" + sql_zi_fu(te_se_wei_zhi) + "',xiao_qu = '" + sql_zi_fu(xiao_qu) + "',she_ji = '" + sql_zi_fu(she_ji) + "',xian_lu = '" + sql_zi_fu(xian_lu) + "',zhan_tai = '" + sql_zi_fu(zhan_tai) + "',zhuang_kuang = '" + sql_zi_fu(zhuang_kuang) + "',gong_jiao = '" + sql_zi_fu(gong_jiao) + "',nei_rong = '" + sql_zi_fu(nei_rong) + "',shi_fou_cheng_jiao = '" + sql_zi_fu(shi_fou_cheng_jiao) + "',fa_bu_shi_jian = '" + sql_zi_fu(fa_bu_shi_jian) + "',fa_bu_yong_hu_id = '" + sql_zi_fu(fa_bu_yong_hu_id) + "',chu_zu_lei_xing = '" + sql_zi_fu(chu_zu_lei_xing) + "',fang_yuan_fen_lei = '" + sql_zi_fu(fang_yuan_fen_lei) + "' where id = " + sql_shu_zi(xin_xi_id);
+                strSQL = "update [zu_fang] set biao_ti = '" + sql_zi_fu(biao_ti) + "',xiao_qu_ming = '" + sql_zi_fu(xiao_qu_ming) + "',xiao_qu_di_zhi = '" + sql_zi_fu(xiao_qu_di_zhi) + "',xian_id = '" + sql_zi_fu(xian_id) + "',zhen_id = " + (Request.Form["zhen_id"] == null ? "zhen_id" : "'" + sql_zi_fu(zhen_id) + "'") + ",shi = '" + sql_zi_fu(shi) + "',ting = '" + sql_zi_fu(ting) + "',wei = '" + sql_zi_fu(wei) + "',chu = '" + sql_zi_fu(chu) + "',zu_jin = '" + sql_zi_fu(zu_jin) + "',zu_jin_dan_wei = '" + sql_zi_fu(zu_jin_dan_wei) + "',fu_zu_fang_shi = '" + sql_zi_fu(fu_zu_fang_shi) + "',wu_ye_yong_tu = '" + sql_zi_fu(wu_ye_yong_tu) + "',wu_ye_lei_xing = '" + sql_zi_fu(wu_ye_lei_xing) + "',di_ji_ceng = '" + sql_zi_fu(di_ji_ceng) + "',gong_ji_ceng = '" + sql_zi_fu(gong_ji_ceng) + "',mian_ji = '" + sql_zi_fu(mian_ji) + "',zhuang_xiu = '" + sql_zi_fu(zhuang_xiu) + "',chao_xiang = '" + sql_zi_fu(chao_xiang) + "',shi_yong_mian_ji = '" + sql_zi_fu(shi_yong_mian_ji) + "',zui_duan_qi_zu = '" + sql_zi_fu(zui_duan_qi_zu) + "',pei_tao_she_shi = '" + sql_zi_fu(pei_tao_she_shi) + "',te_se_wei_zhi = '" + sql_zi_fu(te_se_wei_zhi) + "',xiao_qu = '" + sql_zi_fu(xiao_qu) + "',she_ji = '" + sql_zi_fu(she_ji) + "',xian_lu = '" + sql_zi_fu(xian_lu) + "',zhan_tai = " + (Request.Form["zhan_tai"] == null ? "zhan_tai" : "'" + sql_zi_fu(zhan_tai) + "'") + ",zhuang_kuang = '" + sql_zi_fu(zhuang_kuang) + "',gong_jiao = '" + sql_zi_fu(gong_jiao) + "',nei_rong = '" + sql_zi_fu(nei_rong) + "',shi_fou_cheng_jiao = '" + sql_zi_fu(shi_fou_cheng_jiao) + "',fa_bu_shi_jian = '" + sql_zi_fu(fa_bu_shi_jian) + "',fa_bu_yong_hu_id = '" + sql_zi_fu(fa_bu_yong_hu_id) + "',chu_zu_lei_xing = '" + sql_zi_fu(chu_zu_lei_xing) + "',fang_yuan_fen_lei = '" + sql_zi_fu(fang_yuan_fen_lei) + "' where id = " + sql_shu_zi(xin_xi_id);
                 zu_fang.OleDbHelper7.ExecuteCmd(strSQL);
                 zu_fang.OleDbHelper7.Close();
 

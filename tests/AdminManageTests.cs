@@ -70,6 +70,10 @@ public class AdminManageTests(SiteFixture site)
         Assert.Equal(ids[0], Ticks(c.Get(Zf + $"?xiao_qu_ming={t}&an_zhao_shen_me_pai_xu=zu_jin&pai_xu_fang_shi=asc"))[0]);
         Assert.Equal([ids[2], ids[1]], Ticks(c.Get(Zf + $"?xiao_qu_ming={t}&zu_jin=150-350")));
         Assert.Equal([ids[10]], Ticks(c.Get(Zf + $"?ggclx=biao_ti&guan_jian_ci={t}-11")));
+        Assert.Contains(ids[10], Ticks(c.Get(Zf + "?ggclx=fa_bu_yong_hu_id&guan_jian_ci=张三"))); // a name in the member-number search reads as 0
+        // a rental whose member is gone shows no source of its own, not the row's above
+        site.Sql($"insert into zu_fang(xiao_qu_ming,fa_bu_yong_hu_id,fa_bu_shi_jian) values('{t}ly',0,'2024-05-01 10:00:00'),('{t}ly',{site.NewMember(t, 1)},'2024-05-01 10:00:00')");
+        Assert.Single(Regex.Matches(c.Get(Zf + $"?xiao_qu_ming={t}ly"), ">业主<"));
         var ye = PageAndSort(c, Zf, $"?ggclx=biao_ti&guan_jian_ci={t}-&shen_he=0", "zu_jin");
         Assert.Equal([ids[0]], ye[0]);
         Assert.Equal(ids.Take(10), ye[1]);

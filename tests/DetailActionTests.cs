@@ -75,7 +75,9 @@ public class DetailActionTests(SiteFixture site)
                 Assert.Contains(i < 3 ? "alert('邮件发送成功')" : "发送邮件过快", r);
                 Assert.Contains("content='0;URL=" + new Uri(c.BaseAddress!, url), r);
             }
-            if (!zu) // the referrer goes back encoded
+            if (zu)
+                Assert.Contains("邮件发送失败", site.Client().Post(action, ("you_xiang", "abc"), ("nei_rong", "x")));
+            else // the referrer goes back encoded
                 Assert.Contains($"URL={new Uri(c.BaseAddress!, url)}?a=&#39;b'", c.From(url + "?a='b").Post(action, ("you_xiang", to), ("nei_rong", "x")));
             var mails = Mails(to);
             Assert.Equal(zu ? 1 : 3, mails.Length);
@@ -118,6 +120,12 @@ public class DetailActionTests(SiteFixture site)
             Assert.Contains($"平均得分：{fen} 分（共 1 次点评）", page);
             Assert.Contains($"left:{left}px", page);
         }
+        // a rental and a sale of the same number are rated apart
+        string n = site.Sql("select max(m) + 1 from (select max(id) m from zu_fang union all select max(id) from er_shou_fang)");
+        site.Sql($"insert into zu_fang(id,biao_ti,fa_bu_shi_jian) values({n},'同号','2025-11-02 09:00:00'); insert into er_shou_fang(id,biao_ti,fa_bu_shi_jian) values({n},'同号','2025-03-07 10:00:00');");
+        var d = site.Client();
+        Assert.Contains("点评成功", d.Post($"/zf/dian_ping/?xing_wei=ti_jiao&xin_xi_id={n}", ("ping_fen_dan_xuan", "3")));
+        Assert.Contains("点评成功", d.Post($"/esf/dian_ping/?xing_wei=ti_jiao&xin_xi_id={n}", ("ping_fen_dan_xuan", "3")));
         // the rental's rating gauge as a script
         string js = site.Client().Get($"/zf/dian_ping/?xin_xi_id={zf_id}");
         Assert.StartsWith("document.write(\"<div class=\\\"dian_ping\\\">", js);

@@ -85,13 +85,17 @@ public class MemberListingTests(SiteFixture site)
     public void EditSale_FormFilled_PictureFrame_SaveUpdatesRowPicturesAndPage()
     {
         var (c, id) = Member("xgcs_a");
-        string xid = Sale(id, "biao_ti,xiao_qu_ming,shi,shou_jia,mian_ji,wu_ye_yong_tu,pei_tao_she_shi,shi_fou_cheng_jiao", "'旧标题','旧小区',2,200,80,'住宅','水电,0,宽带',3");
+        string xid = Sale(id, "biao_ti,xiao_qu_ming,xiao_qu_di_zhi,shi,shou_jia,mian_ji,wu_ye_yong_tu,wu_ye_fei,pei_tao_she_shi,zhan_tai,shi_fou_cheng_jiao",
+            "'旧标题','旧小区','\"学府\"路',2,200,80,'住宅','1.5元/月.㎡','水电,0,宽带',9,3");
         const string back = "/yong_hu/guang_li_chu_shou/";
         string form = c.Get($"/yong_hu/xiu_gai_chu_shou/?xin_xi_id={xid}&fan_hui_url={back}");
         Assert.Contains("value=\"旧标题\"", form);
         Assert.Contains("<option value=\"2\" selected=\"selected\">2</option>", form);
         Assert.Contains("value=\"住宅\" selected=\"selected\"", form);
         Assert.Contains("value=\"宽带\" checked=\"true\"", form);
+        Assert.Contains("value=\"&quot;学府&quot;路\"", form);
+        Assert.Contains("value=\"1.5\"> <select name=\"wu_ye_fei_dan_wei\"><option value=\"元/月\" >", form);
+        Assert.Contains("value=\"元/月.㎡\" selected=\"selected\"", form);
         Assert.Contains($"?xing_wei=ti_jiao&xin_xi_id={xid}&fan_hui_url={back}", form);
         Assert.Contains("value=\"3\" checked=\"true\">待上架", form);
 
@@ -104,7 +108,7 @@ public class MemberListingTests(SiteFixture site)
         string r = Save();
         Assert.Contains("恭喜修改成功", r);
         Assert.Contains("URL=" + back, r);
-        Assert.Equal("新标题|3|250|3", site.Sql($"select biao_ti,shi,shou_jia,shi_fou_cheng_jiao from er_shou_fang where id = {xid}"));
+        Assert.Equal("新标题|3|250|3|9", site.Sql($"select biao_ti,shi,shou_jia,shi_fou_cheng_jiao,zhan_tai from er_shou_fang where id = {xid}"));
         Assert.Equal(pic + "|1", site.Sql($"select wen_jian_ming,tu_pian_lei_xing from esf_tu_pian where dui_ying_fang_yuan_id = {xid}"));
         Assert.Contains("新小区", File.ReadAllText(StaticPage("er_shou_fang", "esf", xid)));
         // an edit earns the new picture's points alone, and a second edit without pictures none
@@ -219,12 +223,14 @@ public class MemberListingTests(SiteFixture site)
         var (c, id) = Member("xgcz_a");
         string xid = Rent(id, "biao_ti,xiao_qu_ming,shi,zu_jin,zu_jin_dan_wei,chu_zu_lei_xing,fu_zu_fang_shi,zui_duan_qi_zu",
             "'旧租房','旧租小区',1,2500,1,'整租房','付三押一',30");
+        site.Sql($"update zu_fang set zhan_tai = 9, xiao_qu_di_zhi = '\"学府\"路' where id = {xid}");
         const string back = "/yong_hu/ge_ren_chu_zu/";
         string form = c.Get($"/yong_hu/xiu_gai_chu_zu/?xin_xi_id={xid}&fan_hui_url={back}");
         Assert.Contains("value=\"旧租房\"", form);
         Assert.Contains("value=\"整租房\" checked=\"true\"", form);
         Assert.Contains("value=\"付三押一\" selected=\"selected\"", form);
         Assert.Contains("value=\"30\" selected=\"selected\"", form);
+        Assert.Contains("value=\"&quot;学府&quot;路\"", form);
         Assert.Contains(ZuFrame, form);
         Assert.Contains("value=\"0\" checked=\"true\">上架", form);
 
@@ -234,7 +240,7 @@ public class MemberListingTests(SiteFixture site)
         string r = c.Post($"/yong_hu/xiu_gai_chu_zu/?xing_wei=ti_jiao&xin_xi_id={xid}&fan_hui_url={back}",
             ("biao_ti", "新租房"), ("xiao_qu_ming", "新租小区"), ("chu_zu_lei_xing", "合租房"), ("zu_jin", "2200"), ("mian_ji", "45"), ("tu_pian_fen_lei1", "2"));
         Assert.Contains("URL=" + back, r);
-        Assert.Equal("新租房|合租房|2200|1", site.Sql($"select biao_ti,chu_zu_lei_xing,zu_jin,zu_jin_dan_wei from zu_fang where id = {xid}"));
+        Assert.Equal("新租房|合租房|2200|1|9", site.Sql($"select biao_ti,chu_zu_lei_xing,zu_jin,zu_jin_dan_wei,zhan_tai from zu_fang where id = {xid}"));
         Assert.Equal(pic + "|2", site.Sql($"select wen_jian_ming,tu_pian_lei_xing from zf_tu_pian where dui_ying_fang_yuan_id = {xid}"));
         Assert.True(File.Exists(StaticPage("zu_fang", "zf", xid)));
         // an edit earns the new picture's points alone; a return address on another host goes back to ../

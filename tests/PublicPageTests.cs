@@ -30,7 +30,7 @@ public class PublicPageTests(SiteFixture site)
         Assert.Contains($"<div class=\"d_b_y_s_pu_tong\">{s1}</div><div class=\"d_b_y_s_pu_tong\">对比甲苑</div>", page);
         Assert.Contains(">对比经纪</a>", page);
         Assert.Contains("dj_2.gif", page);
-        Assert.True(File.Exists(Path.Combine(site.SiteDir, "dui_bi", "huan_cun", $"housesize{s1}{s2}typeesf.html")));
+        Assert.True(File.Exists(Path.Combine(site.SiteDir, "dui_bi", "huan_cun", $"housesize{s1}x{s2}typeesf.html")));
         page = c.Get($"/dui_bi/?housesize={r1},abc&type=zf");
         Assert.Contains(">1500元/月<", page);
         Assert.Contains("/zf/tu_pian/2026/12/db1.jpg", page);
