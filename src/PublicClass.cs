@@ -672,6 +672,19 @@ public class PublicClass : System.Web.UI.Page
     }
 
     /// <summary>
+    /// 编辑后的返回页面：不在本站的地址改回上一级
+    /// </summary>
+    public string ben_zhan_fan_hui_url(string fan_hui_url)
+    {
+        Uri jue_dui_url;
+        if (!string.IsNullOrEmpty(fan_hui_url) && (!Uri.TryCreate(Request.Url, fan_hui_url, out jue_dui_url) || jue_dui_url.Host != Request.Url.Host))
+        {
+            return "../";
+        }
+        return fan_hui_url;
+    }
+
+    /// <summary>
     /// 根据用户ID，增、删除、查询 ip对应用户名
     /// </summary>
     /// <param name="xing_wei">行为：set(写)，get(读)</param>

@@ -109,8 +109,8 @@ public class dui_bi_Default : PublicClass, System.Web.SessionState.IRequiresSess
         string url = Request.Url.AbsoluteUri;
         // The part of the URL after ".aspx?", its commas turned into x, passes through
         // liu_zi_mu_he_shu_zi and becomes the cache file name, so each distinct query string
-        // gets its own cached page. A request with
-        // no query string shares the single "Default.html" file.
+        // gets its own cached page. A request with no query string shares the single
+        // "Default.html" file.
         if (url.Replace(".aspx?", "*") != url)
         {
             url = liu_zi_mu_he_shu_zi(url.Replace(".aspx?", "*").Split('*')[1].Replace(",", "x"));

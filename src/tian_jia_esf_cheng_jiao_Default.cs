@@ -112,11 +112,7 @@ public partial class tian_jia_esf_cheng_jiao_Default : PublicClass, IRequiresSes
         string sql = "";
         string xin_xi_id = get_url_or_form_zhi("xin_xi_id", "0");
         string fan_hui_url = get_url_or_form_zhi("fan_hui_url", "0");
-        Uri jue_dui_url;
-        if (!Uri.TryCreate(Request.Url, fan_hui_url, out jue_dui_url) || jue_dui_url.Host != Request.Url.Host)
-        {
-            fan_hui_url = "../";
-        }
+        fan_hui_url = ben_zhan_fan_hui_url(fan_hui_url);
         DateTime dangqianshijian = System.DateTime.Now;
 
         yong_hu_id = set_or_get_ip_admin("", "get");

@@ -1196,11 +1196,7 @@ public partial class xiu_gai_chu_zu_Default : PublicClass
                 zf_nei_rong.zf_nei_rong(xin_xi_id);
                 //***********结束取得标签的值****************
 
-                Uri jue_dui_url;
-                if (!string.IsNullOrEmpty(fan_hui_url) && (!Uri.TryCreate(Request.Url, fan_hui_url, out jue_dui_url) || jue_dui_url.Host != Request.Url.Host))
-                {
-                    fan_hui_url = "../";
-                }
+                fan_hui_url = ben_zhan_fan_hui_url(fan_hui_url);
                 return "<script> alert('恭喜发布成功(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlEncode(fan_hui_url) + "'>";
         }
 

@@ -130,11 +130,7 @@ public partial class zf_cheng_jiao_xiu_gai_Default : PublicClass, System.Web.Ses
 
         string xin_xi_id = base.get_url_or_form_zhi("xin_xi_id", "0");
         string fan_hui_url = base.get_url_or_form_zhi("fan_hui_url", "0");
-        Uri jue_dui_url;
-        if (!Uri.TryCreate(Request.Url, fan_hui_url, out jue_dui_url) || jue_dui_url.Host != Request.Url.Host)
-        {
-            fan_hui_url = "../";
-        }
+        fan_hui_url = ben_zhan_fan_hui_url(fan_hui_url);
 
         int xin_xi_id_zhi;
         // Only a value that int.TryParse accepts is concatenated into the SQL as the id. Anything
